@@ -1,0 +1,93 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+/// <summary>
+/// Read-only viewer that shows a text file and opens links in it; a read failure is shown in the
+/// box instead of thrown.
+/// </summary>
+public sealed class FileViewerForm : Form {
+	public FileViewerForm(string s) {
+		Icon = Resources2.GetIconResource();
+		InitializeComponent();
+		// Stays on top only in the two full-screen modes, so it is not hidden behind the game
+		// window.
+		TopMost = (AppState.FullScreenWindowedMode || AppState.FullScreenWideMode);
+		try {
+			Text = Path.GetFileName(s);
+			helpBox.Text = File.ReadAllText(s);
+		} catch(Exception e) {
+			helpBox.Text = Messages.Title
+				+ StringTable2.Get(1198073593)
+				+ string.Format(Messages.FileReadError, s)
+				+ Environment.NewLine + e.Message;
+		}
+	}
+	void LinkClicked(object sender, LinkClickedEventArgs e) {
+		try {
+			Process.Start(e.LinkText);
+		} catch (Exception exe) {
+			AppState.Log(StringTable2.Get(1198096087));
+			// A throwaway top-most owner keeps the message box in front of a top-most viewer; it
+			// is disposed once the box closes.
+			Form msgbox = new Form();
+			msgbox.TopMost = true;
+			using (msgbox) {
+				MessageBox.Show(
+					msgbox,
+					exe.Message + StringTable2.Get(1198096043) + e.LinkText,
+					Messages.Title
+					);
+			}
+		}
+	}
+	void OnTextChanged(object sender, EventArgs e) {
+		Refresh();
+	}
+	void OnResized(object sender, EventArgs e) {
+		Refresh();
+	}
+	System.ComponentModel.IContainer components = null;
+	protected override void Dispose(bool disposing) {
+		if(disposing && (components != null)) {
+			components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+
+	private void InitializeComponent() {
+		this.helpBox = new RichTextBox();
+		this.SuspendLayout();
+		// 
+		// helpBox
+		// 
+		this.helpBox.Dock = DockStyle.Fill;
+		this.helpBox.Font = new System.Drawing.Font(StringTable2.Get(1198123741), 12F,
+                                                    System.Drawing.FontStyle.Regular,
+                                                    GraphicsUnit.Point,
+                                                    ((byte)(0)));
+		this.helpBox.Location = new System.Drawing.Point(0, 0);
+		this.helpBox.Name = StringTable2.Get(1198095928);
+		this.helpBox.ReadOnly = true;
+		this.helpBox.Size = new System.Drawing.Size(663, 391);
+		this.helpBox.TabIndex = 0;
+		this.helpBox.Text = "";
+		this.helpBox.LinkClicked += new LinkClickedEventHandler(this.LinkClicked);
+		this.helpBox.TextChanged += new EventHandler(this.OnTextChanged);
+		this.helpBox.Resize += new EventHandler(this.OnResized);
+		// 
+		// FileViewerForm
+		// 
+		this.AutoScaleDimensions = new SizeF(6F, 13F);
+		this.AutoScaleMode = AutoScaleMode.Font;
+		this.ClientSize = new Size(663, 391);
+		this.Controls.Add(this.helpBox);
+		this.Name = StringTable2.Get(1198019391);
+		this.StartPosition = FormStartPosition.CenterScreen;
+		this.Text = StringTable2.Get(1198096592);
+		this.ResumeLayout(false);
+	}
+	System.Windows.Forms.RichTextBox helpBox;
+}

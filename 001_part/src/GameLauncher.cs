@@ -1,0 +1,983 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+
+/// <summary>
+/// Builds the startup configuration for a lobby game and launches the game. Runs on the caller's
+/// thread and blocks on network requests, sleeps and message boxes, so the lobby UI stalls while it
+/// works.
+/// </summary>
+public static class GameLauncher
+{
+	/// <summary>
+	/// gameOptions holds one record per other lobby member; entries with a null Key are empty slots
+	/// and are skipped everywhere below. The host fills Note and Remark per record from the seed
+	/// reply before anything is written.
+	/// </summary>
+	public static void UpdateAndLaunch(RecordTypes.LineRecord[] gameOptions)
+	{
+		AppState.LoadingWindow.Close();
+		// Seeds are fetched only by a host of a networked game with more than one player; everyone
+		// else uses the values that reach them through their own records.
+		if (!AppState.IsLocalGame && AppState.IsHost(AppState.PlayerName, AppState.HostName) && AppState.PlayerCount > 1)
+		{
+			string[] array = null;
+			if (AppState.UseLocalRandom)
+			{
+				// This value serves as both the generator's upper bound and the port recorded for
+				// the tunnel, so the two always match.
+				int maximumValue = 50000;
+				UdpKeepAlive udpKeepAlive = new UdpKeepAlive(maximumValue);
+				// Asks for PlayerCount values. The loop after the seed fetch treats element 0 as
+				// the game id and elements 1..n-1 as the other players' values, so the count must
+				// equal the number of players including the host.
+				List<short> list = udpKeepAlive.NextValues(AppState.PlayerCount);
+				AppState.TunnelAddress = AppState.LocalAddress;
+				AppState.TunnelPort = maximumValue.ToString();
+				array = new string[list.Count];
+				for (int i = 0; i < list.Count; i++)
+				{
+					array[i] = list[i].ToString();
+				}
+			}
+			else
+			{
+				// The reply is expected to be a comma-separated list whose first entry is the game
+				// id and whose remaining entries are per-player values.
+				string url = StringTable2.GetString(1198070110) + AppState.TunnelAddress + StringTable2.GetString(1198070060) + AppState.TunnelPort + StringTable2.GetString(1198070052) + AppState.PlayerCount;
+				try
+				{
+					using (TimeoutWebClient client = new TimeoutWebClient())
+					{
+						using (Stream stream = client.OpenRead(url))
+						{
+							using (StreamReader streamReader = new StreamReader(stream))
+							{
+								// Two substrings are stripped before splitting on commas; a reply
+								// holding only commas yields empty entries, and Convert.ToInt32 on
+								// an empty first entry throws outside any handler.
+								array = streamReader.ReadToEnd().Replace(StringTable2.GetString(1198070028), string.Empty).Replace(StringTable2.GetString(1198070020), string.Empty).Split(new char[] { ',' });
+							}
+						}
+					}
+				}
+				catch
+				{
+					// The first failure is retried once after a one-second pause against the same
+					// server before falling back to the alternate server.
+					Thread.Sleep(1000);
+					try
+					{
+						using (TimeoutWebClient client2 = new TimeoutWebClient())
+						{
+							using (Stream stream2 = client2.OpenRead(url))
+							{
+								using (StreamReader streamReader2 = new StreamReader(stream2))
+								{
+									array = streamReader2.ReadToEnd().Replace(StringTable2.GetString(1198070028), string.Empty).Replace(StringTable2.GetString(1198070020), string.Empty).Split(new char[] { ',' });
+								}
+							}
+						}
+					}
+					catch
+					{
+						using (Form form = new Form())
+						{
+							form.TopMost = true;
+							MessageBox.Show(form, Messages.TunnelFallbackNotice);
+						}
+						// The fallback server replaces the current tunnel settings for the rest of
+						// this launch, so the configuration written below names the fallback
+						// address and port.
+						AppState.TunnelAddress = AppState.FallbackTunnelAddress;
+						AppState.TunnelPort = AppState.FallbackTunnelPort;
+						url = StringTable2.GetString(1198070110) + AppState.TunnelAddress + StringTable2.GetString(1198070060) + AppState.TunnelPort + StringTable2.GetString(1198070052) + AppState.PlayerCount;
+						try
+						{
+							using (TimeoutWebClient client3 = new TimeoutWebClient())
+							{
+								using (Stream stream3 = client3.OpenRead(url))
+								{
+									using (StreamReader streamReader3 = new StreamReader(stream3))
+									{
+										array = streamReader3.ReadToEnd().Replace(StringTable2.GetString(1198070028), string.Empty).Replace(StringTable2.GetString(1198070020), string.Empty).Split(new char[] { ',' });
+									}
+								}
+							}
+						}
+						catch (Exception ex)
+						{
+							// After all three attempts fail, the channel is told, the lobby is
+							// stopped and nothing is written to disk.
+							AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070044) + ex.Message + StringTable2.GetString(1198096043) + AppState.TunnelAddress);
+							AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198070256) + ex.Message, false);
+							AppState.MainWindow.OnStopClicked(null, null);
+							AppState.SetStatus(StringTable2.GetString(1198096087));
+							return;
+						}
+					}
+				}
+			}
+			// array[0] must parse as an integer, or this throws. The loop also assumes gameOptions
+			// has at least array.Length - 1 entries. For example, a reply of "17,a,b" gives game
+			// id 17 and sets records 0 and 1.
+			AppState.ServerGameId = Convert.ToInt32(array[0]);
+			for (int j = 1; j < array.Length; j++)
+			{
+				// Records are filled by position, not by Key, so empty slots still consume a value
+				// if they sit among the first entries.
+				gameOptions[j - 1].Note = StringTable2.GetString(1198070180);
+				gameOptions[j - 1].Remark = array[j];
+			}
+		}
+		try
+		{
+			// The old configuration is removed first so a failed launch can never leave a stale
+			// file for the game to read. If the delete fails, the method stops before building
+			// anything.
+			if (File.Exists(AppState.GameDirectory + Messages.SpawnIniFile))
+			{
+				File.Delete(AppState.GameDirectory + Messages.SpawnIniFile);
+			}
+		}
+		catch (Exception ex2)
+		{
+			// The game directory is stripped from the message before it is sent to the channel, so
+			// local paths are not broadcast.
+			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex2.Message.Replace(AppState.GameDirectory, string.Empty));
+			AppState.MainWindow.OnStopClicked(null, null);
+			AppState.SetStatus(StringTable2.GetString(1198096087));
+			using (Form form3 = new Form())
+			{
+				form3.TopMost = true;
+				MessageBox.Show(form3, ex2.Message);
+			}
+			return;
+		}
+		if (AppState.IsHost(AppState.PlayerName, AppState.HostName))
+		{
+			// Only the host sends the full option summary: its own fields first, then one group
+			// per filled record, all in the same seven-field format.
+			string text = AppState.TunnelAddress + StringTable2.GetString(1198070060) + AppState.TunnelPort + string.Format(StringTable2.GetString(1198070168), new object[]
+			{
+				AppState.PlayerName,
+				AppState.SideIndex,
+				AppState.ColorIndex,
+				AppState.IsLocalGame ? AppState.LocalAddress : StringTable2.GetString(1198070180),
+				AppState.IsLocalGame ? AppState.LocalGameId : AppState.ServerGameId,
+				AppState.MainWindow.FormatCombo.SelectedIndex,
+				AppState.MainWindow.ColumnCombo.SelectedIndex
+			});
+			for (int k = 0; k < gameOptions.Length; k++)
+			{
+				if (gameOptions[k].Key != null)
+				{
+					text += string.Format(StringTable2.GetString(1198070168), new object[]
+					{
+						gameOptions[k].Key,
+						gameOptions[k].Category,
+						gameOptions[k].Value,
+						gameOptions[k].Note,
+						gameOptions[k].Remark,
+						gameOptions[k].Slot,
+						gameOptions[k].Owner
+					});
+				}
+			}
+			AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198070347) + text);
+		}
+		// Chooses the section name used for per-player values of extra players; it depends on
+		// which game family is running.
+		string text2 = AppState.GameId.StartsWith(AppState.PrimaryGame) ? StringTable2.GetString(1198070307) : StringTable2.GetString(1198070353);
+		IniFile iniFile = new IniFile(AppState.GameDirectory + Messages.SpawnIniFile, false, ConfigFileFormat.Ini, Encoding.Default);
+		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070284), AppState.PlayerName);
+		// Key names default to the primary game's spelling. The secondary branch overrides them,
+		// and later shared writes use these variables, so the assignments must come before those
+		// writes.
+		string text3 = StringTable2.GetString(1198070273);
+		string text4 = StringTable2.GetString(1198070296);
+		string text5 = StringTable2.GetString(1198070504);
+		string text6 = StringTable2.GetString(1198070519);
+		string text7 = StringTable2.GetString(1198070466);
+		string text8 = StringTable2.GetString(1198070446);
+		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
+		{
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Messages.MapFileName);
+			// Side index remapping for the primary game: SideCount + 1 maps to 0, values above 5
+			// shift down by 6, and all others shift up by 2. For example, side 0 becomes 2, side 6
+			// becomes 0 and side 7 becomes 1. The same mapping is repeated for each record and for
+			// extra players, and all three must stay in step.
+			if (AppState.SideIndex == AppState.SideCount + 1)
+			{
+				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), 0);
+			}
+			else if (AppState.SideIndex > 5)
+			{
+				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex - 6);
+			}
+			else
+			{
+				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex + 2);
+			}
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070428), AppState.MainWindow.BackupCheck.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070638), AppState.MainWindow.ArchiveCheck.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070646), AppState.MainWindow.CheckEleven.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070598), AppState.MainWindow.CheckTen.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070609), AppState.MainWindow.CheckNine.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070562), AppState.MainWindow.CheckEight.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070528), AppState.MainWindow.CheckFourteen.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070759), AppState.MainWindow.CheckSixteen.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070771), AppState.MainWindow.CheckFifteen.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070745), AppState.MainWindow.CheckNineteen.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070695), AppState.MainWindow.CheckEighteen.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070668), AppState.MainWindow.CheckTwenty.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070684), AppState.ExtraOptionOne);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068840), AppState.ExtraOptionTwo);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068812), true);
+			int num = 0;
+			// Inverts the combo index: index 0 writes 6 and index 6 writes 0. Any other index
+			// leaves 0.
+			switch (AppState.MainWindow.CategoryCombo.SelectedIndex)
+			{
+			case 0:
+				num = 6;
+				break;
+			case 1:
+				num = 5;
+				break;
+			case 2:
+				num = 4;
+				break;
+			case 3:
+				num = 3;
+				break;
+			case 4:
+				num = 2;
+				break;
+			case 5:
+				num = 1;
+				break;
+			case 6:
+				num = 0;
+				break;
+			}
+			// A single-player host, or the ForceNonZeroLevel flag, raises a resulting 0 to 1.
+			// Other levels are left as they are.
+			if ((AppState.IsHost(AppState.PlayerName, AppState.HostName) && AppState.PlayerCount == 1) || AppState.ForceNonZeroLevel)
+			{
+				if (num == 0)
+				{
+					num = 1;
+				}
+			}
+			iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), num);
+			// The boolean's ToString form is rewritten through two replacements instead of being
+			// written with SetBooleanValue, so this key gets a different textual encoding from the
+			// keys above.
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068773), AppState.MainWindow.CheckSix.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			if (AppState.MainWindow.CheckTwentyOne.Checked)
+			{
+				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068738), 6);
+			}
+		}
+		else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
+		{
+			text3 = StringTable2.GetString(1198068974);
+			text4 = StringTable2.GetString(1198068988);
+			text5 = StringTable2.GetString(1198068943);
+			text6 = StringTable2.GetString(1198095524);
+			text7 = StringTable2.GetString(1198070504);
+			text8 = StringTable2.GetString(1198070428);
+			iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex);
+			// The secondary game takes the map name without its extension and also receives the
+			// player count.
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Path.GetFileNameWithoutExtension(Messages.MapFileName));
+			iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068959), AppState.PlayerCount);
+		}
+		else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
+		{
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068910), AppState.MainWindow.CheckSix.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070668), AppState.MainWindow.ArchiveCheck.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068926), AppState.MainWindow.CheckEleven.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068874), AppState.MainWindow.BackupCheck.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069119), AppState.MainWindow.CheckThree.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069066), AppState.MainWindow.CheckOne.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069078), AppState.MainWindow.CheckFive.Checked);
+			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069026), AppState.MainWindow.CheckFour.Checked);
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069043), AppState.MainWindow.CheckSeven.Checked ? StringTable2.GetString(1198069017) : StringTable2.GetString(1198071444));
+			if (AppState.SideIndex == AppState.SideCount + 1)
+			{
+				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), 0);
+			}
+			else
+			{
+				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex);
+			}
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Messages.MapFileName);
+			int num2 = 0;
+			// Same inverted mapping and minimum-level rule as in the primary branch.
+			switch (AppState.MainWindow.CategoryCombo.SelectedIndex)
+			{
+			case 0:
+				num2 = 6;
+				break;
+			case 1:
+				num2 = 5;
+				break;
+			case 2:
+				num2 = 4;
+				break;
+			case 3:
+				num2 = 3;
+				break;
+			case 4:
+				num2 = 2;
+				break;
+			case 5:
+				num2 = 1;
+				break;
+			case 6:
+				num2 = 0;
+				break;
+			}
+			if ((AppState.IsHost(AppState.PlayerName, AppState.HostName) && AppState.PlayerCount == 1) || AppState.ForceNonZeroLevel)
+			{
+				if (num2 == 0)
+				{
+					num2 = 1;
+				}
+			}
+			iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), num2);
+		}
+		iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069010), AppState.ColorIndex);
+		iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069222), AppState.IsLocalGame ? AppState.LocalGameId : AppState.ServerGameId);
+		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069243), AppState.Nickname);
+		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069196), AppState.MainWindow.ExtraText.Text);
+		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
+		// The combo index is written one-based.
+		iniFile.SetIntValue(StringTable2.GetString(1198071094), text4, AppState.MainWindow.SizeCombo.SelectedIndex + 1);
+		iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069202), AppState.IsHost(AppState.PlayerName, AppState.HostName));
+		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069159), AppState.Nickname.Replace(StringTable2.GetString(1198069178), string.Empty));
+		// The tertiary branch already wrote these keys as booleans, so they are written here only
+		// for the other games, using their textual encoding.
+		if (!AppState.GameId.StartsWith(AppState.TertiaryGame))
+		{
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), text5, AppState.MainWindow.CheckThree.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), text6, AppState.MainWindow.CheckOne.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), text8, AppState.MainWindow.CheckFive.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetStringValue(StringTable2.GetString(1198071094), text7, AppState.MainWindow.CheckFour.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+		}
+		if (!AppState.IsLocalGame)
+		{
+			// Written only for networked games. With local random values, a fixed address replaces
+			// the tunnel address.
+			iniFile.SetStringValue(StringTable2.GetString(1198069170), text3, AppState.UseLocalRandom ? StringTable2.GetString(1198069121) : AppState.TunnelAddress);
+			iniFile.SetStringValue(StringTable2.GetString(1198069170), StringTable2.GetString(1198069222), AppState.TunnelPort);
+		}
+		// text10 keeps the initial value so the code can later detect whether any player name was
+		// appended.
+		string text9 = StringTable2.GetString(1198069137);
+		string text10 = text9;
+		// The four entries are alliance groups, each a space-separated list of members. Their
+		// values start as null, and the first += turns null into an empty string plus the appended
+		// text.
+		Dictionary<string, string> dictionary = new Dictionary<string, string>();
+		dictionary.Add(StringTable2.GetString(1198069373), null);
+		dictionary.Add(StringTable2.GetString(1198069365), null);
+		dictionary.Add(StringTable2.GetString(1198069325), null);
+		dictionary.Add(StringTable2.GetString(1198069317), null);
+		int num3 = 1;
+		int num4 = AppState.ColorIndex;
+		// Slot entries take the form "who start". Index 0 belongs to the local player and index
+		// l+1 to record l; extra players fill the first free index. With eight entries, at most
+		// eight assignments can be kept.
+		string[] array2 = new string[8];
+		// Combo indexes 8 and 4 mean that no start position and no group were chosen,
+		// respectively.
+		if (AppState.MainWindow.FormatCombo.SelectedIndex != 8)
+		{
+			array2[0] = num4.ToString() + StringTable2.GetString(1198096043) + AppState.MainWindow.FormatCombo.SelectedIndex.ToString();
+		}
+		if (AppState.MainWindow.ColumnCombo.SelectedIndex != 4)
+		{
+			if (AppState.MainWindow.ColumnCombo.SelectedIndex == 0)
+			{
+				dictionary[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198096043) + num4.ToString();
+			}
+			else if (AppState.MainWindow.ColumnCombo.SelectedIndex == 1)
+			{
+				dictionary[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198096043) + num4.ToString();
+			}
+			else if (AppState.MainWindow.ColumnCombo.SelectedIndex == 2)
+			{
+				dictionary[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198096043) + num4.ToString();
+			}
+			else if (AppState.MainWindow.ColumnCombo.SelectedIndex == 3)
+			{
+				dictionary[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198096043) + num4.ToString();
+			}
+		}
+		for (int l = 0; l < gameOptions.Length; l++)
+		{
+			if (gameOptions[l].Key != null)
+			{
+				// Each filled record writes its own section, numbered by its array position plus
+				// one, so gaps from empty slots stay visible in the section numbers.
+				iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1).ToString(), StringTable2.GetString(1198070284), gameOptions[l].Key);
+				if (AppState.GameId.StartsWith(AppState.PrimaryGame))
+				{
+					// Category must be numeric here, or Convert.ToInt32 throws.
+					int num5 = Convert.ToInt32(gameOptions[l].Category);
+					if (num5 == AppState.SideCount + 1)
+					{
+						iniFile.SetIntValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), 0);
+					}
+					else if (num5 > 5)
+					{
+						iniFile.SetIntValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), num5 - 6);
+					}
+					else
+					{
+						iniFile.SetIntValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), num5 + 2);
+					}
+				}
+				else
+				{
+					int num6 = Convert.ToInt32(gameOptions[l].Category);
+					if (num6 == AppState.SideCount + 1)
+					{
+						iniFile.SetIntValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), 0);
+					}
+					else
+					{
+						iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), gameOptions[l].Category);
+					}
+				}
+				iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198069010), gameOptions[l].Value);
+				iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1), text3, gameOptions[l].Note);
+				iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198069222), gameOptions[l].Remark);
+				// text9 collects the names of the other players to announce once the game starts.
+				text9 = text9 + StringTable2.GetString(1198096043) + gameOptions[l].Key;
+				if (gameOptions[l].Slot != StringTable2.GetString(1198094515))
+				{
+					array2[l + 1] = gameOptions[l].Value + StringTable2.GetString(1198096043) + gameOptions[l].Slot;
+				}
+				if (gameOptions[l].Owner != StringTable2.GetString(1198094547))
+				{
+					string owner = gameOptions[l].Owner;
+					if (owner != null)
+					{
+						if (owner == StringTable2.GetString(1198071444))
+						{
+							dictionary[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
+						}
+						else if (owner == StringTable2.GetString(1198094539))
+						{
+							dictionary[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
+						}
+						else if (owner == StringTable2.GetString(1198094531))
+						{
+							dictionary[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
+						}
+						else if (owner == StringTable2.GetString(1198094555))
+						{
+							dictionary[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
+						}
+					}
+				}
+				num3++;
+			}
+		}
+		int num7 = 0;
+		lock (AppState.ExtraPlayers)
+		{
+			foreach (RecordTypes.LineRecord player in AppState.ExtraPlayers)
+			{
+				// Extra players are appended only while fewer than eight total participants are
+				// counted, so extras beyond that are silently dropped. num3 continues numbering
+				// after the human players.
+				if (num3 >= 8)
+				{
+					break;
+				}
+				num3++;
+				num7++;
+				int value;
+				// The type value comes from the prefix of the player's key: first list entry gives
+				// 2, second gives 1, anything else gives 0.
+				if (player.Key.StartsWith(StringTable2.GetString(1198094883) + AppState.MainWindow.ListModeCombo.Items[0].ToString()))
+				{
+					value = 2;
+				}
+				else if (player.Key.StartsWith(StringTable2.GetString(1198094883) + AppState.MainWindow.ListModeCombo.Items[1].ToString()))
+				{
+					value = 1;
+				}
+				else
+				{
+					value = 0;
+				}
+				iniFile.SetIntValue(StringTable2.GetString(1198069329), StringTable2.GetString(1198069308) + num3.ToString(), value);
+				if (player.Category != Messages.NoneValue)
+				{
+					// The primary game applies the same +2 / -6 shift as for human players, but
+					// without the SideCount + 1 case.
+					int num8 = Convert.ToInt32(StringMapper.ToCultureCode(player.Category));
+					if (AppState.GameId.StartsWith(AppState.PrimaryGame))
+					{
+						if (num8 > 5)
+						{
+							num8 -= 6;
+						}
+						else
+						{
+							num8 += 2;
+						}
+					}
+					iniFile.SetIntValue(StringTable2.GetString(1198069296), StringTable2.GetString(1198069308) + num3.ToString(), num8);
+				}
+				if (player.Value != Messages.NoneValue)
+				{
+					iniFile.SetStringValue(text2, StringTable2.GetString(1198069308) + num3.ToString(), StringMapper.ToFallbackCode(player.Value));
+				}
+				if (player.Slot != Messages.NoneValue)
+				{
+					// The stored slot is one-based and is written zero-based.
+					int num9 = Convert.ToInt32(player.Slot) - 1;
+					for (int m = 0; m < array2.Length; m++)
+					{
+						if (array2[m] == null)
+						{
+							array2[m] = StringTable2.GetString(1198069308) + num3.ToString() + StringTable2.GetString(1198096043) + num9.ToString();
+							break;
+						}
+					}
+				}
+				string owner = player.Owner;
+				if (owner != null)
+				{
+					if (owner == StringTable2.GetString(1198094488))
+					{
+						dictionary[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198069279) + num3.ToString();
+					}
+					else if (owner == StringTable2.GetString(1198094480))
+					{
+						dictionary[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198069279) + num3.ToString();
+					}
+					else if (owner == StringTable2.GetString(1198094696))
+					{
+						dictionary[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198069279) + num3.ToString();
+					}
+					else if (owner == StringTable2.GetString(1198094688))
+					{
+						dictionary[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198069279) + num3.ToString();
+					}
+				}
+			}
+		}
+		iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069266), num7);
+		int num10 = 1;
+		// Renumbers color-based identifiers into consecutive participant numbers. Only colors in
+		// use, whether the local color or a record's Value, get a number, so for example colors 0,
+		// 3 and 5 become 1, 2 and 3.
+		for (int n = 0; n < 8; n++)
+		{
+			bool flag = false;
+			for (int num11 = 0; num11 < gameOptions.Length; num11++)
+			{
+				if (gameOptions[num11].Value == n.ToString())
+				{
+					flag = true;
+					break;
+				}
+			}
+			if (AppState.ColorIndex == n || flag)
+			{
+				for (int num12 = 0; num12 < array2.Length; num12++)
+				{
+					if (array2[num12] != null && !array2[num12].StartsWith(StringTable2.GetString(1198069308)))
+					{
+						// Entries already using the extra-player prefix are skipped, because their
+						// numbers are final. The Replace acts on the whole first token, so a color
+						// digit that appears elsewhere in that token would also be changed.
+						array2[num12] = array2[num12].Split(' ')[0].Replace(n.ToString(), StringTable2.GetString(1198069308) + num10.ToString()) + StringTable2.GetString(1198096043) + array2[num12].Split(' ')[1];
+					}
+				}
+				if (dictionary[StringTable2.GetString(1198069373)] != null)
+				{
+					// Replacing the separator plus the digit also matches the start of a longer
+					// number. This is safe only because colors are the single digits 0 through 7.
+					dictionary[StringTable2.GetString(1198069373)] = dictionary[StringTable2.GetString(1198069373)].Replace(StringTable2.GetString(1198096043) + n.ToString(), StringTable2.GetString(1198069279) + num10.ToString());
+				}
+				if (dictionary[StringTable2.GetString(1198069365)] != null)
+				{
+					dictionary[StringTable2.GetString(1198069365)] = dictionary[StringTable2.GetString(1198069365)].Replace(StringTable2.GetString(1198096043) + n.ToString(), StringTable2.GetString(1198069279) + num10.ToString());
+				}
+				if (dictionary[StringTable2.GetString(1198069325)] != null)
+				{
+					dictionary[StringTable2.GetString(1198069325)] = dictionary[StringTable2.GetString(1198069325)].Replace(StringTable2.GetString(1198096043) + n.ToString(), StringTable2.GetString(1198069279) + num10.ToString());
+				}
+				if (dictionary[StringTable2.GetString(1198069317)] != null)
+				{
+					dictionary[StringTable2.GetString(1198069317)] = dictionary[StringTable2.GetString(1198069317)].Replace(StringTable2.GetString(1198096043) + n.ToString(), StringTable2.GetString(1198069279) + num10.ToString());
+				}
+				// Marks the participant with this color in an extra section when side 9 is chosen,
+				// or side 3 in the tertiary game. Records matching the same rule are marked in the
+				// loop below.
+				if (AppState.SideIndex == 9 && AppState.ColorIndex == n)
+				{
+					iniFile.SetStringValue(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+				}
+				else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && AppState.SideIndex == 3 && AppState.ColorIndex == n)
+				{
+					iniFile.SetStringValue(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+				}
+				for (int num13 = 0; num13 < gameOptions.Length; num13++)
+				{
+					if (gameOptions[num13].Category == StringTable2.GetString(1198071660) && gameOptions[num13].Value == n.ToString())
+					{
+						iniFile.SetStringValue(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+					}
+					else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && gameOptions[num13].Category == StringTable2.GetString(1198094555) && gameOptions[num13].Value == n.ToString())
+					{
+						iniFile.SetStringValue(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+					}
+				}
+				num10++;
+			}
+		}
+		string[] array3 = new string[]
+		{
+			string.Empty,
+			StringTable2.GetString(1198069446),
+			StringTable2.GetString(1198069464),
+			StringTable2.GetString(1198069458),
+			StringTable2.GetString(1198069414),
+			StringTable2.GetString(1198069435),
+			StringTable2.GetString(1198069388),
+			StringTable2.GetString(1198069382)
+		};
+		// Only groups with at least two members, meaning more than two tokens after the leading
+		// separator, produce entries. Each member gets a numbered key for every other member.
+		// array3 supplies the key suffixes and array4 tracks how many keys each member already
+		// has, so it can hold at most seven partners.
+		foreach (KeyValuePair<string, string> keyValuePair in dictionary)
+		{
+			if (keyValuePair.Value != null && keyValuePair.Value.Split(' ').Length > 2)
+			{
+				int[] array4 = new int[]
+				{
+					1,
+					1,
+					1,
+					1,
+					1,
+					1,
+					1,
+					1,
+					1
+				};
+				for (int num14 = 1; num14 < keyValuePair.Value.Split(' ').Length; num14++)
+				{
+					for (int num15 = 1; num15 < 9; num15++)
+					{
+						if (keyValuePair.Value.Split(' ').Length > num15 && keyValuePair.Value.Split(' ')[num15] != keyValuePair.Value.Split(' ')[num14])
+						{
+							iniFile.SetStringValue(keyValuePair.Value.Split(' ')[num15] + StringTable2.GetString(1198069402), StringTable2.GetString(1198069605) + array3[array4[num15]], StringMapper.ToDisplayName(keyValuePair.Value.Split(' ')[num14]));
+							array4[num15]++;
+						}
+					}
+				}
+			}
+		}
+		// Start positions are written unless CheckSeven is set; the tertiary game always receives
+		// them.
+		if (!AppState.MainWindow.CheckSeven.Checked || AppState.GameId.StartsWith(AppState.TertiaryGame))
+		{
+			for (int num16 = 0; num16 < array2.Length; num16++)
+			{
+				if (array2[num16] != null)
+				{
+					iniFile.SetStringValue(StringTable2.GetString(1198069621), array2[num16].Split(' ')[0], array2[num16].Split(' ')[1]);
+				}
+			}
+		}
+		string text11 = string.Empty;
+		try
+		{
+			// Errors while collecting system details are ignored, and an empty string is written
+			// in their place.
+			OperatingSystem oSVersion = Environment.OSVersion;
+			text11 = oSVersion.VersionString;
+			text11 = text11 + StringTable2.GetString(1198069568) + oSVersion.Version.Revision.ToString();
+		}
+		catch
+		{
+		}
+		try
+		{
+			iniFile.SetStringValue(StringTable2.GetString(1198069586), StringTable2.GetString(1198069542), AppState.ExecutableChecksum);
+			iniFile.SetStringValue(StringTable2.GetString(1198069586), StringTable2.GetString(1198069556), File.GetLastWriteTimeUtc(AppState.GameDirectory + AppState.ExecutableName).ToString(StringTable2.GetString(1198071930)));
+			iniFile.SetStringValue(StringTable2.GetString(1198069586), StringTable2.GetString(1198069533), text11);
+		}
+		catch
+		{
+		}
+		try
+		{
+			// A write failure stops the launch, and the partial state is reported to the channel.
+			iniFile.WriteIniFile();
+		}
+		catch (Exception ex3)
+		{
+			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex3.Message.Replace(AppState.GameDirectory, string.Empty));
+			AppState.SetStatus(StringTable2.GetString(1198096087));
+			using (Form form5 = new Form())
+			{
+				form5.TopMost = true;
+				MessageBox.Show(form5, ex3.Message);
+			}
+			AppState.MainWindow.OnStopClicked(null, null);
+			return;
+		}
+		if (!File.Exists(AppState.GameDirectory + AppState.ExecutableName))
+		{
+			AppState.SetStatus(StringTable2.GetString(1198096087));
+			AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + Messages.FileNotFoundText + StringTable2.GetString(1198096043) + AppState.ExecutableName, false);
+			return;
+		}
+		ListingItem listingItem = new ListingItem(AppState.MainWindow.NameCombo.SelectedItem.ToString());
+		// The selected map path is built from the listing entry; its final three characters are
+		// swapped to find a companion file.
+		string text12 = AppState.GameDirectory + listingItem.FolderPath + listingItem.FileName;
+		try
+		{
+			// Old map files are deleted before copying, because File.Copy without overwrite throws
+			// when the target already exists.
+			if (File.Exists(AppState.GameDirectory + Messages.MapFileName))
+			{
+				File.Delete(AppState.GameDirectory + Messages.MapFileName);
+			}
+			if (File.Exists(AppState.GameDirectory + Messages.MapExtraFileName))
+			{
+				File.Delete(AppState.GameDirectory + Messages.MapExtraFileName);
+			}
+			File.Copy(text12, AppState.GameDirectory + Messages.MapFileName);
+			string path = text12.Substring(0, text12.Length - 3) + StringTable2.GetString(1198095642);
+			if (File.Exists(path))
+			{
+				File.Copy(path, AppState.GameDirectory + Messages.MapExtraFileName);
+			}
+		}
+		catch (Exception ex4)
+		{
+			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex4.Message.Replace(AppState.GameDirectory, string.Empty));
+			AppState.SetStatus(StringTable2.GetString(1198096087));
+			using (Form form7 = new Form())
+			{
+				form7.TopMost = true;
+				MessageBox.Show(form7, ex4.Message);
+			}
+			AppState.MainWindow.OnStopClicked(null, null);
+			return;
+		}
+		string path2 = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile1 : Messages.AlternateDataFile1;
+		string path3 = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile2 : Messages.AlternateDataFile2;
+		// All four checksums must match the values recorded earlier. The map checksum covers the
+		// map together with its companion file. Any mismatch closes the whole application instead
+		// of launching.
+		if (AppState.ComputeChecksum(new string[]
+		{
+			AppState.GameDirectory + path2
+		}, null) != AppState.FirstDataChecksum || AppState.ComputeChecksum(new string[]
+		{
+			AppState.GameDirectory + path3
+		}, null) != AppState.SecondDataChecksum || AppState.ComputeChecksum(new string[]
+		{
+			AppState.GameDirectory + AppState.ExecutableName
+		}, null) != AppState.ExecutableChecksum || AppState.ComputeChecksum(new string[]
+		{
+			text12,
+			text12.Substring(0, text12.Length - 3) + StringTable2.GetString(1198095642)
+		}, null) != listingItem.Checksum)
+		{
+			AppState.SetStatus(StringTable2.GetString(1198096087));
+			using (Form form9 = new Form())
+			{
+				form9.TopMost = true;
+				MessageBox.Show(form9, Messages.ModifiedFilesText, Messages.ModifiedFilesCaption);
+			}
+			AppState.IsExiting = true;
+			Application.Exit();
+		}
+		else
+		{
+			try
+			{
+				// Leftover files from an earlier run are removed on a best-effort basis, and
+				// failures are ignored.
+				if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198073504)))
+				{
+					File.Delete(AppState.GameDirectory + StringTable2.GetString(1198073504));
+				}
+				if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198069741)))
+				{
+					File.Delete(AppState.GameDirectory + StringTable2.GetString(1198069741));
+				}
+				if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198069753)))
+				{
+					File.Delete(AppState.GameDirectory + StringTable2.GetString(1198069753));
+				}
+			}
+			catch
+			{
+			}
+			// Remembers whether the window was maximized before minimizing it.
+			AppState.MainWindow.IsCancelled = (AppState.MainWindow.WindowState == FormWindowState.Maximized);
+			AppState.MainWindow.WindowState = FormWindowState.Minimized;
+			if (AppState.GameId.StartsWith(AppState.TertiaryGame))
+			{
+				string text13 = AppState.GameDirectory + StringTable2.GetString(1198069704);
+				string text14 = AppState.GameDirectory + StringTable2.GetString(1198069722);
+				try
+				{
+					if (File.Exists(text13))
+					{
+						if (File.Exists(text14))
+						{
+							File.Delete(text14);
+						}
+						// The tertiary game moves one file over another, deleting the target first
+						// because File.Move fails when the destination exists.
+						File.Move(text13, text14);
+					}
+				}
+				catch
+				{
+				}
+			}
+			try
+			{
+				ProcessStartInfo startInfo = new ProcessStartInfo(AppState.GameDirectory + AppState.ExecutableName);
+				startInfo.WorkingDirectory = AppState.GameDirectory;
+				startInfo.Arguments = StringTable2.GetString(1198069693);
+				// The process id is recorded under the lock because other threads read this list.
+				lock (AppState.GameProcessIds)
+				{
+					AppState.GameProcessIds.Add(Process.Start(startInfo).Id);
+				}
+			}
+			catch (Exception ex5)
+			{
+				AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198069680) + ex5.Message + StringTable2.GetString(1198096043) + AppState.GameDirectory + AppState.ExecutableName + StringTable2.GetString(1198069660), false);
+				// A failed start is retried once after one second. A second failure stops the
+				// lobby without changing the in-game state.
+				Thread.Sleep(1000);
+				try
+				{
+					ProcessStartInfo startInfo2 = new ProcessStartInfo(AppState.GameDirectory + AppState.ExecutableName);
+					startInfo2.WorkingDirectory = AppState.GameDirectory;
+					startInfo2.Arguments = StringTable2.GetString(1198069693);
+					lock (AppState.GameProcessIds)
+					{
+						AppState.GameProcessIds.Add(Process.Start(startInfo2).Id);
+					}
+				}
+				catch (Exception ex6)
+				{
+					AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex6.Message.Replace(AppState.GameDirectory, string.Empty) + StringTable2.GetString(1198096043) + AppState.ExecutableName);
+					AppState.MainWindow.OnStopClicked(null, null);
+					return;
+				}
+			}
+			// If no other player names were appended, a fixed text is announced instead.
+			if (text10 == text9)
+			{
+				text9 = StringTable2.GetString(1198069650);
+			}
+			AppState.Connection.WriteLine(StringTable2.GetString(1198067811) + text9 + StringTable2.GetString(1198067825));
+			AppState.InLobby = false;
+			AppState.InGame = true;
+			AppState.MainWindow.Focuser.Clear();
+			string text15 = string.Empty;
+			if (AppState.GameId.StartsWith(AppState.PrimaryGame))
+			{
+				text15 = AppState.PrimaryGame;
+			}
+			else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
+			{
+				text15 = AppState.SecondaryGame;
+			}
+			else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
+			{
+				text15 = AppState.TertiaryGame;
+			}
+			if (AppState.IsHost(AppState.PlayerName, AppState.HostName))
+			{
+				if (AppState.GameId == AppState.PrimaryGame && !AppState.AnnouncementDisabled)
+				{
+					AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.HostName + StringTable2.GetString(1198067805));
+				}
+				// Only the host saves its chosen options under a section named after the game
+				// family. Every player saves the mode index. If GameId matches no family, the
+				// section name has no family prefix.
+				AppState.Settings.SetStringValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067751), listingItem.Checksum);
+				AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067765), AppState.MainWindow.ListModeCombo.SelectedIndex);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070428), AppState.MainWindow.BackupCheck.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070638), AppState.MainWindow.ArchiveCheck.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070646), AppState.MainWindow.CheckEleven.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070598), AppState.MainWindow.CheckTen.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070609), AppState.MainWindow.CheckNine.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070562), AppState.MainWindow.CheckEight.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070528), AppState.MainWindow.CheckFourteen.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070759), AppState.MainWindow.CheckSixteen.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070771), AppState.MainWindow.CheckFifteen.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070745), AppState.MainWindow.CheckNineteen.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070695), AppState.MainWindow.CheckEighteen.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067718), AppState.MainWindow.CheckTwentyOne.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070668), AppState.MainWindow.CheckTwenty.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070446), AppState.MainWindow.CheckFive.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068773), AppState.MainWindow.CheckSix.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070466), AppState.MainWindow.CheckFour.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070519), AppState.MainWindow.CheckOne.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070504), AppState.MainWindow.CheckThree.Checked);
+				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067945), AppState.MainWindow.CheckSeven.Checked);
+				AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068821), AppState.MainWindow.CategoryCombo.SelectedIndex);
+				AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069266), AppState.MainWindow.ScaleCombo.SelectedIndex);
+				AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070296), AppState.MainWindow.SizeCombo.SelectedIndex);
+				AppState.Settings.SetStringValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069196), AppState.MainWindow.ExtraText.Text);
+				AppState.Settings.SetStringValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
+				AppState.Settings.SetStringValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), AppState.MainWindow.ProfileCombo.SelectedItem.ToString());
+			}
+			AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), AppState.MainWindow.ModeCombo.SelectedIndex);
+			try
+			{
+				// Errors while saving settings are ignored so they cannot block a game that has
+				// already started.
+				AppState.Settings.WriteIniFile();
+				AppState.SaveGameSettings(AppState.GameId);
+			}
+			catch
+			{
+			}
+			// Cleanup runs on a background thread with a fixed culture, so it does not hold the
+			// process open on exit.
+			Thread thread = new Thread(new ThreadStart(AppState.MainWindow.CleanupTempFiles));
+			thread.IsBackground = true;
+			thread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+			thread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
+			thread.Start();
+		}
+	}
+}

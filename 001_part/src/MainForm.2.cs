@@ -1,0 +1,682 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+public sealed partial class MainForm : Form
+{
+	public string BuildSettingsString()
+	{
+		// When no level is selected, the random text is encoded in its place.
+		string text = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
+		// The fallback is also split on ';' below, so it must contain at least seven parts.
+		string text2 = (this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.Get(1198124202);
+		// Field order is a wire contract with ApplySettings, which reads each field at its
+		// position here plus 4. Adding, removing or reordering a field shifts every field after
+		// it.
+		return string.Concat(new string[]
+		{
+			AppState.SessionTitle,
+			StringTable2.Get(1198096043),
+			AppState.ProtocolVersion.ToString(),
+			StringTable2.Get(1198096043),
+			this.ModeCombo.SelectedIndex.ToString(),
+			StringTable2.Get(1198096043),
+			text2.Split(new char[]
+			{
+				';'
+			})[6],
+			StringTable2.Get(1198096043),
+			StringMapper.ToFallbackCode(text),
+			StringTable2.Get(1198096043),
+			this.AutoSaveCheck.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckOne.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckTwo.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckThree.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckFour.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckFive.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckSix.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.PathTextBox.Text,
+			StringTable2.Get(1198096043),
+			this.SizeCombo.SelectedIndex.ToString(),
+			StringTable2.Get(1198096043),
+			this.ExtraText.Text,
+			StringTable2.Get(1198096043),
+			this.ScaleCombo.SelectedIndex.ToString(),
+			StringTable2.Get(1198096043),
+			this.ListModeCombo.SelectedIndex.ToString(),
+			StringTable2.Get(1198096043),
+			this.FormatCombo.SelectedIndex.ToString(),
+			StringTable2.Get(1198096043),
+			this.ColumnCombo.SelectedIndex.ToString(),
+			StringTable2.Get(1198096043),
+			this.CurrentLevelKey,
+			StringTable2.Get(1198096043),
+			this.CategoryCombo.SelectedIndex.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckSeven.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.BackupCheck.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.ArchiveCheck.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckEleven.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckTen.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckNine.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckEight.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckFourteen.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckSixteen.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckFifteen.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckNineteen.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckEighteen.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckTwentyOne.Checked.ToString(),
+			StringTable2.Get(1198096043),
+			this.CheckTwenty.Checked.ToString()
+		}).Replace(StringTable2.Get(1198068789), StringTable2.Get(1198094539)).Replace(StringTable2.Get(1198068750), StringTable2.Get(1198071444));
+	}
+
+	public void ApplySettings(string[] settings)
+	{
+		// Captures the incoming map name so the background request started below can use it after
+		// this method returns.
+		MainForm.NameContext nameContext = new MainForm.NameContext();
+		// CurrentSettings is read elsewhere under SettingsLock, so the array swap happens under
+		// the same lock.
+		object obj = AppState.SettingsLock;
+		lock (obj)
+		{
+			AppState.CurrentSettings = settings;
+		}
+		// Incoming arrays carry four leading fields before the title, so every index here is the
+		// BuildSettingsString position plus 4. For example, the title is field 0 there and
+		// settings[4] here; the name key is field 3 there and settings[7] here.
+		AppState.SessionTitle = settings[4];
+		nameContext.contextName = settings[7];
+		bool flag = false;
+		System.Collections.IEnumerator enumerator = this.NameCombo.Items.GetEnumerator();
+		try
+		{
+			while (enumerator.MoveNext())
+			{
+				object obj2 = enumerator.Current;
+				// Items must hold at least seven ';'-separated parts or this throws
+				// IndexOutOfRangeException. Part [6] is the key compared with settings[7].
+				string text2 = obj2.ToString().Split(new char[]
+				{
+					';'
+				})[6];
+				if (text2 == nameContext.contextName)
+				{
+					this.NameCombo.SelectedItem = obj2;
+					flag = true;
+					break;
+				}
+			}
+		}
+		finally
+		{
+			System.Collections.IDisposable disposable;
+			if ((disposable = (enumerator as System.Collections.IDisposable)) != null)
+			{
+				disposable.Dispose();
+			}
+		}
+		// No local item matches the name. It is requested at most once per name, because
+		// RequestedMaps remembers every name already asked for.
+		if (!flag)
+		{
+			bool flag2 = false;
+			List<string> obj3 = AppState.RequestedMaps;
+			lock (obj3)
+			{
+				// The Contains check and the later Add take the lock separately, so two callers
+				// can both pass this check before either one adds the name.
+				flag2 = AppState.RequestedMaps.Contains(nameContext.contextName);
+			}
+			if (nameContext.contextName != StringTable2.Get(1198095434) && !flag2)
+			{
+				List<string> obj4 = AppState.RequestedMaps;
+				lock (obj4)
+				{
+					AppState.RequestedMaps.Add(nameContext.contextName);
+				}
+				// The request runs on a background thread so the UI thread is not blocked, and the
+				// thread does not keep the process alive at exit. It gets an explicit culture so
+				// its formatting does not depend on the user's locale.
+				Thread thread = new Thread(new ThreadStart(nameContext.RequestMissing));
+				thread.IsBackground = true;
+				thread.CurrentCulture = new CultureInfo(StringTable2.Get(1198073824));
+				thread.CurrentUICulture = new CultureInfo(StringTable2.Get(1198073824));
+				thread.Start();
+			}
+			// Clears the selection so the previous name is not shown while the requested one is
+			// missing.
+			this.NameCombo.SelectedIndex = -1;
+		}
+		// This undoes the pair of Replace calls at the end of BuildSettingsString before parsing.
+		// Convert.ToBoolean accepts only "True" or "False" (case-insensitive, trimmed) and throws
+		// FormatException on anything else.
+		this.AutoSaveCheck.Checked = Convert.ToBoolean(settings[9].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckOne.Checked = Convert.ToBoolean(settings[10].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckTwo.Checked = Convert.ToBoolean(settings[11].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckThree.Checked = Convert.ToBoolean(settings[12].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckFour.Checked = Convert.ToBoolean(settings[13].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckFive.Checked = Convert.ToBoolean(settings[14].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckSix.Checked = Convert.ToBoolean(settings[15].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.PathTextBox.Text = settings[16];
+		// Convert.ToInt32 throws on non-numeric text. Setting SelectedIndex to a value outside
+		// -1..Count-1 throws ArgumentOutOfRangeException. Indices 21 to 23 (format, column, level
+		// key) are not applied in this method.
+		this.SizeCombo.SelectedIndex = System.Convert.ToInt32(settings[17]);
+		this.ExtraText.Text = settings[18];
+		this.ScaleCombo.SelectedIndex = System.Convert.ToInt32(settings[19]);
+		this.ListModeCombo.SelectedIndex = System.Convert.ToInt32(settings[20]);
+		this.CategoryCombo.SelectedIndex = System.Convert.ToInt32(settings[24]);
+		this.CheckSeven.Checked = Convert.ToBoolean(settings[25].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.BackupCheck.Checked = Convert.ToBoolean(settings[26].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.ArchiveCheck.Checked = Convert.ToBoolean(settings[27].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckEleven.Checked = Convert.ToBoolean(settings[28].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckTen.Checked = Convert.ToBoolean(settings[29].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckNine.Checked = Convert.ToBoolean(settings[30].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckEight.Checked = Convert.ToBoolean(settings[31].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckFourteen.Checked = Convert.ToBoolean(settings[32].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckSixteen.Checked = Convert.ToBoolean(settings[33].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckFifteen.Checked = Convert.ToBoolean(settings[34].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckNineteen.Checked = Convert.ToBoolean(settings[35].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckEighteen.Checked = Convert.ToBoolean(settings[36].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckTwentyOne.Checked = Convert.ToBoolean(settings[37].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckTwenty.Checked = Convert.ToBoolean(settings[38].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+	}
+
+	public void FilterDigitKeys(object sender, KeyPressEventArgs e)
+	{
+		// Enter is swallowed so it does not beep or trigger a default action in the field.
+		if (e.KeyChar == '\r')
+		{
+			e.Handled = true;
+		}
+		// Control characters such as Backspace still pass, so the user can edit. Every other
+		// non-digit is rejected. Pasted text is not filtered here.
+		if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar))
+		{
+			e.Handled = true;
+		}
+	}
+
+	/// <summary>
+	/// Intended for a worker thread. Image and status are handed to the UI thread through
+	/// BeginInvoke, and every failure is swallowed so the worker never throws.
+	/// </summary>
+	public void BeginLoadPreview(string mapPath, string detail, string entryText)
+	{
+		MainForm.StatusContext statusContext = new MainForm.StatusContext();
+		statusContext.statusDetail = detail;
+		statusContext.owner = this;
+		statusContext.statusRemedy = string.Empty;
+		try
+		{
+			MainForm.ImageContext imageContext = new MainForm.ImageContext();
+			imageContext.statusInfo = statusContext;
+			imageContext.statusImage = null;
+			// When no game prefix matches, statusImage stays null and ShowImage is still queued
+			// with null.
+			if (AppState.CurrentGame.StartsWith(AppState.GameIdOne))
+			{
+				MapRenderer renderer = new MapRenderer(mapPath);
+				imageContext.statusImage = renderer.RenderBitmap(2);
+			}
+			else if (AppState.CurrentGame.StartsWith(AppState.GameIdTwo))
+			{
+				MapLoader loader = new MapLoader(mapPath);
+				imageContext.statusImage = loader.GetPreview();
+			}
+			else if (AppState.CurrentGame.StartsWith(AppState.GameIdThree))
+			{
+				imageContext.statusImage = this.TryGetThumbnail(mapPath);
+			}
+			this.BeginInvoke(new MethodInvoker(imageContext.ShowImage));
+		}
+		catch
+		{
+		}
+		try
+		{
+			// A remedy is computed only for the first game, and only after the image step, whether
+			// that step succeeded or failed.
+			if (AppState.CurrentGame.StartsWith(AppState.GameIdOne))
+			{
+				statusContext.statusRemedy = new ScanReport(new ListingItem(entryText)).Remedy;
+				this.BeginInvoke(new MethodInvoker(statusContext.ShowStatus));
+			}
+		}
+		catch
+		{
+		}
+	}
+
+	/// <summary>
+	/// Returns null instead of throwing when the thumbnail cannot be read, so callers must handle
+	/// null.
+	/// </summary>
+	public Bitmap TryGetThumbnail(string path)
+	{
+		Bitmap result;
+		try
+		{
+			result = ThumbnailExtractor.ThumbnailExtractor.Get_Bitmap(path);
+		}
+		catch
+		{
+			result = null;
+		}
+		return result;
+	}
+
+	public void OnSelectionChanged(object sender, EventArgs e)
+	{
+		// Ignores events raised while controls are still being populated, so partly loaded values
+		// are not saved or sent.
+		if (!AppState.SettingsReady)
+		{
+			return;
+		}
+		// Format stays editable unless CheckSeven is set, except for the third game, where it is
+		// always enabled.
+		this.FormatCombo.Enabled = (!this.CheckSeven.Checked || AppState.CurrentGame.StartsWith(AppState.GameIdThree));
+		// Only the host may change checkbox settings. For anyone else, a checkbox change stops
+		// here before anything is saved or sent.
+		if (sender != null && sender is CheckBox && !AppState.NamesEqual(AppState.LocalNick, AppState.CurrentHost))
+		{
+			return;
+		}
+		if (this.LevelCombo.SelectedIndex == -1 || this.LevelCombo.SelectedItem == null)
+		{
+			return;
+		}
+		if (sender != null)
+		{
+			if (!(sender is TextBox) && (!(sender is ComboBox) || (ComboBox)sender != this.NameCombo))
+			{
+				// Moves focus off buttons and combos after a change. Text boxes and the name combo
+				// keep focus so typing is not interrupted.
+				this.Focuser.Select();
+			}
+			else
+			{
+				// An empty field would leave an empty segment in the separator-joined settings
+				// string. It is filled with the same token that BuildSettingsString substitutes.
+				if (this.PathTextBox.Text.Length < 1)
+				{
+					this.PathTextBox.Text = StringTable2.Get(1198071444);
+				}
+				if (this.ExtraText.Text.Length < 1)
+				{
+					this.ExtraText.Text = StringTable2.Get(1198071444);
+				}
+			}
+			if (sender is ComboBox && (ComboBox)sender == this.NameCombo)
+			{
+				MainForm.ThumbnailJob job = new MainForm.ThumbnailJob();
+				job.uploadOwner = this;
+				this.ActionButton.Text = Messages.PreviewButtonText;
+				// The old preview is disposed before it is replaced, so its GDI handle is released
+				// now instead of at finalization.
+				if (this.PreviewBox.Image != null)
+				{
+					this.PreviewBox.Image.Dispose();
+					this.PreviewBox.Image = null;
+				}
+				job.uploadName = ((this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.Get(1198126201));
+				job.uploadInfo = new ListingItem(job.uploadName);
+				// The file path is built from the name entry's folder and file parts under the
+				// maps folder. A preview starts only if that file exists.
+				job.uploadPath = AppState.MapsFolder + job.uploadInfo.FolderPath + job.uploadInfo.FileName;
+				if (AppState.CurrentGame.StartsWith(AppState.GameIdOne))
+				{
+					if (AppState.PreviewEnabledOne && File.Exists(job.uploadPath))
+					{
+						// Only one preview worker runs at a time. The previous worker is stopped
+						// before a new one is started, so a slow earlier render cannot overwrite a
+						// newer one.
+						if (this.WorkerThread != null)
+						{
+							this.WorkerThread.Abort();
+						}
+						this.WorkerThread = new Thread(job.RenderPreview);
+						this.WorkerThread.IsBackground = true;
+						this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.Get(1198073824));
+						this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.Get(1198073824));
+						this.WorkerThread.Start();
+					}
+				}
+				else if (AppState.CurrentGame.StartsWith(AppState.GameIdTwo))
+				{
+					if (AppState.PreviewEnabledTwo && File.Exists(job.uploadPath))
+					{
+						if (this.WorkerThread != null)
+						{
+							this.WorkerThread.Abort();
+						}
+						this.WorkerThread = new Thread(job.LoadPreview);
+						this.WorkerThread.IsBackground = true;
+						this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.Get(1198073824));
+						this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.Get(1198073824));
+						this.WorkerThread.Start();
+					}
+				}
+				else if (AppState.CurrentGame.StartsWith(AppState.GameIdThree) && File.Exists(job.uploadPath))
+				{
+					if (this.WorkerThread != null)
+					{
+						this.WorkerThread.Abort();
+					}
+					this.WorkerThread = new Thread(job.ExtractThumbnail);
+					this.WorkerThread.IsBackground = true;
+					this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.Get(1198073824));
+					this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.Get(1198073824));
+					this.WorkerThread.Start();
+				}
+			}
+		}
+		string levelName = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
+		// Saves this user's choice of mode, level, format and column whether or not this user is
+		// the host.
+		AppState.SaveComboState(AppState.LocalNick, this.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(levelName), this.FormatCombo.SelectedIndex.ToString(), this.ColumnCombo.SelectedIndex.ToString());
+		this.RefreshChannelState(AppState.CurrentHost);
+		// The host always sends the full settings. Others send only when one of the four tracked
+		// values differs from the last one sent, which avoids repeated identical messages.
+		if (AppState.NamesEqual(AppState.LocalNick, AppState.CurrentHost))
+		{
+			this.SaveSelection(AppState.CurrentHost);
+			return;
+		}
+		// LastSnapshot is updated only after a send, so a failed comparison always reflects the
+		// last values actually sent.
+		if (this.LastSnapshot.recordFirst != this.ModeCombo.SelectedIndex.ToString() || this.LastSnapshot.recordSecond != StringMapper.ToFallbackCode(levelName) || this.LastSnapshot.recordThird != this.FormatCombo.SelectedIndex.ToString() || this.LastSnapshot.recordFourth != this.ColumnCombo.SelectedIndex.ToString())
+		{
+			this.SaveSelection(AppState.CurrentHost);
+			this.LastSnapshot.recordFirst = this.ModeCombo.SelectedIndex.ToString();
+			this.LastSnapshot.recordSecond = StringMapper.ToFallbackCode(levelName);
+			this.LastSnapshot.recordThird = this.FormatCombo.SelectedIndex.ToString();
+			this.LastSnapshot.recordFourth = this.ColumnCombo.SelectedIndex.ToString();
+		}
+	}
+
+	/// <summary>
+	/// Sends the current selection to a channel. The main channel is never sent to, and the
+	/// comparison ignores case.
+	/// </summary>
+	public void SaveSelection(string channel)
+	{
+		if (channel.ToLower() == AppState.MainChannel.ToLower())
+		{
+			return;
+		}
+		string text = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
+		// When the local user owns the channel, the full settings string goes out. Everyone else
+		// sends only mode, level, format, column and the level key.
+		if (AppState.NamesEqual(AppState.LocalNick, channel))
+		{
+			AppState.Connection.WriteLine(StringTable2.Get(1198070389) + channel + StringTable2.Get(1198124216) + this.BuildSettingsString());
+		}
+		else if (channel != StringTable2.Get(1198071366))
+		{
+			ServerConnection connection = AppState.Connection;
+			string[] array = new string[12];
+			array[0] = StringTable2.Get(1198070389);
+			array[1] = channel;
+			array[2] = StringTable2.Get(1198124164);
+			array[3] = this.ModeCombo.SelectedIndex.ToString();
+			array[4] = StringTable2.Get(1198096043);
+			array[5] = StringMapper.ToFallbackCode(text);
+			array[6] = StringTable2.Get(1198096043);
+			array[7] = this.FormatCombo.SelectedIndex.ToString();
+			array[8] = StringTable2.Get(1198096043);
+			array[9] = this.ColumnCombo.SelectedIndex.ToString();
+			array[10] = StringTable2.Get(1198096043);
+			// This is the key from before this call, because CurrentLevelKey is updated only
+			// afterwards on line 390. The message therefore pairs the new level with the previous
+			// key.
+			array[11] = this.CurrentLevelKey;
+			connection.WriteLine(string.Concat(array));
+		}
+		// The key is updated even when nothing was sent, such as for the excluded channel name on
+		// the line above.
+		this.CurrentLevelKey = StringMapper.ToFallbackCode(text);
+	}
+
+	/// <summary>
+	/// Owner-draw handler. The name is drawn after a left icon that is inset by its width plus 1
+	/// px, and marker icons are stacked leftward from 16 px inside the right edge.
+	/// </summary>
+	public void DrawComboItem(object sender, DrawItemEventArgs e)
+	{
+		ListBox listBox = (ListBox)sender;
+		// Draw events can arrive for -1 or for a stale index after the list shrinks. These are
+		// skipped.
+		if (e.Index == -1 || e.Index >= listBox.Items.Count || listBox.Items[e.Index] == null)
+		{
+			return;
+		}
+		if ((e.State & DrawItemState.Grayed) != DrawItemState.Grayed || (e.State & DrawItemState.ComboBoxEdit) != DrawItemState.ComboBoxEdit)
+		{
+			return;
+		}
+		string text = AppState.GetDisplayName(listBox.Items[e.Index].ToString());
+		// This is the default icon key used when the name has no player record.
+		string text2 = StringTable2.Get(1198064933);
+		Font font = new Font(e.Font, e.Font.Style);
+		string text3 = string.Empty;
+		List<RecordTypes.PairRecord> records = AppState.PlayerRecords;
+		// PlayerRecords is shared with other threads, so the lookup happens under its lock.
+		lock (records)
+		{
+			foreach (RecordTypes.PairRecord record in AppState.PlayerRecords)
+			{
+				if (record.Name == text)
+				{
+					text3 = record.Version;
+					text2 = record.Url;
+					break;
+				}
+			}
+		}
+		// Outdated entries are drawn struck through. If the font cannot be created, the plain
+		// style is used.
+		if (AppState.IsOutdated(text3))
+		{
+			try
+			{
+				font.Dispose();
+				// The old font object is disposed first, and the new one is built from that
+				// disposed object's description. On failure it falls back to a fresh copy.
+				font = new Font(font, FontStyle.Strikeout);
+			}
+			catch
+			{
+				font = new Font(e.Font, e.Font.Style);
+			}
+		}
+		Bitmap icon = AppState.GetIcon(text2);
+		Rectangle layoutRectangle = default(Rectangle);
+		// For example, a 16 px icon puts the text at X+17 and narrows the text width by 17.
+		layoutRectangle.X = e.Bounds.X + (icon.Width + 1);
+		layoutRectangle.Y = e.Bounds.Y;
+		layoutRectangle.Width = e.Bounds.Width - (icon.Width + 1);
+		layoutRectangle.Height = e.Bounds.Height;
+		if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
+		{
+			SolidBrush solidBrush = new SolidBrush(Color.FromArgb(64, 0, 0));
+			e.Graphics.FillRectangle(solidBrush, e.Bounds);
+			solidBrush.Dispose();
+		}
+		SolidBrush solidBrush2 = new SolidBrush(e.ForeColor);
+		e.Graphics.DrawString(text, font, solidBrush2, layoutRectangle);
+		solidBrush2.Dispose();
+		font.Dispose();
+		// The icon's height is clipped to the row, so a tall icon never draws outside the row's
+		// bounds.
+		e.Graphics.DrawImageUnscaledAndClipped(icon, new Rectangle(new Point(e.Bounds.Left, e.Bounds.Top + 2), new Size(icon.Width, (e.Bounds.Height > icon.Height) ? icon.Height : e.Bounds.Height)));
+		// Offset from the right edge. It grows by each drawn marker's width so that markers never
+		// overlap.
+		int num = 16;
+		List<string> markListOne = AppState.MarkListOne;
+		lock (markListOne)
+		{
+			if (AppState.MarkListOne.Contains(text))
+			{
+				Bitmap image = Resources2.GetBitmapResource2();
+				e.Graphics.DrawImageUnscaledAndClipped(image, new Rectangle(new Point(e.Bounds.Right - num, e.Bounds.Top), new Size(image.Width, (e.Bounds.Height > image.Height) ? image.Height : e.Bounds.Height)));
+				num += image.Width;
+			}
+		}
+		List<string> markListTwo = AppState.MarkListTwo;
+		lock (markListTwo)
+		{
+			if (AppState.MarkListTwo.Contains(text))
+			{
+				Bitmap image2 = Resources2.GetBitmapResource4();
+				e.Graphics.DrawImageUnscaledAndClipped(image2, new Rectangle(new Point(e.Bounds.Right - num, e.Bounds.Top), new Size(image2.Width, (e.Bounds.Height > image2.Height) ? image2.Height : e.Bounds.Height)));
+				num += image2.Width;
+			}
+		}
+		List<string> markListThree = AppState.MarkListThree;
+		lock (markListThree)
+		{
+			if (AppState.MarkListThree.Contains(text))
+			{
+				Bitmap image3 = Resources2.GetBitmapResource5();
+				e.Graphics.DrawImageUnscaledAndClipped(image3, new Rectangle(new Point(e.Bounds.Right - num, e.Bounds.Top), new Size(image3.Width, (e.Bounds.Height > image3.Height) ? image3.Height : e.Bounds.Height)));
+				num += image3.Width;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Draws one entry with its flags. Bit 4 strikes the text through. Bit 1 and bit 64 each add an
+	/// icon, and a marker is shown when bit 8 is clear.
+	/// </summary>
+	public void DrawListItemIcons(object sender, DrawItemEventArgs e)
+	{
+		ListBox listBox = (ListBox)sender;
+		if (e.Index == -1 || e.Index >= listBox.Items.Count || listBox.Items[e.Index] == null)
+		{
+			return;
+		}
+		if ((e.State & DrawItemState.Grayed) != DrawItemState.Grayed || (e.State & DrawItemState.ComboBoxEdit) != DrawItemState.ComboBoxEdit)
+		{
+			return;
+		}
+		Font font = new Font(e.Font, e.Font.Style);
+		// The item text is parsed on every draw. Owner, argument and date come from that parse.
+		RecordTypes.ConfigEntry entry = new RecordTypes.ConfigEntry(listBox.Items[e.Index].ToString());
+		if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
+		{
+			SolidBrush solidBrush = new SolidBrush(Color.FromArgb(64, 0, 0));
+			e.Graphics.FillRectangle(solidBrush, e.Bounds);
+			solidBrush.Dispose();
+		}
+		if ((entry.Count & 4) != 0)
+		{
+			try
+			{
+				font.Dispose();
+				font = new Font(font, FontStyle.Strikeout);
+			}
+			catch
+			{
+				font = new Font(e.Font, e.Font.Style);
+			}
+		}
+		SolidBrush solidBrush2 = new SolidBrush(e.ForeColor);
+		try
+		{
+			// A drawing failure is logged instead of propagated, so one bad entry does not break
+			// painting of the whole list.
+			e.Graphics.DrawString(entry.Owner + StringTable2.Get(1198096043) + entry.Argument + StringTable2.Get(1198067221) + entry.Date, font, solidBrush2, e.Bounds);
+		}
+		catch (System.Exception value)
+		{
+			AppState.LogError(value, new string[]
+			{
+				StringTable2.Get(1198124176),
+				StringTable2.Get(1198124408)
+			});
+		}
+		solidBrush2.Dispose();
+		font.Dispose();
+		// Counts the installed games. The per-game icon appears only when more than one is
+		// present, because with a single game it adds no information.
+		int num = 0;
+		if (AppState.HasGameOne)
+		{
+			num++;
+		}
+		if (AppState.HasGameTwo)
+		{
+			num++;
+		}
+		if (AppState.HasGameThree)
+		{
+			num++;
+		}
+		// Icons are stacked leftward starting 16 px from the right edge. For example, after one 16
+		// px icon the next starts 32 px in.
+		int num2 = 16;
+		if (entry.Path == AppState.GameIdOne && num > 1)
+		{
+			Bitmap image = Resources2.GetBitmapResource8();
+			e.Graphics.DrawImageUnscaledAndClipped(image, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image.Width, (e.Bounds.Height > image.Height) ? image.Height : e.Bounds.Height)));
+			num2 += image.Width;
+		}
+		else if (entry.Path == AppState.GameIdTwo && num > 1)
+		{
+			Bitmap image2 = Resources2.GetBitmapResource18();
+			e.Graphics.DrawImageUnscaledAndClipped(image2, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image2.Width, (e.Bounds.Height > image2.Height) ? image2.Height : e.Bounds.Height)));
+			num2 += image2.Width;
+		}
+		else if (entry.Path == AppState.GameIdThree && num > 1)
+		{
+			Bitmap image3 = Resources2.GetBitmapResource19();
+			e.Graphics.DrawImageUnscaledAndClipped(image3, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image3.Width, (e.Bounds.Height > image3.Height) ? image3.Height : e.Bounds.Height)));
+			num2 += image3.Width;
+		}
+		if ((entry.Count & 1) != 0)
+		{
+			Bitmap image4 = Resources2.GetBitmapResource1();
+			e.Graphics.DrawImageUnscaledAndClipped(image4, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image4.Width, (e.Bounds.Height > image4.Height) ? image4.Height : e.Bounds.Height)));
+			num2 += image4.Width;
+		}
+		if ((entry.Count & 8) == 0)
+		{
+			Bitmap image5 = Resources2.GetBitmapResource7();
+			e.Graphics.DrawImageUnscaledAndClipped(image5, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image5.Width, (e.Bounds.Height > image5.Height) ? image5.Height : e.Bounds.Height)));
+			num2 += image5.Width;
+		}
+		if ((entry.Count & 64) != 0)
+		{
+			Bitmap image6 = Resources2.GetBitmapResource17();
+			e.Graphics.DrawImageUnscaledAndClipped(image6, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image6.Width, (e.Bounds.Height > image6.Height) ? image6.Height : e.Bounds.Height)));
+			num2 += image6.Width;
+		}
+	}
+}

@@ -1,0 +1,783 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+
+public sealed partial class MainForm : Form
+{
+    public void DrawComboItem2(object sender, DrawItemEventArgs e)
+    {
+        ComboBox combo = (ComboBox)sender;
+        if (e.Index == -1 || e.Index >= combo.Items.Count || combo.Items[e.Index] == null)
+            return;
+        string text = combo.Items[e.Index].ToString();
+        // The colours default to the form's fields. A matching ls prefix replaces some of them:
+        // the ma branch sets only colours 1 to 6, and the na branch sets all eight.
+        Color color1 = BaseColor, color2 = AlertColor, color3 = InfoColor, color4 = SuccessColor, color5 = TierColorOrange, color6 = HighlightColor, color7 = MutedColor, color8 = FallbackColor;
+        if (AppState.ls.StartsWith(AppState.ma))
+        {
+            color1 = Color.FromArgb(248, 252, 80);
+            color2 = Color.FromArgb(240, 0, 0);
+            color3 = Color.FromArgb(0, 122, 122);
+            color4 = Color.FromArgb(208, 120, 16);
+            color5 = Color.FromArgb(80, 252, 80);
+            color6 = Color.FromArgb(160, 164, 184);
+        }
+        else if (AppState.ls.StartsWith(AppState.na))
+        {
+            color1 = Color.FromArgb(240, 192, 80);
+            color2 = Color.FromArgb(240, 16, 88);
+            color3 = Color.FromArgb(24, 88, 168);
+            color4 = Color.FromArgb(56, 140, 0);
+            color5 = Color.FromArgb(208, 84, 16);
+            color6 = Color.FromArgb(8, 208, 240);
+            color7 = Color.FromArgb(136, 16, 240);
+            color8 = Color.FromArgb(240, 64, 200);
+        }
+        // Single-character text and the btz entry are drawn plainly, using ValueBox02's text
+        // colour.
+        if (text.Length > 1 && text != Messages.btz)
+        {
+            SolidBrush backBrush = null;
+            if (text == Messages.btr)
+                backBrush = new SolidBrush(color1);
+            else if (text == Messages.bts)
+                backBrush = new SolidBrush(color2);
+            else if (text == Messages.btt)
+                backBrush = new SolidBrush(color3);
+            else if (text == Messages.btu)
+                backBrush = new SolidBrush(color4);
+            else if (text == Messages.btv)
+                backBrush = new SolidBrush(color5);
+            else if (text == Messages.btw)
+                backBrush = new SolidBrush(color6);
+            else if (text == Messages.btx)
+                backBrush = new SolidBrush(color7);
+            else if (text == Messages.bty)
+                backBrush = new SolidBrush(color8);
+            else
+                backBrush = new SolidBrush(combo.BackColor);
+            // backBrush is always assigned above, so this check always passes.
+            if (backBrush != null)
+            {
+                e.Graphics.FillRectangle(backBrush, e.Bounds);
+                backBrush.Dispose();
+            }
+            // Named colour entries always get black text, whatever their background.
+            SolidBrush textBrush = new SolidBrush(Color.Black);
+            e.Graphics.DrawString(text, e.Font, textBrush, e.Bounds);
+            textBrush.Dispose();
+        }
+        else
+        {
+            SolidBrush plainBackBrush = new SolidBrush(combo.BackColor);
+            e.Graphics.FillRectangle(plainBackBrush, e.Bounds);
+            plainBackBrush.Dispose();
+            SolidBrush plainTextBrush = new SolidBrush(ValueBox02.ForeColor);
+            e.Graphics.DrawString(text, e.Font, plainTextBrush, e.Bounds);
+            plainTextBrush.Dispose();
+        }
+    }
+    public void DrawSelectorItem(object sender, DrawItemEventArgs e)
+    {
+        ComboBox combo = (ComboBox)sender;
+        if (e.Index == -1 || e.Index >= combo.Items.Count || combo.Items[e.Index] == null)
+            return;
+        string text = combo.Items[e.Index].ToString();
+        if (combo == NameCombo)
+        {
+            ListingItem item = new ListingItem(text);
+            // For NameCombo, the raw item string is parsed as a ListingItem and shown as a
+            // summary. Only the first word of Category is used.
+            text = StringTable2.ux(1198070020) + item.Category.Split(' ')[0] + StringTable2.ux(1198124120) + item.Comment + StringTable2.ux(1198071426) + item.Author + StringTable2.ux(1198096043) + item.Created;
+        }
+        SolidBrush backBrush = new SolidBrush(((ComboBox)sender).BackColor);
+        e.Graphics.FillRectangle(backBrush, e.Bounds);
+        backBrush.Dispose();
+        SolidBrush textBrush = new SolidBrush(((ComboBox)sender).ForeColor);
+        e.Graphics.DrawString(text, e.Font, textBrush, e.Bounds);
+        textBrush.Dispose();
+    }
+    public void ApplyTextColors(object sender, EventArgs e)
+    {
+        TextBox box = (TextBox)sender;
+        string text = box.Text;
+        // Must keep the same rules and colour tables as DrawComboItem2, so a text box looks the
+        // same as its combo entry.
+        if (text.Length > 1 && text != Messages.btz)
+        {
+            Color color1 = BaseColor, color2 = AlertColor, color3 = InfoColor, color4 = SuccessColor, color5 = TierColorOrange, color6 = HighlightColor, color7 = MutedColor, color8 = FallbackColor;
+            if (AppState.ls.StartsWith(AppState.ma))
+            {
+                color1 = Color.FromArgb(248, 252, 80);
+                color2 = Color.FromArgb(240, 0, 0);
+                color3 = Color.FromArgb(0, 122, 122);
+                color4 = Color.FromArgb(208, 120, 16);
+                color5 = Color.FromArgb(80, 252, 80);
+                color6 = Color.FromArgb(160, 164, 184);
+            }
+            else if (AppState.ls.StartsWith(AppState.na))
+            {
+                color1 = Color.FromArgb(240, 192, 80);
+                color2 = Color.FromArgb(240, 16, 88);
+                color3 = Color.FromArgb(24, 88, 168);
+                color4 = Color.FromArgb(56, 140, 0);
+                color5 = Color.FromArgb(208, 84, 16);
+                color6 = Color.FromArgb(8, 208, 240);
+                color7 = Color.FromArgb(136, 16, 240);
+                color8 = Color.FromArgb(240, 64, 200);
+            }
+            if (text == Messages.btr)
+                box.BackColor = color1;
+            else if (text == Messages.bts)
+                box.BackColor = color2;
+            else if (text == Messages.btt)
+                box.BackColor = color3;
+            else if (text == Messages.btu)
+                box.BackColor = color4;
+            else if (text == Messages.btv)
+                box.BackColor = color5;
+            else if (text == Messages.btw)
+                box.BackColor = color6;
+            else if (text == Messages.btx)
+                box.BackColor = color7;
+            else if (text == Messages.bty)
+                box.BackColor = color8;
+            // Unlisted text keeps whatever BackColor the box already had, but is still given black
+            // text.
+            box.ForeColor = Color.Black;
+            return;
+        }
+        box.ForeColor = ValueBox02.ForeColor;
+        box.BackColor = ValueBox02.BackColor;
+    }
+    public void MeasureListItem(object sender, MeasureItemEventArgs e)
+    {
+        ListBox list = (ListBox)sender;
+        if (e.Index == -1 || e.Index >= list.Items.Count || list.Items[e.Index] == null)
+            return;
+        // A zero width would give a non-positive wrap width, so measuring is skipped until the
+        // list has a size.
+        if (list.Width == 0)
+            return;
+        string text = list.Items[e.Index].ToString();
+        string[] codes = new string[27] {StringTable2.ux(1198066368), StringTable2.ux(1198066395), StringTable2.ux(1198066386), StringTable2.ux(1198066341), StringTable2.ux(1198066364), StringTable2.ux(1198066359), StringTable2.ux(1198066318), StringTable2.ux(1198066305), StringTable2.ux(1198066328), StringTable2.ux(1198066323), StringTable2.ux(1198066538), StringTable2.ux(1198066557), StringTable2.ux(1198071713), StringTable2.ux(1198071736), StringTable2.ux(1198071731), StringTable2.ux(1198071690), StringTable2.ux(1198069862), StringTable2.ux(1198071444), StringTable2.ux(1198094539), StringTable2.ux(1198094531), StringTable2.ux(1198094555), StringTable2.ux(1198094547), StringTable2.ux(1198094507), StringTable2.ux(1198094499), StringTable2.ux(1198094523), StringTable2.ux(1198094515), StringTable2.ux(1198071660)};
+        // Only the first code found is stripped, and the loop stops there. The test uses one
+        // prefix but Replace removes a different one, so text can be left unchanged.
+        foreach (string code in codes)
+        {
+            if (text.Contains(StringTable2.ux(1198124363) + code))
+            {
+                text = text.Replace(StringTable2.ux(1198066548) + code, string.Empty);
+                break;
+            }
+        }
+        {
+            // Wraps the text to the list width minus a vertical scrollbar, so each item's height
+            // fits its wrapped text whether or not the scrollbar is showing.
+            SizeF size = e.Graphics.MeasureString(text, list.Font, list.Width - SystemInformation.VerticalScrollBarWidth);
+            e.ItemHeight = Convert.ToInt32(size.Height);
+            e.ItemWidth = Convert.ToInt32(size.Width);
+        }
+    }
+    public void MeasureItemHeight(object sender, MeasureItemEventArgs e)
+    {
+        ListBox list = (ListBox)sender;
+        if (e.Index == -1 || e.Index >= list.Items.Count || list.Items[e.Index] == null)
+            return;
+        // Gives every item a fixed height of one font line, with no wrapping.
+        e.ItemHeight = list.Font.Height;
+    }
+    public void DrawGrayedItem(object sender, DrawItemEventArgs e)
+    {
+        ListBox list = (ListBox)sender;
+        if (e.Index == -1 || e.Index >= list.Items.Count || list.Items[e.Index] == null)
+            return;
+        // Only draws items whose state has both Grayed and ComboBoxEdit set. Every other item is
+        // left undrawn by this handler.
+        if ((e.State & DrawItemState.Grayed) != DrawItemState.Grayed || (e.State & DrawItemState.ComboBoxEdit) != DrawItemState.ComboBoxEdit)
+            return;
+        string text = list.Items[e.Index].ToString();
+        Color textColor = list.ForeColor;
+        string[] codes = new string[27] {StringTable2.ux(1198066368), StringTable2.ux(1198066395), StringTable2.ux(1198066386), StringTable2.ux(1198066341), StringTable2.ux(1198066364), StringTable2.ux(1198066359), StringTable2.ux(1198066318), StringTable2.ux(1198066305), StringTable2.ux(1198066328), StringTable2.ux(1198066323), StringTable2.ux(1198066538), StringTable2.ux(1198066557), StringTable2.ux(1198071713), StringTable2.ux(1198071736), StringTable2.ux(1198071731), StringTable2.ux(1198071690), StringTable2.ux(1198069862), StringTable2.ux(1198071444), StringTable2.ux(1198094539), StringTable2.ux(1198094531), StringTable2.ux(1198094555), StringTable2.ux(1198094547), StringTable2.ux(1198094507), StringTable2.ux(1198094499), StringTable2.ux(1198094523), StringTable2.ux(1198094515), StringTable2.ux(1198071660)};
+        foreach (string code in codes)
+        {
+            if (text.Contains(StringTable2.ux(1198124363) + code))
+            {
+                text = text.Replace(StringTable2.ux(1198066548) + code, string.Empty);
+                // The text colour is only changed when AppState.op is set. Otherwise the code is
+                // still stripped, but the list's ForeColor is kept.
+                if (AppState.op)
+                {
+                    // The code-to-index map is built lazily on first use and then shared through
+                    // ChoiceMap.fi. Its keys and order must match the codes array above.
+                    if (ChoiceMap.fi == null)
+                    {
+                        ChoiceMap.fi = new Dictionary<string, int>(27)
+                        {
+                            { StringTable2.ux(1198066368), 0 },
+                            { StringTable2.ux(1198066395), 1 },
+                            { StringTable2.ux(1198066386), 2 },
+                            { StringTable2.ux(1198066341), 3 },
+                            { StringTable2.ux(1198066364), 4 },
+                            { StringTable2.ux(1198066359), 5 },
+                            { StringTable2.ux(1198066318), 6 },
+                            { StringTable2.ux(1198066305), 7 },
+                            { StringTable2.ux(1198066328), 8 },
+                            { StringTable2.ux(1198066323), 9 },
+                            { StringTable2.ux(1198066538), 10 },
+                            { StringTable2.ux(1198066557), 11 },
+                            { StringTable2.ux(1198071713), 12 },
+                            { StringTable2.ux(1198071736), 13 },
+                            { StringTable2.ux(1198071731), 14 },
+                            { StringTable2.ux(1198071690), 15 },
+                            { StringTable2.ux(1198069862), 16 },
+                            { StringTable2.ux(1198071444), 17 },
+                            { StringTable2.ux(1198094539), 18 },
+                            { StringTable2.ux(1198094531), 19 },
+                            { StringTable2.ux(1198094555), 20 },
+                            { StringTable2.ux(1198094547), 21 },
+                            { StringTable2.ux(1198094507), 22 },
+                            { StringTable2.ux(1198094499), 23 },
+                            { StringTable2.ux(1198094523), 24 },
+                            { StringTable2.ux(1198094515), 25 },
+                            { StringTable2.ux(1198071660), 26 }
+                        };
+                    }
+                    int index;
+                    if (ChoiceMap.fi.TryGetValue(code, out index))
+                    {
+                        // Indices 17 to 26 repeat the colours of 0 to 9 in the same order. Index
+                        // 16 alone uses DisabledColor.
+                        switch (index)
+                        {
+                            case 0:
+                                textColor = Color.White;
+                                break;
+                            case 1:
+                                textColor = Color.Black;
+                                break;
+                            case 2:
+                                textColor = Color.DarkBlue;
+                                break;
+                            case 3:
+                                textColor = Color.DarkGreen;
+                                break;
+                            case 4:
+                                textColor = InfoColor;
+                                break;
+                            case 5:
+                                textColor = FallbackColor;
+                                break;
+                            case 6:
+                                textColor = Color.Purple;
+                                break;
+                            case 7:
+                                textColor = TierColorOrange;
+                                break;
+                            case 8:
+                                textColor = BaseColor;
+                                break;
+                            case 9:
+                                textColor = SuccessColor;
+                                break;
+                            case 10:
+                                textColor = MutedColor;
+                                break;
+                            case 11:
+                                textColor = Color.Cyan;
+                                break;
+                            case 12:
+                                textColor = AlertColor;
+                                break;
+                            case 13:
+                                textColor = Color.Magenta;
+                                break;
+                            case 14:
+                                textColor = HighlightColor;
+                                break;
+                            case 15:
+                                textColor = Color.LightGray;
+                                break;
+                            case 16:
+                                textColor = DisabledColor;
+                                break;
+                            case 17:
+                                textColor = Color.White;
+                                break;
+                            case 18:
+                                textColor = Color.Black;
+                                break;
+                            case 19:
+                                textColor = Color.DarkBlue;
+                                break;
+                            case 20:
+                                textColor = Color.DarkGreen;
+                                break;
+                            case 21:
+                                textColor = InfoColor;
+                                break;
+                            case 22:
+                                textColor = FallbackColor;
+                                break;
+                            case 23:
+                                textColor = Color.Purple;
+                                break;
+                            case 24:
+                                textColor = TierColorOrange;
+                                break;
+                            case 25:
+                                textColor = BaseColor;
+                                break;
+                            case 26:
+                                textColor = SuccessColor;
+                                break;
+                        }
+                    }
+                }
+                break;
+            }
+        }
+        {
+            SolidBrush textBrush = new SolidBrush(textColor);
+            e.Graphics.DrawString(text, e.Font, textBrush, e.Bounds);
+            textBrush.Dispose();
+        }
+    }
+    public void OnResizeLayout(object sender, EventArgs e)
+    {
+        SizeF scale = AutoScaleFactor;
+        // Uses the non-short-circuit | so both axes are always read; any scale other than exactly
+        // 1.0 on either axis marks the form as scaled and switches it into SafeMode.
+        if (!(scale.Height == 1.0F) | !(AutoScaleFactor.Width == 1.0F))
+        {
+            // While SafeMode is set, the custom preview and list sizing further down is skipped
+            // and the designer layout is left in place.
+            SafeMode = true;
+            // Item heights are padded before scaling, by 2 pixels for the first five combos and 3
+            // for the rest. Example: height 13 at a 1.25 factor gives (13 + 2) * 1.25 = 18.75,
+            // truncated to 18.
+            NameCombo.ItemHeight = (int)((NameCombo.ItemHeight + 2) * AutoScaleFactor.Height);
+            CategoryCombo.ItemHeight = (int)((CategoryCombo.ItemHeight + 2) * AutoScaleFactor.Height);
+            ProfileCombo.ItemHeight = (int)((ProfileCombo.ItemHeight + 2) * AutoScaleFactor.Height);
+            ScaleCombo.ItemHeight = (int)((ScaleCombo.ItemHeight + 2) * AutoScaleFactor.Height);
+            SizeCombo.ItemHeight = (int)((SizeCombo.ItemHeight + 2) * AutoScaleFactor.Height);
+            ColorCombo.ItemHeight = (int)((ColorCombo.ItemHeight + 3) * AutoScaleFactor.Height);
+            LevelCombo.ItemHeight = (int)((LevelCombo.ItemHeight + 3) * AutoScaleFactor.Height);
+            ModeCombo.ItemHeight = (int)((ModeCombo.ItemHeight + 3) * AutoScaleFactor.Height);
+            FormatCombo.ItemHeight = (int)((FormatCombo.ItemHeight + 3) * AutoScaleFactor.Height);
+            ColumnCombo.ItemHeight = (int)((ColumnCombo.ItemHeight + 3) * AutoScaleFactor.Height);
+        }
+        // Focus is moved to Focuser before any early return, so a resize never leaves focus on a
+        // list or combo.
+        Focuser.Select();
+        {
+            Size clientSize = ClientSize;
+            // A zero client width means the window is minimised or not yet shown, so layout is
+            // skipped entirely.
+            if (clientSize.Width == 0)
+                return;
+            // The first call only records the size. Later calls whose size matches the stored one
+            // just reload the two lists and return, without reloading the background or moving
+            // controls.
+            if (EmptySize.Width == 0)
+                EmptySize = new Size(ClientSize.Width, ClientSize.Height);
+            else
+            {
+                if (EmptySize == ClientSize)
+                {
+                    LogList.ReloadItems();
+                    ActiveList.ReloadItems();
+                    return;
+                }
+                EmptySize = new Size(ClientSize.Width, ClientSize.Height);
+            }
+            // The background is reloaded only when the client size has really changed or on the
+            // first call.
+            LoadBackgroundImage(AppState.mz);
+            if (!SafeMode)
+            {
+                Size listSize = ActiveList.ClientSize;
+                // The preview is kept square, its side capped at 256 and otherwise matching the
+                // list's client height.
+                if (listSize.Height < 256)
+                {
+                    PreviewBox.Width = ActiveList.ClientSize.Height;
+                    PreviewBox.Height = ActiveList.ClientSize.Height;
+                }
+                else
+                {
+                    PreviewBox.Width = 256;
+                    PreviewBox.Height = 256;
+                }
+                {
+                    Size wideSize = ClientSize;
+                    // When the window is wider than 1277, the preview moves up beside ItemPanel02
+                    // and the list spans nearly the full width, leaving a 20 pixel margin.
+                    if (wideSize.Width > 1277)
+                    {
+                        PreviewBox.Location = new Point(PreviewBox.Location.X, ItemPanel02.Location.Y);
+                        PreviewBox.Width = 256;
+                        PreviewBox.Height = 256;
+                        ActiveList.Width = ClientSize.Width - 20;
+                    }
+                    else
+                    {
+                        Size narrowSize = ClientSize;
+                        // When the width is between 284 and 1277, the list gives up 282 pixels for
+                        // the preview column. At 283 or less, widths are left untouched so they
+                        // never go negative.
+                        if (narrowSize.Width > 283)
+                        {
+                            PreviewBox.Location = new Point(PreviewBox.Location.X, ActiveList.Location.Y);
+                            ActiveList.Width = ClientSize.Width - 282;
+                        }
+                    }
+                }
+            }
+            // Items are reloaded after the width changes because MeasureListItem wraps each line
+            // to the list width.
+            LogList.ReloadItems();
+            ActiveList.ReloadItems();
+            Refresh();
+        }
+    }
+    public void OnRunClick(object sender, EventArgs e)
+    {
+        try
+        {
+            // Logging failures are swallowed so that a click is never blocked by the log.
+            Logger.ln(AppState.ro);
+        }
+        catch
+        {
+        }
+        Focuser.Select();
+        if (!AppState.pb)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            return;
+        }
+        // On the ma variant, starting needs at least two entries in rx.
+        if (AppState.ls.StartsWith(AppState.ma) && AppState.rx.Count < 2)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bst, false);
+            return;
+        }
+        if (AppState.ls.StartsWith(AppState.lz))
+        {
+            // If any of these processes is already running, the start is refused with a message
+            // box.
+            if (AppState.sp(StringTable2.ux(1198124354), false) || AppState.sp(Path.GetFileNameWithoutExtension(AppState.mr), false) || AppState.sp(StringTable2.ux(1198124375), false))
+            {
+                // A throwaway TopMost owner keeps the message box in front of other windows. It is
+                // disposed once the box closes.
+                using (Form owner = new Form { TopMost = true })
+                {
+                    MessageBox.Show(owner, Messages.bsu, Messages.bpm);
+                }
+                return;
+            }
+            if (ActionButton.Text == Messages.bxo)
+            {
+                using (Form owner = new Form { TopMost = true })
+                {
+                    if (MessageBox.Show(owner, Messages.bxn, Messages.bxo, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    {
+                        // When the button shows bxo, confirming only continues when mi equals ml,
+                        // ignoring case. Declining always stops.
+                        if (AppState.mi.ToLower() != AppState.ml.ToLower())
+                            return;
+                    }
+                    else
+                        return;
+                }
+            }
+        }
+        else if (AppState.ls.StartsWith(AppState.na) && AppState.sp(Path.GetFileNameWithoutExtension(AppState.nc), false))
+        {
+            using (Form owner = new Form { TopMost = true })
+            {
+                MessageBox.Show(owner, Messages.bsu, Messages.bpm);
+            }
+            return;
+        }
+        if (LevelCombo.SelectedIndex == -1 || LevelCombo.SelectedItem == null || LevelCombo.SelectedItem.ToString() == Messages.btz)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bsv, false);
+            return;
+        }
+        // With nothing in qt, the method returns silently with no message.
+        if (AppState.qt.Count < 1)
+            return;
+        AppState.dqj(StringTable2.ux(1198096064));
+        // qa is taken before branching and is compared to qb, which is set to 1 below. ApplyButton
+        // is shown only when exactly one of rx is not in ry.
+        AppState.qa = AppState.rx.Count - AppState.ry.Count;
+        if (AppState.dqt(AppState.mu, AppState.mi))
+        {
+            if (NameCombo.SelectedIndex == -1)
+            {
+                AppState.dqj(StringTable2.ux(1198096087));
+                AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bsw, false);
+                return;
+            }
+            AppState.rp.WriteLine(StringTable2.ux(1198070389) + AppState.mi + StringTable2.ux(1198124216) + BuildSettingsString());
+            AppState.rp.WriteLine(StringTable2.ux(1198067785) + AppState.mi + StringTable2.ux(1198064043));
+            AppState.ly += StringTable2.ux(1198064927);
+            AppState.sw();
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bsx, false);
+            AppState.qb = 1;
+            if (AppState.qa == AppState.qb)
+            {
+                ApplyButton.Visible = true;
+                IsPaused = true;
+            }
+            // qu is locked because other threads read it. It is reset to hold only this start
+            // request.
+            lock (AppState.qu)
+            {
+                AppState.qu.Clear();
+                AppState.qu.Add(AppState.mu + StringTable2.ux(1198096043) + StringMapper.ToFallbackCode(LevelCombo.SelectedItem.ToString()));
+            }
+        }
+        else if (NameCombo.SelectedIndex == -1)
+        {
+            // When the dqt check fails and no name is selected, the last received settings in rr
+            // are applied under the rt lock, and nothing is sent.
+            lock (AppState.rt)
+            {
+                if (AppState.rr != null)
+                {
+                    try
+                    {
+                        ApplySettings(AppState.rr);
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+            return;
+        }
+        BrowseButton.Visible = false;
+        FirstRun = false;
+        AutoStartCheck.Checked = true;
+        // Selecting the last mode index (qf) means random. A mode is then drawn from 0 to qf - 1.
+        AppState.qc = ModeCombo.SelectedIndex != AppState.qf ? ModeCombo.SelectedIndex : AppState.ru.Next(0, AppState.qf);
+        string level = LevelCombo.SelectedItem == null ? Messages.btz : LevelCombo.SelectedItem.ToString();
+        // A level that maps to qe means random. A value in 0 to qe - 1 is redrawn until it is not
+        // listed in qs. If all of those values are in qs, this loops forever.
+        if (StringMapper.ToFallbackCode(level) != AppState.qe.ToString())
+            AppState.qd = Convert.ToInt32(StringMapper.ToFallbackCode(level));
+        else
+        {
+            AppState.qd = AppState.ru.Next(0, AppState.qe);
+            lock (AppState.qs)
+            {
+                while (AppState.qs.Contains(AppState.qd.ToString()))
+                    AppState.qd = AppState.ru.Next(0, AppState.qe);
+            }
+        }
+        string settings = StringTable2.ux(1198064595);
+        if (AppState.ls.StartsWith(AppState.lz))
+        {
+            // If the ini file is missing or can't be read, the default settings string is kept.
+            try
+            {
+                IniFile ini = new IniFile(AppState.rk + StringTable2.ux(1198124324), false, ConfigFileFormat.Standard, Encoding.Default);
+                // The separator string is removed from both ini values so they cannot break the
+                // separated fields of the line sent below.
+                settings = ini.cwq(StringTable2.ux(1198124337), StringTable2.ux(1198095478), StringTable2.ux(1198124295)).Replace(StringTable2.ux(1198096043), string.Empty) + StringTable2.ux(1198064695) + ini.cwq(StringTable2.ux(1198124337), StringTable2.ux(1198095459), StringTable2.ux(1198124313)).Replace(StringTable2.ux(1198096043), string.Empty);
+            }
+            catch
+            {
+            }
+        }
+        // Stores this player's settings under mu, overwriting any earlier entry.
+        lock (AppState.sa)
+        {
+            if (AppState.sa.ContainsKey(AppState.mu))
+                AppState.sa[AppState.mu] = settings;
+            else
+                AppState.sa.Add(AppState.mu, settings);
+        }
+        AppState.rp.WriteLine(StringTable2.ux(1198070389) + AppState.mi + StringTable2.ux(1198124307) + AppState.mu + StringTable2.ux(1198096043) + AppState.qc + StringTable2.ux(1198096043) + AppState.qd + StringTable2.ux(1198096043) + (AppState.no ? AppState.md : StringTable2.ux(1198070180)) + StringTable2.ux(1198096043) + AppState.py + StringTable2.ux(1198096043) + FormatCombo.SelectedIndex + StringTable2.ux(1198096043) + ColumnCombo.SelectedIndex + StringTable2.ux(1198096043) + settings);
+        // pu is set only after the start line has been written.
+        AppState.pu = true;
+    }
+    public void OnPlayClick(object sender, EventArgs e)
+    {
+        Focuser.Select();
+        if (!AppState.pb)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            return;
+        }
+        // Launching needs the file mo under rk to exist.
+        if (!File.Exists(AppState.rk + AppState.mo))
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bql, false);
+            return;
+        }
+        if (NameCombo.SelectedIndex == -1)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bsw, false);
+            return;
+        }
+        // With fewer than two in rx on the lz or na variants, the user must confirm before
+        // continuing.
+        if (AppState.ls.StartsWith(AppState.lz) || AppState.ls.StartsWith(AppState.na))
+        {
+            if (AppState.rx.Count < 2)
+            {
+                using (Form owner = new Form { TopMost = true })
+                {
+                    if (MessageBox.Show(owner, Messages.bsy, Messages.bsz, MessageBoxButtons.YesNo) == DialogResult.No)
+                        return;
+                }
+            }
+        }
+        AppState.dqj(StringTable2.ux(1198096064));
+        // When ov is set, mode and level are drawn here using the same rules as OnRunClick.
+        if (!AppState.ov)
+            ApplyButton.Visible = false;
+        else
+        {
+            AppState.qc = ModeCombo.SelectedIndex != AppState.qf ? ModeCombo.SelectedIndex : AppState.ru.Next(0, AppState.qf);
+            string level = LevelCombo.SelectedItem == null ? Messages.btz : LevelCombo.SelectedItem.ToString();
+            if (StringMapper.ToFallbackCode(level) != AppState.qe.ToString())
+                AppState.qd = Convert.ToInt32(StringMapper.ToFallbackCode(level));
+            else
+            {
+                AppState.qd = AppState.ru.Next(0, AppState.qe);
+                lock (AppState.qs)
+                {
+                    while (AppState.qs.Contains(AppState.qd.ToString()))
+                        AppState.qd = AppState.ru.Next(0, AppState.qe);
+                }
+            }
+        }
+        // Copies rv into a fixed seven-slot array under its lock. CopyTo throws if rv holds more
+        // than seven.
+        RecordTypes.LineRecord[] records = new RecordTypes.LineRecord[7];
+        lock (AppState.rv)
+        {
+            AppState.rv.CopyTo(records, 0);
+        }
+        GameLauncher.UpdateAndLaunch(records);
+    }
+    public void ShowItemDetails(object sender, MouseEventArgs e)
+    {
+        if (!AppState.pb)
+            return;
+        ListBox list = (ListBox)sender;
+        int index = list.IndexFromPoint(e.Location);
+        if (index == -1 || index >= list.Items.Count || list.Items[index] == null)
+            return;
+        string line = list.Items[index].ToString();
+        // Empty lines are skipped.
+        if (line.Length < 1)
+            return;
+        RecordTypes.ConfigEntry entry = new RecordTypes.ConfigEntry(line);
+        AppendLine(LogList, StringTable2.ux(1198073574) + string.Format(Messages.bqo, entry.Owner) + StringTable2.ux(1198073593) + string.Join(StringTable2.ux(1198096043), entry.Tags) + StringTable2.ux(1198128861) + ModeLabel2.Text + StringTable2.ux(1198096043) + entry.Flags, false);
+    }
+    public void OpenSelectedEntry(object sender, MouseEventArgs e)
+    {
+        if (!AppState.pb)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            return;
+        }
+        ListBox list = (ListBox)sender;
+        int index = list.IndexFromPoint(e.Location);
+        if (index == -1 || index >= list.Items.Count || list.Items[index] == null)
+            return;
+        string name;
+        {
+            string line = list.Items[index].ToString();
+            name = AppState.dqr(line.Split(' ')[0]);
+        }
+        if (name.Length < 1)
+            return;
+        // Does nothing for the player's own name.
+        if (name == AppState.mu)
+            return;
+        WindowManager.ShowOrRestore(name);
+    }
+    public void OnHistoryClick(object sender, EventArgs e)
+    {
+        Focuser.Select();
+        if (!AppState.pb)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            return;
+        }
+        // With no valid selection, a bqn notice is logged and nothing is opened.
+        if (EntryList.SelectedIndex == -1 || EntryList.SelectedIndex >= EntryList.Items.Count)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqn, false);
+            return;
+        }
+        // Errors while navigating are swallowed, so a malformed entry does nothing.
+        try
+        {
+            string line = EntryList.Items[EntryList.SelectedIndex].ToString(), name;
+            {
+                string source = line;
+                name = source.Split(' ')[0];
+            }
+            NavigateTo(name, line);
+        }
+        catch
+        {
+        }
+    }
+    public void OpenListEntry(object sender, MouseEventArgs e)
+    {
+        if (!AppState.pb)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            return;
+        }
+        // While SaveButton is visible, opening an entry is refused with a bta notice.
+        if (SaveButton.Visible)
+        {
+            AppState.dqj(StringTable2.ux(1198096087));
+            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bta, false);
+            return;
+        }
+        ListBox list = (ListBox)sender;
+        int index = list.IndexFromPoint(e.Location);
+        if (index == -1 || index >= list.Items.Count || list.Items[index] == null)
+            return;
+        string line = list.Items[index].ToString();
+        if (line.Length < 1)
+            return;
+        string name = line;
+        {
+            string source = name;
+            // The first space-separated word of the line is taken as the target name. The full
+            // line is passed along with it.
+            name = source.Split(' ')[0];
+        }
+        NavigateTo(name, line);
+    }
+}

@@ -1,0 +1,568 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using System.Threading;
+using System.Globalization;
+
+public sealed partial class MainForm : Form
+{
+    public void NavigateTo(string channel, string data)
+    {
+        if (!AppState.pb)
+            return;
+
+        if (data != null)
+        {
+            RecordTypes.ConfigEntry entry = new RecordTypes.ConfigEntry(data);
+            string[] parts = entry.Checksum.Split(' ');
+            // Indexes 1 to 3 are read only when there are more than three tokens, so a short
+            // Checksum never throws here.
+            string firstChecksum = parts.Length > 3 ? parts[1] : string.Empty;
+            string secondChecksum = parts.Length > 3 ? parts[2] : string.Empty;
+            string thirdChecksum = parts.Length > 3 ? parts[3] : string.Empty;
+            // versionText is the first space-separated token of Checksum; when Checksum has four
+            // tokens or fewer, the three checksums stay empty and the checks against the locally
+            // computed values below fail unless those are empty too.
+            string versionText = entry.Checksum.Split(' ')[0];
+
+            // When the entry names a different path than the current one, settings for that path
+            // are loaded first, so the prefix tests on AppState.ls below see the new path.
+            if (entry.Path != AppState.ls)
+            {
+                // The preview image is disposed before switching, because the new settings may
+                // replace it and the old bitmap would otherwise keep its handle.
+                if (PreviewBox.Image != null) { PreviewBox.Image.Dispose(); PreviewBox.Image = null; }
+                ApplySettings(entry.Path);
+            }
+
+            // Which two files get hashed depends on whether the current path starts with
+            // AppState.lz; all other paths use the second pair.
+            string firstFile = AppState.ls.StartsWith(AppState.lz) ? Messages.bvl : Messages.bvo, secondFile = AppState.ls.StartsWith(AppState.lz) ? Messages.bvm : Messages.bvn;
+            // The three local values are recomputed on every join, so they follow files changed on
+            // disk since the last attempt.
+            AppState.mm = AppState.sp(new string[] { AppState.rk + firstFile }, null);
+            AppState.mn = AppState.sp(new string[] { AppState.rk + secondFile }, null);
+            AppState.nd = AppState.sp(new string[] { AppState.rk + AppState.mo }, null);
+
+            // Only when AppState.ou is set, the version recorded for the host (first tag) must
+            // equal our own recorded version; a name missing from AppState.rw leaves its version
+            // empty, so two missing names still pass.
+            if (AppState.ou)
+            {
+                string ownVersion = string.Empty, hostVersion = string.Empty;
+                // AppState.rw is locked because other threads also read and write it; the two
+                // versions are copied out so the comparison happens after the lock is released.
+                lock (AppState.rw)
+                {
+                    for (int i = 0; i < AppState.rw.Count; i++)
+                    {
+                        if (AppState.rw[i].Name == entry.Tags[0])
+                            hostVersion = AppState.rw[i].Version;
+                        else if (AppState.rw[i].Name == AppState.mu)
+                            ownVersion = AppState.rw[i].Version;
+                    }
+                }
+                if (ownVersion != hostVersion)
+                {
+                    AppState.dqj(StringTable2.ux(1198096087));
+                    AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.btb, false);
+                    return;
+                }
+            }
+
+            // The refusals run in a fixed order: bit 4 of Count, then Argument equal to Date, game
+            // version, the third checksum, then the first and second. Only the first failure is
+            // reported and nothing is joined.
+            if ((entry.Count & 4) != 0)
+            {
+                AppState.dqj(StringTable2.ux(1198096087));
+                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpw, false);
+                return;
+            }
+            else if (entry.Argument == entry.Date)
+            {
+                AppState.dqj(StringTable2.ux(1198096087));
+                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqf, false);
+                return;
+            }
+            else if (versionText != Messages.bvc)
+            {
+                AppState.dqj(StringTable2.ux(1198096087));
+                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpy, false);
+                // The version message is given the expected version, the owner and the host's
+                // version text, in that order.
+                AppendLine(LogList, StringTable2.ux(1198073574) + string.Format(Messages.bpz, Messages.bvc, entry.Owner, versionText), false);
+                return;
+            }
+            else if (thirdChecksum != AppState.nd)
+            {
+                AppState.dqj(StringTable2.ux(1198096087));
+                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqc, false);
+                return;
+            }
+            else if (firstChecksum != AppState.mm)
+            {
+                AppState.dqj(StringTable2.ux(1198096087));
+                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqb, false);
+                return;
+            }
+            else if (secondChecksum != AppState.mn)
+            {
+                AppState.dqj(StringTable2.ux(1198096087));
+                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqb, false);
+                return;
+            }
+
+            // Bit 8 of Count clears AppState.no; bit 64 only matters when bit 8 is set.
+            AppState.no = (entry.Count & 8) == 0;
+
+            if (AppState.no == false && (entry.Count & 64) != 0)
+            {
+                using (ProgressDialog dialog = new ProgressDialog(string.Format(Messages.bxg, entry.Region), entry.Region, entry.Rank, 4))
+                {
+                    // Any answer but Yes sends a line naming the channel and stops the join.
+                    if (dialog.ShowDialog() != DialogResult.Yes)
+                    {
+                        AppState.rp.WriteLine(StringTable2.ux(1198073541) + channel + StringTable2.ux(1198124541));
+
+                        // A throwaway TopMost owner keeps the message box in front of other
+                        // windows.
+                        using (Form owner = new Form { TopMost = true })
+                            MessageBox.Show(owner, Messages.bxi, Messages.bpm);
+                        return;
+                    }
+                }
+            }
+
+            // The tag check runs only when AppState.no is set and AppState.ou is not. AppState.qp
+            // is refilled with the recorded version of each tag in entry.Tags, at most one per
+            // tag.
+            if (AppState.no == true && AppState.ou == false)
+            {
+
+                lock (AppState.qp)
+                    AppState.qp.Clear();
+
+                foreach (string tag in entry.Tags)
+                    lock (AppState.rw)
+                    {
+                        for (int i = 0; i < AppState.rw.Count; i++)
+                            if (AppState.rw[i].Name == tag)
+                                lock (AppState.qp)
+                                {
+                                    AppState.qp.Add(AppState.rw[i].Version);
+                                    // The break leaves the inner loop after the first matching
+                                    // name, so duplicate names in AppState.rw add only one
+                                    // version.
+                                    break;
+                                }
+                    }
+
+                // Both workers are background threads, so they never keep the process alive, and
+                // they run under a fixed culture so their text and number handling does not depend
+                // on the user's locale.
+                Thread firstThread = new Thread(AppState.dqn); firstThread.IsBackground = true; firstThread.CurrentCulture = new CultureInfo(StringTable2.ux(1198073824)); firstThread.CurrentUICulture = new CultureInfo(StringTable2.ux(1198073824)); firstThread.Start();
+                // The ThreadStart delegate is created once and reused on later joins.
+                if (WorkerStartB == null) { WorkerStartB = new ThreadStart(RunQuietTask); }
+                Thread secondThread = new Thread(WorkerStartB); secondThread.IsBackground = true; secondThread.CurrentCulture = new CultureInfo(StringTable2.ux(1198073824)); secondThread.CurrentUICulture = new CultureInfo(StringTable2.ux(1198073824)); secondThread.Start();
+
+                // The modal wait form blocks here while the workers run; AppState.qp is read only
+                // after it closes.
+                using (WaitForm waitForm = new WaitForm()) waitForm.ShowDialog(this);
+
+                // Anything left in AppState.qp after the wait is taken as a failed check:
+                // AppState.rm is closed, a line with the channel and own name is sent, and the
+                // user is offered a file to view.
+                if (AppState.qp.Count > 0)
+                {
+                    AppState.rm.Close();
+                    AppState.rp.WriteLine(StringTable2.ux(1198073541) + channel + StringTable2.ux(1198124428) + AppState.mu + StringTable2.ux(1198124614));
+                    using (Form owner = new Form { TopMost = true })
+                    {
+                        if (MessageBox.Show(owner, string.Format(Messages.btc, entry.Owner) + StringTable2.ux(1198096043) + string.Format(Messages.btd, entry.Owner) + StringTable2.ux(1198096043) + Messages.bte + Environment.NewLine + Messages.btf, Messages.bpm, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                        {
+                            var folder = AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar;
+                            // The viewer opens only if the file exists, so a missing file gives
+                            // just the message.
+                            if (File.Exists(folder + StringTable2.ux(1198124562)))
+                            {
+                                FileViewerForm viewer = new FileViewerForm(folder + StringTable2.ux(1198124562));
+                                viewer.Show();
+                            }
+                        }
+                    }
+
+                    return;
+                }
+            }
+
+            // Bit 1 of Count means a password is needed: the value for the channel is added to
+            // AppState.lq after the input dialog returns OK. Otherwise AppState.lq is replaced, so
+            // an old password is not sent again.
+            if ((entry.Count & 1) != 0)
+            {
+                using (InputDialog inputDialog = new InputDialog())
+                {
+                    if (inputDialog.ShowDialog(this) != DialogResult.OK)
+                        return;
+
+                    AppState.lq += AppState.sp(channel);
+                }
+            }
+            else
+            {
+                AppState.lq = AppState.sp(channel);
+            }
+        }
+
+        // The code from here on also runs when data is null, which just switches to the channel
+        // without any checks.
+        AutoStartCheck.Checked = false; AutoStartCheck.Visible = false;
+        PreviewBox7.Image = Resources2.GetBitmapResource6(); PreviewBox6.Image = Resources2.GetBitmapResource6(); PreviewBox5.Image = Resources2.GetBitmapResource6(); PreviewBox4.Image = Resources2.GetBitmapResource6(); PreviewBox3.Image = Resources2.GetBitmapResource6(); PreviewBox2.Image = Resources2.GetBitmapResource6(); PreviewBox1.Image = Resources2.GetBitmapResource6();
+        PopulateTypeList();
+        ScanTextBox.Text = string.Empty;
+        FormatCombo.SelectedIndex = 8;
+        ColumnCombo.SelectedIndex = 4;
+        ProfileCombo.SelectedIndex = -1;
+        DonateButton.Text = Messages.bwp;
+
+        // Which of three prefixes the path starts with picks the saved ModeCombo key; with none of
+        // them, the key has no prefix.
+        string prefix = string.Empty;
+        if (AppState.ls.StartsWith(AppState.lz)) prefix = AppState.lz;
+        else if (AppState.ls.StartsWith(AppState.ma)) prefix = AppState.ma;
+        else if (AppState.ls.StartsWith(AppState.na)) prefix = AppState.na;
+        // A stored index that is out of range throws, and the catch falls back to the first item.
+        try { ModeCombo.SelectedIndex = AppState.qj.cwq(prefix + StringTable2.ux(1198067799), StringTable2.ux(1198070411), 0); } catch { ModeCombo.SelectedIndex = 0; }
+        // An out-of-range level falls back to the last item.
+        try { LevelCombo.SelectedIndex = AppState.qe; } catch { LevelCombo.SelectedIndex = LevelCombo.Items.Count - 1; }
+
+        // The join line is sent only after the form state is reset and AppState.pc is set, and it
+        // carries AppState.lq.
+        AppState.ml = channel; AppState.mi = AppState.ml;
+        ActiveList.Items.Clear();
+        AppState.pc = true;
+        AppState.rp.WriteLine(StringTable2.ux(1198064019) + AppState.ml + StringTable2.ux(1198096043) + AppState.lq);
+        EntryList.Visible = false;
+
+        SetMenuVisibility(true);
+        SetControlsEnabled(false);
+
+        NewButton.Visible = false;
+        LogButton.Visible = false;
+        LoadButton.Visible = false;
+        ExportButton.Visible = false;
+
+        if (AppState.ls.StartsWith(AppState.lz))
+            ActionButton.Visible = true;
+        StartButton.Visible = true;
+
+        // AppState.rv is zeroed under its own lock because other threads read it.
+        lock (AppState.rv)
+            Array.Clear(AppState.rv, 0, AppState.rv.Length);
+
+        ClearButton2.Visible = true;
+        ResultList.Visible = false;
+        ActiveList.Visible = true;
+        LogList.Visible = false;
+        AppState.oy = false;
+        EntryList.Items.Clear();
+
+        lock (AppState.qr)
+            AppState.qr.Clear();
+
+        this.Refresh();
+    }
+
+    public void OnListMouseDown(object sender, MouseEventArgs e)
+    {
+        IsDirty = true;
+    }
+
+    public void HandleItemClick(object sender, MouseEventArgs e)
+    {
+        IsDirty = true;
+        SortedListBox list = (SortedListBox)sender;
+        // The SizeWE cursor means a column is being resized, so the press is not treated as an
+        // item click.
+        if (list.Cursor == Cursors.SizeWE) return;
+        int index = list.IndexFromPoint(e.Location);
+        if (index == -1 || index >= list.Items.Count || list.Items[index] == null) return;
+        string text = AppState.dqq(list.Items[index].ToString()); if (text.Length < 1) return;
+        if (e.Button == MouseButtons.Left) { AppState.sp(text.Split(' ')); }
+        // Setting the clipboard can throw when another process holds it; the copy is then simply
+        // skipped.
+        try { if (e.Button == MouseButtons.Right) { Clipboard.SetText(text); } } catch { }
+    }
+
+    public void HandleListDoubleClick(object sender, MouseEventArgs e)
+    {
+        if (!AppState.pb)
+            return;
+
+        ListBox list = (ListBox)sender;
+        int index = list.IndexFromPoint(e.Location);
+        if (index == -1 || index >= list.Items.Count || list.Items[index] == null) return;
+        string text = AppState.dqr(list.Items[index].ToString());
+        // Double-clicking your own name or an empty entry sends nothing.
+        if (text == AppState.mu || text.Length < 1) return;
+        AppState.rp.WriteLine(StringTable2.ux(1198064055) + text + StringTable2.ux(1198096043) + text);
+    }
+
+    public void OnShownFocus(object sender, EventArgs e) { Focuser.Select(); }
+
+    public void OnActivatedFocus(object sender, EventArgs e) { Focuser.Select(); }
+
+    public void ShowOptionsDialog(object sender, EventArgs e)	// edit settings
+    {
+        // Options dialog: AppState.pv tells which page the user confirmed. 0 to 2 open a font
+        // dialog, 3 applies colouring and language changes. It is reset to -1 at the end.
+        AppState.dqj(StringTable2.ux(1198096064));
+        // The old language and colouring are kept so only changed settings are applied afterwards.
+        string previousLanguage = AppState.lr;
+        bool previousColoring = AppState.op;
+        using (SettingsForm settingsForm = new SettingsForm())
+        {
+            if (settingsForm.ShowDialog(this) == DialogResult.OK)
+            {
+                if (AppState.pv == 0)
+                {
+                    if (MainFontDialog.ShowDialog() == DialogResult.OK)
+                    {
+                        ApplyFont(MainFontDialog.Font, MainFontDialog.Color, StringTable2.ux(1198124787), true);
+                    }
+                }
+                else if (AppState.pv == 1)
+                {
+                    if (LogFontDialog.ShowDialog() == DialogResult.OK)
+                    {
+                        ApplyFont(LogFontDialog.Font, LogFontDialog.Color, StringTable2.ux(1198126234), true);
+                    }
+                }
+                else if (AppState.pv == 2)
+                {
+                    if (TitleFontDialog.ShowDialog() == DialogResult.OK)
+                    {
+                        ApplyFont(TitleFontDialog.Font, TitleFontDialog.Color, StringTable2.ux(1198124739), true);
+                    }
+                }
+                else if (AppState.pv == 3)
+                {
+                    if (previousColoring != AppState.op)
+                    {
+                        if (AppState.op == true)
+                        {
+                            if (RadioLevel1.Checked) { Focuser.ForeColor = BaseColor; }
+                            else if (RadioLevel2.Checked) { Focuser.ForeColor = AlertColor; }
+                            else if (RadioLevel3.Checked) { Focuser.ForeColor = InfoColor; }
+                            else if (RadioLevel4.Checked) { Focuser.ForeColor = SuccessColor; }
+                            else if (RadioLevel5.Checked) { Focuser.ForeColor = TierColorOrange; }
+                            else if (RadioLevel6.Checked) { Focuser.ForeColor = HighlightColor; }
+                            else if (RadioLevel7.Checked) { Focuser.ForeColor = MutedColor; }
+                            else if (RadioLevel8.Checked) { Focuser.ForeColor = FallbackColor; }
+                            else { Focuser.ForeColor = BaseColor; }
+                        }
+                        else
+                        {
+                            Focuser.ForeColor = EntryList.ForeColor;
+                        }
+                        PreviewPanel.Visible = AppState.op;
+                        LogList.Refresh();
+                        ActiveList.Refresh();
+                    }
+                    if (previousLanguage != AppState.lr)
+                    {
+                        // When the language changes, running work is stopped, the message file for
+                        // the new language is loaded, and the controls are relabelled.
+                        OnStopClicked(null, null);
+                        PopulateTypeList();
+                        Messages.bxs(AppState.rl + Path.Combine(Messages.bua, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.ux(1198066686));
+                        LocalizeControls();
+                    }
+                }
+            }
+            else
+            {
+                // On cancel the saved transparency is applied again, undoing any live preview.
+                SetControlsAlpha(AppState.qg);
+            }
+        }
+        AppState.pv = -1;
+        Focuser.Select();
+    }
+
+    public void ApplyTheme()
+
+    {
+        string defaultTheme = StringTable2.ux(1198124717); if (AppState.ls.StartsWith(AppState.lz) == false) { defaultTheme = StringTable2.ux(1198124707); }
+        // The theme name is read from settings, with a default that depends on the path prefix; an
+        // unknown name falls through to the last scheme, which also sets white button text.
+        if (AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198124720), defaultTheme) == StringTable2.ux(1198124676))
+            ApplyColorScheme(null, SystemColors.Window, SystemColors.Control, SystemColors.ControlText, false, SystemColors.Control, SystemColors.ControlText);
+        else if (AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198124720), defaultTheme) == StringTable2.ux(1198124707))
+            ApplyColorScheme(null, Color.Black, Color.FromArgb(43, 47, 55), Color.White, false, Color.FromArgb(43, 47, 55), Color.White);
+        else if (AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198124720), defaultTheme) == StringTable2.ux(1198124699))
+            ApplyColorScheme(null, Color.Black, Color.FromArgb(43, 47, 55), Color.Green, false, Color.FromArgb(43, 47, 55), Color.Green);
+        else
+        {
+            ApplyColorScheme(null, Color.Black, Color.Maroon, Color.FromArgb(214, 211, 214), false, Color.Maroon, Color.Red);
+            ApplyFont(StartButton.Font, Color.White, StringTable2.ux(1198124739), false);
+        }
+
+        string logFont = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124920), string.Empty);
+        string controlFont = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124873), string.Empty);
+        string buttonFont = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124890), string.Empty);
+        string logColor = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124837), string.Empty);
+        string controlColor = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124853), string.Empty);
+        string buttonColor = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124801), string.Empty);
+        FontConverter converter = new FontConverter();
+
+        // A malformed saved font string throws from ConvertFromString, and the catch skips that
+        // font and any later ones, leaving the theme colours in place.
+        try
+        {
+            // A saved value must be longer than one character to be used; an empty value keeps the
+            // current font.
+            if (logFont.Length > 1)
+            {
+                // Color.FromName gives an empty colour for an unknown name rather than throwing.
+                Color color = ((logColor.Length > 1)) ? Color.FromName(logColor) : LogList.ForeColor;
+                ApplyFont(converter.ConvertFromString(logFont) as Font, color, StringTable2.ux(1198124787), false);
+            }
+
+            if (controlFont.Length > 1)
+            {
+                Color color = ((controlColor.Length > 1)) ? Color.FromName(controlColor) : ScaleCombo.ForeColor;
+                ApplyFont(converter.ConvertFromString(controlFont) as Font, color, StringTable2.ux(1198126234), false);
+            }
+
+            if (buttonFont.Length > 1)
+            {
+                Color color = ((buttonColor.Length > 1)) ? Color.FromName(buttonColor) : NewButton.ForeColor;
+                ApplyFont(converter.ConvertFromString(buttonFont) as Font, color, StringTable2.ux(1198124739), false);
+            }
+        }
+        catch { }
+    }
+
+    public void SetControlsAlpha(int alpha)	// APPLY BACKCOLOR
+    {
+        foreach (Control control in new Control[] { HiddenPanel, LogList, ActiveList, EntryList, PreviewBox, ResultList, ItemPanel02, ItemPanelA, ItemPanelB, ItemPanelC, ItemPanel01 })
+        {
+            // Only the alpha channel changes; RGB stays as it is. For example alpha 128 on
+            // (43,47,55) gives (128,43,47,55).
+            control.BackColor = Color.FromArgb(alpha, control.BackColor);
+            control.Refresh();
+        }
+    }
+
+    public void LoadBackgroundImage(string path)	// back ground
+    {
+        // SyncLock serialises changes to the background image, and the old image is disposed
+        // first.
+        lock (SyncLock)
+        {
+            if (BackgroundImage != null) { BackgroundImage.Dispose(); BackgroundImage = null; }
+            if (AppState.pm)
+                if (File.Exists(path))
+                {
+                    // A minimised or zero-sized client area would make new Bitmap throw, so
+                    // drawing needs both sides greater than zero.
+                    if (ClientSize.Width > 0)
+                        if (ClientSize.Height > 0)
+                        {
+                            try
+                            {
+                                // The picture is drawn unscaled into a bitmap the size of the
+                                // client area and clipped, so it is never stretched; a larger
+                                // picture shows only its top-left part.
+                                using (System.Drawing.Image source = new Bitmap(path, false))
+                                {
+                                    Bitmap background = new Bitmap(ClientSize.Width, ClientSize.Height);
+                                    using (Graphics graphics = Graphics.FromImage(background))
+                                    {
+                                        graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+                                        graphics.DrawImageUnscaledAndClipped(source, new Rectangle(0, 0, ClientSize.Width, ClientSize.Height));
+                                    }
+                                    BackgroundImage = background;
+                                }
+                            }
+                            catch { }
+                        }
+                }
+        }
+    }
+
+    public void ApplyColorScheme(Image image, Color controlBack, Color buttonBack, Color foreColor, bool save, Color formBack, Color borderColor)	// background
+    {
+        // The order matters: the background is reloaded, then back colours are set, then alpha is
+        // applied, because SetControlsAlpha works on the colours just set.
+        this.BackColor = formBack; LoadBackgroundImage(AppState.mz);
+        AppState.rh = controlBack; PrimaryColor = borderColor; HighlightPen = new Pen(PrimaryColor);
+        foreach (Control control in
+            new Control[] {
+                HiddenPanel, LogList, ActiveList, EntryList, PreviewBox, ResultList, ItemPanel02, ItemPanelA, ItemPanelB, ItemPanelC, ItemPanel01,
+                NameCombo, PathTextBox, SizeCombo,
+                ExtraText, ScanTextBox, ScaleCombo, ListModeCombo, CategoryCombo, ColorCombo, ModeCombo, LevelCombo, FormatCombo, ColumnCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04,
+                ValueBox05, ValueBox10, ValueBox09, ValueBox08, ValueBox07, ValueBox06, ValueBox15, ValueBox14, ValueBox13, ValueBox12, ValueBox11, ValueBox20, ValueBox19, ValueBox18, ValueBox17,
+                ValueBox16, ValueBox25, ValueBox24, ValueBox23, ValueBox22, ValueBox21, ValueBox30, ValueBox29, ValueBox28, ValueBox27, ValueBox26, ValueBox35, ValueBox34, ValueBox33, ValueBox32, ValueBox31,
+                ProfileCombo,
+	}) control.BackColor = controlBack;
+        SetControlsAlpha(AppState.qg);
+        foreach (Button button in
+            new Button[] {
+                ActionButton, StartButton, HelpButton2,
+                NewButton,
+                LogButton, BrowseButton, ApplyButton, ApplyButton2,
+                ContactButton, ExportButton, ClearButton, ClearButton2, SaveButton, LoadButton,
+                ApplyAllButton, DonateButton
+	})
+        {
+            button.BackColor = buttonBack; button.FlatAppearance.BorderColor = borderColor;
+        }
+        // Fonts stay as they are; only the three colours are changed and, if save is set, stored.
+        ApplyFont(LogList.Font, foreColor, StringTable2.ux(1198124787), save);
+        ApplyFont(ColorCombo.Font, foreColor, StringTable2.ux(1198126234), save);
+        ApplyFont(ApplyAllButton.Font, foreColor, StringTable2.ux(1198124739), save);
+
+    }
+
+    public void OnFirstFontClick(object sender, EventArgs e)
+    {
+        ApplyFont(MainFontDialog.Font, MainFontDialog.Color, StringTable2.ux(1198124787), true);
+    }
+
+    public void OnSecondFontClick(object sender, EventArgs e)
+    {
+        ApplyFont(LogFontDialog.Font, LogFontDialog.Color, StringTable2.ux(1198126234), true);
+    }
+
+    public void OnThirdFontClick(object sender, EventArgs e)
+    {
+        ApplyFont(TitleFontDialog.Font, TitleFontDialog.Color, StringTable2.ux(1198124739), true);
+    }
+
+    /// <summary>
+    /// target picks the control group: log lists, input controls or buttons. With save, the font
+    /// and colour name are written to settings and flushed, and failures there are swallowed so the
+    /// change still shows.
+    /// </summary>
+    public void ApplyFont(Font font, Color color, string target, bool save)
+    {
+        FontConverter converter = new FontConverter();
+        if (target == StringTable2.ux(1198124787))
+        { AppState.rj = font; LogList.Font = font; ResultList.Font = font; ActiveList.Font = font; EntryList.Font = font; AppState.ri = color; LogList.ForeColor = color; if (AppState.op) { if (RadioLevel1.Checked) { Focuser.ForeColor = BaseColor; } else if (RadioLevel2.Checked) { Focuser.ForeColor = AlertColor; } else if (RadioLevel3.Checked) { Focuser.ForeColor = InfoColor; } else if (RadioLevel4.Checked) { Focuser.ForeColor = SuccessColor; } else if (RadioLevel5.Checked) { Focuser.ForeColor = TierColorOrange; } else if (RadioLevel6.Checked) { Focuser.ForeColor = HighlightColor; } else if (RadioLevel7.Checked) { Focuser.ForeColor = MutedColor; } else if (RadioLevel8.Checked) { Focuser.ForeColor = FallbackColor; } else { Focuser.ForeColor = BaseColor; } } else { Focuser.ForeColor = color; } ResultList.ForeColor = color; ActiveList.ForeColor = color; EntryList.ForeColor = color; if (save) { AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124920), converter.ConvertToString(font)); AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124837), color.Name); try { AppState.qj.dsq(); AppState.ss(AppState.ls); } catch { } } }
+        // For paths starting with AppState.ma some value boxes get their fore colour set to their
+        // back colour, which hides their text.
+        if (target == StringTable2.ux(1198126234))
+        { foreach (Control control in new Control[] { LevelCombo, LevelLabel, ModeLabel, ModeCombo, NameCombo, ModeLabel2, ExtraText, ScanTextBox, NameLabel, CategoryLabel, ScanLabel, PathTextBox, DetailLabel, SizeCombo, SizeLabel, ScaleCombo, ScaleLabel, ListModeCombo, CategoryCombo, ListModeLabel, ColorLabel, HeightLabel, WidthLabel, AutoSaveCheck, CheckOne, CheckTwo, CheckThree, CheckFour, CheckFive, CheckSix, CheckSeven, BackupCheck, ArchiveCheck, CheckEleven, CheckEight, CheckFourteen, CheckTen, CheckNine, CheckSixteen, CheckFifteen, CheckNineteen, CheckEighteen, CheckTwentyOne, CheckTwenty, ColorCombo, ModeCombo, LevelCombo, FormatCombo, ColumnCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04, ValueBox05, ValueBox10, ValueBox09, ValueBox08, ValueBox07, ValueBox06, ValueBox15, ValueBox14, ValueBox13, ValueBox12, ValueBox11, ValueBox20, ValueBox19, ValueBox18, ValueBox17, ValueBox16, ValueBox25, ValueBox24, ValueBox23, ValueBox22, ValueBox21, ValueBox30, ValueBox29, ValueBox28, ValueBox27, ValueBox26, ValueBox35, ValueBox34, ValueBox33, ValueBox32, ValueBox31, CreditLabel, ProfileCombo }) { control.Font = font; control.ForeColor = color; } if (save) { AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124873), converter.ConvertToString(font)); AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124853), color.Name); try { AppState.qj.dsq(); AppState.ss(AppState.ls); } catch { } } if (AppState.ls.StartsWith(AppState.ma)) { ValueBox04.ForeColor = ValueBox04.BackColor; ValueBox05.ForeColor = ValueBox05.BackColor; ValueBox07.ForeColor = ValueBox07.BackColor; ValueBox06.ForeColor = ValueBox06.BackColor; ValueBox12.ForeColor = ValueBox12.BackColor; ValueBox11.ForeColor = ValueBox11.BackColor; ValueBox17.ForeColor = ValueBox17.BackColor; ValueBox16.ForeColor = ValueBox16.BackColor; ValueBox22.ForeColor = ValueBox22.BackColor; ValueBox21.ForeColor = ValueBox21.BackColor; } }
+        if (target == StringTable2.ux(1198124739))
+        { foreach (Button button in new Button[] { ActionButton, StartButton, HelpButton2, NewButton, LogButton, BrowseButton, ApplyButton, ApplyButton2, ContactButton, ExportButton, ClearButton, ClearButton2, SaveButton, LoadButton, ApplyAllButton, DonateButton }) { button.Font = font; button.ForeColor = color; } if (save) { AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124890), converter.ConvertToString(font)); AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124801), color.Name); try { AppState.qj.dsq(); AppState.ss(AppState.ls); } catch { } } }
+
+        this.Refresh();
+        // The lists are redrawn so existing lines take the new font and colour.
+        AppendLine(LogList, null, true);
+        AppendLine(ActiveList, null, true);
+    }
+}

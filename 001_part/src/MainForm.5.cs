@@ -1,0 +1,850 @@
+using System;
+using System.Data;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Management;
+using System.Net.NetworkInformation;
+using System.Threading;
+using System.Windows.Forms;
+
+public sealed partial class MainForm : Form
+{
+	public void DrawControlBorders(object o, PaintEventArgs pea)
+	{
+		Control[] controls = new Control[11]
+		{
+			EntryList,
+			ResultList,
+			LogList,
+			ActiveList,
+			HiddenPanel,
+			PreviewBox,
+			ItemPanelA,
+			ItemPanel01,
+			ItemPanel02,
+			ItemPanelB,
+			ItemPanelC
+		};
+		foreach (Control c in controls)
+		{
+			if (c.Visible)
+			{
+				pea.Graphics.DrawRectangle(HighlightPen, c.Location.X - 1, c.Location.Y - 1, c.Width + 1, c.Height + 1);
+			}
+		}
+	}
+
+	public void DrawTextBoxBorders(object o, PaintEventArgs pea)
+	{
+		TextBox[] textBoxes = new TextBox[2] { PathTextBox, ExtraText };
+		foreach (TextBox textBox in textBoxes)
+		{
+			if (textBox.Visible)
+			{
+				pea.Graphics.DrawRectangle(HighlightPen, textBox.Location.X - 5, textBox.Location.Y - 3, textBox.Width + 5, textBox.Height + 3);
+			}
+		}
+		if (ScanTextBox.Visible)
+		{
+			pea.Graphics.DrawRectangle(HighlightPen, ScanTextBox.Location.X - 1, ScanTextBox.Location.Y - 1, ScanTextBox.Width + 1, ScanTextBox.Height + 1);
+		}
+		Panel[] panels = new Panel[5] { ItemPanel08, ItemPanel11, ItemPanel10, ItemPanel09, ItemPanel12 };
+		foreach (Panel panel in panels)
+		{
+			if (panel.Visible)
+			{
+				pea.Graphics.DrawRectangle(HighlightPen, panel.Location.X - 3, panel.Location.Y - 3, panel.Width + 3, panel.Height + 5);
+			}
+		}
+		if (ActivePanel.Visible)
+		{
+			pea.Graphics.DrawRectangle(HighlightPen, ActivePanel.Location.X - 1, ActivePanel.Location.Y - 1, ActivePanel.Width + 1, ActivePanel.Height + 1);
+		}
+	}
+
+	public void DrawPanelBorders(object o, PaintEventArgs pea)
+	{
+		Panel[] array = new Panel[4] { ItemPanel03, ItemPanel04, ItemPanel05, ItemPanel06 };
+		foreach (Panel p in array)
+		{
+			if (p.Visible)
+			{
+				pea.Graphics.DrawRectangle(HighlightPen, p.Location.X - 1, p.Location.Y - 1, p.Width + 1, p.Height + 1);
+			}
+		}
+		if (ItemPanel07.Visible)
+		{
+			pea.Graphics.DrawRectangle(HighlightPen, ItemPanel07.Location.X - 3, ItemPanel07.Location.Y - 3, ItemPanel07.Width + 3, ItemPanel07.Height + 5);
+		}
+		TextBox[] array2 = new TextBox[28]
+		{
+			ValueBox01,
+			ValueBox02,
+			ValueBox04,
+			ValueBox05,
+			ValueBox10,
+			ValueBox09,
+			ValueBox07,
+			ValueBox06,
+			ValueBox15,
+			ValueBox14,
+			ValueBox12,
+			ValueBox11,
+			ValueBox20,
+			ValueBox19,
+			ValueBox17,
+			ValueBox16,
+			ValueBox25,
+			ValueBox24,
+			ValueBox22,
+			ValueBox21,
+			ValueBox30,
+			ValueBox29,
+			ValueBox27,
+			ValueBox26,
+			ValueBox35,
+			ValueBox34,
+			ValueBox32,
+			ValueBox31
+		};
+		foreach (TextBox textBox in array2)
+		{
+			if (textBox.Visible)
+			{
+				pea.Graphics.DrawRectangle(HighlightPen, textBox.Location.X - 5, textBox.Location.Y - 1, textBox.Width + 5, textBox.Height + 1);
+			}
+		}
+		TextBox[] array3 = new TextBox[7] { ValueBox03, ValueBox08, ValueBox13, ValueBox18, ValueBox23, ValueBox28, ValueBox33 };
+		foreach (TextBox textBox2 in array3)
+		{
+			if (textBox2.Visible)
+			{
+				pea.Graphics.DrawRectangle(HighlightPen, textBox2.Location.X - 1, textBox2.Location.Y - 1, textBox2.Width + 1, textBox2.Height + 1);
+			}
+		}
+	}
+
+	public void HandleFormClosing(object o, FormClosingEventArgs fcea)
+	{
+		// A throwaway top-most owner keeps the prompt above other windows; disposing it right
+		// after the dialog releases it.
+		using (Form owner = new Form
+		{
+			TopMost = true
+		})
+		{
+			if (!AppState.SkipExitPrompt && DialogResult.No == MessageBox.Show(owner, Messages.ExitPrompt, Messages.ExitTitle, MessageBoxButtons.YesNo))
+			{
+				fcea.Cancel = true;
+				return;
+			}
+		}
+		// The maximized flag is always stored, but size and position only in normal state so a
+		// restored window returns to its last normal bounds.
+		AppState.Settings.SetBool("Gui", "GuiMaximized", base.WindowState == FormWindowState.Maximized);
+		// In safe mode the stored window and list sizes are left as they were.
+		if (!SafeMode)
+		{
+			if (base.WindowState != FormWindowState.Maximized)
+			{
+				AppState.Settings.SetInt("Gui", "GuiWidth", base.Width);
+				AppState.Settings.SetInt("Gui", "GuiHeight", base.Height);
+				AppState.Settings.SetInt("Gui", "GuiTop", base.Top);
+				AppState.Settings.SetInt("Gui", "GuiLeft", base.Left);
+			}
+			AppState.Settings.SetInt("Gui", "ListWidth1", EntryList.Width);
+			AppState.Settings.SetInt("Gui", "ListWidth2", LogList.Width);
+		}
+		// The colour name saved here must match the names OnColorRadioChecked sets; if no radio
+		// button is checked, the previous SelectedModeName is kept.
+		if (RadioLevel1.Checked)
+		{
+			SelectedModeName = "0_None";
+		}
+		else if (RadioLevel2.Checked)
+		{
+			SelectedModeName = "1_BrightRed";
+		}
+		else if (RadioLevel3.Checked)
+		{
+			SelectedModeName = "2_BrightGreen";
+		}
+		else if (RadioLevel4.Checked)
+		{
+			SelectedModeName = "3_BrightYellow";
+		}
+		else if (RadioLevel5.Checked)
+		{
+			SelectedModeName = "4_BrightBlue";
+		}
+		else if (RadioLevel6.Checked)
+		{
+			SelectedModeName = "5_BrightMagenta";
+		}
+		else if (RadioLevel7.Checked)
+		{
+			SelectedModeName = "6_BrightCyan";
+		}
+		else if (RadioLevel8.Checked)
+		{
+			SelectedModeName = "7_BrightWhite";
+		}
+		AppState.Settings.SetString("Gui", "TextColor", SelectedModeName);
+		// A failed save is ignored so shutdown and the exit log still run.
+		try
+		{
+			AppState.Settings.Save();
+			AppState.SaveGameSettings(AppState.GameId);
+		}
+		catch
+		{
+		}
+		AppState.Shutdown();
+		AppState.Logger.Write("Exiting SyveRel version " + Messages.Version);
+	}
+
+	public void HandleKeyDown2(object o, KeyEventArgs kea)
+	{
+		// Every key is swallowed here and rebuilt into the input box by hand, so only
+		// single-character keys and Backspace ever reach it.
+		kea.SuppressKeyPress = true;
+		kea.Handled = true;
+		if (kea.Control && kea.KeyCode == Keys.Space)
+		{
+			if (SaveButton.Visible)
+			{
+				SwitchToChannelTarget(null, null);
+			}
+			else if (ClearButton2.Visible)
+			{
+				SwitchToHomeTarget(null, null);
+			}
+		}
+		else
+		{
+			// Single-character key names are letters and digits; longer names such as "Space" or
+			// "Return" are not typed.
+			if (kea.KeyData.ToString().Length == 1)
+			{
+				Focuser.Text += kea.KeyData.ToString().ToLower();
+				AppState.PlaySound("PressingTextBox");
+			}
+			if (kea.KeyData.ToString() == "Back" && Focuser.Text.Length > 0)
+			{
+				Focuser.Text = Focuser.Text.Substring(0, Focuser.Text.Length - 1);
+			}
+		}
+		// Focus and the caret go back to the end of the input box after each key so the next
+		// keystroke appends.
+		Focuser.Select();
+		Focuser.SelectionStart = Focuser.Text.Length;
+	}
+
+	public void OnListBoxEnter(object o, EventArgs ea)
+	{
+		((ListBox)o).Select();
+		IsDirty = false;
+	}
+
+	public void OnAddClick(object o, EventArgs ea)
+	{
+		Focuser.Select();
+		if (!AppState.SessionActive)
+		{
+			AppState.PlaySound("UncheckAll");
+			AppendLine(LogList, "[code]" + Messages.NoSessionMessage, false);
+			AppendLine(ActiveList, "[code]" + Messages.NoSessionMessage, false);
+		}
+		else if (AppState.Participants.Count > 7)
+		{
+			AppState.PlaySound("UncheckAll");
+		}
+		else
+		{
+			AppState.PlaySound("CheckAll");
+			using (SetupForm setupForm = new SetupForm())
+			{
+				setupForm.ShowDialog(this);
+			}
+		}
+	}
+
+	public void OnListBoxMouseMove(object o, MouseEventArgs mea)
+	{
+		ListBox listBox = (ListBox)o;
+		// The last scroll-bar width plus 4 pixels at the right edge acts as a grab strip for
+		// resizing.
+		if (mea.X >= listBox.Width - (SystemInformation.VerticalScrollBarWidth + 4))
+		{
+			if (listBox.Cursor != Cursors.SizeWE)
+			{
+				listBox.Cursor = Cursors.SizeWE;
+			}
+		}
+		else if (!IsDirty && listBox.Cursor != Cursors.Default)
+		{
+			listBox.Cursor = Cursors.Default;
+		}
+		// Resizing happens only while the resize cursor is shown and IsDirty marks a drag, which
+		// the splitter mouse-up and list entry clear.
+		if (listBox.Cursor == Cursors.SizeWE && IsDirty)
+		{
+			ResizePanel(listBox, mea.X);
+		}
+	}
+
+	public void OnSplitterMouseUp(object o, MouseEventArgs mea)
+	{
+		IsDirty = false;
+	}
+
+	public void ResizePanel(ListBox lb, int wNew)
+	{
+		if (lb == EntryList)
+		{
+			// The left list must stay at least 100 wide and leave at least 100 pixels before the
+			// right list's left edge, or the drag is ignored.
+			if (wNew + lb.Location.X + 100 > ResultList.Location.X || wNew < 100)
+			{
+				return;
+			}
+			lb.Width = wNew;
+			// The middle list follows the left list with a 6-pixel gap and shrinks or grows so it
+			// still ends 6 pixels before the right list.
+			LogList.Location = new Point(lb.Bounds.X + lb.Width + 6, LogList.Location.Y);
+			LogList.Width = ResultList.Location.X - 6 - LogList.Location.X;
+		}
+		else if (lb == LogList)
+		{
+			int num = wNew;
+			Point point = new Point(lb.Bounds.X + num + 6, ResultList.Location.Y);
+			// The right list fills what is left of the client width: form width minus both frame
+			// borders and a 10-pixel margin, measured from its new left edge. Example: a 1000-wide
+			// form with 4-pixel borders and the right list starting at 600 leaves 1000 - 8 - 10 -
+			// 600 = 382.
+			int num2 = Width - SystemInformation.FrameBorderSize.Width * 2 - 10 - point.X;
+			// Either list falling under 100 pixels rejects the whole move, so no control changes.
+			if (num2 < 100 || num < 100)
+			{
+				return;
+			}
+			lb.Width = num;
+			ResultList.Location = point;
+			ResultList.Width = num2;
+		}
+		// The middle list is reloaded after any resize attempt, including a rejected one, so its
+		// items are redrawn for the current width.
+		LogList.ReloadItems();
+		Refresh();
+	}
+
+	public void OnItemListMouseMove(object o, MouseEventArgs mea)
+	{
+		SortedListBox listBox = (SortedListBox)o;
+		// Only the middle list has a resize strip; every other list just switches between the hand
+		// and default cursors.
+		if (listBox == LogList && mea.X >= listBox.Width - (SystemInformation.VerticalScrollBarWidth + 4))
+		{
+			if (listBox.Cursor != Cursors.SizeWE)
+			{
+				listBox.Cursor = Cursors.SizeWE;
+			}
+		}
+		else
+		{
+			int num = listBox.IndexFromPoint(mea.X, mea.Y);
+			// IndexFromPoint returns -1 below the last item, and an item can be null, so both
+			// cases are skipped.
+			if (num >= listBox.Items.Count || num == -1 || listBox.Items[num] == null)
+			{
+				return;
+			}
+			// Formatting is stripped and the text lowered before the extension check, so image or
+			// page names match regardless of case or markup.
+			string text = AppState.StripFormatting(listBox.Items[num].ToString().ToLower());
+			if (text.Contains(".gif") || text.Contains(".png") || text.Contains(".jpg") || text.Contains(".htm"))
+			{
+				if (listBox.Cursor != Cursors.Hand && !IsDirty)
+				{
+					listBox.Cursor = Cursors.Hand;
+				}
+			}
+			else if (listBox.Cursor != Cursors.Default && !IsDirty)
+			{
+				listBox.Cursor = Cursors.Default;
+			}
+		}
+		if (listBox == LogList && listBox.Cursor == Cursors.SizeWE && IsDirty)
+		{
+			ResizePanel(listBox, mea.X);
+		}
+	}
+
+	public void UpdateCheckBoxImage(object o, EventArgs ea)
+	{
+		CheckBox checkBox = (CheckBox)o;
+		if (checkBox.Checked)
+		{
+			checkBox.Image = Resources2.GetBitmapResource20();
+		}
+		else
+		{
+			checkBox.Image = Resources2.GetBitmapResource6();
+		}
+	}
+
+	public void ToggleCheckBox(object o, EventArgs ea)
+	{
+		// An owner's click is left alone; for everyone else the toggle is undone, so the box is
+		// effectively read-only to them.
+		if (AppState.IsOwner(AppState.UserName, AppState.ChannelName))
+		{
+			AppState.PlaySound("CheckAll");
+		}
+		else
+		{
+			((CheckBox)o).Checked = !((CheckBox)o).Checked;
+		}
+		Focuser.Select();
+	}
+
+	public void FocusInputBox(object o, EventArgs ea)
+	{
+		Focuser.Select();
+	}
+
+	public void OnColorRadioChecked(object o, EventArgs ea)
+	{
+		RadioButton radioButton = (RadioButton)o;
+		if (!radioButton.Checked)
+		{
+			return;
+		}
+		if (radioButton == RadioLevel1)
+		{
+			Focuser.ForeColor = BaseColor;
+			AppState.TextColorName = "0_None";
+			return;
+		}
+		if (radioButton == RadioLevel2)
+		{
+			Focuser.ForeColor = AlertColor;
+			AppState.TextColorName = "1_BrightRed";
+			return;
+		}
+		if (radioButton == RadioLevel3)
+		{
+			Focuser.ForeColor = InfoColor;
+			AppState.TextColorName = "2_BrightGreen";
+			return;
+		}
+		if (radioButton == RadioLevel4)
+		{
+			Focuser.ForeColor = SuccessColor;
+			AppState.TextColorName = "3_BrightYellow";
+			return;
+		}
+		if (radioButton == RadioLevel5)
+		{
+			Focuser.ForeColor = TierColorOrange;
+			AppState.TextColorName = "4_BrightBlue";
+			return;
+		}
+		if (radioButton == RadioLevel6)
+		{
+			Focuser.ForeColor = HighlightColor;
+			AppState.TextColorName = "5_BrightMagenta";
+			return;
+		}
+		if (radioButton == RadioLevel7)
+		{
+			Focuser.ForeColor = MutedColor;
+			AppState.TextColorName = "6_BrightCyan";
+			return;
+		}
+		if (radioButton == RadioLevel8)
+		{
+			Focuser.ForeColor = FallbackColor;
+			AppState.TextColorName = "7_BrightWhite";
+		}
+	}
+
+	public void OpenLogFile(object o, EventArgs ea)
+	{
+		SortedListBox listBox = (SortedListBox)o;
+		// The log for today is built from the data and logs folders, a prefix and today's date, so
+		// only the current day's file opens.
+		string text = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.LogsFolder) + Path.DirectorySeparatorChar + AppState.LogPrefix + DateTime.Now.ToString(StringTable2.Get(1198124115)) + ".txt";
+		if (File.Exists(text))
+		{
+			try
+			{
+				Process.Start(text);
+			}
+			catch (Exception ex)
+			{
+				AppendLine(listBox, "[code]" + Messages.ErrorTitle + " " + ex.Message, false);
+			}
+		}
+	}
+
+	public void OnReloadClick(object o, EventArgs eevA)
+	{
+		if (AppState.IsOwner(AppState.UserName, AppState.ChannelName))
+		{
+			AppState.Reload();
+		}
+	}
+
+	public void OpenAllListed(object o, EventArgs ea)
+	{
+		AppState.PlaySound("CheckAll");
+		// The link list is locked for the whole loop so other threads cannot change it while it is
+		// enumerated.
+		lock (AppState.LinkList)
+		{
+			foreach (string link in AppState.LinkList)
+			{
+				Uri uri;
+				if (!TryGetWebUri(link, out uri))
+				{
+					continue;
+				}
+				try
+				{
+					// A link that fails to open is skipped silently so the rest still open.
+					Process.Start(uri.AbsoluteUri);
+				}
+				catch
+				{
+				}
+			}
+		}
+		Focuser.Select();
+	}
+
+	private static bool TryGetWebUri(string link, out Uri uri)
+	{
+		if (!Uri.TryCreate(link, UriKind.Absolute, out uri) && !Uri.TryCreate("http://" + link, UriKind.Absolute, out uri))
+		{
+			return false;
+		}
+		return uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps;
+	}
+
+	public void SuppressEnterKey(object o, KeyPressEventArgs kpea)
+	{
+		// Enter is swallowed so a single-line box does not beep or insert a line break.
+		if (kpea.KeyChar == '\r')
+		{
+			kpea.Handled = true;
+		}
+	}
+
+	private void OnListItemRightClick(object o, MouseEventArgs mea)
+	{
+		if (mea.Button != MouseButtons.Right)
+		{
+			return;
+		}
+		// The selected entry is a semicolon list that needs at least 7 fields; field 0 is the
+		// folder and field 1 the file name.
+		if (NameCombo.SelectedIndex == -1 || NameCombo.SelectedItem == null || NameCombo.SelectedItem.ToString().Split(';').Length < 7)
+		{
+			return;
+		}
+		ListingItem item = new ListingItem(AppState.MainWindow.NameCombo.SelectedItem.ToString());
+		string text = AppState.GamePath + item.FolderPath + item.FileName;
+		if (AppState.GameId.StartsWith(AppState.MixGameKey))
+		{
+			if (!File.Exists(AppState.GamePath + "MIX.NET"))
+			{
+				new DownloadForm(AppState.DownloadUrl + "MIX.NET", AppState.DownloadFolder + "MIX.NET", true).Show();
+				return;
+			}
+			string fileName = Path.GetFileName(text);
+			// Names longer than 20 characters are copied to a temporary folder under an 8-digit
+			// random name before being handed to the archive tool.
+			string text2 = AppState.GamePath + "SyveRelMixTempFolder" + Path.DirectorySeparatorChar;
+			string path = text2 + new Random().Next(10000000, 99999999) + ".mix";
+			try
+			{
+				// The temp folder is cleared first, so each run leaves only the latest copy; a
+				// failed delete is ignored.
+				Directory.Delete(text2, recursive: true);
+			}
+			catch
+			{
+			}
+			try
+			{
+				if (fileName.Length > 20)
+				{
+					if (!Directory.Exists(text2))
+					{
+						Directory.CreateDirectory(text2);
+					}
+					File.Copy(text, path);
+					text = path;
+				}
+				ProcessStartInfo processStartInfo = new ProcessStartInfo();
+				processStartInfo.FileName = AppState.GamePath + "MIX.NET";
+				processStartInfo.WorkingDirectory = AppState.GamePath;
+				processStartInfo.Arguments = "\"" + text + "\"";
+				Process.Start(processStartInfo);
+			}
+			catch (Exception ex)
+			{
+				AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, "[code]" + ex.Message, false);
+			}
+		}
+		else if (File.Exists(text))
+		{
+			FileViewerForm viewer = new FileViewerForm(text);
+			viewer.Show();
+		}
+	}
+
+	public void LaunchSelectedItem(object o, EventArgs ea)
+	{
+		if (NameCombo.SelectedIndex == -1 || NameCombo.SelectedItem == null || NameCombo.SelectedItem.ToString().Split(';').Length < 7)
+		{
+			return;
+		}
+		string itemName = AppState.GamePath + NameCombo.SelectedItem.ToString().Split(';')[0] + NameCombo.SelectedItem.ToString().Split(';')[1];
+		if (File.Exists(itemName))
+		{
+			string path = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.MixToolFolder + Path.DirectorySeparatorChar;
+			string path2 = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.MapEditorFolder + Path.DirectorySeparatorChar;
+			string path3 = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.ScenarioToolFolder + Path.DirectorySeparatorChar;
+			string directoryName = path2;
+			// Each game key has its own tool; when the tool is missing the user may download it
+			// instead, and nothing is launched.
+			if (AppState.GameId.StartsWith(AppState.MixGameKey))
+			{
+				if (!File.Exists(path + Messages.MixToolExe))
+				{
+					using Form form = new Form
+					{
+						TopMost = true
+					};
+					if (MessageBox.Show(form, string.Format(Messages.MissingToolFormat, Messages.MissingToolArg), Messages.MissingToolTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
+					{
+						new DownloadForm(AppState.DownloadUrl + "XCC_Retro.exe", AppState.AppPath + "XCC_Retro.exe", true).Show();
+					}
+				}
+				else
+				{
+					try
+					{
+						ProcessStartInfo processStartInfo = new ProcessStartInfo(path + Messages.MixToolExe);
+						processStartInfo.WorkingDirectory = path;
+						processStartInfo.Arguments = "\"" + itemName + "\"";
+						Process.Start(processStartInfo);
+					}
+					catch (Exception ex)
+					{
+						using Form form2 = new Form
+						{
+							TopMost = true
+						};
+						MessageBox.Show(form2, ex.Message, Messages.ErrorTitle);
+					}
+				}
+				return;
+			}
+			if (AppState.GameId.StartsWith(AppState.MapEditorGameKey))
+			{
+				if (!File.Exists(directoryName + Messages.MapEditorExe))
+				{
+					using Form form3 = new Form
+					{
+						TopMost = true
+					};
+					if (MessageBox.Show(form3, string.Format(Messages.MissingToolFormat, Messages.MissingToolArg), Messages.MissingToolTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
+					{
+						new DownloadForm(AppState.DownloadUrl + "FinalSun.exe", AppState.AppPath + "FinalSun.exe", true).Show();
+					}
+				}
+				else
+				{
+					try
+					{
+						ProcessStartInfo processStartInfo = new ProcessStartInfo(directoryName + Messages.MapEditorExe);
+						processStartInfo.WorkingDirectory = directoryName;
+						processStartInfo.Arguments = "\"" + itemName + "\"";
+						Process.Start(processStartInfo);
+					}
+					catch (Exception ex2)
+					{
+						using Form form4 = new Form
+						{
+							TopMost = true
+						};
+						MessageBox.Show(form4, ex2.Message, Messages.ErrorTitle);
+					}
+				}
+				return;
+			}
+			if (AppState.GameId.StartsWith(AppState.ScenarioGameKey))
+			{
+				if (!File.Exists(path3 + Messages.ScenarioToolExe))
+				{
+					using (Form form5 = new Form
+					{
+						TopMost = true
+					})
+					{
+						if (MessageBox.Show(form5, string.Format(Messages.MissingToolFormat, Messages.MissingToolArg), Messages.MissingToolTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
+						{
+							new DownloadForm(AppState.DownloadUrl + "SunUngulateWWIIStarter.exe", AppState.AppPath + "SunUngulateWWIIStarter.exe", true).Show();
+						}
+						return;
+					}
+				}
+				// The extraction tool runs on a background thread with en-US culture because it
+				// waits for the tool to finish, which would otherwise block the window.
+				ThreadStart start = delegate
+				{
+					RunExtractionTool(itemName);
+				};
+				Thread thread = new Thread(start);
+				thread.IsBackground = true;
+				thread.CurrentCulture = new CultureInfo("en-US");
+				thread.CurrentUICulture = new CultureInfo("en-US");
+				thread.Start();
+			}
+		}
+	}
+
+	public void RunExtractionTool(string path)
+	{
+		string directoryName = Path.GetDirectoryName(path);
+		// Old .ini files next to the item are removed first so the tool's fresh output is the only
+		// one left; a locked file is skipped.
+		string[] files = Directory.GetFiles(directoryName, "*.ini");
+		foreach (string text in files)
+		{
+			try
+			{
+				File.Delete(text);
+			}
+			catch
+			{
+			}
+		}
+		string text2 = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.ScenarioToolFolder + Path.DirectorySeparatorChar;
+		string path2 = Path.GetFileNameWithoutExtension(Path.GetFileName(path)) + ".mpj";
+		string text3 = AppState.ScenarioFolder;
+		// A trailing backslash is removed from the scenario folder, since inside a quoted argument
+		// it would escape the closing quote.
+		if (text3.EndsWith("\\"))
+		{
+			text3 = text3.Substring(0, text3.Length - 1);
+		}
+		try
+		{
+			ProcessStartInfo processStartInfo = new ProcessStartInfo(text2 + Messages.ScenarioToolExe);
+			processStartInfo.WorkingDirectory = text2;
+			processStartInfo.Arguments = "\"" + path + "\" \"" + text3 + "\" \"" + path2 + "\"";
+			// The output is opened only after the tool exits, so the file exists by then.
+			Process.Start(processStartInfo).WaitForExit();
+			Process.Start(directoryName + Path.DirectorySeparatorChar + path2 + StringTable2.Get(1198123240));
+		}
+		catch (Exception ex)
+		{
+			using Form form = new Form
+			{
+				TopMost = true
+			};
+			MessageBox.Show(form, ex.Message, Messages.ErrorTitle);
+		}
+	}
+
+	public void OnOptionToggled(object o, EventArgs ea)
+	{
+		if (((CheckBox)o).Checked)
+		{
+			AutoStartCheck.Visible = true;
+		}
+		else
+		{
+			AutoStartCheck.Visible = false;
+		}
+	}
+
+	public void OnRunClick2(object o, EventArgs ea)
+	{
+		AppState.Logger.Write(StringTable2.Get(1198073541) + AppState.ChannelName + StringTable2.Get(1198123261));
+		RefreshChannelState(AppState.ChannelName);
+		SaveSelection(AppState.ChannelName);
+	}
+
+	public void StartNewSession()
+	{
+		AppState.SessionActive = true;
+		// The host adds itself as the first participant, with empty fields.
+		lock (AppState.Participants)
+		{
+			AppState.Participants.Add(new RecordTypes.LineRecord(AppState.FormatName(AppState.UserName), Messages.EmptyField, Messages.EmptyField, Messages.EmptyField, Messages.EmptyField));
+		}
+		ScanTextBox.Text = string.Empty;
+		ResetSessionState();
+		string firstFile = AppState.GameId.StartsWith(AppState.MixGameKey) ? Messages.MixFileA : Messages.DataFileA;
+		string secondFile = AppState.GameId.StartsWith(AppState.MixGameKey) ? Messages.MixFileB : Messages.DataFileB;
+		string[] paths = new string[1] { AppState.GamePath + firstFile };
+		// Checksums are taken from the two game files for this game kind and from the mod file.
+		AppState.ChecksumA = AppState.ComputeChecksum(paths, null);
+		string[] paths2 = new string[1] { AppState.GamePath + secondFile };
+		AppState.ChecksumB = AppState.ComputeChecksum(paths2, null);
+		string[] paths3 = new string[1] { AppState.GamePath + AppState.ModFileName };
+		AppState.ModChecksum = AppState.ComputeChecksum(paths3, null);
+		AutoStartCheck.Visible = false;
+		PopulateTypeList();
+		// These fixed indexes are the default room settings; each combo must hold at least that
+		// many items, or setting them throws.
+		FormatCombo.SelectedIndex = 8;
+		ColumnCombo.SelectedIndex = 4;
+		ModeCombo.SelectedIndex = 0;
+		LevelCombo.SelectedIndex = 0;
+		// The room name ends with a random number from 0 to 99999999, so the same user hosting
+		// twice gets a different channel.
+		AppState.SessionSeed = AppState.Rng.Next(int.MinValue, int.MaxValue).ToString();
+		AppState.ChannelName = $"{StringTable2.Get(1198064145)}{AppState.GameId}_{AppState.UserName}_{AppState.Rng.Next(0, 99999999)}";
+		AppState.LastChannel = AppState.ChannelName;
+		lock (AppState.JoinedChannels)
+		{
+			// Both the room channel and the user's own name are recorded as joined.
+			AppState.JoinedChannels.Add(AppState.ChannelName);
+			AppState.JoinedChannels.Add(AppState.UserName);
+		}
+		EntryList.Visible = false;
+		ApplyButton.Visible = true;
+		NewButton.Visible = false;
+		LogButton.Visible = false;
+		LoadButton.Visible = false;
+		ExportButton.Visible = false;
+		if (AppState.GameId.StartsWith(AppState.MixGameKey))
+		{
+			ActionButton.Visible = true;
+		}
+		if (AppState.GameId.StartsWith(AppState.MixGameKey) || AppState.GameId.StartsWith(AppState.ScenarioGameKey))
+		{
+			HelpButton2.Visible = true;
+		}
+		SetMenuVisibility(true);
+		SetControlsEnabled(true);
+		lock (AppState.Slots)
+		{
+			// Slots are cleared under lock so a new room starts with every slot empty.
+			Array.Clear(AppState.Slots, 0, AppState.Slots.Length);
+		}
+		ResultList.Visible = false;
+		ActiveList.Visible = true;
+		LogList.Visible = false;
+		Refresh();
+	}
+}

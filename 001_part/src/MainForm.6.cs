@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+public sealed partial class MainForm : Form
+{
+    private void ApplyStartupState()
+    {
+        if (!AppState.OfflineMode)
+        {
+            EntryList.Items.Clear();
+            // Called with null sender and args, so the stop handler must not depend on either.
+            OnStopClicked(null, null);
+            AppState.Reporter.Report(StringTable2.Get(1198124255));
+        }
+        AppState.StartupComplete = true;
+        // When IsCancelled is set the window opens maximized; otherwise it is restored to normal
+        // size.
+        if (IsCancelled)
+        {
+            WindowState = FormWindowState.Maximized;
+        }
+        else
+        {
+            WindowState = FormWindowState.Normal;
+        }
+        // The grid window opens only for games with the first prefix, when enabled and its file
+        // exists under the base path.
+        if (AppState.CurrentGame.StartsWith(AppState.GamePrefixA) && AppState.GridEnabled && File.Exists(AppState.BasePath + StringTable2.Get(1198073504)))
+        {
+            new GridForm().Show();
+        }
+        WindowManager.RestoreAll();
+    }
+
+    private static void PromptAndStartWorker()
+    {
+        // A hidden topmost owner keeps the confirmation box above other windows; it is disposed
+        // once the box closes.
+        using (Form owner = new Form())
+        {
+            owner.TopMost = true;
+            if (MessageBox.Show(owner, Messages.ConfirmPrompt, StringTable2.Get(1198118235), MessageBoxButtons.YesNo) == DialogResult.Yes)
+            {
+                Thread worker = new Thread(RunSyncWorker);
+                // A background thread does not keep the process alive when the main window exits.
+                worker.IsBackground = true;
+                worker.Start();
+            }
+        }
+    }
+
+    private static void RunSyncWorker()
+    {
+        AppState.Sync();
+    }
+
+    private static void RunQuietTask()
+    {
+        AppState.QuietTask();
+    }
+
+    public struct ComboSelections
+    {
+        public string recordFirst;
+        public string recordSecond;
+        public string recordThird;
+        public string recordFourth;
+    }
+}

@@ -1,0 +1,657 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Management;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+
+public sealed partial class MainForm : Form {
+    public bool FirstRun;
+    public bool IsPaused;
+    public bool IsDirty;
+    public bool IsCancelled;
+    public bool SafeMode;
+    public string CurrentLevelKey;
+    public string SelectedModeName;
+    public Thread WorkerThread;
+
+    public List<string> PendingKeys = new List<string>();
+    public List<string> ErrorLines = new List<string>();
+    public ComboSelections LastSnapshot = new ComboSelections();
+    public Pen HighlightPen = new Pen(Color.Red);
+    public Color PrimaryColor = Color.Red;
+    public Color BaseColor = Color.FromArgb(0xc4, 0xb0, 0x60);
+    public Color AlertColor = Color.FromArgb(0x44, 0x94, 0xe4);
+    public Color InfoColor = Color.FromArgb(0xec, 0, 0);
+    public Color SuccessColor = Color.FromArgb(0, 0xc4, 0);
+    public Color TierColorOrange = Color.FromArgb(0xfc, 0x88, 0);
+    public Color HighlightColor = Color.FromArgb(0x70, 0x70, 0x70);
+    public Color MutedColor = Color.FromArgb(0x44, 0x90, 0x7c);
+    public Color FallbackColor = Color.FromArgb(0x70, 0x2c, 0x24);
+    public Color DisabledColor = Color.Olive;
+    public Size EmptySize = new Size();
+    private IContainer components;
+    public SortedListBox LogList;
+    public ClipboardRichTextBox Focuser;
+    public Button StartButton;
+    public Button NewButton;
+    public SortedListBox ResultList;
+    public ComboBox LevelCombo;
+    public Label LevelLabel;
+    public Label ModeLabel;
+    public ComboBox ModeCombo;
+    public ComboBox NameCombo;
+    public Label ModeLabel2;
+    public CheckBox AutoSaveCheck;
+    public TextBox ExtraText;
+    public Label NameLabel;
+    public CheckBox CheckOne;
+    public CheckBox CheckTwo;
+    public CheckBox CheckThree;
+    public CheckBox CheckFour;
+    public CheckBox CheckFive;
+    public TextBox PathTextBox;
+    public Label DetailLabel;
+    public ComboBox SizeCombo;
+    public Label SizeLabel;
+    public ComboBox ScaleCombo;
+    public Label ScaleLabel;
+    public CheckBox CheckSix;
+    public ComboBox ListModeCombo;
+    public Label ListModeLabel;
+    public Button BrowseButton;
+    public Button ApplyButton;
+    public Button ApplyButton2;
+    public Button CloseButton;
+    public SortedListBox EntryList;
+    public Button ExportButton;
+    public Button ClearButton;
+    public SortedListBox ActiveList;
+    public Button ClearButton2;
+    public Button SaveButton;
+    public Button LoadButton;
+    public FontDialog MainFontDialog;
+    public FontDialog LogFontDialog;
+    public FontDialog TitleFontDialog;
+    public ComboBox ColumnCombo;
+    public ComboBox FormatCombo;
+    public ComboBox ColorCombo;
+    public Label ColorLabel;
+    public Label HeightLabel;
+    public Label WidthLabel;
+    public SafePictureBox PreviewBox;
+    public TextBox ValueBox01;
+    public TextBox ValueBox02;
+    public TextBox ValueBox03;
+    public TextBox ValueBox04;
+    public TextBox ValueBox05;
+    public TextBox ValueBox06;
+    public TextBox ValueBox07;
+    public TextBox ValueBox08;
+    public TextBox ValueBox09;
+    public TextBox ValueBox10;
+    public TextBox ValueBox11;
+    public TextBox ValueBox12;
+    public TextBox ValueBox13;
+    public TextBox ValueBox14;
+    public TextBox ValueBox15;
+    public TextBox ValueBox16;
+    public TextBox ValueBox17;
+    public TextBox ValueBox18;
+    public TextBox ValueBox19;
+    public TextBox ValueBox20;
+    public TextBox ValueBox21;
+    public TextBox ValueBox22;
+    public TextBox ValueBox23;
+    public TextBox ValueBox24;
+    public TextBox ValueBox25;
+    public TextBox ValueBox26;
+    public TextBox ValueBox27;
+    public TextBox ValueBox28;
+    public TextBox ValueBox29;
+    public TextBox ValueBox30;
+    public TextBox ValueBox31;
+    public TextBox ValueBox32;
+    public TextBox ValueBox33;
+    public TextBox ValueBox34;
+    public TextBox ValueBox35;
+    public Button ApplyAllButton;
+    public Button LogButton;
+    public SafePanel ItemPanelA;
+    public Button CopyButton;
+    public Button PasteButton;
+    public Button UndoButton;
+    public Button RedoButton;
+    public Button RefreshButton;
+    public Button HelpButton;
+    public SafePanel ItemPanel01;
+    public SafePanel ItemPanel02;
+    public SafePanel ItemPanel03;
+    public SafePanel ItemPanel04;
+    public SafePanel ItemPanel05;
+    public SafePanel ItemPanel06;
+    public SafePanel ItemPanel07;
+    public SafePanel ItemPanel08;
+    public SafePanel ItemPanel09;
+    public SafePanel ItemPanel10;
+    public SafePanel ItemPanel11;
+    public SafePanel ItemPanel12;
+    public ComboBox CategoryCombo;
+    public Label CategoryLabel;
+    public SafePanel ItemPanelB;
+    public CheckBox CheckSeven;
+    public SafePanel ItemPanelC;
+    public CheckBox CheckEight;
+    public CheckBox CheckNine;
+    public CheckBox CheckTen;
+    public CheckBox CheckEleven;
+    public CheckBox ArchiveCheck;
+    public CheckBox BackupCheck;
+    public CheckBox CheckFourteen;
+    public CheckBox CheckFifteen;
+    public CheckBox CheckSixteen;
+    public ToolTip HelpTips;
+    public Button HelpButton2;
+    public SafePanel PreviewPanel;
+    public RadioButton RadioLevel8;
+    public RadioButton RadioLevel7;
+    public RadioButton RadioLevel6;
+    public RadioButton RadioLevel5;
+    public RadioButton RadioLevel4;
+    public RadioButton RadioLevel3;
+    public RadioButton RadioLevel2;
+    public RadioButton RadioLevel1;
+    public Button ScanButton;
+    public TextBox ScanTextBox;
+    public Label ScanLabel;
+    public PictureBox PreviewBox1;
+    public PictureBox PreviewBox2;
+    public PictureBox PreviewBox3;
+    public PictureBox PreviewBox4;
+    public PictureBox PreviewBox5;
+    public PictureBox PreviewBox6;
+    public PictureBox PreviewBox7;
+    public CheckBox AutoStartCheck;
+    public CheckBox CheckEighteen;
+    public CheckBox CheckNineteen;
+    public CheckBox CheckTwenty;
+    public CheckBox CheckTwentyOne;
+    public Button ContactButton;
+    private SafePanel HiddenPanel;
+
+    public SafePanel ActivePanel;
+    public ComboBox ProfileCombo;
+    public Button DonateButton;
+    public Label CreditLabel;
+    public Button ActionButton;
+    private static MethodInvoker UiInvoker;
+    private static ThreadStart WorkerStartA;
+    private static ThreadStart WorkerStartB;
+    private object SyncLock = new object();
+
+    public MainForm() {
+        // The culture is set before InitializeComponent so designer-generated text and number
+        // formatting already use it.
+        Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(v.ux(1198073824));
+        Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(v.ux(1198073824));
+        this.Icon = Resources2.GetIconResource();
+        InitializeComponent();
+        LocalizeControls();
+        // The window stays above others if either flag is set.
+        TopMost = r.pi || r.pe;
+    }
+
+    /// <summary>
+    /// Restores geometry, the colour tier and the game, then starts the workers or a session. The
+    /// order matters: LoadGame must run before the combo indices are snapshotted, and geometry
+    /// before MinimumSize is applied.
+    /// </summary>
+    public void MainForm_Load(object sender, EventArgs e) {
+        int savedWidth, savedHeight, savedTop, savedLeft;
+        if (r.qj.cwq(v.ux(1198071094), v.ux(1198126165), false)) {
+            WindowState = FormWindowState.Maximized;
+        } else if (!SafeMode) {
+            // A stored height of 0 (the default when the key is absent) means no saved geometry.
+            // Only the client height is set, to 0x283 = 643 pixels, and the designer width is
+            // kept.
+            if (r.qj.cwq(v.ux(1198071094), v.ux(1198126142), 0) == 0) {
+                Size size = this.ClientSize;
+                ClientSize = new Size(size.Width, 0x283);
+            } else {
+                savedWidth = r.qj.cwq(v.ux(1198071094), v.ux(1198126091), Width);
+                savedHeight = r.qj.cwq(v.ux(1198071094), v.ux(1198126142), Height);
+                savedTop = r.qj.cwq(v.ux(1198071094), v.ux(1198126101), Top);
+                savedLeft = r.qj.cwq(v.ux(1198071094), v.ux(1198126315), Left);
+                try {
+                    // Saved sizes at or below 1000 x 450 are ignored, keeping the designer size.
+                    // Top and left values of 0 or less are also ignored, so the window keeps its
+                    // default position.
+                    if (savedWidth > 0x3e8) {
+                        Width = savedWidth;
+                    }
+
+                    if (savedHeight > 450) {
+                        Height = savedHeight;
+                    }
+
+                    if (savedTop > 0) {
+                        Top = savedTop;
+                    }
+
+                    if (savedLeft > 0) {
+                        Left = savedLeft;
+                    }
+                } catch {
+                }
+            }
+        }
+
+        if (!SafeMode) {
+            try {
+                // The default of 0 is passed when no split size was saved. Exceptions are
+                // swallowed, as with the bounds above.
+                ResizePanel(EntryList, r.qj.cwq(v.ux(1198071094), v.ux(1198126329), 0));
+                ResizePanel(LogList, r.qj.cwq(v.ux(1198071094), v.ux(1198126277), 0));
+            } catch {
+            }
+        }
+
+        PreviewPanel.Visible = r.op;
+        SelectedModeName = r.qj.cwq(v.ux(1198071094), v.ux(1198126294), v.ux(1198094423));
+        string levelName = SelectedModeName;
+        // Each saved colour-tier name selects one radio button and sets r.mt. An unrecognised or
+        // missing name falls back to the first tier, the same as the default.
+        if (levelName == v.ux(1198094423)) {
+            RadioLevel1.Checked = true;
+            r.mt = v.ux(1198071444);
+        } else if (levelName == v.ux(1198094378)) {
+            RadioLevel2.Checked = true;
+            r.mt = v.ux(1198094539);
+        } else if (levelName == v.ux(1198094399)) {
+            RadioLevel3.Checked = true;
+            r.mt = v.ux(1198094531);
+        } else if (levelName == v.ux(1198094385)) {
+            RadioLevel4.Checked = true;
+            r.mt = v.ux(1198094555);
+        } else if (levelName == v.ux(1198094341)) {
+            RadioLevel5.Checked = true;
+            r.mt = v.ux(1198094547);
+        } else if (levelName == v.ux(1198126240)) {
+            RadioLevel6.Checked = true;
+            r.mt = v.ux(1198094507);
+        } else if (levelName == v.ux(1198094573)) {
+            RadioLevel7.Checked = true;
+            r.mt = v.ux(1198094499);
+        } else if (levelName == v.ux(1198094566)) {
+            RadioLevel8.Checked = true;
+            r.mt = v.ux(1198094523);
+        } else {
+            RadioLevel1.Checked = true;
+            r.mt = v.ux(1198071444);
+        }
+
+        LoadGame(r.ls);
+        Focuser.Select();
+        // These fixed indices are set after LoadGame, so they override anything it selected in
+        // these three combos.
+        ColorCombo.SelectedIndex = 0;
+        FormatCombo.SelectedIndex = 8;
+        ColumnCombo.SelectedIndex = 4;
+        if (!SafeMode) {
+            // 0x3f8 = 1016 client pixels plus a frame border on each side. For example, a 4-pixel
+            // border gives a minimum width of 1024. The height is 0x1d9 = 473 plus two borders
+            // plus the caption bar. The border width is used for the vertical borders too.
+            int minWidth = 0x3f8 + SystemInformation.FrameBorderSize.Width * 2;
+            int minHeight = 0x1d9 + SystemInformation.FrameBorderSize.Width * 2 + SystemInformation.CaptionHeight;
+            MinimumSize = new Size(minWidth, minHeight);
+        }
+
+        ApplyTheme();
+        if (!r.ov) {
+            r.rp.ue();
+            // New threads do not take this thread's culture, so each worker is given the same
+            // culture explicitly. They are background threads so they do not keep the process
+            // alive after the form closes.
+            Thread thread = new Thread(new ThreadStart(r.st));
+            thread.IsBackground = true;
+            thread.CurrentCulture = new System.Globalization.CultureInfo(v.ux(1198073824));
+            thread.CurrentUICulture = new System.Globalization.CultureInfo(v.ux(1198073824));
+            thread.Start();
+            thread = new Thread(new ThreadStart(r.su));
+            thread.IsBackground = true;
+            thread.CurrentCulture = new System.Globalization.CultureInfo(v.ux(1198073824));
+            thread.CurrentUICulture = new System.Globalization.CultureInfo(v.ux(1198073824));
+            thread.Start();
+        } else {
+            StartNewSession();
+        }
+
+        // The snapshot is taken after all loading and default selections, so later comparisons
+        // start from the state the user first sees.
+        LastSnapshot.recordFirst = ModeCombo.SelectedIndex.ToString();
+        LastSnapshot.recordSecond = LevelCombo.SelectedIndex.ToString();
+        LastSnapshot.recordThird = FormatCombo.SelectedIndex.ToString();
+        LastSnapshot.recordFourth = ColumnCombo.SelectedIndex.ToString();
+        AppendLine(LogList, v.ux(1198073574) + DateTime.Now.ToString(v.ux(1198126261)), false);
+        AppendLine(LogList, v.ux(1198073574) + bc.bxq, false);
+        if (SafeMode && r.ns) {
+            AppendLine(LogList, v.ux(1198126214) + bc.bxf, false);
+            // The message box gets a topmost owner so it appears above other windows. The using
+            // block disposes that owner afterwards.
+            Form form = new Form();
+            form.TopMost = true;
+            using (Form form2 = form) {
+                if (r.ps) {
+                    MessageBox.Show(form2, bc.bxf);
+                }
+            }
+        }
+
+        // This is process-wide: every HTTP request made later sends its body without first waiting
+        // for a 100-Continue reply.
+        global::System.Net.ServicePointManager.Expect100Continue = false;
+    }
+
+    /// <summary>
+    /// Switches the form to a game. It refills every list, swaps r.qj to that game's settings file
+    /// and resets the level selection. The three prefix checks are separate ifs, not else-ifs, so
+    /// an id matching more than one prefix gets items from each branch. An id matching none leaves
+    /// r.qj on the previous file and leaves every list empty except ProfileCombo's first entry.
+    /// </summary>
+    public void LoadGame(string gameId) {
+        r.ls = gameId;
+        ApplyFont(ColorCombo.Font, FormatCombo.ForeColor, v.ux(1198126234), false);
+        ModeCombo.Items.Clear();
+        SizeCombo.Items.Clear();
+        LevelCombo.Items.Clear();
+        NameCombo.Items.Clear();
+        ProfileCombo.Items.Clear();
+        // This first profile entry is also the default value read in LoadGameOptions, so a missing
+        // key selects index 0.
+        ProfileCombo.Items.Add(bc.bwo);
+        string section;
+        if (r.ls.StartsWith(r.lz)) {
+            r.qe = 8;
+            r.qf = 8;
+            r.mo = r.mr;
+            ModeCombo.Items.Add(v.ux(1198096344));
+            ModeCombo.Items.Add(v.ux(1198096303));
+            ModeCombo.Items.Add(v.ux(1198096317));
+            ModeCombo.Items.Add(v.ux(1198096307));
+            ModeCombo.Items.Add(v.ux(1198096257));
+            ModeCombo.Items.Add(v.ux(1198096276));
+            ModeCombo.Items.Add(v.ux(1198094443));
+            ModeCombo.Items.Add(v.ux(1198094463));
+            ModeCombo.Items.Add(bc.btz);
+            ModeCombo.Items.Add(v.ux(1198126438));
+            SizeCombo.Items.Add(v.ux(1198094539));
+            SizeCombo.Items.Add(v.ux(1198094531));
+            SizeCombo.Items.Add(v.ux(1198094555));
+            SizeCombo.Items.Add(v.ux(1198094547));
+            SizeCombo.Items.Add(v.ux(1198094507));
+            SizeCombo.Items.Add(v.ux(1198094499));
+            SizeCombo.Items.Add(v.ux(1198094523));
+            SizeCombo.Items.Add(v.ux(1198094515));
+            SizeCombo.Items.Add(v.ux(1198071660));
+            SizeCombo.Items.Add(v.ux(1198066538));
+            LevelCombo.Items.Add(v.ux(1198094423));
+            LevelCombo.Items.Add(v.ux(1198094378));
+            LevelCombo.Items.Add(v.ux(1198094399));
+            LevelCombo.Items.Add(v.ux(1198094385));
+            LevelCombo.Items.Add(v.ux(1198094341));
+            LevelCombo.Items.Add(v.ux(1198094360));
+            LevelCombo.Items.Add(v.ux(1198094573));
+            LevelCombo.Items.Add(v.ux(1198094566));
+            LevelCombo.Items.Add(bc.btz);
+            foreach (string profile in r.qy) {
+                ProfileCombo.Items.Add(profile);
+            }
+
+            // r.rk is only replaced with the game's default when r.pd is false, so a path set
+            // elsewhere survives a game switch.
+            if (!r.pd) {
+                r.rk = r.mw;
+            }
+
+            r.qj = new IniFile(r.rk + bc.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+            r.lr = r.qj.cwq(v.ux(1198071094), v.ux(1198126454), v.ux(1198126407));
+            // The name lists are read under r.sg, the same lock object used by the code that fills
+            // them, so items are not copied while they change.
+            lock (r.sg) {
+                foreach (string name in r.qo) {
+                    NameCombo.Items.Add(name);
+                }
+            }
+        }
+
+        if (r.ls.StartsWith(r.ma)) {
+            r.qe = 6;
+            r.qf = 2;
+            r.mo = r.ms;
+            ModeCombo.Items.Add(v.ux(1198126421));
+            ModeCombo.Items.Add(v.ux(1198126383));
+            ModeCombo.Items.Add(bc.btz);
+            SizeCombo.Items.Add(v.ux(1198094539));
+            SizeCombo.Items.Add(v.ux(1198094531));
+            SizeCombo.Items.Add(v.ux(1198094555));
+            SizeCombo.Items.Add(v.ux(1198094547));
+            SizeCombo.Items.Add(v.ux(1198094507));
+            SizeCombo.Items.Add(v.ux(1198094499));
+            SizeCombo.Items.Add(v.ux(1198094523));
+            LevelCombo.Items.Add(v.ux(1198094423));
+            LevelCombo.Items.Add(v.ux(1198094399));
+            LevelCombo.Items.Add(v.ux(1198094573));
+            LevelCombo.Items.Add(v.ux(1198094341));
+            LevelCombo.Items.Add(v.ux(1198094385));
+            LevelCombo.Items.Add(v.ux(1198094360));
+            LevelCombo.Items.Add(bc.btz);
+            foreach (string profile in r.qz) {
+                ProfileCombo.Items.Add(profile);
+            }
+
+            if (!r.pd) {
+                r.rk = r.mx;
+            }
+
+            r.qj = new IniFile(r.rk + bc.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+            r.lr = r.qj.cwq(v.ux(1198071094), v.ux(1198126454), v.ux(1198126407));
+            lock (r.sg) {
+                foreach (string name in r.qn) {
+                    NameCombo.Items.Add(name);
+                }
+            }
+        }
+
+        if (r.ls.StartsWith(r.na)) {
+            r.qe = 8;
+            r.qf = 2;
+            r.mo = r.nc;
+            ModeCombo.Items.Add(v.ux(1198126421));
+            ModeCombo.Items.Add(v.ux(1198126383));
+            ModeCombo.Items.Add(bc.btz);
+            ModeCombo.Items.Add(v.ux(1198126438));
+            SizeCombo.Items.Add(v.ux(1198094539));
+            SizeCombo.Items.Add(v.ux(1198094531));
+            SizeCombo.Items.Add(v.ux(1198094555));
+            SizeCombo.Items.Add(v.ux(1198094547));
+            SizeCombo.Items.Add(v.ux(1198094507));
+            SizeCombo.Items.Add(v.ux(1198094499));
+            SizeCombo.Items.Add(v.ux(1198094523));
+            SizeCombo.Items.Add(v.ux(1198094515));
+            SizeCombo.Items.Add(v.ux(1198071660));
+            SizeCombo.Items.Add(v.ux(1198066538));
+            LevelCombo.Items.Add(v.ux(1198126369));
+            LevelCombo.Items.Add(v.ux(1198094399));
+            LevelCombo.Items.Add(v.ux(1198094378));
+            LevelCombo.Items.Add(v.ux(1198094385));
+            LevelCombo.Items.Add(v.ux(1198094341));
+            LevelCombo.Items.Add(v.ux(1198126394));
+            LevelCombo.Items.Add(v.ux(1198126347));
+            LevelCombo.Items.Add(v.ux(1198126366));
+            LevelCombo.Items.Add(bc.btz);
+            foreach (string profile in r.ra) {
+                ProfileCombo.Items.Add(profile);
+            }
+
+            if (!r.pd) {
+                r.rk = r.nb;
+            }
+
+            r.qj = new IniFile(r.rk + bc.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+            r.lr = r.qj.cwq(v.ux(1198071094), v.ux(1198126454), v.ux(1198126407));
+            lock (r.sg) {
+                foreach (string name in r.rb) {
+                    NameCombo.Items.Add(name);
+                }
+            }
+        }
+
+        // Each radio button is coloured to match its tier. The order here must stay aligned with
+        // the tier names checked in MainForm_Load.
+        RadioLevel1.BackColor = BaseColor;
+        RadioLevel2.BackColor = AlertColor;
+        RadioLevel3.BackColor = InfoColor;
+        RadioLevel4.BackColor = SuccessColor;
+        RadioLevel5.BackColor = TierColorOrange;
+        RadioLevel6.BackColor = HighlightColor;
+        RadioLevel7.BackColor = MutedColor;
+        RadioLevel8.BackColor = FallbackColor;
+        // The last size entry is the starting choice. LoadGameOptions may replace it from the
+        // settings file.
+        SizeCombo.SelectedIndex = SizeCombo.Items.Count - 1;
+        // The section name is the matched game prefix. If no prefix matched it stays empty, and
+        // the keys are read from a section named by the suffix alone.
+        section = string.Empty;
+        if (r.ls.StartsWith(r.lz)) {
+            section = r.lz;
+        } else if (r.ls.StartsWith(r.ma)) {
+            section = r.ma;
+        } else if (r.ls.StartsWith(r.na)) {
+            section = r.na;
+        }
+
+        try {
+            ModeCombo.SelectedIndex = r.qj.cwq(section + v.ux(1198067799), v.ux(1198070411), 0);
+        } catch {
+            ModeCombo.SelectedIndex = 0;
+        }
+
+        try {
+            // r.qe is the last index of LevelCombo in every branch above: 8 of 9 items for the
+            // first and third games, 6 of 7 for the second. The catch only handles a mismatch
+            // between r.qe and the list length, and falls back to the last item.
+            LevelCombo.SelectedIndex = r.qe;
+        } catch {
+            LevelCombo.SelectedIndex = LevelCombo.Items.Count - 1;
+        }
+
+        CurrentLevelKey = r.qe.ToString();
+        bc.bxs(r.rl + Path.Combine(bc.bua, bc.buc) + Path.DirectorySeparatorChar + r.lr + v.ux(1198066686));
+        // Localisation runs again because the lists were just refilled with untranslated items.
+        LocalizeControls();
+    }
+
+    /// <summary>
+    /// Applies one game's saved options to the controls. It needs LoadGame to have run first, so
+    /// that r.qj and the lists belong to the same game.
+    /// </summary>
+    public void LoadGameOptions() {
+        int defaultSize;
+        // The defaults are the last index of SizeCombo for each game. The second game has 7 size
+        // entries, so the default is index 6. The others have 10 entries, so the default is index
+        // 9. This matches the SizeCombo.Items.Count - 1 choice made in LoadGame.
+        if (r.ls.StartsWith(r.ma)) {
+            defaultSize = 6;
+        } else {
+            defaultSize = 9;
+        }
+
+        // Any out-of-range index read from the settings file throws from the SelectedIndex setter.
+        // The whole remaining block is then skipped and the catch restores the fixed defaults.
+        try {
+            string text = string.Empty;
+            if (r.ls.StartsWith(r.lz)) {
+                text = r.lz;
+            } else if (r.ls.StartsWith(r.ma)) {
+                text = r.ma;
+            } else if (r.ls.StartsWith(r.na)) {
+                text = r.na;
+            }
+
+            string item = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067962), bc.bwo);
+            // A stored profile is only selected if it is still in the list. Otherwise the first
+            // entry is selected.
+            if (ProfileCombo.Items.Contains(item)) {
+                ProfileCombo.SelectedItem = item;
+            } else {
+                ProfileCombo.SelectedIndex = 0;
+            }
+
+            string text2 = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067751), string.Empty);
+            if (text2.Length > 0) {
+                for (int i = 0; i < NameCombo.Items.Count; i++) {
+                    string text3 = NameCombo.Items[i].ToString();
+                    // Each name entry must have at least seven ';'-separated fields. A shorter
+                    // entry makes [6] throw, and control jumps to the catch block below. The
+                    // checkboxes already set keep their values and the rest fall back to defaults.
+                    string field = text3.Split(new char[] { ';' })[6];
+                    if (text2 == field) {
+                        NameCombo.SelectedItem = NameCombo.Items[i];
+                        break;
+                    }
+                }
+            }
+
+            // If no stored name matched, the first name is selected whenever any exist. An empty
+            // list stays at -1.
+            if (NameCombo.SelectedIndex == -1 && NameCombo.Items.Count > 0) {
+                NameCombo.SelectedIndex = 0;
+            }
+
+            ListModeCombo.SelectedIndex = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067765), 2);
+            BackupCheck.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070428), false);
+            ArchiveCheck.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070638), false);
+            CheckEleven.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070646), false);
+            CheckTen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070598), false);
+            CheckNine.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070609), false);
+            CheckEight.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070562), false);
+            CheckFourteen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070528), false);
+            CheckSixteen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070759), false);
+            CheckFifteen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070771), false);
+            CheckNineteen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070745), false);
+            CheckTwentyOne.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067718), false);
+            // This box is always cleared on load, whatever the settings file holds.
+            CheckEighteen.Checked = false;
+            CheckTwenty.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070668), false);
+            CheckFive.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070446), false);
+            CheckSix.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198068773), false);
+            CheckFour.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070466), false);
+            AutoSaveCheck.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198069099), true);
+            CheckOne.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070519), true);
+            CheckTwo.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198068884), false);
+            CheckThree.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070504), false);
+            CheckSeven.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067945), true);
+            CategoryCombo.SelectedIndex = r.qj.cwq(text + v.ux(1198067799), v.ux(1198068821), 6);
+            // The scale is never restored from the file and always starts at the first entry.
+            ScaleCombo.SelectedIndex = 0;
+            SizeCombo.SelectedIndex = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070296), defaultSize);
+            ExtraText.Text = r.qj.cwq(text + v.ux(1198067799), v.ux(1198069196), v.ux(1198126355));
+            PathTextBox.Text = r.qj.cwq(text + v.ux(1198067799), v.ux(1198069186), v.ux(1198071444));
+            // The mode is applied last. If this read throws, everything above it has already been
+            // applied and the catch only resets the combos and text boxes.
+            ModeCombo.SelectedIndex = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070411), 0);
+        } catch {
+            ListModeCombo.SelectedIndex = 2;
+            CategoryCombo.SelectedIndex = 6;
+            ScaleCombo.SelectedIndex = 0;
+            SizeCombo.SelectedIndex = defaultSize;
+            ExtraText.Text = v.ux(1198126355);
+            PathTextBox.Text = v.ux(1198071444);
+            ModeCombo.SelectedIndex = 0;
+        }
+    }
+}
