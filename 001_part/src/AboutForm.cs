@@ -10,7 +10,7 @@ public sealed partial class AboutForm : Form {
 
         // The title comes from the settings file with the current Text as fallback and is used as
         // a format string, so a value with stray braces makes string.Format throw.
-        Text = string.Format(AppState.qk.cwq(StringTable2.ux(1198095989), StringTable2.ux(1198095947), Text), Messages.bve);
+        Text = string.Format(AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198095947), Text), Messages.bve);
 
         button1.Text = Messages.brp;
     }

@@ -20,7 +20,7 @@ public static partial class ChatMessageHandler
         // Trailing separator characters are stripped before splitting. Without this, a trailing
         // one would yield an empty last word, which the Join calls further down would carry into
         // message text.
-        while (line.EndsWith(StringTable2.ux(1198096043)))
+        while (line.EndsWith(StringTable2.GetString(1198096043)))
         {
             line = line.Remove(line.Length - 1);
         }
@@ -32,13 +32,13 @@ public static partial class ChatMessageHandler
 
         try
         {
-            if (parts[1] == StringTable2.ux(1198064109))
+            if (parts[1] == StringTable2.GetString(1198064109))
             {
                 // The fourth word, minus its first character, is passed through Helpers.lc. The
                 // first three words are joined back in front of the result, so the rebuilt line
                 // keeps the same prefix, kind and target.
                 string decoded = Helpers.lc((parts[3]).Substring(1, (parts[3]).Length - 1));
-                decoded = string.Join(StringTable2.ux(1198096043), parts, 0, 3) + StringTable2.ux(1198073562) + decoded;
+                decoded = string.Join(StringTable2.GetString(1198096043), parts, 0, 3) + StringTable2.GetString(1198073562) + decoded;
 
                 string decodedLine = decoded;
                 separator = new char[1];
@@ -49,9 +49,9 @@ public static partial class ChatMessageHandler
                 // The decoded text replaces the line only when its fourth word has the expected
                 // start. Otherwise line and parts keep their raw values, and the decoded form is
                 // discarded.
-                if (decodedParts[3].StartsWith(StringTable2.ux(1198063679)))
+                if (decodedParts[3].StartsWith(StringTable2.GetString(1198063679)))
                 {
-                    while (decoded.EndsWith(StringTable2.ux(1198096043)))
+                    while (decoded.EndsWith(StringTable2.GetString(1198096043)))
                     {
                         decoded = decoded.Remove(decoded.Length - 1);
                     }
@@ -75,11 +75,11 @@ public static partial class ChatMessageHandler
 
         // The whole received line is stored with a UTC timestamp format before it is dispatched,
         // so it is recorded even for kinds that return early.
-        AppState.mg = DateTime.UtcNow.ToString(StringTable2.ux(1198064096)) + StringTable2.ux(1198096043) + line;
+        AppState.mg = DateTime.UtcNow.ToString(StringTable2.GetString(1198064096)) + StringTable2.GetString(1198096043) + line;
         string messageKind = parts[1];
 
         string hostText;
-        if (!parts[0].Contains(StringTable2.ux(1198066524)))
+        if (!parts[0].Contains(StringTable2.GetString(1198066524)))
         {
             hostText = string.Empty;
         }
@@ -104,7 +104,7 @@ public static partial class ChatMessageHandler
         // after '~' is preferred, or failing that the text after '!', each taken from that first
         // segment.
         string senderNick = prefixForNick.Split(separator)[0];
-        if (parts[0].Contains(StringTable2.ux(1198066524)))
+        if (parts[0].Contains(StringTable2.GetString(1198066524)))
         {
             string prefixForUser = parts[0];
             separator = new char[1];
@@ -154,7 +154,7 @@ public static partial class ChatMessageHandler
         // The sender is read from the line itself, only when the marker occurs within its first 20
         // characters. It is the text between the first character and the marker. Otherwise the
         // whole first word is used.
-        string senderName = line.IndexOf(StringTable2.ux(1198064113)) != -1 && line.IndexOf(StringTable2.ux(1198064113)) < 20 ? line.Substring(1, line.IndexOf(StringTable2.ux(1198064113)) - 1) : parts[0];
+        string senderName = line.IndexOf(StringTable2.GetString(1198064113)) != -1 && line.IndexOf(StringTable2.GetString(1198064113)) < 20 ? line.Substring(1, line.IndexOf(StringTable2.GetString(1198064113)) - 1) : parts[0];
         string targetName = parts.Length > 2 ? parts[2] : string.Empty;
 
         // The argument order differs from the field names. Subject receives the sender, Mode the
@@ -165,41 +165,41 @@ public static partial class ChatMessageHandler
         // A leading marker is stripped from the first four words for the two message kinds named
         // here, and from the first six for every other kind. Words further on keep the marker,
         // because it can be part of message text.
-        int prefixLimit = (message.Kind == StringTable2.ux(1198064073) || message.Kind == StringTable2.ux(1198064109)) ? 4 : 6;
+        int prefixLimit = (message.Kind == StringTable2.GetString(1198064073) || message.Kind == StringTable2.GetString(1198064109)) ? 4 : 6;
         for (int partIndex = 0; partIndex < parts.Length; partIndex++)
         {
             // The check runs after ParsedMessage is built, so Channel, Recipient and the other
             // fields keep any marker; only the parts array is changed.
-            if (parts[partIndex].StartsWith(StringTable2.ux(1198070060)) && partIndex < prefixLimit)
+            if (parts[partIndex].StartsWith(StringTable2.GetString(1198070060)) && partIndex < prefixLimit)
             {
                 parts[partIndex] = parts[partIndex].Substring(1, parts[partIndex].Length - 1);
             }
         }
 
-        if (message.Kind == StringTable2.ux(1198064095))
+        if (message.Kind == StringTable2.GetString(1198064095))
         {
             if (AppState.pt)
             {
-                AppState.rp.WriteLine(StringTable2.ux(1198067785) + AppState.mu + StringTable2.ux(1198064081));
+                AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.mu + StringTable2.GetString(1198064081));
             }
 
-            AppState.rp.WriteLine(StringTable2.ux(1198067785) + AppState.mu + StringTable2.ux(1198064043));
-            AppState.rp.WriteLine(StringTable2.ux(1198067785) + AppState.mu + StringTable2.ux(1198064061));
-            AppState.rp.WriteLine(StringTable2.ux(1198064055) + AppState.mu);
-            AppState.rp.WriteLine(StringTable2.ux(1198064010));
+            AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.mu + StringTable2.GetString(1198064043));
+            AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.mu + StringTable2.GetString(1198064061));
+            AppState.rp.WriteLine(StringTable2.GetString(1198064055) + AppState.mu);
+            AppState.rp.WriteLine(StringTable2.GetString(1198064010));
 
             // BeginUpdate here is paired with the EndUpdate in the handler that sees the lobby
             // channel listed as finished. The name entries that arrive in between are added
             // without a repaint each time.
             AppState.ro.ResultList.BeginUpdate();
 
-            AppState.rp.WriteLine(StringTable2.ux(1198064019) + AppState.mh + StringTable2.ux(1198096043) + AppState.mk);
+            AppState.rp.WriteLine(StringTable2.GetString(1198064019) + AppState.mh + StringTable2.GetString(1198096043) + AppState.mk);
         }
-        else if (message.Kind == StringTable2.ux(1198064231))
+        else if (message.Kind == StringTable2.GetString(1198064231))
         {
             return;
         }
-        else if (message.Kind == StringTable2.ux(1198064249))
+        else if (message.Kind == StringTable2.GetString(1198064249))
         {
             string replyNick = parts[3];
             if (replyNick == AppState.mu)
@@ -214,30 +214,30 @@ public static partial class ChatMessageHandler
                 }
             }
         }
-        else if (message.Kind == StringTable2.ux(1198064243))
+        else if (message.Kind == StringTable2.GetString(1198064243))
         {
             // The replacement nick gets a random number from 1000 to 9998, because the upper bound
             // of Next is exclusive. The new nick is sent before the notice is logged.
             AppState.mu = string.Format(Messages.bvf, AppState.ru.Next(1000, 9999).ToString());
-            AppState.rp.WriteLine(StringTable2.ux(1198063807) + AppState.mu);
+            AppState.rp.WriteLine(StringTable2.GetString(1198063807) + AppState.mu);
 
             string takenNick = parts[3];
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + string.Format(Messages.bre, takenNick, AppState.mu), false);
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + string.Format(Messages.bre, takenNick, AppState.mu), false);
         }
-        else if (message.Kind == StringTable2.ux(1198064197))
+        else if (message.Kind == StringTable2.GetString(1198064197))
         {
             // The nick grows by one suffix character while it is shorter than 11 characters. Past
             // that it is cut to 10 and a random digit 0-9 is appended, so it never exceeds 11
             // characters and each retry can pick a different name.
-            AppState.mu = AppState.mu.Length < 11 ? AppState.mu + StringTable2.ux(1198064223) : AppState.mu.Substring(0, 10) + AppState.ru.Next(0, 10).ToString();
-            AppState.rp.WriteLine(StringTable2.ux(1198063807) + AppState.mu);
+            AppState.mu = AppState.mu.Length < 11 ? AppState.mu + StringTable2.GetString(1198064223) : AppState.mu.Substring(0, 10) + AppState.ru.Next(0, 10).ToString();
+            AppState.rp.WriteLine(StringTable2.GetString(1198063807) + AppState.mu);
         }
-        else if (message.Kind == StringTable2.ux(1198064215))
+        else if (message.Kind == StringTable2.GetString(1198064215))
         {
-            AppState.mu = AppState.mu.Length < 11 ? AppState.mu + StringTable2.ux(1198064223) : AppState.mu.Substring(0, 10) + AppState.ru.Next(0, 10).ToString();
-            AppState.rp.WriteLine(StringTable2.ux(1198063807) + AppState.mu);
+            AppState.mu = AppState.mu.Length < 11 ? AppState.mu + StringTable2.GetString(1198064223) : AppState.mu.Substring(0, 10) + AppState.ru.Next(0, 10).ToString();
+            AppState.rp.WriteLine(StringTable2.GetString(1198063807) + AppState.mu);
         }
-        else if (message.Kind == StringTable2.ux(1198064169))
+        else if (message.Kind == StringTable2.GetString(1198064169))
         {
             string listedChannel = parts[3];
             // The lobby channel finishing its listing ends the batched update that began with the
@@ -245,9 +245,9 @@ public static partial class ChatMessageHandler
             // action is stopped instead.
             if (listedChannel.ToLower() == AppState.mh.ToLower())
             {
-                AppState.ro.Text = Messages.bqs + StringTable2.ux(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.ux(1198070028);
+                AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
                 AppState.ro.OnStopClicked(null, null);
-                AppState.dqj(StringTable2.ux(1198067580));
+                AppState.dqj(StringTable2.GetString(1198067580));
                 AppState.ro.ResultList.EndUpdate();
             }
             else if (AppState.qt.Count < 2)
@@ -256,7 +256,7 @@ public static partial class ChatMessageHandler
                 return;
             }
         }
-        else if (message.Kind == StringTable2.ux(1198064163))
+        else if (message.Kind == StringTable2.GetString(1198064163))
         {
             if (message.Channel.ToLower() == AppState.mh.ToLower())
             {
@@ -305,7 +305,7 @@ public static partial class ChatMessageHandler
                     // it puts the name in rf as well. The second marker alone puts the name only
                     // in rf. Both sets are guarded by Contains, so repeated listings add no
                     // duplicates.
-                    if (parts[nameIndex].StartsWith(StringTable2.ux(1198066524)))
+                    if (parts[nameIndex].StartsWith(StringTable2.GetString(1198066524)))
                     {
                         lock (AppState.re)
                         {
@@ -315,7 +315,7 @@ public static partial class ChatMessageHandler
                             }
                         }
 
-                        if (parts[nameIndex].StartsWith(StringTable2.ux(1198064181)))
+                        if (parts[nameIndex].StartsWith(StringTable2.GetString(1198064181)))
                         {
                             lock (AppState.rf)
                             {
@@ -326,7 +326,7 @@ public static partial class ChatMessageHandler
                             }
                         }
                     }
-                    else if (parts[nameIndex].StartsWith(StringTable2.ux(1198067229)))
+                    else if (parts[nameIndex].StartsWith(StringTable2.GetString(1198067229)))
                     {
                         lock (AppState.rf)
                         {
@@ -364,7 +364,7 @@ public static partial class ChatMessageHandler
 
                 for (int memberIndex = 5; memberIndex < parts.Length; memberIndex++)
                 {
-                    if (parts[memberIndex].StartsWith(StringTable2.ux(1198066524)))
+                    if (parts[memberIndex].StartsWith(StringTable2.GetString(1198066524)))
                     {
                         lock (AppState.qt)
                         {
@@ -383,8 +383,8 @@ public static partial class ChatMessageHandler
             {
                 if (AppState.pc)
                 {
-                    AppState.dqj(StringTable2.ux(1198096087));
-                    AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + Messages.bpw, false);
+                    AppState.dqj(StringTable2.GetString(1198096087));
+                    AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
                     AppState.ro.OnStopClicked(null, null);
                     return;
                 }
@@ -393,7 +393,7 @@ public static partial class ChatMessageHandler
                 // The value from sp for the channel is appended to lp before lp is sent. lp grows
                 // on every such reply and is never reset in this handler.
                 AppState.lp += AppState.sp(message.Channel);
-                AppState.rp.WriteLine(StringTable2.ux(1198067785) + message.Channel + AppState.lp);
+                AppState.rp.WriteLine(StringTable2.GetString(1198067785) + message.Channel + AppState.lp);
                 AppState.sp(AppState.mu, AppState.ro.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(hostLevel), AppState.ro.FormatCombo.SelectedIndex.ToString(), AppState.ro.ColumnCombo.SelectedIndex.ToString());
             }
 
@@ -461,25 +461,25 @@ public static partial class ChatMessageHandler
                 {
                     if (AppState.no || AppState.pp)
                     {
-                        AppState.rp.WriteLine(StringTable2.ux(1198067785) + AppState.ml + StringTable2.ux(1198064140));
+                        AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.ml + StringTable2.GetString(1198064140));
                     }
 
-                    AppState.rp.WriteLine(StringTable2.ux(1198067785) + AppState.ml + StringTable2.ux(1198064134));
+                    AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.ml + StringTable2.GetString(1198064134));
                 }
 
                 AppState.sw();
             }
         }
-        else if (message.Kind == StringTable2.ux(1198064073))
+        else if (message.Kind == StringTable2.GetString(1198064073))
         {
-            string text = string.Join(StringTable2.ux(1198096043), parts, 3, parts.Length - 3);
+            string text = string.Join(StringTable2.GetString(1198096043), parts, 3, parts.Length - 3);
             // The reply branches below apply only to messages whose recipient lacks the marker
             // prefix, so the same text sent to a channel gets no reply.
-            if (!message.Recipient.StartsWith(StringTable2.ux(1198064145)))
+            if (!message.Recipient.StartsWith(StringTable2.GetString(1198064145)))
             {
-                if (message.Mode == StringTable2.ux(1198064361))
+                if (message.Mode == StringTable2.GetString(1198064361))
                 {
-                    if (text == StringTable2.ux(1198064376))
+                    if (text == StringTable2.GetString(1198064376))
                     {
                         if (AppState.ls.StartsWith(AppState.lz))
                         {
@@ -492,7 +492,7 @@ public static partial class ChatMessageHandler
 
                         return;
                     }
-                    else if (text == StringTable2.ux(1198064370))
+                    else if (text == StringTable2.GetString(1198064370))
                     {
                         lock (AppState.sb)
                         {
@@ -506,7 +506,7 @@ public static partial class ChatMessageHandler
                         return;
                     }
                 }
-                else if (message.Mode == Messages.bwa && text == StringTable2.ux(1198064324))
+                else if (message.Mode == Messages.bwa && text == StringTable2.GetString(1198064324))
                 {
                     try
                     {
@@ -518,8 +518,8 @@ public static partial class ChatMessageHandler
                             // separators. Hash bytes 0A 1B 2C 3D give "0a1b2c3d". Any failure
                             // sends no reply and still returns.
                             var picked = new byte[4] { hash[1], hash[6], hash[8], hash[14] };
-                            string reply = BitConverter.ToString(picked).Replace(StringTable2.ux(1198069178), string.Empty).ToLower();
-                            AppState.rp.WriteLine(StringTable2.ux(1198073541) + message.Subject + StringTable2.ux(1198073562) + reply);
+                            string reply = BitConverter.ToString(picked).Replace(StringTable2.GetString(1198069178), string.Empty).ToLower();
+                            AppState.rp.WriteLine(StringTable2.GetString(1198073541) + message.Subject + StringTable2.GetString(1198073562) + reply);
                         }
                     }
                     catch { }
@@ -540,7 +540,7 @@ public static partial class ChatMessageHandler
                 separator = new char[1];
                 separator[0] = ':';
 
-                if (lineForSegment.Split(separator)[2].StartsWith(StringTable2.ux(1198064342)))
+                if (lineForSegment.Split(separator)[2].StartsWith(StringTable2.GetString(1198064342)))
                 {
                     string gameCode = parts.Length > 8 ? parts[8] : Messages.bqx;
                     string gameName = Messages.bqx;
@@ -570,14 +570,14 @@ public static partial class ChatMessageHandler
 
                     if (AppState.oj)
                     {
-                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + string.Format(Messages.bpx, message.Subject) + StringTable2.ux(1198067915) + gameName + StringTable2.ux(1198067825), false);
+                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpx, message.Subject) + StringTable2.GetString(1198067915) + gameName + StringTable2.GetString(1198067825), false);
                     }
 
                     // Both paths return, so a message of this kind never reaches the chat display.
                     // The extra dqj only happens on an exact match with the current mode.
-                    if (lineForSegment.Split(separator)[2] == StringTable2.ux(1198064342) + AppState.ls + StringTable2.ux(1198064310))
+                    if (lineForSegment.Split(separator)[2] == StringTable2.GetString(1198064342) + AppState.ls + StringTable2.GetString(1198064310))
                     {
-                        AppState.dqj(StringTable2.ux(1198067501));
+                        AppState.dqj(StringTable2.GetString(1198067501));
                         return;
                     }
 
@@ -596,7 +596,7 @@ public static partial class ChatMessageHandler
                 separator = new char[1];
                 separator[0] = ':';
 
-                isAction = lineForActionSegment.Split(separator)[2].StartsWith(StringTable2.ux(1198064260));
+                isAction = lineForActionSegment.Split(separator)[2].StartsWith(StringTable2.GetString(1198064260));
             }
             else
             {
@@ -614,29 +614,29 @@ public static partial class ChatMessageHandler
                 // text shorter than nine characters throws here, and nothing in this method
                 // catches it.
                 body = text.Substring(8, text.Length - 9);
-                header = StringTable2.ux(1198073574) + message.Subject;
+                header = StringTable2.GetString(1198073574) + message.Subject;
             }
             else
             {
                 body = text;
-                header = StringTable2.ux(1198094883) + message.Subject + StringTable2.ux(1198094860);
+                header = StringTable2.GetString(1198094883) + message.Subject + StringTable2.GetString(1198094860);
 
                 // A suffix is appended to channel text that lacks the marker, so every channel
                 // line ends with it.
-                if (message.Recipient.StartsWith(StringTable2.ux(1198064145)) && !body.Contains(StringTable2.ux(1198066548)))
+                if (message.Recipient.StartsWith(StringTable2.GetString(1198064145)) && !body.Contains(StringTable2.GetString(1198066548)))
                 {
-                    body = body + StringTable2.ux(1198064282);
+                    body = body + StringTable2.GetString(1198064282);
                 }
             }
 
             // Private messages go to a per-sender window. Lobby text goes to LogList, and other
             // channel text goes to ActiveList and sq. All are skipped when dqp returns true for
             // the sender's host.
-            if (!message.Recipient.StartsWith(StringTable2.ux(1198064145)))
+            if (!message.Recipient.StartsWith(StringTable2.GetString(1198064145)))
             {
                 if (!AppState.dqp(message.Mode))
                 {
-                    WindowManager.PostMessage(message.Subject, header + StringTable2.ux(1198096043) + Encoder.hx(body), false, message.Mode);
+                    WindowManager.PostMessage(message.Subject, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false, message.Mode);
                     return;
                 }
             }
@@ -646,13 +646,13 @@ public static partial class ChatMessageHandler
                 {
                     if (!AppState.dqp(message.Mode))
                     {
-                        AppState.ro.AppendLine(AppState.ro.LogList, header + StringTable2.ux(1198096043) + Encoder.hx(body), false);
+                        AppState.ro.AppendLine(AppState.ro.LogList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
                     }
                 }
                 else if (!AppState.dqp(message.Mode))
                 {
-                    AppState.ro.AppendLine(AppState.ro.ActiveList, header + StringTable2.ux(1198096043) + Encoder.hx(body), false);
-                    AppState.sq(header + StringTable2.ux(1198096043) + Encoder.hx(body));
+                    AppState.ro.AppendLine(AppState.ro.ActiveList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
+                    AppState.sq(header + StringTable2.GetString(1198096043) + Encoder.hx(body));
                 }
 
                 if (!AppState.dqp(message.Mode))
@@ -661,23 +661,23 @@ public static partial class ChatMessageHandler
                     // case-insensitively.
                     if (body.ToLower().Contains(AppState.mu.ToLower()))
                     {
-                        AppState.dqj(StringTable2.ux(1198067348));
+                        AppState.dqj(StringTable2.GetString(1198067348));
                         return;
                     }
                     else
                     {
-                        AppState.dqj(StringTable2.ux(1198067563));
+                        AppState.dqj(StringTable2.GetString(1198067563));
                         return;
                     }
                 }
             }
         }
-        else if (message.Kind == StringTable2.ux(1198064109))
+        else if (message.Kind == StringTable2.GetString(1198064109))
         {
-            string privateText = string.Join(StringTable2.ux(1198096043), parts, 3, parts.Length - 3);
+            string privateText = string.Join(StringTable2.GetString(1198096043), parts, 3, parts.Length - 3);
             string ctcpCommand = parts[3];
 
-            if (ctcpCommand.StartsWith(StringTable2.ux(1198064495)))
+            if (ctcpCommand.StartsWith(StringTable2.GetString(1198064495)))
             {
                 // Commands of this kind are accepted only for the current game channel ml.
                 // Anything sent to another recipient is ignored.
@@ -688,7 +688,7 @@ public static partial class ChatMessageHandler
 
                 try
                 {
-                    if (ctcpCommand == StringTable2.ux(1198064481))
+                    if (ctcpCommand == StringTable2.GetString(1198064481))
                     {
                         // Most commands below are honoured only when dqt returns true for the
                         // sender and the channel. The ones that skip this check are the sync
@@ -704,7 +704,7 @@ public static partial class ChatMessageHandler
                             AppState.ro.RefreshChannelState(message.Recipient);
                         }
                     }
-                    else if (ctcpCommand == StringTable2.ux(1198064496))
+                    else if (ctcpCommand == StringTable2.GetString(1198064496))
                     {
                         if (AppState.dqt(message.Subject, message.Recipient))
                         {
@@ -715,14 +715,14 @@ public static partial class ChatMessageHandler
                             }
                         }
                     }
-                    else if (ctcpCommand == StringTable2.ux(1198064449))
+                    else if (ctcpCommand == StringTable2.GetString(1198064449))
                     {
                         if (AppState.dqt(message.Subject, message.Recipient))
                         {
                             string optionNick = parts[4];
                             if (optionNick == AppState.mu)
                             {
-                                string joinedOptions = string.Join(StringTable2.ux(1198096043), parts, 5, parts.Length - 5);
+                                string joinedOptions = string.Join(StringTable2.GetString(1198096043), parts, 5, parts.Length - 5);
                                 separator = new char[1];
                                 separator[0] = ' ';
 
@@ -744,7 +744,7 @@ public static partial class ChatMessageHandler
                             }
                         }
                     }
-                    else if (ctcpCommand == StringTable2.ux(1198064429))
+                    else if (ctcpCommand == StringTable2.GetString(1198064429))
                     {
                         string mapHash = parts[4];
                         bool known = false;
@@ -835,7 +835,7 @@ public static partial class ChatMessageHandler
                                 }
 
                                 job.Headers = new NameValueCollection();
-                                job.Headers.Add(StringTable2.ux(1198064860), gameKey);
+                                job.Headers.Add(StringTable2.GetString(1198064860), gameKey);
 
                                 Thread requestThread = new Thread(new ThreadStart(job.Run));
                                 requestThread.IsBackground = true;
@@ -843,7 +843,7 @@ public static partial class ChatMessageHandler
                             }
                         }
                     }
-                    else if (ctcpCommand == StringTable2.ux(1198064440))
+                    else if (ctcpCommand == StringTable2.GetString(1198064440))
                     {
                         ThreadStart fetchStart = null;
 
@@ -906,19 +906,19 @@ public static partial class ChatMessageHandler
                                 fetchThread.IsBackground = true;
                                 // The fetch thread runs under a fixed culture, so formatting
                                 // inside it does not depend on the user's locale.
-                                fetchThread.CurrentCulture = new CultureInfo(StringTable2.ux(1198073824));
-                                fetchThread.CurrentUICulture = new CultureInfo(StringTable2.ux(1198073824));
+                                fetchThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+                                fetchThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
                                 fetchThread.Start();
                             }
                         }
                     }
-                    else if (ctcpCommand == StringTable2.ux(1198064390))
+                    else if (ctcpCommand == StringTable2.GetString(1198064390))
                     {
                         AppState.ro.UpdateTypeItems(parts[5], message.Subject);
                         AppState.sp(message.Subject, parts[4], parts[5], parts[6], parts[7]);
                         AppState.ro.RefreshChannelState(message.Recipient);
                     }
-                    else if (ctcpCommand == StringTable2.ux(1198064401))
+                    else if (ctcpCommand == StringTable2.GetString(1198064401))
                     {
                         // The launch is accepted only from the sender dqt names for this channel,
                         // and only while pa is clear and pu is set.
@@ -984,7 +984,7 @@ public static partial class ChatMessageHandler
                             GameLauncher.UpdateAndLaunch(others);
                         }
                     }
-                    else if (ctcpCommand == StringTable2.ux(1198064610))
+                    else if (ctcpCommand == StringTable2.GetString(1198064610))
                     {
                         if (AppState.dqt(message.Subject, message.Recipient))
                         {
@@ -1035,7 +1035,7 @@ public static partial class ChatMessageHandler
                             AppState.ro.RefreshChannelState(message.Recipient);
                         }
                     }
-                    else if (ctcpCommand == StringTable2.ux(1198064626))
+                    else if (ctcpCommand == StringTable2.GetString(1198064626))
                     {
                         if (AppState.dqt(message.Subject, message.Recipient))
                         {
@@ -1073,11 +1073,11 @@ public static partial class ChatMessageHandler
                                 string listMode;
                                 // The first list-mode item is used for one code, the second for
                                 // another, and the third for everything else.
-                                if (parts[5] == StringTable2.ux(1198071444))
+                                if (parts[5] == StringTable2.GetString(1198071444))
                                 {
                                     listMode = AppState.ro.ListModeCombo.Items[0].ToString();
                                 }
-                                else if (parts[5] == StringTable2.ux(1198094539))
+                                else if (parts[5] == StringTable2.GetString(1198094539))
                                 {
                                     listMode = AppState.ro.ListModeCombo.Items[1].ToString();
                                 }
@@ -1088,15 +1088,15 @@ public static partial class ChatMessageHandler
 
                                 string culture = StringMapper.ResolveCulture(parts[6]);
                                 string fallbackCulture = StringMapper.ResolveFallbackCulture(parts[7]);
-                                string slotNoteText = parts[8].Replace(StringTable2.ux(1198071660), Messages.btz);
-                                string slotRemarkText = parts[9].Replace(StringTable2.ux(1198094507), Messages.btz);
+                                string slotNoteText = parts[8].Replace(StringTable2.GetString(1198071660), Messages.btz);
+                                string slotRemarkText = parts[9].Replace(StringTable2.GetString(1198094507), Messages.btz);
 
                                 lock (AppState.ry)
                                 {
                                     // The key is built as a prefix, the list mode, a separator,
                                     // the id and a suffix. It must have at least three '_' fields
                                     // for the id extraction above to work.
-                                    AppState.ry.Add(new RecordTypes.LineRecord(StringTable2.ux(1198094883) + listMode + StringTable2.ux(1198094907) + addedId + StringTable2.ux(1198094860), culture, fallbackCulture, slotNoteText, slotRemarkText));
+                                    AppState.ry.Add(new RecordTypes.LineRecord(StringTable2.GetString(1198094883) + listMode + StringTable2.GetString(1198094907) + addedId + StringTable2.GetString(1198094860), culture, fallbackCulture, slotNoteText, slotRemarkText));
                                 }
 
                                 AppState.ro.RebuildShortcutButtons();
@@ -1105,7 +1105,7 @@ public static partial class ChatMessageHandler
                             AppState.ro.RefreshChannelState(message.Recipient);
                         }
                     }
-                    else if (ctcpCommand == StringTable2.ux(1198064578))
+                    else if (ctcpCommand == StringTable2.GetString(1198064578))
                     {
                         if (AppState.ro.cap.Text == message.Subject)
                         {
@@ -1136,7 +1136,7 @@ public static partial class ChatMessageHandler
                             AppState.ro.PreviewBox1.Image = Resources2.GetBitmapResource20();
                         }
 
-                        string clientVersion = StringTable2.ux(1198064595);
+                        string clientVersion = StringTable2.GetString(1198064595);
                         try
                         {
                             // A readiness line without word 11 keeps the default version string.
@@ -1239,15 +1239,15 @@ public static partial class ChatMessageHandler
                                     if (readyValue == slotValue && readyName != message.Subject)
                                     {
                                         AppState.qu.Clear();
-                                        AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + message.Subject + StringTable2.ux(1198064545), false);
-                                        AppState.rp.WriteLine(StringTable2.ux(1198070389) + message.Recipient + StringTable2.ux(1198128221) + message.Subject);
+                                        AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + message.Subject + StringTable2.GetString(1198064545), false);
+                                        AppState.rp.WriteLine(StringTable2.GetString(1198070389) + message.Recipient + StringTable2.GetString(1198128221) + message.Subject);
                                         AppState.ro.RefreshChannelState(message.Recipient);
                                         AppState.ro.SaveSelection(message.Recipient);
                                         return;
                                     }
                                 }
 
-                                AppState.qu.Add(message.Subject + StringTable2.ux(1198096043) + slotValue);
+                                AppState.qu.Add(message.Subject + StringTable2.GetString(1198096043) + slotValue);
                             }
 
                             // Once the ready count reaches qa, the host can continue. The button
@@ -1301,7 +1301,7 @@ public static partial class ChatMessageHandler
                                 }
                                 else
                                 {
-                                    AppState.dqj(StringTable2.ux(1198067515));
+                                    AppState.dqj(StringTable2.GetString(1198067515));
 
                                     try
                                     {
@@ -1318,7 +1318,7 @@ public static partial class ChatMessageHandler
                     Exception error = caught;
                     // The exception is reported together with a fixed tag. The action stops only
                     // when the failed command came from the sender dqt names for this channel.
-                    AppState.sp(error, new string[] { StringTable2.ux(1198128175) });
+                    AppState.sp(error, new string[] { StringTable2.GetString(1198128175) });
 
                     if (AppState.dqt(message.Subject, message.Recipient))
                     {
@@ -1329,13 +1329,13 @@ public static partial class ChatMessageHandler
             else
             {
                 // This condition mirrors the sender check at 142 with a shorter limit of 15.
-                if (line.IndexOf(StringTable2.ux(1198064113)) != -1 && line.IndexOf(StringTable2.ux(1198064113)) < 15)
+                if (line.IndexOf(StringTable2.GetString(1198064113)) != -1 && line.IndexOf(StringTable2.GetString(1198064113)) < 15)
                 {
-                    if (!message.Recipient.StartsWith(StringTable2.ux(1198064145)) || (message.Recipient.StartsWith(StringTable2.ux(1198064145)) && message.Mode == Messages.bwa))
+                    if (!message.Recipient.StartsWith(StringTable2.GetString(1198064145)) || (message.Recipient.StartsWith(StringTable2.GetString(1198064145)) && message.Mode == Messages.bwa))
                     {
                         if (!AppState.dqp(message.Mode))
                         {
-                            WindowManager.PostMessage(message.Subject, StringTable2.ux(1198094883) + message.Subject + StringTable2.ux(1198071396) + Encoder.hx(privateText), false, message.Mode);
+                            WindowManager.PostMessage(message.Subject, StringTable2.GetString(1198094883) + message.Subject + StringTable2.GetString(1198071396) + Encoder.hx(privateText), false, message.Mode);
                         }
 
                         return;
@@ -1344,16 +1344,16 @@ public static partial class ChatMessageHandler
 
                 // Private text from a sender whose name starts with the marker is dropped.
                 // Everything else is logged in both lists.
-                if (!message.Subject.StartsWith(StringTable2.ux(1198070060)))
+                if (!message.Subject.StartsWith(StringTable2.GetString(1198070060)))
                 {
-                    AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + message.Subject + StringTable2.ux(1198096043) + privateText, false);
-                    AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.ux(1198073574) + message.Subject + StringTable2.ux(1198096043) + privateText, false);
-                    AppState.dqj(StringTable2.ux(1198067563));
+                    AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + message.Subject + StringTable2.GetString(1198096043) + privateText, false);
+                    AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.GetString(1198073574) + message.Subject + StringTable2.GetString(1198096043) + privateText, false);
+                    AppState.dqj(StringTable2.GetString(1198067563));
                     return;
                 }
             }
         }
-        else if (message.Kind == StringTable2.ux(1198128185))
+        else if (message.Kind == StringTable2.GetString(1198128185))
         {
             string partedChannel = parts[2];
 
@@ -1386,7 +1386,7 @@ public static partial class ChatMessageHandler
             {
                 if (AppState.ol)
                 {
-                    AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + string.Format(Messages.bqt, message.Subject), false);
+                    AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Subject), false);
                 }
 
                 // The scroll position is saved before the removal and restored after it, so
@@ -1402,17 +1402,17 @@ public static partial class ChatMessageHandler
                     {
                         AppState.ro.ResultList.Items.Remove(message.Subject);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198066524) + message.Subject))
+                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198066524) + message.Subject);
+                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198067229) + message.Subject))
+                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198067229) + message.Subject);
+                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198064181) + message.Subject))
+                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198064181) + message.Subject);
+                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
                     }
                 }
                 catch { }
@@ -1424,7 +1424,7 @@ public static partial class ChatMessageHandler
                 catch { }
 
                 AppState.ro.ResultList.EndUpdate();
-                AppState.ro.Text = Messages.bqs + StringTable2.ux(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.ux(1198070028);
+                AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
                 lock (AppState.re)
                 {
@@ -1453,10 +1453,10 @@ public static partial class ChatMessageHandler
                 }
             }
 
-            AppState.dqj(StringTable2.ux(1198067473));
+            AppState.dqj(StringTable2.GetString(1198067473));
             AppState.sw();
         }
-        else if (message.Kind == StringTable2.ux(1198128178))
+        else if (message.Kind == StringTable2.GetString(1198128178))
         {
             string joinChannel = parts[2];
 
@@ -1464,7 +1464,7 @@ public static partial class ChatMessageHandler
             {
                 if (joinChannel.ToLower() == AppState.mh.ToLower())
                 {
-                    if (parts[0].Contains(StringTable2.ux(1198066524)))
+                    if (parts[0].Contains(StringTable2.GetString(1198066524)))
                     {
                         AppState.sq(message.Subject, message.Mode);
                     }
@@ -1497,11 +1497,11 @@ public static partial class ChatMessageHandler
                         }
                         catch { }
 
-                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.ux(1198067915) + joinLocation + StringTable2.ux(1198067825), false);
+                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.GetString(1198067915) + joinLocation + StringTable2.GetString(1198067825), false);
                     }
 
-                    AppState.dqj(StringTable2.ux(1198067494));
-                    AppState.ro.Text = Messages.bqs + StringTable2.ux(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.ux(1198070028);
+                    AppState.dqj(StringTable2.GetString(1198067494));
+                    AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
                 }
                 else
                 {
@@ -1536,22 +1536,22 @@ public static partial class ChatMessageHandler
                                 // Every level other than the selected one and btz is collected,
                                 // each with a leading separator. That separator is stripped before
                                 // the levels are sent to the new joiner.
-                                otherLevels = otherLevels + StringTable2.ux(1198096043) + StringMapper.ToFallbackCode(levelItems[levelIndex].ToString());
+                                otherLevels = otherLevels + StringTable2.GetString(1198096043) + StringMapper.ToFallbackCode(levelItems[levelIndex].ToString());
                             }
                         }
 
                         if (otherLevels.Length > 0)
                         {
                             otherLevels = otherLevels.Substring(1, otherLevels.Length - 1);
-                            AppState.rp.WriteLine(StringTable2.ux(1198070389) + joinChannel + StringTable2.ux(1198128135) + message.Subject + StringTable2.ux(1198096043) + otherLevels);
+                            AppState.rp.WriteLine(StringTable2.GetString(1198070389) + joinChannel + StringTable2.GetString(1198128135) + message.Subject + StringTable2.GetString(1198096043) + otherLevels);
                         }
 
-                        AppState.dqj(StringTable2.ux(1198067515));
+                        AppState.dqj(StringTable2.GetString(1198067515));
                         AppState.sw();
                     }
                     else
                     {
-                        AppState.dqj(StringTable2.ux(1198067494));
+                        AppState.dqj(StringTable2.GetString(1198067494));
                         AppState.ro.SaveSelection(joinChannel);
                         AppState.ro.RefreshChannelState(joinChannel);
                     }
@@ -1559,8 +1559,8 @@ public static partial class ChatMessageHandler
                     // When the joiner's host equals md and no is set, the action stops.
                     if (message.Mode == AppState.md && AppState.no)
                     {
-                        AppState.dqj(StringTable2.ux(1198096087));
-                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198128364), false);
+                        AppState.dqj(StringTable2.GetString(1198096087));
+                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198128364), false);
                         AppState.ro.OnStopClicked(null, null);
                     }
 
@@ -1589,14 +1589,14 @@ public static partial class ChatMessageHandler
                     }
                     catch { }
 
-                    AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.ux(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.ux(1198067915) + playerLocation + StringTable2.ux(1198128629) + playerHash + StringTable2.ux(1198070028), false);
+                    AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.GetString(1198067915) + playerLocation + StringTable2.GetString(1198128629) + playerHash + StringTable2.GetString(1198070028), false);
                 }
             }
         }
-        else if (message.Kind == StringTable2.ux(1198128591))
+        else if (message.Kind == StringTable2.GetString(1198128591))
         {
             // Roster cleanup is skipped while ml holds the fixed default value.
-            if (AppState.ml != StringTable2.ux(1198071366))
+            if (AppState.ml != StringTable2.GetString(1198071366))
             {
                 if (AppState.dqt(message.Subject, AppState.ml) && message.Subject != AppState.mu && !AppState.pa)
                 {
@@ -1630,10 +1630,10 @@ public static partial class ChatMessageHandler
 
             // A reason is shown only when word 2 does not start with the default marker. The
             // reason is built from every word from index 2 onward.
-            string quitReason = !parts[2].StartsWith(StringTable2.ux(1198071172)) ? (StringTable2.ux(1198067915) + string.Join(StringTable2.ux(1198096043), parts, 2, parts.Length - 2) + StringTable2.ux(1198067825)) : string.Empty;
+            string quitReason = !parts[2].StartsWith(StringTable2.GetString(1198071172)) ? (StringTable2.GetString(1198067915) + string.Join(StringTable2.GetString(1198096043), parts, 2, parts.Length - 2) + StringTable2.GetString(1198067825)) : string.Empty;
             if (AppState.ol)
             {
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + string.Format(Messages.bqt, message.Subject) + quitReason, false);
+                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Subject) + quitReason, false);
             }
 
             int quitTop = AppState.ro.ResultList.TopIndex;
@@ -1645,19 +1645,19 @@ public static partial class ChatMessageHandler
                     AppState.ro.ResultList.Items.Remove(message.Subject);
                 }
 
-                if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198066524) + message.Subject))
+                if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198066524) + message.Subject);
+                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
                 }
 
-                if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198067229) + message.Subject))
+                if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198067229) + message.Subject);
+                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
                 }
 
-                if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198064181) + message.Subject))
+                if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198064181) + message.Subject);
+                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
                 }
             }
             catch { }
@@ -1670,8 +1670,8 @@ public static partial class ChatMessageHandler
 
             AppState.ro.ResultList.EndUpdate();
 
-            AppState.dqj(StringTable2.ux(1198067473));
-            AppState.ro.Text = Messages.bqs + StringTable2.ux(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.ux(1198070028);
+            AppState.dqj(StringTable2.GetString(1198067473));
+            AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
             lock (AppState.re)
             {
@@ -1697,36 +1697,36 @@ public static partial class ChatMessageHandler
                 }
             }
         }
-        else if (parts[0] == StringTable2.ux(1198128576))
+        else if (parts[0] == StringTable2.GetString(1198128576))
         {
             // The line is echoed back with one token replaced by another.
-            AppState.rp.WriteLine(line.Replace(StringTable2.ux(1198128576), StringTable2.ux(1198128597)));
+            AppState.rp.WriteLine(line.Replace(StringTable2.GetString(1198128576), StringTable2.GetString(1198128597)));
         }
-        else if (message.Kind == StringTable2.ux(1198128558))
+        else if (message.Kind == StringTable2.GetString(1198128558))
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + Messages.bqf, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bqf, false);
             AppState.ro.OnStopClicked(null, null);
         }
-        else if (message.Kind == StringTable2.ux(1198128544))
+        else if (message.Kind == StringTable2.GetString(1198128544))
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + Messages.bpw, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
             AppState.ro.OnStopClicked(null, null);
         }
-        else if (message.Kind == StringTable2.ux(1198128570))
+        else if (message.Kind == StringTable2.GetString(1198128570))
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + Messages.bxr, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bxr, false);
             AppState.ro.OnStopClicked(null, null);
         }
-        else if (message.Kind == StringTable2.ux(1198128524))
+        else if (message.Kind == StringTable2.GetString(1198128524))
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + Messages.bqh, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bqh, false);
             AppState.ro.OnStopClicked(null, null);
         }
-        else if (message.Kind == StringTable2.ux(1198128518))
+        else if (message.Kind == StringTable2.GetString(1198128518))
         {
             string inviteChannel = parts[3];
 
@@ -1744,7 +1744,7 @@ public static partial class ChatMessageHandler
 
             AppState.ro.Focuser.Select();
         }
-        else if (message.Kind == StringTable2.ux(1198128536))
+        else if (message.Kind == StringTable2.GetString(1198128536))
         {
             string newNick = parts[2];
 
@@ -1781,20 +1781,20 @@ public static partial class ChatMessageHandler
                     AppState.ro.ResultList.Items.Remove(message.Subject);
                     AppState.ro.ResultList.AddSorted(newNick);
                 }
-                else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198066524) + message.Subject))
+                else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198066524) + message.Subject);
-                    AppState.ro.ResultList.AddSorted(StringTable2.ux(1198066524) + newNick);
+                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
+                    AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198066524) + newNick);
                 }
-                else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198067229) + message.Subject))
+                else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198067229) + message.Subject);
-                    AppState.ro.ResultList.AddSorted(StringTable2.ux(1198067229) + newNick);
+                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
+                    AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198067229) + newNick);
                 }
-                else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198064181) + message.Subject))
+                else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198064181) + message.Subject);
-                    AppState.ro.ResultList.AddSorted(StringTable2.ux(1198064181) + newNick);
+                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
+                    AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198064181) + newNick);
                 }
             }
             catch { }
@@ -1838,10 +1838,10 @@ public static partial class ChatMessageHandler
                 }
             }
 
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + string.Format(Messages.brf, message.Subject, newNick), false);
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.brf, message.Subject, newNick), false);
             WindowManager.RenameWindow(message.Subject, newNick);
         }
-        else if (message.Kind == StringTable2.ux(1198128749))
+        else if (message.Kind == StringTable2.GetString(1198128749))
         {
             string kickChannel = parts[2];
             string kickedNick = parts[3];
@@ -1875,23 +1875,23 @@ public static partial class ChatMessageHandler
                     {
                         AppState.ro.ResultList.Items.Remove(kickedNick);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198066524) + kickedNick))
+                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + kickedNick))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198066524) + kickedNick);
+                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + kickedNick);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198067229) + kickedNick))
+                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + kickedNick))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198067229) + kickedNick);
+                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + kickedNick);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198064181) + kickedNick))
+                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + kickedNick))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198064181) + kickedNick);
+                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + kickedNick);
                     }
                 }
                 catch { }
 
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + string.Format(Messages.bqi, message.Subject, kickedNick), false);
-                AppState.ro.Text = Messages.bqs + StringTable2.ux(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.ux(1198070028);
+                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqi, message.Subject, kickedNick), false);
+                AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
                 lock (AppState.re)
                 {
@@ -1917,34 +1917,34 @@ public static partial class ChatMessageHandler
                     }
                 }
             }
-            AppState.dqj(StringTable2.ux(1198067464));
+            AppState.dqj(StringTable2.GetString(1198067464));
         }
-        else if (message.Kind == StringTable2.ux(1198128742))
+        else if (message.Kind == StringTable2.GetString(1198128742))
         {
             string modeChange = parts[3];
             string modeChannel = parts[2];
 
-            if (modeChange == StringTable2.ux(1198128763))
+            if (modeChange == StringTable2.GetString(1198128763))
             {
                 // The target is cut at the marker. When that leaves it empty or equal to the given
                 // string, the whole word 4 is used instead.
-                string modeTarget = parts[4].Contains(StringTable2.ux(1198064113)) ? parts[4].Substring(0, parts[4].IndexOf(StringTable2.ux(1198064113))) : parts[4];
-                if (modeTarget == StringTable2.ux(1198071847) || modeTarget == string.Empty)
+                string modeTarget = parts[4].Contains(StringTable2.GetString(1198064113)) ? parts[4].Substring(0, parts[4].IndexOf(StringTable2.GetString(1198064113))) : parts[4];
+                if (modeTarget == StringTable2.GetString(1198071847) || modeTarget == string.Empty)
                 {
                     modeTarget = parts[4];
                 }
 
                 if (modeChannel.ToLower() != AppState.mh.ToLower())
                 {
-                    AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.ux(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
+                    AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
 
                     if (modeTarget == AppState.mu)
                     {
-                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
+                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
                     }
                 }
             }
-            else if (modeChange == StringTable2.ux(1198128754))
+            else if (modeChange == StringTable2.GetString(1198128754))
             {
                 // Each mode change updates the set and the visible prefix together. An item with
                 // both marks moves to the one remaining mark, and the set check skips repeated
@@ -1958,17 +1958,17 @@ public static partial class ChatMessageHandler
                         if (AppState.ro.ResultList.Items.Contains(parts[4]))
                         {
                             AppState.ro.ResultList.Items.Remove(parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.ux(1198066524) + parts[4]);
+                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
                         }
-                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198067229) + parts[4]))
+                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198067229) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.ux(1198064181) + parts[4]);
+                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
+                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
                         }
                     }
                 }
             }
-            else if (modeChange == StringTable2.ux(1198128709))
+            else if (modeChange == StringTable2.GetString(1198128709))
             {
                 lock (AppState.re)
                 {
@@ -1976,20 +1976,20 @@ public static partial class ChatMessageHandler
                     {
                         AppState.re.Remove(parts[4]);
 
-                        if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198066524) + parts[4]))
+                        if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198066524) + parts[4]);
+                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
                             AppState.ro.ResultList.AddSorted(parts[4]);
                         }
-                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198064181) + parts[4]))
+                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198064181) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.ux(1198067229) + parts[4]);
+                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
                         }
                     }
                 }
             }
-            else if (modeChange == StringTable2.ux(1198128732))
+            else if (modeChange == StringTable2.GetString(1198128732))
             {
                 lock (AppState.rf)
                 {
@@ -2000,17 +2000,17 @@ public static partial class ChatMessageHandler
                         if (AppState.ro.ResultList.Items.Contains(parts[4]))
                         {
                             AppState.ro.ResultList.Items.Remove(parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.ux(1198067229) + parts[4]);
+                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
                         }
-                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198066524) + parts[4]))
+                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198066524) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.ux(1198064181) + parts[4]);
+                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
+                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
                         }
                     }
                 }
             }
-            else if (modeChange == StringTable2.ux(1198128727))
+            else if (modeChange == StringTable2.GetString(1198128727))
             {
                 lock (AppState.rf)
                 {
@@ -2018,40 +2018,40 @@ public static partial class ChatMessageHandler
                     {
                         AppState.rf.Remove(parts[4]);
 
-                        if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198064181) + parts[4]))
+                        if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198064181) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.ux(1198066524) + parts[4]);
+                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
                         }
-                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.ux(1198067229) + parts[4]))
+                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.ux(1198067229) + parts[4]);
+                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
                             AppState.ro.ResultList.AddSorted(parts[4]);
                         }
                     }
                 }
             }
         }
-        else if (message.Kind == StringTable2.ux(1198128686))
+        else if (message.Kind == StringTable2.GetString(1198128686))
         {
-            string noticeText = string.Join(StringTable2.ux(1198096043), parts, 4, parts.Length - 4);
+            string noticeText = string.Join(StringTable2.GetString(1198096043), parts, 4, parts.Length - 4);
             string noticeTarget = parts[3];
 
             if (noticeTarget.ToLower() == AppState.mh.ToLower())
             {
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + noticeText, false);
+                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + noticeText, false);
             }
         }
-        else if (message.Kind == StringTable2.ux(1198128672))
+        else if (message.Kind == StringTable2.GetString(1198128672))
         {
-            string whisperText = string.Join(StringTable2.ux(1198096043), parts, 4, parts.Length - 4);
+            string whisperText = string.Join(StringTable2.GetString(1198096043), parts, 4, parts.Length - 4);
             string whisperSender = parts[3];
-            string whisperLine = StringTable2.ux(1198073574) + string.Format(Messages.bqk, whisperSender) + StringTable2.ux(1198096043) + Encoder.hx(whisperText.Replace(StringTable2.ux(1198069137), Messages.bqm));
+            string whisperLine = StringTable2.GetString(1198073574) + string.Format(Messages.bqk, whisperSender) + StringTable2.GetString(1198096043) + Encoder.hx(whisperText.Replace(StringTable2.GetString(1198069137), Messages.bqm));
 
-            WindowManager.PostMessage(whisperSender, whisperLine, true, StringTable2.ux(1198071423));
+            WindowManager.PostMessage(whisperSender, whisperLine, true, StringTable2.GetString(1198071423));
             AppState.ro.AppendLine(AppState.ro.LogList, whisperLine, false);
         }
-        else if (message.Kind == StringTable2.ux(1198128698))
+        else if (message.Kind == StringTable2.GetString(1198128698))
         {
             // RefreshPending is set only after the end-of-list reply has rebuilt EntryList. The
             // first listing line after that clears AppState.qr, so each refresh starts from an
@@ -2075,7 +2075,7 @@ public static partial class ChatMessageHandler
 
             string listLine = string.Empty;
 
-            listLine = string.Join(StringTable2.ux(1198096043), parts, 3, parts.Length - 3);
+            listLine = string.Join(StringTable2.GetString(1198096043), parts, 3, parts.Length - 3);
             String[] listWords = listLine.Split(new[] { ' ' });
             if (listWords.Length < 2)
                 return;
@@ -2091,8 +2091,8 @@ public static partial class ChatMessageHandler
             string listChannel = parts[3];
             string listCount = parts[4];
 
-            int closeIndex = topic.IndexOf(StringTable2.ux(1198070028));
-            if (topic.StartsWith(StringTable2.ux(1198070020)) && closeIndex != -1)
+            int closeIndex = topic.IndexOf(StringTable2.GetString(1198070028));
+            if (topic.StartsWith(StringTable2.GetString(1198070020)) && closeIndex != -1)
             {
                 try
                 {
@@ -2100,7 +2100,7 @@ public static partial class ChatMessageHandler
                     // after it. The try block drops the rewrite, and keeps the original topic and
                     // list line, when the topic ends before those two characters.
                     topic = topic.Substring(closeIndex + 2, topic.Length - (closeIndex + 2));
-                    listLine = string.Format(StringTable2.ux(1198128652), listChannel, listCount, topic);
+                    listLine = string.Format(StringTable2.GetString(1198128652), listChannel, listCount, topic);
                 }
                 catch { }
             }
@@ -2113,7 +2113,7 @@ public static partial class ChatMessageHandler
                 return;
             }
 
-            bool isGameChannel = listChannel.IndexOf(StringTable2.ux(1198064223)) != -1 && listChannel.StartsWith(StringTable2.ux(1198064145));
+            bool isGameChannel = listChannel.IndexOf(StringTable2.GetString(1198064223)) != -1 && listChannel.StartsWith(StringTable2.GetString(1198064145));
 
             string topicGame = topic.Split(';')[0];
             if (isGameChannel && topicGame == AppState.mp)
@@ -2133,7 +2133,7 @@ public static partial class ChatMessageHandler
                 }
             }
         }
-        else if (message.Kind == StringTable2.ux(1198128670))
+        else if (message.Kind == StringTable2.GetString(1198128670))
         {
             string selectedExecutable = null;
             int entryTop = -1;
@@ -2235,7 +2235,7 @@ public static partial class ChatMessageHandler
                 catch { }
             }
         }
-        else if (message.Kind == StringTable2.ux(1198128656))
+        else if (message.Kind == StringTable2.GetString(1198128656))
         {
             string whoisNick = parts[3];
 
@@ -2244,7 +2244,7 @@ public static partial class ChatMessageHandler
                 return;
             }
 
-            string whoisHost = parts[4].Replace(StringTable2.ux(1198066508), string.Empty);
+            string whoisHost = parts[4].Replace(StringTable2.GetString(1198066508), string.Empty);
             string formattedAddress;
             if (parts[5].Length <= 3)
             {
@@ -2254,11 +2254,11 @@ public static partial class ChatMessageHandler
             {
                 // For addresses longer than three characters, the last dotted part is replaced by
                 // a suffix.
-                formattedAddress = string.Join(StringTable2.ux(1198069939), parts[5].Split(new Char[] { '.' }), 0, parts[5].Split(new Char[] { '.' }).Length - 1) + StringTable2.ux(1198128874);
+                formattedAddress = string.Join(StringTable2.GetString(1198069939), parts[5].Split(new Char[] { '.' }), 0, parts[5].Split(new Char[] { '.' }).Length - 1) + StringTable2.GetString(1198128874);
             }
 
             string whoisAddress = formattedAddress;
-            string whoisInfo = string.Join(StringTable2.ux(1198096043), parts, 7, parts.Length - 7).Replace(StringTable2.ux(1198070060), string.Empty);
+            string whoisInfo = string.Join(StringTable2.GetString(1198096043), parts, 7, parts.Length - 7).Replace(StringTable2.GetString(1198070060), string.Empty);
             string whoisHash = Messages.bqx;
             string whoisTime = Messages.bqx;
 
@@ -2270,7 +2270,7 @@ public static partial class ChatMessageHandler
                 DateTime utcNow = DateTime.UtcNow;
                 utcNow = utcNow.AddMinutes(offsetMinutes);
 
-                whoisTime = utcNow.ToString(StringTable2.ux(1198128893) + AppState.nf);
+                whoisTime = utcNow.ToString(StringTable2.GetString(1198128893) + AppState.nf);
             }
             catch { }
 
@@ -2286,20 +2286,20 @@ public static partial class ChatMessageHandler
                 }
             }
 
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + whoisNick + StringTable2.ux(1198128847) + whoisAddress + StringTable2.ux(1198128861) + Messages.bqa + StringTable2.ux(1198096043) + whoisInfo + StringTable2.ux(1198128855) + whoisHost, false);
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + whoisNick + StringTable2.ux(1198128861) + whoisHash + StringTable2.ux(1198128861) + whoisTime, false);
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128847) + whoisAddress + StringTable2.GetString(1198128861) + Messages.bqa + StringTable2.GetString(1198096043) + whoisInfo + StringTable2.GetString(1198128855) + whoisHost, false);
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + whoisHash + StringTable2.GetString(1198128861) + whoisTime, false);
 
             try
             {
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + whoisNick + StringTable2.ux(1198128861) + Messages.bxa + StringTable2.ux(1198096043) + Helpers.ky(whoisHost, 0), false);
+                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + Messages.bxa + StringTable2.GetString(1198096043) + Helpers.ky(whoisHost, 0), false);
             }
             catch { }
         }
-        else if (message.Kind == StringTable2.ux(1198128801))
+        else if (message.Kind == StringTable2.GetString(1198128801))
         {
             return;
         }
-        else if (message.Kind == StringTable2.ux(1198128827))
+        else if (message.Kind == StringTable2.GetString(1198128827))
         {
             string identifiedNick = parts[3];
 
@@ -2311,7 +2311,7 @@ public static partial class ChatMessageHandler
                 }
             }
         }
-        else if (message.Kind == StringTable2.ux(1198128781))
+        else if (message.Kind == StringTable2.GetString(1198128781))
         {
             string idleNick = parts[3];
             if (idleNick == AppState.mu)
@@ -2332,17 +2332,17 @@ public static partial class ChatMessageHandler
             string idleText = string.Empty;
             if (idle.Days != 0)
             {
-                idleText = idleText + idle.Days.ToString() + StringTable2.ux(1198128775);
+                idleText = idleText + idle.Days.ToString() + StringTable2.GetString(1198128775);
             }
             if (idle.Hours != 0)
             {
-                idleText = idleText + idle.Hours.ToString() + StringTable2.ux(1198128794);
+                idleText = idleText + idle.Hours.ToString() + StringTable2.GetString(1198128794);
             }
             if (idle.Minutes != 0)
             {
-                idleText = idleText + idle.Minutes.ToString() + StringTable2.ux(1198129000);
+                idleText = idleText + idle.Minutes.ToString() + StringTable2.GetString(1198129000);
             }
-            idleText = idleText + idle.Seconds.ToString() + StringTable2.ux(1198129016);
+            idleText = idleText + idle.Seconds.ToString() + StringTable2.GetString(1198129016);
 
             int signonSeconds = 0;
             string signonText;
@@ -2353,16 +2353,16 @@ public static partial class ChatMessageHandler
                 DateTime signon = new DateTime(1970, 1, 1, 0, 0, 0, 0);
                 signon = signon.AddSeconds(signonSeconds);
                 signon = signon.ToLocalTime();
-                signonText = signon.ToString(StringTable2.ux(1198128893) + AppState.nf);
+                signonText = signon.ToString(StringTable2.GetString(1198128893) + AppState.nf);
             }
             else
             {
                 signonText = Messages.bqx;
             }
 
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + idleNick + StringTable2.ux(1198128861) + string.Format(Messages.brb, idleText) + StringTable2.ux(1198128861) + string.Format(Messages.brc, signonText), false);
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + idleNick + StringTable2.GetString(1198128861) + string.Format(Messages.brb, idleText) + StringTable2.GetString(1198128861) + string.Format(Messages.brc, signonText), false);
         }
-        else if (message.Kind == StringTable2.ux(1198128974))
+        else if (message.Kind == StringTable2.GetString(1198128974))
         {
             try
             {
@@ -2416,9 +2416,9 @@ public static partial class ChatMessageHandler
                     // When the name holds the marker string, the marker is stripped and the bare
                     // name is recorded in rd. sq then receives the stripped name, so both lookups
                     // use the same key.
-                    if (userName.Contains(StringTable2.ux(1198071847)))
+                    if (userName.Contains(StringTable2.GetString(1198071847)))
                     {
-                        userName = userName.Replace(StringTable2.ux(1198071847), string.Empty);
+                        userName = userName.Replace(StringTable2.GetString(1198071847), string.Empty);
                         lock (AppState.rd)
                         {
                             if (!AppState.rd.Contains(userName))
@@ -2432,18 +2432,18 @@ public static partial class ChatMessageHandler
                 }
             }
         }
-        else if (message.Kind == StringTable2.ux(1198128960))
+        else if (message.Kind == StringTable2.GetString(1198128960))
         {
             string awayNick = parts[3];
 
-            WindowManager.PostMessage(awayNick, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + string.Format(Messages.brd, awayNick), true, StringTable2.ux(1198071423));
-            AppState.dqj(StringTable2.ux(1198096087));
+            WindowManager.PostMessage(awayNick, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + string.Format(Messages.brd, awayNick), true, StringTable2.GetString(1198071423));
+            AppState.dqj(StringTable2.GetString(1198096087));
         }
-        else if (parts[0] == StringTable2.ux(1198128986))
+        else if (parts[0] == StringTable2.GetString(1198128986))
         {
             // A match on either word shows the line in a top-most box and sets oq before the
             // application exits. Anything else is only logged.
-            if (parts[1].ToLower() == StringTable2.ux(1198128942) || (parts.Length > 4 && parts[4].ToLower() == StringTable2.ux(1198128957)))
+            if (parts[1].ToLower() == StringTable2.GetString(1198128942) || (parts.Length > 4 && parts[4].ToLower() == StringTable2.GetString(1198128957)))
             {
                 AppState.sz();
 
@@ -2459,13 +2459,13 @@ public static partial class ChatMessageHandler
             }
             else
             {
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + line, false);
+                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + line, false);
             }
         }
-        else if (message.Kind == StringTable2.ux(1198065610))
+        else if (message.Kind == StringTable2.GetString(1198065610))
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bxc, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bxc, false);
         }
     }
 

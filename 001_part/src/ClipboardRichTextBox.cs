@@ -17,7 +17,7 @@ public sealed class ClipboardRichTextBox : System.Windows.Forms.RichTextBox
         item.Click += new System.EventHandler(OnUndo);
         menu.MenuItems.Add(item);
 
-        menu.MenuItems.Add(StringTable2.ux(1198069178));
+        menu.MenuItems.Add(StringTable2.GetString(1198069178));
 
         item = new System.Windows.Forms.MenuItem(Messages.bwu);
         item.Click += new System.EventHandler(OnCut);
@@ -35,7 +35,7 @@ public sealed class ClipboardRichTextBox : System.Windows.Forms.RichTextBox
         item.Click += new System.EventHandler(OnDelete);
         menu.MenuItems.Add(item);
 
-        menu.MenuItems.Add(StringTable2.ux(1198069178));
+        menu.MenuItems.Add(StringTable2.GetString(1198069178));
 
         item = new System.Windows.Forms.MenuItem(Messages.bww);
         item.Click += new System.EventHandler(OnSelectAll);
@@ -52,10 +52,10 @@ public sealed class ClipboardRichTextBox : System.Windows.Forms.RichTextBox
             try
             {
                 // Try to load it - if possible, enable full RichTextBox support
-                if (LoadLibrary(StringTable2.ux(1198017559)) != IntPtr.Zero)
+                if (LoadLibrary(StringTable2.GetString(1198017559)) != IntPtr.Zero)
                 {
                     createParams.ExStyle |= 0x00000020;	// WS_EX_TRANSPARENT
-                    createParams.ClassName = StringTable2.ux(1198017760);
+                    createParams.ClassName = StringTable2.GetString(1198017760);
                 }
             }
             catch { }
@@ -73,7 +73,7 @@ public sealed class ClipboardRichTextBox : System.Windows.Forms.RichTextBox
         Copy();
     }
     private void OnPaste(object sender, EventArgs e) {
-        Paste(System.Windows.Forms.DataFormats.GetFormat(StringTable2.ux(1198126019)));
+        Paste(System.Windows.Forms.DataFormats.GetFormat(StringTable2.GetString(1198126019)));
     }
     private void OnSelectAll(object sender, EventArgs e) {
         SelectAll();

@@ -28,7 +28,7 @@ public sealed class DownloadForm : Form
 		targetPath = filePath;
 		extractAfterDownload = extract;
 		sourceUrl = url;
-		Text = Messages.bsh + StringTable2.ux(1198096043) + fileTitle;
+		Text = Messages.bsh + StringTable2.GetString(1198096043) + fileTitle;
 		webClient.DownloadProgressChanged += DownloadForm_ProgressChanged;
 		webClient.DownloadFileCompleted += DownloadForm_DownloadCompleted;
 		webClient.Proxy = null;
@@ -49,11 +49,11 @@ public sealed class DownloadForm : Form
 		}
 		catch (Exception ex)
 		{
-			AppState.sp(ex, new string[] { StringTable2.ux(1198069808) });
+			AppState.sp(ex, new string[] { StringTable2.GetString(1198069808) });
 			using (Form owner = new Form())
 			{
 				owner.TopMost = true;
-				MessageBox.Show(owner, Messages.bsi + StringTable2.ux(1198073593) + ex.Message, fileTitle);
+				MessageBox.Show(owner, Messages.bsi + StringTable2.GetString(1198073593) + ex.Message, fileTitle);
 			}
 			Close();
 		}
@@ -64,10 +64,10 @@ public sealed class DownloadForm : Form
 		try
 		{
 			string status = string.Empty;
-			status = status + (Convert.ToDouble(e.BytesReceived) / 1024d / 1024d).ToString(StringTable2.ux(1198069790)) + StringTable2.ux(1198069779);
-			status = status + (Convert.ToDouble(e.TotalBytesToReceive) / 1024d / 1024d).ToString(StringTable2.ux(1198069790)) + StringTable2.ux(1198069990);
-			status = status + StringTable2.ux(1198070011) + e.ProgressPercentage.ToString() + StringTable2.ux(1198070003);
-			status = status + (Convert.ToDouble(e.BytesReceived) / 1024d / stopwatch.Elapsed.TotalSeconds).ToString(StringTable2.ux(1198071444)) + StringTable2.ux(1198069959);
+			status = status + (Convert.ToDouble(e.BytesReceived) / 1024d / 1024d).ToString(StringTable2.GetString(1198069790)) + StringTable2.GetString(1198069779);
+			status = status + (Convert.ToDouble(e.TotalBytesToReceive) / 1024d / 1024d).ToString(StringTable2.GetString(1198069790)) + StringTable2.GetString(1198069990);
+			status = status + StringTable2.GetString(1198070011) + e.ProgressPercentage.ToString() + StringTable2.GetString(1198070003);
+			status = status + (Convert.ToDouble(e.BytesReceived) / 1024d / stopwatch.Elapsed.TotalSeconds).ToString(StringTable2.GetString(1198071444)) + StringTable2.GetString(1198069959);
 			if (statusLabel.Text != status)
 			{
 				statusLabel.Text = status;
@@ -79,7 +79,7 @@ public sealed class DownloadForm : Form
 		}
 		catch (Exception ex)
 		{
-			AppState.sp(ex, new string[] { StringTable2.ux(1198069979) });
+			AppState.sp(ex, new string[] { StringTable2.GetString(1198069979) });
 		}
 	}
 
@@ -104,12 +104,12 @@ public sealed class DownloadForm : Form
 		}
 		if (extractAfterDownload)
 		{
-			Text = Messages.bsm + StringTable2.ux(1198096043) + fileTitle;
-			statusLabel.Text = Messages.bsm + StringTable2.ux(1198069945);
+			Text = Messages.bsm + StringTable2.GetString(1198096043) + fileTitle;
+			statusLabel.Text = Messages.bsm + StringTable2.GetString(1198069945);
 			Thread worker = new Thread(ExtractDownload);
 			worker.IsBackground = true;
-			worker.CurrentCulture = new CultureInfo(StringTable2.ux(1198073824));
-			worker.CurrentUICulture = new CultureInfo(StringTable2.ux(1198073824));
+			worker.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+			worker.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
 			worker.Start();
 			return;
 		}
@@ -157,13 +157,13 @@ public sealed class DownloadForm : Form
 		{
 			try
 			{
-				string updaterBase = directory + Path.DirectorySeparatorChar + updaterName + StringTable2.ux(1198069939);
-				if (File.Exists(updaterBase + StringTable2.ux(1198069899)))
+				string updaterBase = directory + Path.DirectorySeparatorChar + updaterName + StringTable2.GetString(1198069939);
+				if (File.Exists(updaterBase + StringTable2.GetString(1198069899)))
 				{
-					File.Delete(updaterBase + StringTable2.ux(1198069899));
+					File.Delete(updaterBase + StringTable2.GetString(1198069899));
 				}
-				File.Move(updaterBase + StringTable2.ux(1198069917), updaterBase + StringTable2.ux(1198069899));
-				File.Move(directory + Path.DirectorySeparatorChar + Messages.buw, updaterBase + StringTable2.ux(1198069917));
+				File.Move(updaterBase + StringTable2.GetString(1198069917), updaterBase + StringTable2.GetString(1198069899));
+				File.Move(directory + Path.DirectorySeparatorChar + Messages.buw, updaterBase + StringTable2.GetString(1198069917));
 			}
 			catch
 			{
@@ -174,7 +174,7 @@ public sealed class DownloadForm : Form
 				startInfo.WorkingDirectory = directory;
 				startInfo.Arguments = Messages.buz;
 				Process.Start(startInfo);
-				AppState.rp.ue(StringTable2.ux(1198073473));
+				AppState.rp.ue(StringTable2.GetString(1198073473));
 				AppState.oq = true;
 				Application.Exit();
 			}
@@ -216,12 +216,12 @@ public sealed class DownloadForm : Form
 		statusLabel = new Label();
 		SuspendLayout();
 		progressBar.Location = new System.Drawing.Point(12, 41);
-		progressBar.Name = StringTable2.ux(1198069911);
+		progressBar.Name = StringTable2.GetString(1198069911);
 		progressBar.Size = new System.Drawing.Size(279, 23);
 		progressBar.TabIndex = 0;
 		statusLabel.AutoSize = true;
 		statusLabel.Location = new System.Drawing.Point(12, 9);
-		statusLabel.Name = StringTable2.ux(1198070112);
+		statusLabel.Name = StringTable2.GetString(1198070112);
 		statusLabel.Size = new System.Drawing.Size(0, 13);
 		statusLabel.TabIndex = 1;
 		AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
@@ -230,9 +230,9 @@ public sealed class DownloadForm : Form
 		Controls.Add(statusLabel);
 		Controls.Add(progressBar);
 		MaximizeBox = false;
-		Name = StringTable2.ux(1198069808);
+		Name = StringTable2.GetString(1198069808);
 		StartPosition = FormStartPosition.CenterScreen;
-		Text = StringTable2.ux(1198070090);
+		Text = StringTable2.GetString(1198070090);
 		FormClosing += DownloadForm_FormClosing;
 		Load += DownloadForm_Load;
 		ResumeLayout(false);

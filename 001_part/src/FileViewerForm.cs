@@ -20,7 +20,7 @@ public sealed class FileViewerForm : Form {
 			helpBox.Text = File.ReadAllText(s);
 		} catch(Exception e) {
 			helpBox.Text = Messages.Title
-				+ StringTable2.Get(1198073593)
+				+ StringTable2.GetString(1198073593)
 				+ string.Format(Messages.FileReadError, s)
 				+ Environment.NewLine + e.Message;
 		}
@@ -29,7 +29,7 @@ public sealed class FileViewerForm : Form {
 		try {
 			Process.Start(e.LinkText);
 		} catch (Exception exe) {
-			AppState.Log(StringTable2.Get(1198096087));
+			AppState.Log(StringTable2.GetString(1198096087));
 			// A throwaway top-most owner keeps the message box in front of a top-most viewer; it
 			// is disposed once the box closes.
 			Form msgbox = new Form();
@@ -37,7 +37,7 @@ public sealed class FileViewerForm : Form {
 			using (msgbox) {
 				MessageBox.Show(
 					msgbox,
-					exe.Message + StringTable2.Get(1198096043) + e.LinkText,
+					exe.Message + StringTable2.GetString(1198096043) + e.LinkText,
 					Messages.Title
 					);
 			}
@@ -64,12 +64,12 @@ public sealed class FileViewerForm : Form {
 		// helpBox
 		// 
 		this.helpBox.Dock = DockStyle.Fill;
-		this.helpBox.Font = new System.Drawing.Font(StringTable2.Get(1198123741), 12F,
+		this.helpBox.Font = new System.Drawing.Font(StringTable2.GetString(1198123741), 12F,
                                                     System.Drawing.FontStyle.Regular,
                                                     GraphicsUnit.Point,
                                                     ((byte)(0)));
 		this.helpBox.Location = new System.Drawing.Point(0, 0);
-		this.helpBox.Name = StringTable2.Get(1198095928);
+		this.helpBox.Name = StringTable2.GetString(1198095928);
 		this.helpBox.ReadOnly = true;
 		this.helpBox.Size = new System.Drawing.Size(663, 391);
 		this.helpBox.TabIndex = 0;
@@ -84,9 +84,9 @@ public sealed class FileViewerForm : Form {
 		this.AutoScaleMode = AutoScaleMode.Font;
 		this.ClientSize = new Size(663, 391);
 		this.Controls.Add(this.helpBox);
-		this.Name = StringTable2.Get(1198019391);
+		this.Name = StringTable2.GetString(1198019391);
 		this.StartPosition = FormStartPosition.CenterScreen;
-		this.Text = StringTable2.Get(1198096592);
+		this.Text = StringTable2.GetString(1198096592);
 		this.ResumeLayout(false);
 	}
 	System.Windows.Forms.RichTextBox helpBox;

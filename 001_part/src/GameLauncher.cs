@@ -195,7 +195,7 @@ public static class GameLauncher
 		// which game family is running.
 		string text2 = AppState.GameId.StartsWith(AppState.PrimaryGame) ? StringTable2.GetString(1198070307) : StringTable2.GetString(1198070353);
 		IniFile iniFile = new IniFile(AppState.GameDirectory + Messages.SpawnIniFile, false, ConfigFileFormat.Ini, Encoding.Default);
-		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070284), AppState.PlayerName);
+		iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198070284), AppState.PlayerName);
 		// Key names default to the primary game's spelling. The secondary branch overrides them,
 		// and later shared writes use these variables, so the assignments must come before those
 		// writes.
@@ -207,38 +207,38 @@ public static class GameLauncher
 		string text8 = StringTable2.GetString(1198070446);
 		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Messages.MapFileName);
+			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Messages.MapFileName);
 			// Side index remapping for the primary game: SideCount + 1 maps to 0, values above 5
 			// shift down by 6, and all others shift up by 2. For example, side 0 becomes 2, side 6
 			// becomes 0 and side 7 becomes 1. The same mapping is repeated for each record and for
 			// extra players, and all three must stay in step.
 			if (AppState.SideIndex == AppState.SideCount + 1)
 			{
-				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), 0);
+				iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), 0);
 			}
 			else if (AppState.SideIndex > 5)
 			{
-				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex - 6);
+				iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex - 6);
 			}
 			else
 			{
-				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex + 2);
+				iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex + 2);
 			}
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070428), AppState.MainWindow.BackupCheck.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070638), AppState.MainWindow.ArchiveCheck.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070646), AppState.MainWindow.CheckEleven.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070598), AppState.MainWindow.CheckTen.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070609), AppState.MainWindow.CheckNine.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070562), AppState.MainWindow.CheckEight.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070528), AppState.MainWindow.CheckFourteen.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070759), AppState.MainWindow.CheckSixteen.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070771), AppState.MainWindow.CheckFifteen.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070745), AppState.MainWindow.CheckNineteen.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070695), AppState.MainWindow.CheckEighteen.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070668), AppState.MainWindow.CheckTwenty.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070684), AppState.ExtraOptionOne);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068840), AppState.ExtraOptionTwo);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068812), true);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070428), AppState.MainWindow.BackupCheck.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070638), AppState.MainWindow.ArchiveCheck.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070646), AppState.MainWindow.CheckEleven.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070598), AppState.MainWindow.CheckTen.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070609), AppState.MainWindow.CheckNine.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070562), AppState.MainWindow.CheckEight.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070528), AppState.MainWindow.CheckFourteen.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070759), AppState.MainWindow.CheckSixteen.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070771), AppState.MainWindow.CheckFifteen.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070745), AppState.MainWindow.CheckNineteen.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070695), AppState.MainWindow.CheckEighteen.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070668), AppState.MainWindow.CheckTwenty.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070684), AppState.ExtraOptionOne);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198068840), AppState.ExtraOptionTwo);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198068812), true);
 			int num = 0;
 			// Inverts the combo index: index 0 writes 6 and index 6 writes 0. Any other index
 			// leaves 0.
@@ -275,14 +275,14 @@ public static class GameLauncher
 					num = 1;
 				}
 			}
-			iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), num);
+			iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), num);
 			// The boolean's ToString form is rewritten through two replacements instead of being
 			// written with SetBooleanValue, so this key gets a different textual encoding from the
 			// keys above.
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068773), AppState.MainWindow.CheckSix.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198068773), AppState.MainWindow.CheckSix.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
 			if (AppState.MainWindow.CheckTwentyOne.Checked)
 			{
-				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068738), 6);
+				iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198068738), 6);
 			}
 		}
 		else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
@@ -293,34 +293,34 @@ public static class GameLauncher
 			text6 = StringTable2.GetString(1198095524);
 			text7 = StringTable2.GetString(1198070504);
 			text8 = StringTable2.GetString(1198070428);
-			iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex);
+			iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex);
 			// The secondary game takes the map name without its extension and also receives the
 			// player count.
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Path.GetFileNameWithoutExtension(Messages.MapFileName));
-			iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068959), AppState.PlayerCount);
+			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Path.GetFileNameWithoutExtension(Messages.MapFileName));
+			iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198068959), AppState.PlayerCount);
 		}
 		else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
 		{
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068910), AppState.MainWindow.CheckSix.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070668), AppState.MainWindow.ArchiveCheck.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068926), AppState.MainWindow.CheckEleven.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068874), AppState.MainWindow.BackupCheck.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069119), AppState.MainWindow.CheckThree.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069066), AppState.MainWindow.CheckOne.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069078), AppState.MainWindow.CheckFive.Checked);
-			iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069026), AppState.MainWindow.CheckFour.Checked);
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069043), AppState.MainWindow.CheckSeven.Checked ? StringTable2.GetString(1198069017) : StringTable2.GetString(1198071444));
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198068910), AppState.MainWindow.CheckSix.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070668), AppState.MainWindow.ArchiveCheck.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198068926), AppState.MainWindow.CheckEleven.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198068874), AppState.MainWindow.BackupCheck.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198069119), AppState.MainWindow.CheckThree.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198069066), AppState.MainWindow.CheckOne.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198069078), AppState.MainWindow.CheckFive.Checked);
+			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198069026), AppState.MainWindow.CheckFour.Checked);
+			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069043), AppState.MainWindow.CheckSeven.Checked ? StringTable2.GetString(1198069017) : StringTable2.GetString(1198071444));
 			if (AppState.SideIndex == AppState.SideCount + 1)
 			{
-				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), 0);
+				iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), 0);
 			}
 			else
 			{
-				iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex);
+				iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex);
 			}
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Messages.MapFileName);
+			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Messages.MapFileName);
 			int num2 = 0;
 			// Same inverted mapping and minimum-level rule as in the primary branch.
 			switch (AppState.MainWindow.CategoryCombo.SelectedIndex)
@@ -354,34 +354,34 @@ public static class GameLauncher
 					num2 = 1;
 				}
 			}
-			iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), num2);
+			iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), num2);
 		}
-		iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069010), AppState.ColorIndex);
-		iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069222), AppState.IsLocalGame ? AppState.LocalGameId : AppState.ServerGameId);
-		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069243), AppState.Nickname);
-		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069196), AppState.MainWindow.ExtraText.Text);
-		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
+		iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198069010), AppState.ColorIndex);
+		iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198069222), AppState.IsLocalGame ? AppState.LocalGameId : AppState.ServerGameId);
+		iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069243), AppState.Nickname);
+		iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069196), AppState.MainWindow.ExtraText.Text);
+		iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
 		// The combo index is written one-based.
-		iniFile.SetIntValue(StringTable2.GetString(1198071094), text4, AppState.MainWindow.SizeCombo.SelectedIndex + 1);
-		iniFile.SetBooleanValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069202), AppState.IsHost(AppState.PlayerName, AppState.HostName));
-		iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069159), AppState.Nickname.Replace(StringTable2.GetString(1198069178), string.Empty));
+		iniFile.SetInt(StringTable2.GetString(1198071094), text4, AppState.MainWindow.SizeCombo.SelectedIndex + 1);
+		iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198069202), AppState.IsHost(AppState.PlayerName, AppState.HostName));
+		iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069159), AppState.Nickname.Replace(StringTable2.GetString(1198069178), string.Empty));
 		// The tertiary branch already wrote these keys as booleans, so they are written here only
 		// for the other games, using their textual encoding.
 		if (!AppState.GameId.StartsWith(AppState.TertiaryGame))
 		{
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), text5, AppState.MainWindow.CheckThree.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), text6, AppState.MainWindow.CheckOne.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), text8, AppState.MainWindow.CheckFive.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
-			iniFile.SetStringValue(StringTable2.GetString(1198071094), text7, AppState.MainWindow.CheckFour.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), text5, AppState.MainWindow.CheckThree.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), text6, AppState.MainWindow.CheckOne.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), text8, AppState.MainWindow.CheckFive.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), text7, AppState.MainWindow.CheckFour.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
 		}
 		if (!AppState.IsLocalGame)
 		{
 			// Written only for networked games. With local random values, a fixed address replaces
 			// the tunnel address.
-			iniFile.SetStringValue(StringTable2.GetString(1198069170), text3, AppState.UseLocalRandom ? StringTable2.GetString(1198069121) : AppState.TunnelAddress);
-			iniFile.SetStringValue(StringTable2.GetString(1198069170), StringTable2.GetString(1198069222), AppState.TunnelPort);
+			iniFile.SetString(StringTable2.GetString(1198069170), text3, AppState.UseLocalRandom ? StringTable2.GetString(1198069121) : AppState.TunnelAddress);
+			iniFile.SetString(StringTable2.GetString(1198069170), StringTable2.GetString(1198069222), AppState.TunnelPort);
 		}
 		// text10 keeps the initial value so the code can later detect whether any player name was
 		// appended.
@@ -432,22 +432,22 @@ public static class GameLauncher
 			{
 				// Each filled record writes its own section, numbered by its array position plus
 				// one, so gaps from empty slots stay visible in the section numbers.
-				iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1).ToString(), StringTable2.GetString(1198070284), gameOptions[l].Key);
+				iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1).ToString(), StringTable2.GetString(1198070284), gameOptions[l].Key);
 				if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 				{
 					// Category must be numeric here, or Convert.ToInt32 throws.
 					int num5 = Convert.ToInt32(gameOptions[l].Category);
 					if (num5 == AppState.SideCount + 1)
 					{
-						iniFile.SetIntValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), 0);
+						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), 0);
 					}
 					else if (num5 > 5)
 					{
-						iniFile.SetIntValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), num5 - 6);
+						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), num5 - 6);
 					}
 					else
 					{
-						iniFile.SetIntValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), num5 + 2);
+						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), num5 + 2);
 					}
 				}
 				else
@@ -455,16 +455,16 @@ public static class GameLauncher
 					int num6 = Convert.ToInt32(gameOptions[l].Category);
 					if (num6 == AppState.SideCount + 1)
 					{
-						iniFile.SetIntValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), 0);
+						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), 0);
 					}
 					else
 					{
-						iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), gameOptions[l].Category);
+						iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), gameOptions[l].Category);
 					}
 				}
-				iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198069010), gameOptions[l].Value);
-				iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1), text3, gameOptions[l].Note);
-				iniFile.SetStringValue(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198069222), gameOptions[l].Remark);
+				iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198069010), gameOptions[l].Value);
+				iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1), text3, gameOptions[l].Note);
+				iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198069222), gameOptions[l].Remark);
 				// text9 collects the names of the other players to announce once the game starts.
 				text9 = text9 + StringTable2.GetString(1198096043) + gameOptions[l].Key;
 				if (gameOptions[l].Slot != StringTable2.GetString(1198094515))
@@ -526,7 +526,7 @@ public static class GameLauncher
 				{
 					value = 0;
 				}
-				iniFile.SetIntValue(StringTable2.GetString(1198069329), StringTable2.GetString(1198069308) + num3.ToString(), value);
+				iniFile.SetInt(StringTable2.GetString(1198069329), StringTable2.GetString(1198069308) + num3.ToString(), value);
 				if (player.Category != Messages.NoneValue)
 				{
 					// The primary game applies the same +2 / -6 shift as for human players, but
@@ -543,11 +543,11 @@ public static class GameLauncher
 							num8 += 2;
 						}
 					}
-					iniFile.SetIntValue(StringTable2.GetString(1198069296), StringTable2.GetString(1198069308) + num3.ToString(), num8);
+					iniFile.SetInt(StringTable2.GetString(1198069296), StringTable2.GetString(1198069308) + num3.ToString(), num8);
 				}
 				if (player.Value != Messages.NoneValue)
 				{
-					iniFile.SetStringValue(text2, StringTable2.GetString(1198069308) + num3.ToString(), StringMapper.ToFallbackCode(player.Value));
+					iniFile.SetString(text2, StringTable2.GetString(1198069308) + num3.ToString(), StringMapper.ToFallbackCode(player.Value));
 				}
 				if (player.Slot != Messages.NoneValue)
 				{
@@ -584,7 +584,7 @@ public static class GameLauncher
 				}
 			}
 		}
-		iniFile.SetIntValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198069266), num7);
+		iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198069266), num7);
 		int num10 = 1;
 		// Renumbers color-based identifiers into consecutive participant numbers. Only colors in
 		// use, whether the local color or a record's Value, get a number, so for example colors 0,
@@ -635,21 +635,21 @@ public static class GameLauncher
 				// loop below.
 				if (AppState.SideIndex == 9 && AppState.ColorIndex == n)
 				{
-					iniFile.SetStringValue(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+					iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
 				}
 				else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && AppState.SideIndex == 3 && AppState.ColorIndex == n)
 				{
-					iniFile.SetStringValue(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+					iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
 				}
 				for (int num13 = 0; num13 < gameOptions.Length; num13++)
 				{
 					if (gameOptions[num13].Category == StringTable2.GetString(1198071660) && gameOptions[num13].Value == n.ToString())
 					{
-						iniFile.SetStringValue(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+						iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
 					}
 					else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && gameOptions[num13].Category == StringTable2.GetString(1198094555) && gameOptions[num13].Value == n.ToString())
 					{
-						iniFile.SetStringValue(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+						iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
 					}
 				}
 				num10++;
@@ -692,7 +692,7 @@ public static class GameLauncher
 					{
 						if (keyValuePair.Value.Split(' ').Length > num15 && keyValuePair.Value.Split(' ')[num15] != keyValuePair.Value.Split(' ')[num14])
 						{
-							iniFile.SetStringValue(keyValuePair.Value.Split(' ')[num15] + StringTable2.GetString(1198069402), StringTable2.GetString(1198069605) + array3[array4[num15]], StringMapper.ToDisplayName(keyValuePair.Value.Split(' ')[num14]));
+							iniFile.SetString(keyValuePair.Value.Split(' ')[num15] + StringTable2.GetString(1198069402), StringTable2.GetString(1198069605) + array3[array4[num15]], StringMapper.ToDisplayName(keyValuePair.Value.Split(' ')[num14]));
 							array4[num15]++;
 						}
 					}
@@ -707,7 +707,7 @@ public static class GameLauncher
 			{
 				if (array2[num16] != null)
 				{
-					iniFile.SetStringValue(StringTable2.GetString(1198069621), array2[num16].Split(' ')[0], array2[num16].Split(' ')[1]);
+					iniFile.SetString(StringTable2.GetString(1198069621), array2[num16].Split(' ')[0], array2[num16].Split(' ')[1]);
 				}
 			}
 		}
@@ -725,9 +725,9 @@ public static class GameLauncher
 		}
 		try
 		{
-			iniFile.SetStringValue(StringTable2.GetString(1198069586), StringTable2.GetString(1198069542), AppState.ExecutableChecksum);
-			iniFile.SetStringValue(StringTable2.GetString(1198069586), StringTable2.GetString(1198069556), File.GetLastWriteTimeUtc(AppState.GameDirectory + AppState.ExecutableName).ToString(StringTable2.GetString(1198071930)));
-			iniFile.SetStringValue(StringTable2.GetString(1198069586), StringTable2.GetString(1198069533), text11);
+			iniFile.SetString(StringTable2.GetString(1198069586), StringTable2.GetString(1198069542), AppState.ExecutableChecksum);
+			iniFile.SetString(StringTable2.GetString(1198069586), StringTable2.GetString(1198069556), File.GetLastWriteTimeUtc(AppState.GameDirectory + AppState.ExecutableName).ToString(StringTable2.GetString(1198071930)));
+			iniFile.SetString(StringTable2.GetString(1198069586), StringTable2.GetString(1198069533), text11);
 		}
 		catch
 		{
@@ -735,7 +735,7 @@ public static class GameLauncher
 		try
 		{
 			// A write failure stops the launch, and the partial state is reported to the channel.
-			iniFile.WriteIniFile();
+			iniFile.Save();
 		}
 		catch (Exception ex3)
 		{
@@ -930,42 +930,42 @@ public static class GameLauncher
 				// Only the host saves its chosen options under a section named after the game
 				// family. Every player saves the mode index. If GameId matches no family, the
 				// section name has no family prefix.
-				AppState.Settings.SetStringValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067751), listingItem.Checksum);
-				AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067765), AppState.MainWindow.ListModeCombo.SelectedIndex);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070428), AppState.MainWindow.BackupCheck.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070638), AppState.MainWindow.ArchiveCheck.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070646), AppState.MainWindow.CheckEleven.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070598), AppState.MainWindow.CheckTen.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070609), AppState.MainWindow.CheckNine.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070562), AppState.MainWindow.CheckEight.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070528), AppState.MainWindow.CheckFourteen.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070759), AppState.MainWindow.CheckSixteen.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070771), AppState.MainWindow.CheckFifteen.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070745), AppState.MainWindow.CheckNineteen.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070695), AppState.MainWindow.CheckEighteen.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067718), AppState.MainWindow.CheckTwentyOne.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070668), AppState.MainWindow.CheckTwenty.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070446), AppState.MainWindow.CheckFive.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068773), AppState.MainWindow.CheckSix.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070466), AppState.MainWindow.CheckFour.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070519), AppState.MainWindow.CheckOne.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070504), AppState.MainWindow.CheckThree.Checked);
-				AppState.Settings.SetBooleanValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067945), AppState.MainWindow.CheckSeven.Checked);
-				AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068821), AppState.MainWindow.CategoryCombo.SelectedIndex);
-				AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069266), AppState.MainWindow.ScaleCombo.SelectedIndex);
-				AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070296), AppState.MainWindow.SizeCombo.SelectedIndex);
-				AppState.Settings.SetStringValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069196), AppState.MainWindow.ExtraText.Text);
-				AppState.Settings.SetStringValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
-				AppState.Settings.SetStringValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), AppState.MainWindow.ProfileCombo.SelectedItem.ToString());
+				AppState.Settings.SetString(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067751), listingItem.Checksum);
+				AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067765), AppState.MainWindow.ListModeCombo.SelectedIndex);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070428), AppState.MainWindow.BackupCheck.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070638), AppState.MainWindow.ArchiveCheck.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070646), AppState.MainWindow.CheckEleven.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070598), AppState.MainWindow.CheckTen.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070609), AppState.MainWindow.CheckNine.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070562), AppState.MainWindow.CheckEight.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070528), AppState.MainWindow.CheckFourteen.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070759), AppState.MainWindow.CheckSixteen.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070771), AppState.MainWindow.CheckFifteen.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070745), AppState.MainWindow.CheckNineteen.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070695), AppState.MainWindow.CheckEighteen.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067718), AppState.MainWindow.CheckTwentyOne.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070668), AppState.MainWindow.CheckTwenty.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070446), AppState.MainWindow.CheckFive.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068773), AppState.MainWindow.CheckSix.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070466), AppState.MainWindow.CheckFour.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070519), AppState.MainWindow.CheckOne.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070504), AppState.MainWindow.CheckThree.Checked);
+				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067945), AppState.MainWindow.CheckSeven.Checked);
+				AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068821), AppState.MainWindow.CategoryCombo.SelectedIndex);
+				AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069266), AppState.MainWindow.ScaleCombo.SelectedIndex);
+				AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070296), AppState.MainWindow.SizeCombo.SelectedIndex);
+				AppState.Settings.SetString(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069196), AppState.MainWindow.ExtraText.Text);
+				AppState.Settings.SetString(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
+				AppState.Settings.SetString(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), AppState.MainWindow.ProfileCombo.SelectedItem.ToString());
 			}
-			AppState.Settings.SetIntValue(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), AppState.MainWindow.ModeCombo.SelectedIndex);
+			AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), AppState.MainWindow.ModeCombo.SelectedIndex);
 			try
 			{
 				// Errors while saving settings are ignored so they cannot block a game that has
 				// already started.
-				AppState.Settings.WriteIniFile();
+				AppState.Settings.Save();
 				AppState.SaveGameSettings(AppState.GameId);
 			}
 			catch

@@ -31,10 +31,10 @@ public sealed partial class GridForm : Form
         // with no extra handler code needed.
         ys.DialogResult = DialogResult.OK;
         ys.Location = new Point(837, 509);
-        ys.Name = StringTable2.ux(1198111241);
+        ys.Name = StringTable2.GetString(1198111241);
         ys.Size = new Size(75, 23);
         ys.TabIndex = 1;
-        ys.Text = StringTable2.ux(1198095905);
+        ys.Text = StringTable2.GetString(1198095905);
         ys.UseVisualStyleBackColor = true;
         ys.Click += new EventHandler(this.auk);
 
@@ -58,11 +58,11 @@ public sealed partial class GridForm : Form
         columnArray[7] = zb;
         gridColumns.AddRange(columnArray);
         yt.Location = new Point(3, 12);
-        yt.Name = StringTable2.ux(1198111262);
+        yt.Name = StringTable2.GetString(1198111262);
         yt.ReadOnly = true;
         rowHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
         rowHeaderStyle.BackColor = SystemColors.Control;
-        rowHeaderStyle.Font = new Font(StringTable2.ux(1198096030), 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        rowHeaderStyle.Font = new Font(StringTable2.GetString(1198096030), 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
         rowHeaderStyle.ForeColor = SystemColors.WindowText;
         rowHeaderStyle.SelectionBackColor = SystemColors.Highlight;
         rowHeaderStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -78,63 +78,63 @@ public sealed partial class GridForm : Form
         yt.TabIndex = 2;
         yt.MouseEnter += new EventHandler(this.aum);
 
-        yu.HeaderText = StringTable2.ux(1198111466);
+        yu.HeaderText = StringTable2.GetString(1198111466);
         // Each column's Name matches its header text, so code can look a column up by that same
         // value.
-        yu.Name = StringTable2.ux(1198111466);
+        yu.Name = StringTable2.GetString(1198111466);
         yu.ReadOnly = true;
         yu.Width = 96;
 
-        yv.HeaderText = StringTable2.ux(1198111480);
-        yv.Name = StringTable2.ux(1198111480);
+        yv.HeaderText = StringTable2.GetString(1198111480);
+        yv.Name = StringTable2.GetString(1198111480);
         yv.ReadOnly = true;
         yv.Width = 95;
 
-        yw.HeaderText = StringTable2.ux(1198111438);
-        yw.Name = StringTable2.ux(1198111438);
+        yw.HeaderText = StringTable2.GetString(1198111438);
+        yw.Name = StringTable2.GetString(1198111438);
         yw.ReadOnly = true;
         yw.Width = 96;
 
-        yx.HeaderText = StringTable2.ux(1198111452);
-        yx.Name = StringTable2.ux(1198111452);
+        yx.HeaderText = StringTable2.GetString(1198111452);
+        yx.Name = StringTable2.GetString(1198111452);
         yx.ReadOnly = true;
         yx.Width = 96;
 
-        yy.HeaderText = StringTable2.ux(1198111442);
-        yy.Name = StringTable2.ux(1198111442);
+        yy.HeaderText = StringTable2.GetString(1198111442);
+        yy.Name = StringTable2.GetString(1198111442);
         yy.ReadOnly = true;
         yy.Width = 95;
 
-        yz.HeaderText = StringTable2.ux(1198111392);
-        yz.Name = StringTable2.ux(1198111392);
+        yz.HeaderText = StringTable2.GetString(1198111392);
+        yz.Name = StringTable2.GetString(1198111392);
         yz.ReadOnly = true;
         yz.Width = 96;
 
-        za.HeaderText = StringTable2.ux(1198111414);
-        za.Name = StringTable2.ux(1198111414);
+        za.HeaderText = StringTable2.GetString(1198111414);
+        za.Name = StringTable2.GetString(1198111414);
         za.ReadOnly = true;
         za.Width = 95;
 
-        zb.HeaderText = StringTable2.ux(1198111364);
-        zb.Name = StringTable2.ux(1198111364);
+        zb.HeaderText = StringTable2.GetString(1198111364);
+        zb.Name = StringTable2.GetString(1198111364);
         zb.ReadOnly = true;
         zb.Width = 96;
 
         zc.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         zc.AutoSize = true;
         zc.Location = new Point(13, 514);
-        zc.Name = StringTable2.ux(1198111386);
+        zc.Name = StringTable2.GetString(1198111386);
         zc.Size = new Size(165, 17);
         zc.TabIndex = 3;
-        zc.Text = StringTable2.ux(1198111609);
+        zc.Text = StringTable2.GetString(1198111609);
         zc.UseVisualStyleBackColor = true;
 
         zd.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         zd.Location = new Point(727, 509);
-        zd.Name = StringTable2.ux(1198111573);
+        zd.Name = StringTable2.GetString(1198111573);
         zd.Size = new Size(104, 23);
         zd.TabIndex = 4;
-        zd.Text = StringTable2.ux(1198111549);
+        zd.Text = StringTable2.GetString(1198111549);
         zd.UseVisualStyleBackColor = true;
         zd.Click += new EventHandler(this.aul);
 
@@ -149,9 +149,9 @@ public sealed partial class GridForm : Form
         this.Controls.Add(zc);
         this.Controls.Add(yt);
         this.Controls.Add(ys);
-        this.Name = StringTable2.ux(1198111502);
+        this.Name = StringTable2.GetString(1198111502);
         this.StartPosition = FormStartPosition.CenterScreen;
-        this.Text = StringTable2.ux(1198111510);
+        this.Text = StringTable2.GetString(1198111510);
         this.Load += new EventHandler(this.auj);
         ((ISupportInitialize)yt).EndInit();
         // Layout is resumed without an immediate pass, and the following PerformLayout then

@@ -546,12 +546,12 @@ public sealed class IniFile
     {
         if (iniLines == null)
         {
-            throw new ArgumentNullException(StringTable2.ux(1198010591));
+            throw new ArgumentNullException(StringTable2.GetString(1198010591));
         }
 
         if (sectionName == null)
         {
-            throw new ArgumentNullException(StringTable2.ux(1198010541));
+            throw new ArgumentNullException(StringTable2.GetString(1198010541));
         }
 
         string currentSectionName = null;

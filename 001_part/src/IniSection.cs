@@ -310,19 +310,19 @@ public sealed class IniSection
         switch (stringFormat)
         {
             case ConfigFileFormat.TrueOrFalse:
-                originalValue = value ? StringTable2.ux(1198094539) : StringTable2.ux(1198071444);
+                originalValue = value ? StringTable2.GetString(1198094539) : StringTable2.GetString(1198071444);
                 break;
             case ConfigFileFormat.OneOrZero:
-                originalValue = value ? StringTable2.ux(1198069452) : StringTable2.ux(1198113396);
+                originalValue = value ? StringTable2.GetString(1198069452) : StringTable2.GetString(1198113396);
                 break;
             case ConfigFileFormat.YesOrNo:
-                originalValue = value ? StringTable2.ux(1198010698) : StringTable2.ux(1198010741);
+                originalValue = value ? StringTable2.GetString(1198010698) : StringTable2.GetString(1198010741);
                 break;
             case ConfigFileFormat.OnOrOff:
-                originalValue = value ? StringTable2.ux(1198010665) : StringTable2.ux(1198010712);
+                originalValue = value ? StringTable2.GetString(1198010665) : StringTable2.GetString(1198010712);
                 break;
             case ConfigFileFormat.EnabledOrDisabled:
-                originalValue = value ? StringTable2.ux(1198010678) : StringTable2.ux(1198010684);
+                originalValue = value ? StringTable2.GetString(1198010678) : StringTable2.GetString(1198010684);
                 break;
             default:
                 // Other formats use bool.ToString, giving "True" or "False".

@@ -13,85 +13,85 @@ public sealed partial class MainForm : Form
 		// When no level is selected, the random text is encoded in its place.
 		string text = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
 		// The fallback is also split on ';' below, so it must contain at least seven parts.
-		string text2 = (this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.Get(1198124202);
+		string text2 = (this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.GetString(1198124202);
 		// Field order is a wire contract with ApplySettings, which reads each field at its
 		// position here plus 4. Adding, removing or reordering a field shifts every field after
 		// it.
 		return string.Concat(new string[]
 		{
 			AppState.SessionTitle,
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			AppState.ProtocolVersion.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.ModeCombo.SelectedIndex.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			text2.Split(new char[]
 			{
 				';'
 			})[6],
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			StringMapper.ToFallbackCode(text),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.AutoSaveCheck.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckOne.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckTwo.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckThree.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckFour.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckFive.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckSix.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.PathTextBox.Text,
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.SizeCombo.SelectedIndex.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.ExtraText.Text,
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.ScaleCombo.SelectedIndex.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.ListModeCombo.SelectedIndex.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.FormatCombo.SelectedIndex.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.ColumnCombo.SelectedIndex.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CurrentLevelKey,
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CategoryCombo.SelectedIndex.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckSeven.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.BackupCheck.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.ArchiveCheck.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckEleven.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckTen.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckNine.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckEight.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckFourteen.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckSixteen.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckFifteen.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckNineteen.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckEighteen.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckTwentyOne.Checked.ToString(),
-			StringTable2.Get(1198096043),
+			StringTable2.GetString(1198096043),
 			this.CheckTwenty.Checked.ToString()
-		}).Replace(StringTable2.Get(1198068789), StringTable2.Get(1198094539)).Replace(StringTable2.Get(1198068750), StringTable2.Get(1198071444));
+		}).Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444));
 	}
 
 	public void ApplySettings(string[] settings)
@@ -152,7 +152,7 @@ public sealed partial class MainForm : Form
 				// can both pass this check before either one adds the name.
 				flag2 = AppState.RequestedMaps.Contains(nameContext.contextName);
 			}
-			if (nameContext.contextName != StringTable2.Get(1198095434) && !flag2)
+			if (nameContext.contextName != StringTable2.GetString(1198095434) && !flag2)
 			{
 				List<string> obj4 = AppState.RequestedMaps;
 				lock (obj4)
@@ -164,8 +164,8 @@ public sealed partial class MainForm : Form
 				// its formatting does not depend on the user's locale.
 				Thread thread = new Thread(new ThreadStart(nameContext.RequestMissing));
 				thread.IsBackground = true;
-				thread.CurrentCulture = new CultureInfo(StringTable2.Get(1198073824));
-				thread.CurrentUICulture = new CultureInfo(StringTable2.Get(1198073824));
+				thread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+				thread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
 				thread.Start();
 			}
 			// Clears the selection so the previous name is not shown while the requested one is
@@ -175,13 +175,13 @@ public sealed partial class MainForm : Form
 		// This undoes the pair of Replace calls at the end of BuildSettingsString before parsing.
 		// Convert.ToBoolean accepts only "True" or "False" (case-insensitive, trimmed) and throws
 		// FormatException on anything else.
-		this.AutoSaveCheck.Checked = Convert.ToBoolean(settings[9].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckOne.Checked = Convert.ToBoolean(settings[10].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckTwo.Checked = Convert.ToBoolean(settings[11].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckThree.Checked = Convert.ToBoolean(settings[12].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckFour.Checked = Convert.ToBoolean(settings[13].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckFive.Checked = Convert.ToBoolean(settings[14].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckSix.Checked = Convert.ToBoolean(settings[15].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.AutoSaveCheck.Checked = Convert.ToBoolean(settings[9].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckOne.Checked = Convert.ToBoolean(settings[10].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckTwo.Checked = Convert.ToBoolean(settings[11].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckThree.Checked = Convert.ToBoolean(settings[12].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckFour.Checked = Convert.ToBoolean(settings[13].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckFive.Checked = Convert.ToBoolean(settings[14].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckSix.Checked = Convert.ToBoolean(settings[15].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
 		this.PathTextBox.Text = settings[16];
 		// Convert.ToInt32 throws on non-numeric text. Setting SelectedIndex to a value outside
 		// -1..Count-1 throws ArgumentOutOfRangeException. Indices 21 to 23 (format, column, level
@@ -191,20 +191,20 @@ public sealed partial class MainForm : Form
 		this.ScaleCombo.SelectedIndex = System.Convert.ToInt32(settings[19]);
 		this.ListModeCombo.SelectedIndex = System.Convert.ToInt32(settings[20]);
 		this.CategoryCombo.SelectedIndex = System.Convert.ToInt32(settings[24]);
-		this.CheckSeven.Checked = Convert.ToBoolean(settings[25].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.BackupCheck.Checked = Convert.ToBoolean(settings[26].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.ArchiveCheck.Checked = Convert.ToBoolean(settings[27].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckEleven.Checked = Convert.ToBoolean(settings[28].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckTen.Checked = Convert.ToBoolean(settings[29].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckNine.Checked = Convert.ToBoolean(settings[30].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckEight.Checked = Convert.ToBoolean(settings[31].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckFourteen.Checked = Convert.ToBoolean(settings[32].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckSixteen.Checked = Convert.ToBoolean(settings[33].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckFifteen.Checked = Convert.ToBoolean(settings[34].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckNineteen.Checked = Convert.ToBoolean(settings[35].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckEighteen.Checked = Convert.ToBoolean(settings[36].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckTwentyOne.Checked = Convert.ToBoolean(settings[37].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
-		this.CheckTwenty.Checked = Convert.ToBoolean(settings[38].Replace(StringTable2.Get(1198094539), StringTable2.Get(1198068789)).Replace(StringTable2.Get(1198071444), StringTable2.Get(1198068750)));
+		this.CheckSeven.Checked = Convert.ToBoolean(settings[25].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.BackupCheck.Checked = Convert.ToBoolean(settings[26].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.ArchiveCheck.Checked = Convert.ToBoolean(settings[27].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckEleven.Checked = Convert.ToBoolean(settings[28].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckTen.Checked = Convert.ToBoolean(settings[29].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckNine.Checked = Convert.ToBoolean(settings[30].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckEight.Checked = Convert.ToBoolean(settings[31].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckFourteen.Checked = Convert.ToBoolean(settings[32].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckSixteen.Checked = Convert.ToBoolean(settings[33].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckFifteen.Checked = Convert.ToBoolean(settings[34].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckNineteen.Checked = Convert.ToBoolean(settings[35].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckEighteen.Checked = Convert.ToBoolean(settings[36].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckTwentyOne.Checked = Convert.ToBoolean(settings[37].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
+		this.CheckTwenty.Checked = Convert.ToBoolean(settings[38].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
 	}
 
 	public void FilterDigitKeys(object sender, KeyPressEventArgs e)
@@ -326,11 +326,11 @@ public sealed partial class MainForm : Form
 				// string. It is filled with the same token that BuildSettingsString substitutes.
 				if (this.PathTextBox.Text.Length < 1)
 				{
-					this.PathTextBox.Text = StringTable2.Get(1198071444);
+					this.PathTextBox.Text = StringTable2.GetString(1198071444);
 				}
 				if (this.ExtraText.Text.Length < 1)
 				{
-					this.ExtraText.Text = StringTable2.Get(1198071444);
+					this.ExtraText.Text = StringTable2.GetString(1198071444);
 				}
 			}
 			if (sender is ComboBox && (ComboBox)sender == this.NameCombo)
@@ -345,7 +345,7 @@ public sealed partial class MainForm : Form
 					this.PreviewBox.Image.Dispose();
 					this.PreviewBox.Image = null;
 				}
-				job.uploadName = ((this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.Get(1198126201));
+				job.uploadName = ((this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.GetString(1198126201));
 				job.uploadInfo = new ListingItem(job.uploadName);
 				// The file path is built from the name entry's folder and file parts under the
 				// maps folder. A preview starts only if that file exists.
@@ -363,8 +363,8 @@ public sealed partial class MainForm : Form
 						}
 						this.WorkerThread = new Thread(job.RenderPreview);
 						this.WorkerThread.IsBackground = true;
-						this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.Get(1198073824));
-						this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.Get(1198073824));
+						this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+						this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
 						this.WorkerThread.Start();
 					}
 				}
@@ -378,8 +378,8 @@ public sealed partial class MainForm : Form
 						}
 						this.WorkerThread = new Thread(job.LoadPreview);
 						this.WorkerThread.IsBackground = true;
-						this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.Get(1198073824));
-						this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.Get(1198073824));
+						this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+						this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
 						this.WorkerThread.Start();
 					}
 				}
@@ -391,8 +391,8 @@ public sealed partial class MainForm : Form
 					}
 					this.WorkerThread = new Thread(job.ExtractThumbnail);
 					this.WorkerThread.IsBackground = true;
-					this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.Get(1198073824));
-					this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.Get(1198073824));
+					this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+					this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
 					this.WorkerThread.Start();
 				}
 			}
@@ -436,23 +436,23 @@ public sealed partial class MainForm : Form
 		// sends only mode, level, format, column and the level key.
 		if (AppState.NamesEqual(AppState.LocalNick, channel))
 		{
-			AppState.Connection.WriteLine(StringTable2.Get(1198070389) + channel + StringTable2.Get(1198124216) + this.BuildSettingsString());
+			AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + channel + StringTable2.GetString(1198124216) + this.BuildSettingsString());
 		}
-		else if (channel != StringTable2.Get(1198071366))
+		else if (channel != StringTable2.GetString(1198071366))
 		{
 			ServerConnection connection = AppState.Connection;
 			string[] array = new string[12];
-			array[0] = StringTable2.Get(1198070389);
+			array[0] = StringTable2.GetString(1198070389);
 			array[1] = channel;
-			array[2] = StringTable2.Get(1198124164);
+			array[2] = StringTable2.GetString(1198124164);
 			array[3] = this.ModeCombo.SelectedIndex.ToString();
-			array[4] = StringTable2.Get(1198096043);
+			array[4] = StringTable2.GetString(1198096043);
 			array[5] = StringMapper.ToFallbackCode(text);
-			array[6] = StringTable2.Get(1198096043);
+			array[6] = StringTable2.GetString(1198096043);
 			array[7] = this.FormatCombo.SelectedIndex.ToString();
-			array[8] = StringTable2.Get(1198096043);
+			array[8] = StringTable2.GetString(1198096043);
 			array[9] = this.ColumnCombo.SelectedIndex.ToString();
-			array[10] = StringTable2.Get(1198096043);
+			array[10] = StringTable2.GetString(1198096043);
 			// This is the key from before this call, because CurrentLevelKey is updated only
 			// afterwards on line 390. The message therefore pairs the new level with the previous
 			// key.
@@ -483,7 +483,7 @@ public sealed partial class MainForm : Form
 		}
 		string text = AppState.GetDisplayName(listBox.Items[e.Index].ToString());
 		// This is the default icon key used when the name has no player record.
-		string text2 = StringTable2.Get(1198064933);
+		string text2 = StringTable2.GetString(1198064933);
 		Font font = new Font(e.Font, e.Font.Style);
 		string text3 = string.Empty;
 		List<RecordTypes.PairRecord> records = AppState.PlayerRecords;
@@ -612,14 +612,14 @@ public sealed partial class MainForm : Form
 		{
 			// A drawing failure is logged instead of propagated, so one bad entry does not break
 			// painting of the whole list.
-			e.Graphics.DrawString(entry.Owner + StringTable2.Get(1198096043) + entry.Argument + StringTable2.Get(1198067221) + entry.Date, font, solidBrush2, e.Bounds);
+			e.Graphics.DrawString(entry.Owner + StringTable2.GetString(1198096043) + entry.Argument + StringTable2.GetString(1198067221) + entry.Date, font, solidBrush2, e.Bounds);
 		}
 		catch (System.Exception value)
 		{
 			AppState.LogError(value, new string[]
 			{
-				StringTable2.Get(1198124176),
-				StringTable2.Get(1198124408)
+				StringTable2.GetString(1198124176),
+				StringTable2.GetString(1198124408)
 			});
 		}
 		solidBrush2.Dispose();

@@ -91,7 +91,7 @@ public sealed partial class MainForm : Form
             ListingItem item = new ListingItem(text);
             // For NameCombo, the raw item string is parsed as a ListingItem and shown as a
             // summary. Only the first word of Category is used.
-            text = StringTable2.ux(1198070020) + item.Category.Split(' ')[0] + StringTable2.ux(1198124120) + item.Comment + StringTable2.ux(1198071426) + item.Author + StringTable2.ux(1198096043) + item.Created;
+            text = StringTable2.GetString(1198070020) + item.Category.Split(' ')[0] + StringTable2.GetString(1198124120) + item.Comment + StringTable2.GetString(1198071426) + item.Author + StringTable2.GetString(1198096043) + item.Created;
         }
         SolidBrush backBrush = new SolidBrush(((ComboBox)sender).BackColor);
         e.Graphics.FillRectangle(backBrush, e.Bounds);
@@ -163,14 +163,14 @@ public sealed partial class MainForm : Form
         if (list.Width == 0)
             return;
         string text = list.Items[e.Index].ToString();
-        string[] codes = new string[27] {StringTable2.ux(1198066368), StringTable2.ux(1198066395), StringTable2.ux(1198066386), StringTable2.ux(1198066341), StringTable2.ux(1198066364), StringTable2.ux(1198066359), StringTable2.ux(1198066318), StringTable2.ux(1198066305), StringTable2.ux(1198066328), StringTable2.ux(1198066323), StringTable2.ux(1198066538), StringTable2.ux(1198066557), StringTable2.ux(1198071713), StringTable2.ux(1198071736), StringTable2.ux(1198071731), StringTable2.ux(1198071690), StringTable2.ux(1198069862), StringTable2.ux(1198071444), StringTable2.ux(1198094539), StringTable2.ux(1198094531), StringTable2.ux(1198094555), StringTable2.ux(1198094547), StringTable2.ux(1198094507), StringTable2.ux(1198094499), StringTable2.ux(1198094523), StringTable2.ux(1198094515), StringTable2.ux(1198071660)};
+        string[] codes = new string[27] {StringTable2.GetString(1198066368), StringTable2.GetString(1198066395), StringTable2.GetString(1198066386), StringTable2.GetString(1198066341), StringTable2.GetString(1198066364), StringTable2.GetString(1198066359), StringTable2.GetString(1198066318), StringTable2.GetString(1198066305), StringTable2.GetString(1198066328), StringTable2.GetString(1198066323), StringTable2.GetString(1198066538), StringTable2.GetString(1198066557), StringTable2.GetString(1198071713), StringTable2.GetString(1198071736), StringTable2.GetString(1198071731), StringTable2.GetString(1198071690), StringTable2.GetString(1198069862), StringTable2.GetString(1198071444), StringTable2.GetString(1198094539), StringTable2.GetString(1198094531), StringTable2.GetString(1198094555), StringTable2.GetString(1198094547), StringTable2.GetString(1198094507), StringTable2.GetString(1198094499), StringTable2.GetString(1198094523), StringTable2.GetString(1198094515), StringTable2.GetString(1198071660)};
         // Only the first code found is stripped, and the loop stops there. The test uses one
         // prefix but Replace removes a different one, so text can be left unchanged.
         foreach (string code in codes)
         {
-            if (text.Contains(StringTable2.ux(1198124363) + code))
+            if (text.Contains(StringTable2.GetString(1198124363) + code))
             {
-                text = text.Replace(StringTable2.ux(1198066548) + code, string.Empty);
+                text = text.Replace(StringTable2.GetString(1198066548) + code, string.Empty);
                 break;
             }
         }
@@ -201,12 +201,12 @@ public sealed partial class MainForm : Form
             return;
         string text = list.Items[e.Index].ToString();
         Color textColor = list.ForeColor;
-        string[] codes = new string[27] {StringTable2.ux(1198066368), StringTable2.ux(1198066395), StringTable2.ux(1198066386), StringTable2.ux(1198066341), StringTable2.ux(1198066364), StringTable2.ux(1198066359), StringTable2.ux(1198066318), StringTable2.ux(1198066305), StringTable2.ux(1198066328), StringTable2.ux(1198066323), StringTable2.ux(1198066538), StringTable2.ux(1198066557), StringTable2.ux(1198071713), StringTable2.ux(1198071736), StringTable2.ux(1198071731), StringTable2.ux(1198071690), StringTable2.ux(1198069862), StringTable2.ux(1198071444), StringTable2.ux(1198094539), StringTable2.ux(1198094531), StringTable2.ux(1198094555), StringTable2.ux(1198094547), StringTable2.ux(1198094507), StringTable2.ux(1198094499), StringTable2.ux(1198094523), StringTable2.ux(1198094515), StringTable2.ux(1198071660)};
+        string[] codes = new string[27] {StringTable2.GetString(1198066368), StringTable2.GetString(1198066395), StringTable2.GetString(1198066386), StringTable2.GetString(1198066341), StringTable2.GetString(1198066364), StringTable2.GetString(1198066359), StringTable2.GetString(1198066318), StringTable2.GetString(1198066305), StringTable2.GetString(1198066328), StringTable2.GetString(1198066323), StringTable2.GetString(1198066538), StringTable2.GetString(1198066557), StringTable2.GetString(1198071713), StringTable2.GetString(1198071736), StringTable2.GetString(1198071731), StringTable2.GetString(1198071690), StringTable2.GetString(1198069862), StringTable2.GetString(1198071444), StringTable2.GetString(1198094539), StringTable2.GetString(1198094531), StringTable2.GetString(1198094555), StringTable2.GetString(1198094547), StringTable2.GetString(1198094507), StringTable2.GetString(1198094499), StringTable2.GetString(1198094523), StringTable2.GetString(1198094515), StringTable2.GetString(1198071660)};
         foreach (string code in codes)
         {
-            if (text.Contains(StringTable2.ux(1198124363) + code))
+            if (text.Contains(StringTable2.GetString(1198124363) + code))
             {
-                text = text.Replace(StringTable2.ux(1198066548) + code, string.Empty);
+                text = text.Replace(StringTable2.GetString(1198066548) + code, string.Empty);
                 // The text colour is only changed when AppState.op is set. Otherwise the code is
                 // still stripped, but the list's ForeColor is kept.
                 if (AppState.op)
@@ -217,33 +217,33 @@ public sealed partial class MainForm : Form
                     {
                         ChoiceMap.fi = new Dictionary<string, int>(27)
                         {
-                            { StringTable2.ux(1198066368), 0 },
-                            { StringTable2.ux(1198066395), 1 },
-                            { StringTable2.ux(1198066386), 2 },
-                            { StringTable2.ux(1198066341), 3 },
-                            { StringTable2.ux(1198066364), 4 },
-                            { StringTable2.ux(1198066359), 5 },
-                            { StringTable2.ux(1198066318), 6 },
-                            { StringTable2.ux(1198066305), 7 },
-                            { StringTable2.ux(1198066328), 8 },
-                            { StringTable2.ux(1198066323), 9 },
-                            { StringTable2.ux(1198066538), 10 },
-                            { StringTable2.ux(1198066557), 11 },
-                            { StringTable2.ux(1198071713), 12 },
-                            { StringTable2.ux(1198071736), 13 },
-                            { StringTable2.ux(1198071731), 14 },
-                            { StringTable2.ux(1198071690), 15 },
-                            { StringTable2.ux(1198069862), 16 },
-                            { StringTable2.ux(1198071444), 17 },
-                            { StringTable2.ux(1198094539), 18 },
-                            { StringTable2.ux(1198094531), 19 },
-                            { StringTable2.ux(1198094555), 20 },
-                            { StringTable2.ux(1198094547), 21 },
-                            { StringTable2.ux(1198094507), 22 },
-                            { StringTable2.ux(1198094499), 23 },
-                            { StringTable2.ux(1198094523), 24 },
-                            { StringTable2.ux(1198094515), 25 },
-                            { StringTable2.ux(1198071660), 26 }
+                            { StringTable2.GetString(1198066368), 0 },
+                            { StringTable2.GetString(1198066395), 1 },
+                            { StringTable2.GetString(1198066386), 2 },
+                            { StringTable2.GetString(1198066341), 3 },
+                            { StringTable2.GetString(1198066364), 4 },
+                            { StringTable2.GetString(1198066359), 5 },
+                            { StringTable2.GetString(1198066318), 6 },
+                            { StringTable2.GetString(1198066305), 7 },
+                            { StringTable2.GetString(1198066328), 8 },
+                            { StringTable2.GetString(1198066323), 9 },
+                            { StringTable2.GetString(1198066538), 10 },
+                            { StringTable2.GetString(1198066557), 11 },
+                            { StringTable2.GetString(1198071713), 12 },
+                            { StringTable2.GetString(1198071736), 13 },
+                            { StringTable2.GetString(1198071731), 14 },
+                            { StringTable2.GetString(1198071690), 15 },
+                            { StringTable2.GetString(1198069862), 16 },
+                            { StringTable2.GetString(1198071444), 17 },
+                            { StringTable2.GetString(1198094539), 18 },
+                            { StringTable2.GetString(1198094531), 19 },
+                            { StringTable2.GetString(1198094555), 20 },
+                            { StringTable2.GetString(1198094547), 21 },
+                            { StringTable2.GetString(1198094507), 22 },
+                            { StringTable2.GetString(1198094499), 23 },
+                            { StringTable2.GetString(1198094523), 24 },
+                            { StringTable2.GetString(1198094515), 25 },
+                            { StringTable2.GetString(1198071660), 26 }
                         };
                     }
                     int index;
@@ -457,23 +457,23 @@ public sealed partial class MainForm : Form
         Focuser.Select();
         if (!AppState.pb)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
             return;
         }
         // On the ma variant, starting needs at least two entries in rx.
         if (AppState.ls.StartsWith(AppState.ma) && AppState.rx.Count < 2)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bst, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bst, false);
             return;
         }
         if (AppState.ls.StartsWith(AppState.lz))
         {
             // If any of these processes is already running, the start is refused with a message
             // box.
-            if (AppState.sp(StringTable2.ux(1198124354), false) || AppState.sp(Path.GetFileNameWithoutExtension(AppState.mr), false) || AppState.sp(StringTable2.ux(1198124375), false))
+            if (AppState.sp(StringTable2.GetString(1198124354), false) || AppState.sp(Path.GetFileNameWithoutExtension(AppState.mr), false) || AppState.sp(StringTable2.GetString(1198124375), false))
             {
                 // A throwaway TopMost owner keeps the message box in front of other windows. It is
                 // disposed once the box closes.
@@ -509,14 +509,14 @@ public sealed partial class MainForm : Form
         }
         if (LevelCombo.SelectedIndex == -1 || LevelCombo.SelectedItem == null || LevelCombo.SelectedItem.ToString() == Messages.btz)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bsv, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bsv, false);
             return;
         }
         // With nothing in qt, the method returns silently with no message.
         if (AppState.qt.Count < 1)
             return;
-        AppState.dqj(StringTable2.ux(1198096064));
+        AppState.dqj(StringTable2.GetString(1198096064));
         // qa is taken before branching and is compared to qb, which is set to 1 below. ApplyButton
         // is shown only when exactly one of rx is not in ry.
         AppState.qa = AppState.rx.Count - AppState.ry.Count;
@@ -524,15 +524,15 @@ public sealed partial class MainForm : Form
         {
             if (NameCombo.SelectedIndex == -1)
             {
-                AppState.dqj(StringTable2.ux(1198096087));
-                AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bsw, false);
+                AppState.dqj(StringTable2.GetString(1198096087));
+                AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bsw, false);
                 return;
             }
-            AppState.rp.WriteLine(StringTable2.ux(1198070389) + AppState.mi + StringTable2.ux(1198124216) + BuildSettingsString());
-            AppState.rp.WriteLine(StringTable2.ux(1198067785) + AppState.mi + StringTable2.ux(1198064043));
-            AppState.ly += StringTable2.ux(1198064927);
+            AppState.rp.WriteLine(StringTable2.GetString(1198070389) + AppState.mi + StringTable2.GetString(1198124216) + BuildSettingsString());
+            AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.mi + StringTable2.GetString(1198064043));
+            AppState.ly += StringTable2.GetString(1198064927);
             AppState.sw();
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bsx, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bsx, false);
             AppState.qb = 1;
             if (AppState.qa == AppState.qb)
             {
@@ -544,7 +544,7 @@ public sealed partial class MainForm : Form
             lock (AppState.qu)
             {
                 AppState.qu.Clear();
-                AppState.qu.Add(AppState.mu + StringTable2.ux(1198096043) + StringMapper.ToFallbackCode(LevelCombo.SelectedItem.ToString()));
+                AppState.qu.Add(AppState.mu + StringTable2.GetString(1198096043) + StringMapper.ToFallbackCode(LevelCombo.SelectedItem.ToString()));
             }
         }
         else if (NameCombo.SelectedIndex == -1)
@@ -585,16 +585,16 @@ public sealed partial class MainForm : Form
                     AppState.qd = AppState.ru.Next(0, AppState.qe);
             }
         }
-        string settings = StringTable2.ux(1198064595);
+        string settings = StringTable2.GetString(1198064595);
         if (AppState.ls.StartsWith(AppState.lz))
         {
             // If the ini file is missing or can't be read, the default settings string is kept.
             try
             {
-                IniFile ini = new IniFile(AppState.rk + StringTable2.ux(1198124324), false, ConfigFileFormat.Standard, Encoding.Default);
+                IniFile ini = new IniFile(AppState.rk + StringTable2.GetString(1198124324), false, ConfigFileFormat.Standard, Encoding.Default);
                 // The separator string is removed from both ini values so they cannot break the
                 // separated fields of the line sent below.
-                settings = ini.cwq(StringTable2.ux(1198124337), StringTable2.ux(1198095478), StringTable2.ux(1198124295)).Replace(StringTable2.ux(1198096043), string.Empty) + StringTable2.ux(1198064695) + ini.cwq(StringTable2.ux(1198124337), StringTable2.ux(1198095459), StringTable2.ux(1198124313)).Replace(StringTable2.ux(1198096043), string.Empty);
+                settings = ini.GetValue(StringTable2.GetString(1198124337), StringTable2.GetString(1198095478), StringTable2.GetString(1198124295)).Replace(StringTable2.GetString(1198096043), string.Empty) + StringTable2.GetString(1198064695) + ini.GetValue(StringTable2.GetString(1198124337), StringTable2.GetString(1198095459), StringTable2.GetString(1198124313)).Replace(StringTable2.GetString(1198096043), string.Empty);
             }
             catch
             {
@@ -608,7 +608,7 @@ public sealed partial class MainForm : Form
             else
                 AppState.sa.Add(AppState.mu, settings);
         }
-        AppState.rp.WriteLine(StringTable2.ux(1198070389) + AppState.mi + StringTable2.ux(1198124307) + AppState.mu + StringTable2.ux(1198096043) + AppState.qc + StringTable2.ux(1198096043) + AppState.qd + StringTable2.ux(1198096043) + (AppState.no ? AppState.md : StringTable2.ux(1198070180)) + StringTable2.ux(1198096043) + AppState.py + StringTable2.ux(1198096043) + FormatCombo.SelectedIndex + StringTable2.ux(1198096043) + ColumnCombo.SelectedIndex + StringTable2.ux(1198096043) + settings);
+        AppState.rp.WriteLine(StringTable2.GetString(1198070389) + AppState.mi + StringTable2.GetString(1198124307) + AppState.mu + StringTable2.GetString(1198096043) + AppState.qc + StringTable2.GetString(1198096043) + AppState.qd + StringTable2.GetString(1198096043) + (AppState.no ? AppState.md : StringTable2.GetString(1198070180)) + StringTable2.GetString(1198096043) + AppState.py + StringTable2.GetString(1198096043) + FormatCombo.SelectedIndex + StringTable2.GetString(1198096043) + ColumnCombo.SelectedIndex + StringTable2.GetString(1198096043) + settings);
         // pu is set only after the start line has been written.
         AppState.pu = true;
     }
@@ -617,22 +617,22 @@ public sealed partial class MainForm : Form
         Focuser.Select();
         if (!AppState.pb)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
             return;
         }
         // Launching needs the file mo under rk to exist.
         if (!File.Exists(AppState.rk + AppState.mo))
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bql, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bql, false);
             return;
         }
         if (NameCombo.SelectedIndex == -1)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bsw, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bsw, false);
             return;
         }
         // With fewer than two in rx on the lz or na variants, the user must confirm before
@@ -648,7 +648,7 @@ public sealed partial class MainForm : Form
                 }
             }
         }
-        AppState.dqj(StringTable2.ux(1198096064));
+        AppState.dqj(StringTable2.GetString(1198096064));
         // When ov is set, mode and level are drawn here using the same rules as OnRunClick.
         if (!AppState.ov)
             ApplyButton.Visible = false;
@@ -690,15 +690,15 @@ public sealed partial class MainForm : Form
         if (line.Length < 1)
             return;
         RecordTypes.ConfigEntry entry = new RecordTypes.ConfigEntry(line);
-        AppendLine(LogList, StringTable2.ux(1198073574) + string.Format(Messages.bqo, entry.Owner) + StringTable2.ux(1198073593) + string.Join(StringTable2.ux(1198096043), entry.Tags) + StringTable2.ux(1198128861) + ModeLabel2.Text + StringTable2.ux(1198096043) + entry.Flags, false);
+        AppendLine(LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqo, entry.Owner) + StringTable2.GetString(1198073593) + string.Join(StringTable2.GetString(1198096043), entry.Tags) + StringTable2.GetString(1198128861) + ModeLabel2.Text + StringTable2.GetString(1198096043) + entry.Flags, false);
     }
     public void OpenSelectedEntry(object sender, MouseEventArgs e)
     {
         if (!AppState.pb)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
             return;
         }
         ListBox list = (ListBox)sender;
@@ -722,16 +722,16 @@ public sealed partial class MainForm : Form
         Focuser.Select();
         if (!AppState.pb)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
             return;
         }
         // With no valid selection, a bqn notice is logged and nothing is opened.
         if (EntryList.SelectedIndex == -1 || EntryList.SelectedIndex >= EntryList.Items.Count)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqn, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqn, false);
             return;
         }
         // Errors while navigating are swallowed, so a malformed entry does nothing.
@@ -752,16 +752,16 @@ public sealed partial class MainForm : Form
     {
         if (!AppState.pb)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.ux(1198073574) + Messages.bpp, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
             return;
         }
         // While SaveButton is visible, opening an entry is refused with a bta notice.
         if (SaveButton.Visible)
         {
-            AppState.dqj(StringTable2.ux(1198096087));
-            AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.bta, false);
+            AppState.dqj(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bta, false);
             return;
         }
         ListBox list = (ListBox)sender;

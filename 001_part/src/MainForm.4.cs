@@ -65,8 +65,8 @@ public sealed partial class MainForm : Form
                 }
                 if (ownVersion != hostVersion)
                 {
-                    AppState.dqj(StringTable2.ux(1198096087));
-                    AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpm + StringTable2.ux(1198073593) + Messages.btb, false);
+                    AppState.dqj(StringTable2.GetString(1198096087));
+                    AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.btb, false);
                     return;
                 }
             }
@@ -76,41 +76,41 @@ public sealed partial class MainForm : Form
             // reported and nothing is joined.
             if ((entry.Count & 4) != 0)
             {
-                AppState.dqj(StringTable2.ux(1198096087));
-                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpw, false);
+                AppState.dqj(StringTable2.GetString(1198096087));
+                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
                 return;
             }
             else if (entry.Argument == entry.Date)
             {
-                AppState.dqj(StringTable2.ux(1198096087));
-                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqf, false);
+                AppState.dqj(StringTable2.GetString(1198096087));
+                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqf, false);
                 return;
             }
             else if (versionText != Messages.bvc)
             {
-                AppState.dqj(StringTable2.ux(1198096087));
-                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bpy, false);
+                AppState.dqj(StringTable2.GetString(1198096087));
+                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpy, false);
                 // The version message is given the expected version, the owner and the host's
                 // version text, in that order.
-                AppendLine(LogList, StringTable2.ux(1198073574) + string.Format(Messages.bpz, Messages.bvc, entry.Owner, versionText), false);
+                AppendLine(LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpz, Messages.bvc, entry.Owner, versionText), false);
                 return;
             }
             else if (thirdChecksum != AppState.nd)
             {
-                AppState.dqj(StringTable2.ux(1198096087));
-                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqc, false);
+                AppState.dqj(StringTable2.GetString(1198096087));
+                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqc, false);
                 return;
             }
             else if (firstChecksum != AppState.mm)
             {
-                AppState.dqj(StringTable2.ux(1198096087));
-                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqb, false);
+                AppState.dqj(StringTable2.GetString(1198096087));
+                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqb, false);
                 return;
             }
             else if (secondChecksum != AppState.mn)
             {
-                AppState.dqj(StringTable2.ux(1198096087));
-                AppendLine(LogList, StringTable2.ux(1198073574) + Messages.bqb, false);
+                AppState.dqj(StringTable2.GetString(1198096087));
+                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqb, false);
                 return;
             }
 
@@ -124,7 +124,7 @@ public sealed partial class MainForm : Form
                     // Any answer but Yes sends a line naming the channel and stops the join.
                     if (dialog.ShowDialog() != DialogResult.Yes)
                     {
-                        AppState.rp.WriteLine(StringTable2.ux(1198073541) + channel + StringTable2.ux(1198124541));
+                        AppState.rp.WriteLine(StringTable2.GetString(1198073541) + channel + StringTable2.GetString(1198124541));
 
                         // A throwaway TopMost owner keeps the message box in front of other
                         // windows.
@@ -162,10 +162,10 @@ public sealed partial class MainForm : Form
                 // Both workers are background threads, so they never keep the process alive, and
                 // they run under a fixed culture so their text and number handling does not depend
                 // on the user's locale.
-                Thread firstThread = new Thread(AppState.dqn); firstThread.IsBackground = true; firstThread.CurrentCulture = new CultureInfo(StringTable2.ux(1198073824)); firstThread.CurrentUICulture = new CultureInfo(StringTable2.ux(1198073824)); firstThread.Start();
+                Thread firstThread = new Thread(AppState.dqn); firstThread.IsBackground = true; firstThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824)); firstThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824)); firstThread.Start();
                 // The ThreadStart delegate is created once and reused on later joins.
                 if (WorkerStartB == null) { WorkerStartB = new ThreadStart(RunQuietTask); }
-                Thread secondThread = new Thread(WorkerStartB); secondThread.IsBackground = true; secondThread.CurrentCulture = new CultureInfo(StringTable2.ux(1198073824)); secondThread.CurrentUICulture = new CultureInfo(StringTable2.ux(1198073824)); secondThread.Start();
+                Thread secondThread = new Thread(WorkerStartB); secondThread.IsBackground = true; secondThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824)); secondThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824)); secondThread.Start();
 
                 // The modal wait form blocks here while the workers run; AppState.qp is read only
                 // after it closes.
@@ -177,17 +177,17 @@ public sealed partial class MainForm : Form
                 if (AppState.qp.Count > 0)
                 {
                     AppState.rm.Close();
-                    AppState.rp.WriteLine(StringTable2.ux(1198073541) + channel + StringTable2.ux(1198124428) + AppState.mu + StringTable2.ux(1198124614));
+                    AppState.rp.WriteLine(StringTable2.GetString(1198073541) + channel + StringTable2.GetString(1198124428) + AppState.mu + StringTable2.GetString(1198124614));
                     using (Form owner = new Form { TopMost = true })
                     {
-                        if (MessageBox.Show(owner, string.Format(Messages.btc, entry.Owner) + StringTable2.ux(1198096043) + string.Format(Messages.btd, entry.Owner) + StringTable2.ux(1198096043) + Messages.bte + Environment.NewLine + Messages.btf, Messages.bpm, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                        if (MessageBox.Show(owner, string.Format(Messages.btc, entry.Owner) + StringTable2.GetString(1198096043) + string.Format(Messages.btd, entry.Owner) + StringTable2.GetString(1198096043) + Messages.bte + Environment.NewLine + Messages.btf, Messages.bpm, MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {
                             var folder = AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar;
                             // The viewer opens only if the file exists, so a missing file gives
                             // just the message.
-                            if (File.Exists(folder + StringTable2.ux(1198124562)))
+                            if (File.Exists(folder + StringTable2.GetString(1198124562)))
                             {
-                                FileViewerForm viewer = new FileViewerForm(folder + StringTable2.ux(1198124562));
+                                FileViewerForm viewer = new FileViewerForm(folder + StringTable2.GetString(1198124562));
                                 viewer.Show();
                             }
                         }
@@ -234,7 +234,7 @@ public sealed partial class MainForm : Form
         else if (AppState.ls.StartsWith(AppState.ma)) prefix = AppState.ma;
         else if (AppState.ls.StartsWith(AppState.na)) prefix = AppState.na;
         // A stored index that is out of range throws, and the catch falls back to the first item.
-        try { ModeCombo.SelectedIndex = AppState.qj.cwq(prefix + StringTable2.ux(1198067799), StringTable2.ux(1198070411), 0); } catch { ModeCombo.SelectedIndex = 0; }
+        try { ModeCombo.SelectedIndex = AppState.Settings.GetValue(prefix + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0); } catch { ModeCombo.SelectedIndex = 0; }
         // An out-of-range level falls back to the last item.
         try { LevelCombo.SelectedIndex = AppState.qe; } catch { LevelCombo.SelectedIndex = LevelCombo.Items.Count - 1; }
 
@@ -243,7 +243,7 @@ public sealed partial class MainForm : Form
         AppState.ml = channel; AppState.mi = AppState.ml;
         ActiveList.Items.Clear();
         AppState.pc = true;
-        AppState.rp.WriteLine(StringTable2.ux(1198064019) + AppState.ml + StringTable2.ux(1198096043) + AppState.lq);
+        AppState.rp.WriteLine(StringTable2.GetString(1198064019) + AppState.ml + StringTable2.GetString(1198096043) + AppState.lq);
         EntryList.Visible = false;
 
         SetMenuVisibility(true);
@@ -307,7 +307,7 @@ public sealed partial class MainForm : Form
         string text = AppState.dqr(list.Items[index].ToString());
         // Double-clicking your own name or an empty entry sends nothing.
         if (text == AppState.mu || text.Length < 1) return;
-        AppState.rp.WriteLine(StringTable2.ux(1198064055) + text + StringTable2.ux(1198096043) + text);
+        AppState.rp.WriteLine(StringTable2.GetString(1198064055) + text + StringTable2.GetString(1198096043) + text);
     }
 
     public void OnShownFocus(object sender, EventArgs e) { Focuser.Select(); }
@@ -318,7 +318,7 @@ public sealed partial class MainForm : Form
     {
         // Options dialog: AppState.pv tells which page the user confirmed. 0 to 2 open a font
         // dialog, 3 applies colouring and language changes. It is reset to -1 at the end.
-        AppState.dqj(StringTable2.ux(1198096064));
+        AppState.dqj(StringTable2.GetString(1198096064));
         // The old language and colouring are kept so only changed settings are applied afterwards.
         string previousLanguage = AppState.lr;
         bool previousColoring = AppState.op;
@@ -330,21 +330,21 @@ public sealed partial class MainForm : Form
                 {
                     if (MainFontDialog.ShowDialog() == DialogResult.OK)
                     {
-                        ApplyFont(MainFontDialog.Font, MainFontDialog.Color, StringTable2.ux(1198124787), true);
+                        ApplyFont(MainFontDialog.Font, MainFontDialog.Color, StringTable2.GetString(1198124787), true);
                     }
                 }
                 else if (AppState.pv == 1)
                 {
                     if (LogFontDialog.ShowDialog() == DialogResult.OK)
                     {
-                        ApplyFont(LogFontDialog.Font, LogFontDialog.Color, StringTable2.ux(1198126234), true);
+                        ApplyFont(LogFontDialog.Font, LogFontDialog.Color, StringTable2.GetString(1198126234), true);
                     }
                 }
                 else if (AppState.pv == 2)
                 {
                     if (TitleFontDialog.ShowDialog() == DialogResult.OK)
                     {
-                        ApplyFont(TitleFontDialog.Font, TitleFontDialog.Color, StringTable2.ux(1198124739), true);
+                        ApplyFont(TitleFontDialog.Font, TitleFontDialog.Color, StringTable2.GetString(1198124739), true);
                     }
                 }
                 else if (AppState.pv == 3)
@@ -377,7 +377,7 @@ public sealed partial class MainForm : Form
                         // the new language is loaded, and the controls are relabelled.
                         OnStopClicked(null, null);
                         PopulateTypeList();
-                        Messages.bxs(AppState.rl + Path.Combine(Messages.bua, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.ux(1198066686));
+                        Messages.bxs(AppState.rl + Path.Combine(Messages.bua, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
                         LocalizeControls();
                     }
                 }
@@ -395,27 +395,27 @@ public sealed partial class MainForm : Form
     public void ApplyTheme()
 
     {
-        string defaultTheme = StringTable2.ux(1198124717); if (AppState.ls.StartsWith(AppState.lz) == false) { defaultTheme = StringTable2.ux(1198124707); }
+        string defaultTheme = StringTable2.GetString(1198124717); if (AppState.ls.StartsWith(AppState.lz) == false) { defaultTheme = StringTable2.GetString(1198124707); }
         // The theme name is read from settings, with a default that depends on the path prefix; an
         // unknown name falls through to the last scheme, which also sets white button text.
-        if (AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198124720), defaultTheme) == StringTable2.ux(1198124676))
+        if (AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198124720), defaultTheme) == StringTable2.GetString(1198124676))
             ApplyColorScheme(null, SystemColors.Window, SystemColors.Control, SystemColors.ControlText, false, SystemColors.Control, SystemColors.ControlText);
-        else if (AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198124720), defaultTheme) == StringTable2.ux(1198124707))
+        else if (AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198124720), defaultTheme) == StringTable2.GetString(1198124707))
             ApplyColorScheme(null, Color.Black, Color.FromArgb(43, 47, 55), Color.White, false, Color.FromArgb(43, 47, 55), Color.White);
-        else if (AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198124720), defaultTheme) == StringTable2.ux(1198124699))
+        else if (AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198124720), defaultTheme) == StringTable2.GetString(1198124699))
             ApplyColorScheme(null, Color.Black, Color.FromArgb(43, 47, 55), Color.Green, false, Color.FromArgb(43, 47, 55), Color.Green);
         else
         {
             ApplyColorScheme(null, Color.Black, Color.Maroon, Color.FromArgb(214, 211, 214), false, Color.Maroon, Color.Red);
-            ApplyFont(StartButton.Font, Color.White, StringTable2.ux(1198124739), false);
+            ApplyFont(StartButton.Font, Color.White, StringTable2.GetString(1198124739), false);
         }
 
-        string logFont = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124920), string.Empty);
-        string controlFont = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124873), string.Empty);
-        string buttonFont = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124890), string.Empty);
-        string logColor = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124837), string.Empty);
-        string controlColor = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124853), string.Empty);
-        string buttonColor = AppState.qj.cwq(StringTable2.ux(1198124900), StringTable2.ux(1198124801), string.Empty);
+        string logFont = AppState.Settings.GetValue(StringTable2.GetString(1198124900), StringTable2.GetString(1198124920), string.Empty);
+        string controlFont = AppState.Settings.GetValue(StringTable2.GetString(1198124900), StringTable2.GetString(1198124873), string.Empty);
+        string buttonFont = AppState.Settings.GetValue(StringTable2.GetString(1198124900), StringTable2.GetString(1198124890), string.Empty);
+        string logColor = AppState.Settings.GetValue(StringTable2.GetString(1198124900), StringTable2.GetString(1198124837), string.Empty);
+        string controlColor = AppState.Settings.GetValue(StringTable2.GetString(1198124900), StringTable2.GetString(1198124853), string.Empty);
+        string buttonColor = AppState.Settings.GetValue(StringTable2.GetString(1198124900), StringTable2.GetString(1198124801), string.Empty);
         FontConverter converter = new FontConverter();
 
         // A malformed saved font string throws from ConvertFromString, and the catch skips that
@@ -428,19 +428,19 @@ public sealed partial class MainForm : Form
             {
                 // Color.FromName gives an empty colour for an unknown name rather than throwing.
                 Color color = ((logColor.Length > 1)) ? Color.FromName(logColor) : LogList.ForeColor;
-                ApplyFont(converter.ConvertFromString(logFont) as Font, color, StringTable2.ux(1198124787), false);
+                ApplyFont(converter.ConvertFromString(logFont) as Font, color, StringTable2.GetString(1198124787), false);
             }
 
             if (controlFont.Length > 1)
             {
                 Color color = ((controlColor.Length > 1)) ? Color.FromName(controlColor) : ScaleCombo.ForeColor;
-                ApplyFont(converter.ConvertFromString(controlFont) as Font, color, StringTable2.ux(1198126234), false);
+                ApplyFont(converter.ConvertFromString(controlFont) as Font, color, StringTable2.GetString(1198126234), false);
             }
 
             if (buttonFont.Length > 1)
             {
                 Color color = ((buttonColor.Length > 1)) ? Color.FromName(buttonColor) : NewButton.ForeColor;
-                ApplyFont(converter.ConvertFromString(buttonFont) as Font, color, StringTable2.ux(1198124739), false);
+                ApplyFont(converter.ConvertFromString(buttonFont) as Font, color, StringTable2.GetString(1198124739), false);
             }
         }
         catch { }
@@ -522,25 +522,25 @@ public sealed partial class MainForm : Form
             button.BackColor = buttonBack; button.FlatAppearance.BorderColor = borderColor;
         }
         // Fonts stay as they are; only the three colours are changed and, if save is set, stored.
-        ApplyFont(LogList.Font, foreColor, StringTable2.ux(1198124787), save);
-        ApplyFont(ColorCombo.Font, foreColor, StringTable2.ux(1198126234), save);
-        ApplyFont(ApplyAllButton.Font, foreColor, StringTable2.ux(1198124739), save);
+        ApplyFont(LogList.Font, foreColor, StringTable2.GetString(1198124787), save);
+        ApplyFont(ColorCombo.Font, foreColor, StringTable2.GetString(1198126234), save);
+        ApplyFont(ApplyAllButton.Font, foreColor, StringTable2.GetString(1198124739), save);
 
     }
 
     public void OnFirstFontClick(object sender, EventArgs e)
     {
-        ApplyFont(MainFontDialog.Font, MainFontDialog.Color, StringTable2.ux(1198124787), true);
+        ApplyFont(MainFontDialog.Font, MainFontDialog.Color, StringTable2.GetString(1198124787), true);
     }
 
     public void OnSecondFontClick(object sender, EventArgs e)
     {
-        ApplyFont(LogFontDialog.Font, LogFontDialog.Color, StringTable2.ux(1198126234), true);
+        ApplyFont(LogFontDialog.Font, LogFontDialog.Color, StringTable2.GetString(1198126234), true);
     }
 
     public void OnThirdFontClick(object sender, EventArgs e)
     {
-        ApplyFont(TitleFontDialog.Font, TitleFontDialog.Color, StringTable2.ux(1198124739), true);
+        ApplyFont(TitleFontDialog.Font, TitleFontDialog.Color, StringTable2.GetString(1198124739), true);
     }
 
     /// <summary>
@@ -551,14 +551,14 @@ public sealed partial class MainForm : Form
     public void ApplyFont(Font font, Color color, string target, bool save)
     {
         FontConverter converter = new FontConverter();
-        if (target == StringTable2.ux(1198124787))
-        { AppState.rj = font; LogList.Font = font; ResultList.Font = font; ActiveList.Font = font; EntryList.Font = font; AppState.ri = color; LogList.ForeColor = color; if (AppState.op) { if (RadioLevel1.Checked) { Focuser.ForeColor = BaseColor; } else if (RadioLevel2.Checked) { Focuser.ForeColor = AlertColor; } else if (RadioLevel3.Checked) { Focuser.ForeColor = InfoColor; } else if (RadioLevel4.Checked) { Focuser.ForeColor = SuccessColor; } else if (RadioLevel5.Checked) { Focuser.ForeColor = TierColorOrange; } else if (RadioLevel6.Checked) { Focuser.ForeColor = HighlightColor; } else if (RadioLevel7.Checked) { Focuser.ForeColor = MutedColor; } else if (RadioLevel8.Checked) { Focuser.ForeColor = FallbackColor; } else { Focuser.ForeColor = BaseColor; } } else { Focuser.ForeColor = color; } ResultList.ForeColor = color; ActiveList.ForeColor = color; EntryList.ForeColor = color; if (save) { AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124920), converter.ConvertToString(font)); AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124837), color.Name); try { AppState.qj.dsq(); AppState.ss(AppState.ls); } catch { } } }
+        if (target == StringTable2.GetString(1198124787))
+        { AppState.rj = font; LogList.Font = font; ResultList.Font = font; ActiveList.Font = font; EntryList.Font = font; AppState.ri = color; LogList.ForeColor = color; if (AppState.op) { if (RadioLevel1.Checked) { Focuser.ForeColor = BaseColor; } else if (RadioLevel2.Checked) { Focuser.ForeColor = AlertColor; } else if (RadioLevel3.Checked) { Focuser.ForeColor = InfoColor; } else if (RadioLevel4.Checked) { Focuser.ForeColor = SuccessColor; } else if (RadioLevel5.Checked) { Focuser.ForeColor = TierColorOrange; } else if (RadioLevel6.Checked) { Focuser.ForeColor = HighlightColor; } else if (RadioLevel7.Checked) { Focuser.ForeColor = MutedColor; } else if (RadioLevel8.Checked) { Focuser.ForeColor = FallbackColor; } else { Focuser.ForeColor = BaseColor; } } else { Focuser.ForeColor = color; } ResultList.ForeColor = color; ActiveList.ForeColor = color; EntryList.ForeColor = color; if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124920), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124837), color.Name); try { AppState.Settings.Save(); AppState.ss(AppState.ls); } catch { } } }
         // For paths starting with AppState.ma some value boxes get their fore colour set to their
         // back colour, which hides their text.
-        if (target == StringTable2.ux(1198126234))
-        { foreach (Control control in new Control[] { LevelCombo, LevelLabel, ModeLabel, ModeCombo, NameCombo, ModeLabel2, ExtraText, ScanTextBox, NameLabel, CategoryLabel, ScanLabel, PathTextBox, DetailLabel, SizeCombo, SizeLabel, ScaleCombo, ScaleLabel, ListModeCombo, CategoryCombo, ListModeLabel, ColorLabel, HeightLabel, WidthLabel, AutoSaveCheck, CheckOne, CheckTwo, CheckThree, CheckFour, CheckFive, CheckSix, CheckSeven, BackupCheck, ArchiveCheck, CheckEleven, CheckEight, CheckFourteen, CheckTen, CheckNine, CheckSixteen, CheckFifteen, CheckNineteen, CheckEighteen, CheckTwentyOne, CheckTwenty, ColorCombo, ModeCombo, LevelCombo, FormatCombo, ColumnCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04, ValueBox05, ValueBox10, ValueBox09, ValueBox08, ValueBox07, ValueBox06, ValueBox15, ValueBox14, ValueBox13, ValueBox12, ValueBox11, ValueBox20, ValueBox19, ValueBox18, ValueBox17, ValueBox16, ValueBox25, ValueBox24, ValueBox23, ValueBox22, ValueBox21, ValueBox30, ValueBox29, ValueBox28, ValueBox27, ValueBox26, ValueBox35, ValueBox34, ValueBox33, ValueBox32, ValueBox31, CreditLabel, ProfileCombo }) { control.Font = font; control.ForeColor = color; } if (save) { AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124873), converter.ConvertToString(font)); AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124853), color.Name); try { AppState.qj.dsq(); AppState.ss(AppState.ls); } catch { } } if (AppState.ls.StartsWith(AppState.ma)) { ValueBox04.ForeColor = ValueBox04.BackColor; ValueBox05.ForeColor = ValueBox05.BackColor; ValueBox07.ForeColor = ValueBox07.BackColor; ValueBox06.ForeColor = ValueBox06.BackColor; ValueBox12.ForeColor = ValueBox12.BackColor; ValueBox11.ForeColor = ValueBox11.BackColor; ValueBox17.ForeColor = ValueBox17.BackColor; ValueBox16.ForeColor = ValueBox16.BackColor; ValueBox22.ForeColor = ValueBox22.BackColor; ValueBox21.ForeColor = ValueBox21.BackColor; } }
-        if (target == StringTable2.ux(1198124739))
-        { foreach (Button button in new Button[] { ActionButton, StartButton, HelpButton2, NewButton, LogButton, BrowseButton, ApplyButton, ApplyButton2, ContactButton, ExportButton, ClearButton, ClearButton2, SaveButton, LoadButton, ApplyAllButton, DonateButton }) { button.Font = font; button.ForeColor = color; } if (save) { AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124890), converter.ConvertToString(font)); AppState.qj.dsy(StringTable2.ux(1198124900), StringTable2.ux(1198124801), color.Name); try { AppState.qj.dsq(); AppState.ss(AppState.ls); } catch { } } }
+        if (target == StringTable2.GetString(1198126234))
+        { foreach (Control control in new Control[] { LevelCombo, LevelLabel, ModeLabel, ModeCombo, NameCombo, ModeLabel2, ExtraText, ScanTextBox, NameLabel, CategoryLabel, ScanLabel, PathTextBox, DetailLabel, SizeCombo, SizeLabel, ScaleCombo, ScaleLabel, ListModeCombo, CategoryCombo, ListModeLabel, ColorLabel, HeightLabel, WidthLabel, AutoSaveCheck, CheckOne, CheckTwo, CheckThree, CheckFour, CheckFive, CheckSix, CheckSeven, BackupCheck, ArchiveCheck, CheckEleven, CheckEight, CheckFourteen, CheckTen, CheckNine, CheckSixteen, CheckFifteen, CheckNineteen, CheckEighteen, CheckTwentyOne, CheckTwenty, ColorCombo, ModeCombo, LevelCombo, FormatCombo, ColumnCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04, ValueBox05, ValueBox10, ValueBox09, ValueBox08, ValueBox07, ValueBox06, ValueBox15, ValueBox14, ValueBox13, ValueBox12, ValueBox11, ValueBox20, ValueBox19, ValueBox18, ValueBox17, ValueBox16, ValueBox25, ValueBox24, ValueBox23, ValueBox22, ValueBox21, ValueBox30, ValueBox29, ValueBox28, ValueBox27, ValueBox26, ValueBox35, ValueBox34, ValueBox33, ValueBox32, ValueBox31, CreditLabel, ProfileCombo }) { control.Font = font; control.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124873), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124853), color.Name); try { AppState.Settings.Save(); AppState.ss(AppState.ls); } catch { } } if (AppState.ls.StartsWith(AppState.ma)) { ValueBox04.ForeColor = ValueBox04.BackColor; ValueBox05.ForeColor = ValueBox05.BackColor; ValueBox07.ForeColor = ValueBox07.BackColor; ValueBox06.ForeColor = ValueBox06.BackColor; ValueBox12.ForeColor = ValueBox12.BackColor; ValueBox11.ForeColor = ValueBox11.BackColor; ValueBox17.ForeColor = ValueBox17.BackColor; ValueBox16.ForeColor = ValueBox16.BackColor; ValueBox22.ForeColor = ValueBox22.BackColor; ValueBox21.ForeColor = ValueBox21.BackColor; } }
+        if (target == StringTable2.GetString(1198124739))
+        { foreach (Button button in new Button[] { ActionButton, StartButton, HelpButton2, NewButton, LogButton, BrowseButton, ApplyButton, ApplyButton2, ContactButton, ExportButton, ClearButton, ClearButton2, SaveButton, LoadButton, ApplyAllButton, DonateButton }) { button.Font = font; button.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124890), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124801), color.Name); try { AppState.Settings.Save(); AppState.ss(AppState.ls); } catch { } } }
 
         this.Refresh();
         // The lists are redrawn so existing lines take the new font and colour.

@@ -477,7 +477,7 @@ public sealed partial class MainForm : Form
 		SortedListBox listBox = (SortedListBox)o;
 		// The log for today is built from the data and logs folders, a prefix and today's date, so
 		// only the current day's file opens.
-		string text = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.LogsFolder) + Path.DirectorySeparatorChar + AppState.LogPrefix + DateTime.Now.ToString(StringTable2.Get(1198124115)) + ".txt";
+		string text = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.LogsFolder) + Path.DirectorySeparatorChar + AppState.LogPrefix + DateTime.Now.ToString(StringTable2.GetString(1198124115)) + ".txt";
 		if (File.Exists(text))
 		{
 			try
@@ -752,7 +752,7 @@ public sealed partial class MainForm : Form
 			processStartInfo.Arguments = "\"" + path + "\" \"" + text3 + "\" \"" + path2 + "\"";
 			// The output is opened only after the tool exits, so the file exists by then.
 			Process.Start(processStartInfo).WaitForExit();
-			Process.Start(directoryName + Path.DirectorySeparatorChar + path2 + StringTable2.Get(1198123240));
+			Process.Start(directoryName + Path.DirectorySeparatorChar + path2 + StringTable2.GetString(1198123240));
 		}
 		catch (Exception ex)
 		{
@@ -778,7 +778,7 @@ public sealed partial class MainForm : Form
 
 	public void OnRunClick2(object o, EventArgs ea)
 	{
-		AppState.Logger.Write(StringTable2.Get(1198073541) + AppState.ChannelName + StringTable2.Get(1198123261));
+		AppState.Logger.Write(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198123261));
 		RefreshChannelState(AppState.ChannelName);
 		SaveSelection(AppState.ChannelName);
 	}
@@ -813,7 +813,7 @@ public sealed partial class MainForm : Form
 		// The room name ends with a random number from 0 to 99999999, so the same user hosting
 		// twice gets a different channel.
 		AppState.SessionSeed = AppState.Rng.Next(int.MinValue, int.MaxValue).ToString();
-		AppState.ChannelName = $"{StringTable2.Get(1198064145)}{AppState.GameId}_{AppState.UserName}_{AppState.Rng.Next(0, 99999999)}";
+		AppState.ChannelName = $"{StringTable2.GetString(1198064145)}{AppState.GameId}_{AppState.UserName}_{AppState.Rng.Next(0, 99999999)}";
 		AppState.LastChannel = AppState.ChannelName;
 		lock (AppState.JoinedChannels)
 		{

@@ -196,13 +196,13 @@ public sealed partial class MainForm : Form {
     public MainForm() {
         // The culture is set before InitializeComponent so designer-generated text and number
         // formatting already use it.
-        Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(v.ux(1198073824));
-        Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(v.ux(1198073824));
+        Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
+        Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
         this.Icon = Resources2.GetIconResource();
         InitializeComponent();
         LocalizeControls();
         // The window stays above others if either flag is set.
-        TopMost = r.pi || r.pe;
+        TopMost = AppState.pi || AppState.pe;
     }
 
     /// <summary>
@@ -212,20 +212,20 @@ public sealed partial class MainForm : Form {
     /// </summary>
     public void MainForm_Load(object sender, EventArgs e) {
         int savedWidth, savedHeight, savedTop, savedLeft;
-        if (r.qj.cwq(v.ux(1198071094), v.ux(1198126165), false)) {
+        if (AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126165), false)) {
             WindowState = FormWindowState.Maximized;
         } else if (!SafeMode) {
             // A stored height of 0 (the default when the key is absent) means no saved geometry.
             // Only the client height is set, to 0x283 = 643 pixels, and the designer width is
             // kept.
-            if (r.qj.cwq(v.ux(1198071094), v.ux(1198126142), 0) == 0) {
+            if (AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126142), 0) == 0) {
                 Size size = this.ClientSize;
                 ClientSize = new Size(size.Width, 0x283);
             } else {
-                savedWidth = r.qj.cwq(v.ux(1198071094), v.ux(1198126091), Width);
-                savedHeight = r.qj.cwq(v.ux(1198071094), v.ux(1198126142), Height);
-                savedTop = r.qj.cwq(v.ux(1198071094), v.ux(1198126101), Top);
-                savedLeft = r.qj.cwq(v.ux(1198071094), v.ux(1198126315), Left);
+                savedWidth = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126091), Width);
+                savedHeight = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126142), Height);
+                savedTop = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126101), Top);
+                savedLeft = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126315), Left);
                 try {
                     // Saved sizes at or below 1000 x 450 are ignored, keeping the designer size.
                     // Top and left values of 0 or less are also ignored, so the window keeps its
@@ -254,47 +254,47 @@ public sealed partial class MainForm : Form {
             try {
                 // The default of 0 is passed when no split size was saved. Exceptions are
                 // swallowed, as with the bounds above.
-                ResizePanel(EntryList, r.qj.cwq(v.ux(1198071094), v.ux(1198126329), 0));
-                ResizePanel(LogList, r.qj.cwq(v.ux(1198071094), v.ux(1198126277), 0));
+                ResizePanel(EntryList, AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126329), 0));
+                ResizePanel(LogList, AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126277), 0));
             } catch {
             }
         }
 
-        PreviewPanel.Visible = r.op;
-        SelectedModeName = r.qj.cwq(v.ux(1198071094), v.ux(1198126294), v.ux(1198094423));
+        PreviewPanel.Visible = AppState.op;
+        SelectedModeName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126294), StringTable2.GetString(1198094423));
         string levelName = SelectedModeName;
-        // Each saved colour-tier name selects one radio button and sets r.mt. An unrecognised or
+        // Each saved colour-tier name selects one radio button and sets AppState.mt. An unrecognised or
         // missing name falls back to the first tier, the same as the default.
-        if (levelName == v.ux(1198094423)) {
+        if (levelName == StringTable2.GetString(1198094423)) {
             RadioLevel1.Checked = true;
-            r.mt = v.ux(1198071444);
-        } else if (levelName == v.ux(1198094378)) {
+            AppState.mt = StringTable2.GetString(1198071444);
+        } else if (levelName == StringTable2.GetString(1198094378)) {
             RadioLevel2.Checked = true;
-            r.mt = v.ux(1198094539);
-        } else if (levelName == v.ux(1198094399)) {
+            AppState.mt = StringTable2.GetString(1198094539);
+        } else if (levelName == StringTable2.GetString(1198094399)) {
             RadioLevel3.Checked = true;
-            r.mt = v.ux(1198094531);
-        } else if (levelName == v.ux(1198094385)) {
+            AppState.mt = StringTable2.GetString(1198094531);
+        } else if (levelName == StringTable2.GetString(1198094385)) {
             RadioLevel4.Checked = true;
-            r.mt = v.ux(1198094555);
-        } else if (levelName == v.ux(1198094341)) {
+            AppState.mt = StringTable2.GetString(1198094555);
+        } else if (levelName == StringTable2.GetString(1198094341)) {
             RadioLevel5.Checked = true;
-            r.mt = v.ux(1198094547);
-        } else if (levelName == v.ux(1198126240)) {
+            AppState.mt = StringTable2.GetString(1198094547);
+        } else if (levelName == StringTable2.GetString(1198126240)) {
             RadioLevel6.Checked = true;
-            r.mt = v.ux(1198094507);
-        } else if (levelName == v.ux(1198094573)) {
+            AppState.mt = StringTable2.GetString(1198094507);
+        } else if (levelName == StringTable2.GetString(1198094573)) {
             RadioLevel7.Checked = true;
-            r.mt = v.ux(1198094499);
-        } else if (levelName == v.ux(1198094566)) {
+            AppState.mt = StringTable2.GetString(1198094499);
+        } else if (levelName == StringTable2.GetString(1198094566)) {
             RadioLevel8.Checked = true;
-            r.mt = v.ux(1198094523);
+            AppState.mt = StringTable2.GetString(1198094523);
         } else {
             RadioLevel1.Checked = true;
-            r.mt = v.ux(1198071444);
+            AppState.mt = StringTable2.GetString(1198071444);
         }
 
-        LoadGame(r.ls);
+        LoadGame(AppState.ls);
         Focuser.Select();
         // These fixed indices are set after LoadGame, so they override anything it selected in
         // these three combos.
@@ -311,20 +311,20 @@ public sealed partial class MainForm : Form {
         }
 
         ApplyTheme();
-        if (!r.ov) {
-            r.rp.ue();
+        if (!AppState.ov) {
+            AppState.rp.ue();
             // New threads do not take this thread's culture, so each worker is given the same
             // culture explicitly. They are background threads so they do not keep the process
             // alive after the form closes.
-            Thread thread = new Thread(new ThreadStart(r.st));
+            Thread thread = new Thread(new ThreadStart(AppState.st));
             thread.IsBackground = true;
-            thread.CurrentCulture = new System.Globalization.CultureInfo(v.ux(1198073824));
-            thread.CurrentUICulture = new System.Globalization.CultureInfo(v.ux(1198073824));
+            thread.CurrentCulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
+            thread.CurrentUICulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
             thread.Start();
-            thread = new Thread(new ThreadStart(r.su));
+            thread = new Thread(new ThreadStart(AppState.su));
             thread.IsBackground = true;
-            thread.CurrentCulture = new System.Globalization.CultureInfo(v.ux(1198073824));
-            thread.CurrentUICulture = new System.Globalization.CultureInfo(v.ux(1198073824));
+            thread.CurrentCulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
+            thread.CurrentUICulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
             thread.Start();
         } else {
             StartNewSession();
@@ -336,17 +336,17 @@ public sealed partial class MainForm : Form {
         LastSnapshot.recordSecond = LevelCombo.SelectedIndex.ToString();
         LastSnapshot.recordThird = FormatCombo.SelectedIndex.ToString();
         LastSnapshot.recordFourth = ColumnCombo.SelectedIndex.ToString();
-        AppendLine(LogList, v.ux(1198073574) + DateTime.Now.ToString(v.ux(1198126261)), false);
-        AppendLine(LogList, v.ux(1198073574) + bc.bxq, false);
-        if (SafeMode && r.ns) {
-            AppendLine(LogList, v.ux(1198126214) + bc.bxf, false);
+        AppendLine(LogList, StringTable2.GetString(1198073574) + DateTime.Now.ToString(StringTable2.GetString(1198126261)), false);
+        AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bxq, false);
+        if (SafeMode && AppState.ns) {
+            AppendLine(LogList, StringTable2.GetString(1198126214) + Messages.bxf, false);
             // The message box gets a topmost owner so it appears above other windows. The using
             // block disposes that owner afterwards.
             Form form = new Form();
             form.TopMost = true;
             using (Form form2 = form) {
-                if (r.ps) {
-                    MessageBox.Show(form2, bc.bxf);
+                if (AppState.ps) {
+                    MessageBox.Show(form2, Messages.bxf);
                 }
             }
         }
@@ -357,14 +357,14 @@ public sealed partial class MainForm : Form {
     }
 
     /// <summary>
-    /// Switches the form to a game. It refills every list, swaps r.qj to that game's settings file
+    /// Switches the form to a game. It refills every list, swaps AppState.Settings to that game's settings file
     /// and resets the level selection. The three prefix checks are separate ifs, not else-ifs, so
     /// an id matching more than one prefix gets items from each branch. An id matching none leaves
-    /// r.qj on the previous file and leaves every list empty except ProfileCombo's first entry.
+    /// AppState.Settings on the previous file and leaves every list empty except ProfileCombo's first entry.
     /// </summary>
     public void LoadGame(string gameId) {
-        r.ls = gameId;
-        ApplyFont(ColorCombo.Font, FormatCombo.ForeColor, v.ux(1198126234), false);
+        AppState.ls = gameId;
+        ApplyFont(ColorCombo.Font, FormatCombo.ForeColor, StringTable2.GetString(1198126234), false);
         ModeCombo.Items.Clear();
         SizeCombo.Items.Clear();
         LevelCombo.Items.Clear();
@@ -372,139 +372,139 @@ public sealed partial class MainForm : Form {
         ProfileCombo.Items.Clear();
         // This first profile entry is also the default value read in LoadGameOptions, so a missing
         // key selects index 0.
-        ProfileCombo.Items.Add(bc.bwo);
+        ProfileCombo.Items.Add(Messages.bwo);
         string section;
-        if (r.ls.StartsWith(r.lz)) {
-            r.qe = 8;
-            r.qf = 8;
-            r.mo = r.mr;
-            ModeCombo.Items.Add(v.ux(1198096344));
-            ModeCombo.Items.Add(v.ux(1198096303));
-            ModeCombo.Items.Add(v.ux(1198096317));
-            ModeCombo.Items.Add(v.ux(1198096307));
-            ModeCombo.Items.Add(v.ux(1198096257));
-            ModeCombo.Items.Add(v.ux(1198096276));
-            ModeCombo.Items.Add(v.ux(1198094443));
-            ModeCombo.Items.Add(v.ux(1198094463));
-            ModeCombo.Items.Add(bc.btz);
-            ModeCombo.Items.Add(v.ux(1198126438));
-            SizeCombo.Items.Add(v.ux(1198094539));
-            SizeCombo.Items.Add(v.ux(1198094531));
-            SizeCombo.Items.Add(v.ux(1198094555));
-            SizeCombo.Items.Add(v.ux(1198094547));
-            SizeCombo.Items.Add(v.ux(1198094507));
-            SizeCombo.Items.Add(v.ux(1198094499));
-            SizeCombo.Items.Add(v.ux(1198094523));
-            SizeCombo.Items.Add(v.ux(1198094515));
-            SizeCombo.Items.Add(v.ux(1198071660));
-            SizeCombo.Items.Add(v.ux(1198066538));
-            LevelCombo.Items.Add(v.ux(1198094423));
-            LevelCombo.Items.Add(v.ux(1198094378));
-            LevelCombo.Items.Add(v.ux(1198094399));
-            LevelCombo.Items.Add(v.ux(1198094385));
-            LevelCombo.Items.Add(v.ux(1198094341));
-            LevelCombo.Items.Add(v.ux(1198094360));
-            LevelCombo.Items.Add(v.ux(1198094573));
-            LevelCombo.Items.Add(v.ux(1198094566));
-            LevelCombo.Items.Add(bc.btz);
-            foreach (string profile in r.qy) {
+        if (AppState.ls.StartsWith(AppState.lz)) {
+            AppState.qe = 8;
+            AppState.qf = 8;
+            AppState.mo = AppState.mr;
+            ModeCombo.Items.Add(StringTable2.GetString(1198096344));
+            ModeCombo.Items.Add(StringTable2.GetString(1198096303));
+            ModeCombo.Items.Add(StringTable2.GetString(1198096317));
+            ModeCombo.Items.Add(StringTable2.GetString(1198096307));
+            ModeCombo.Items.Add(StringTable2.GetString(1198096257));
+            ModeCombo.Items.Add(StringTable2.GetString(1198096276));
+            ModeCombo.Items.Add(StringTable2.GetString(1198094443));
+            ModeCombo.Items.Add(StringTable2.GetString(1198094463));
+            ModeCombo.Items.Add(Messages.btz);
+            ModeCombo.Items.Add(StringTable2.GetString(1198126438));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094539));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094531));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094555));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094547));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094507));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094499));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094523));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094515));
+            SizeCombo.Items.Add(StringTable2.GetString(1198071660));
+            SizeCombo.Items.Add(StringTable2.GetString(1198066538));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094423));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094378));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094399));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094385));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094341));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094360));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094573));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094566));
+            LevelCombo.Items.Add(Messages.btz);
+            foreach (string profile in AppState.qy) {
                 ProfileCombo.Items.Add(profile);
             }
 
-            // r.rk is only replaced with the game's default when r.pd is false, so a path set
+            // AppState.rk is only replaced with the game's default when AppState.pd is false, so a path set
             // elsewhere survives a game switch.
-            if (!r.pd) {
-                r.rk = r.mw;
+            if (!AppState.pd) {
+                AppState.rk = AppState.mw;
             }
 
-            r.qj = new IniFile(r.rk + bc.bux, false, ConfigFileFormat.Standard, Encoding.Default);
-            r.lr = r.qj.cwq(v.ux(1198071094), v.ux(1198126454), v.ux(1198126407));
-            // The name lists are read under r.sg, the same lock object used by the code that fills
+            AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+            AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
+            // The name lists are read under AppState.sg, the same lock object used by the code that fills
             // them, so items are not copied while they change.
-            lock (r.sg) {
-                foreach (string name in r.qo) {
+            lock (AppState.sg) {
+                foreach (string name in AppState.qo) {
                     NameCombo.Items.Add(name);
                 }
             }
         }
 
-        if (r.ls.StartsWith(r.ma)) {
-            r.qe = 6;
-            r.qf = 2;
-            r.mo = r.ms;
-            ModeCombo.Items.Add(v.ux(1198126421));
-            ModeCombo.Items.Add(v.ux(1198126383));
-            ModeCombo.Items.Add(bc.btz);
-            SizeCombo.Items.Add(v.ux(1198094539));
-            SizeCombo.Items.Add(v.ux(1198094531));
-            SizeCombo.Items.Add(v.ux(1198094555));
-            SizeCombo.Items.Add(v.ux(1198094547));
-            SizeCombo.Items.Add(v.ux(1198094507));
-            SizeCombo.Items.Add(v.ux(1198094499));
-            SizeCombo.Items.Add(v.ux(1198094523));
-            LevelCombo.Items.Add(v.ux(1198094423));
-            LevelCombo.Items.Add(v.ux(1198094399));
-            LevelCombo.Items.Add(v.ux(1198094573));
-            LevelCombo.Items.Add(v.ux(1198094341));
-            LevelCombo.Items.Add(v.ux(1198094385));
-            LevelCombo.Items.Add(v.ux(1198094360));
-            LevelCombo.Items.Add(bc.btz);
-            foreach (string profile in r.qz) {
+        if (AppState.ls.StartsWith(AppState.ma)) {
+            AppState.qe = 6;
+            AppState.qf = 2;
+            AppState.mo = AppState.ms;
+            ModeCombo.Items.Add(StringTable2.GetString(1198126421));
+            ModeCombo.Items.Add(StringTable2.GetString(1198126383));
+            ModeCombo.Items.Add(Messages.btz);
+            SizeCombo.Items.Add(StringTable2.GetString(1198094539));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094531));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094555));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094547));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094507));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094499));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094523));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094423));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094399));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094573));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094341));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094385));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094360));
+            LevelCombo.Items.Add(Messages.btz);
+            foreach (string profile in AppState.qz) {
                 ProfileCombo.Items.Add(profile);
             }
 
-            if (!r.pd) {
-                r.rk = r.mx;
+            if (!AppState.pd) {
+                AppState.rk = AppState.mx;
             }
 
-            r.qj = new IniFile(r.rk + bc.bux, false, ConfigFileFormat.Standard, Encoding.Default);
-            r.lr = r.qj.cwq(v.ux(1198071094), v.ux(1198126454), v.ux(1198126407));
-            lock (r.sg) {
-                foreach (string name in r.qn) {
+            AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+            AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
+            lock (AppState.sg) {
+                foreach (string name in AppState.qn) {
                     NameCombo.Items.Add(name);
                 }
             }
         }
 
-        if (r.ls.StartsWith(r.na)) {
-            r.qe = 8;
-            r.qf = 2;
-            r.mo = r.nc;
-            ModeCombo.Items.Add(v.ux(1198126421));
-            ModeCombo.Items.Add(v.ux(1198126383));
-            ModeCombo.Items.Add(bc.btz);
-            ModeCombo.Items.Add(v.ux(1198126438));
-            SizeCombo.Items.Add(v.ux(1198094539));
-            SizeCombo.Items.Add(v.ux(1198094531));
-            SizeCombo.Items.Add(v.ux(1198094555));
-            SizeCombo.Items.Add(v.ux(1198094547));
-            SizeCombo.Items.Add(v.ux(1198094507));
-            SizeCombo.Items.Add(v.ux(1198094499));
-            SizeCombo.Items.Add(v.ux(1198094523));
-            SizeCombo.Items.Add(v.ux(1198094515));
-            SizeCombo.Items.Add(v.ux(1198071660));
-            SizeCombo.Items.Add(v.ux(1198066538));
-            LevelCombo.Items.Add(v.ux(1198126369));
-            LevelCombo.Items.Add(v.ux(1198094399));
-            LevelCombo.Items.Add(v.ux(1198094378));
-            LevelCombo.Items.Add(v.ux(1198094385));
-            LevelCombo.Items.Add(v.ux(1198094341));
-            LevelCombo.Items.Add(v.ux(1198126394));
-            LevelCombo.Items.Add(v.ux(1198126347));
-            LevelCombo.Items.Add(v.ux(1198126366));
-            LevelCombo.Items.Add(bc.btz);
-            foreach (string profile in r.ra) {
+        if (AppState.ls.StartsWith(AppState.na)) {
+            AppState.qe = 8;
+            AppState.qf = 2;
+            AppState.mo = AppState.nc;
+            ModeCombo.Items.Add(StringTable2.GetString(1198126421));
+            ModeCombo.Items.Add(StringTable2.GetString(1198126383));
+            ModeCombo.Items.Add(Messages.btz);
+            ModeCombo.Items.Add(StringTable2.GetString(1198126438));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094539));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094531));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094555));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094547));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094507));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094499));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094523));
+            SizeCombo.Items.Add(StringTable2.GetString(1198094515));
+            SizeCombo.Items.Add(StringTable2.GetString(1198071660));
+            SizeCombo.Items.Add(StringTable2.GetString(1198066538));
+            LevelCombo.Items.Add(StringTable2.GetString(1198126369));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094399));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094378));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094385));
+            LevelCombo.Items.Add(StringTable2.GetString(1198094341));
+            LevelCombo.Items.Add(StringTable2.GetString(1198126394));
+            LevelCombo.Items.Add(StringTable2.GetString(1198126347));
+            LevelCombo.Items.Add(StringTable2.GetString(1198126366));
+            LevelCombo.Items.Add(Messages.btz);
+            foreach (string profile in AppState.ra) {
                 ProfileCombo.Items.Add(profile);
             }
 
-            if (!r.pd) {
-                r.rk = r.nb;
+            if (!AppState.pd) {
+                AppState.rk = AppState.nb;
             }
 
-            r.qj = new IniFile(r.rk + bc.bux, false, ConfigFileFormat.Standard, Encoding.Default);
-            r.lr = r.qj.cwq(v.ux(1198071094), v.ux(1198126454), v.ux(1198126407));
-            lock (r.sg) {
-                foreach (string name in r.rb) {
+            AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+            AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
+            lock (AppState.sg) {
+                foreach (string name in AppState.rb) {
                     NameCombo.Items.Add(name);
                 }
             }
@@ -526,45 +526,45 @@ public sealed partial class MainForm : Form {
         // The section name is the matched game prefix. If no prefix matched it stays empty, and
         // the keys are read from a section named by the suffix alone.
         section = string.Empty;
-        if (r.ls.StartsWith(r.lz)) {
-            section = r.lz;
-        } else if (r.ls.StartsWith(r.ma)) {
-            section = r.ma;
-        } else if (r.ls.StartsWith(r.na)) {
-            section = r.na;
+        if (AppState.ls.StartsWith(AppState.lz)) {
+            section = AppState.lz;
+        } else if (AppState.ls.StartsWith(AppState.ma)) {
+            section = AppState.ma;
+        } else if (AppState.ls.StartsWith(AppState.na)) {
+            section = AppState.na;
         }
 
         try {
-            ModeCombo.SelectedIndex = r.qj.cwq(section + v.ux(1198067799), v.ux(1198070411), 0);
+            ModeCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0);
         } catch {
             ModeCombo.SelectedIndex = 0;
         }
 
         try {
-            // r.qe is the last index of LevelCombo in every branch above: 8 of 9 items for the
+            // AppState.qe is the last index of LevelCombo in every branch above: 8 of 9 items for the
             // first and third games, 6 of 7 for the second. The catch only handles a mismatch
-            // between r.qe and the list length, and falls back to the last item.
-            LevelCombo.SelectedIndex = r.qe;
+            // between AppState.qe and the list length, and falls back to the last item.
+            LevelCombo.SelectedIndex = AppState.qe;
         } catch {
             LevelCombo.SelectedIndex = LevelCombo.Items.Count - 1;
         }
 
-        CurrentLevelKey = r.qe.ToString();
-        bc.bxs(r.rl + Path.Combine(bc.bua, bc.buc) + Path.DirectorySeparatorChar + r.lr + v.ux(1198066686));
+        CurrentLevelKey = AppState.qe.ToString();
+        Messages.bxs(AppState.rl + Path.Combine(Messages.bua, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
         // Localisation runs again because the lists were just refilled with untranslated items.
         LocalizeControls();
     }
 
     /// <summary>
     /// Applies one game's saved options to the controls. It needs LoadGame to have run first, so
-    /// that r.qj and the lists belong to the same game.
+    /// that AppState.Settings and the lists belong to the same game.
     /// </summary>
     public void LoadGameOptions() {
         int defaultSize;
         // The defaults are the last index of SizeCombo for each game. The second game has 7 size
         // entries, so the default is index 6. The others have 10 entries, so the default is index
         // 9. This matches the SizeCombo.Items.Count - 1 choice made in LoadGame.
-        if (r.ls.StartsWith(r.ma)) {
+        if (AppState.ls.StartsWith(AppState.ma)) {
             defaultSize = 6;
         } else {
             defaultSize = 9;
@@ -574,15 +574,15 @@ public sealed partial class MainForm : Form {
         // The whole remaining block is then skipped and the catch restores the fixed defaults.
         try {
             string text = string.Empty;
-            if (r.ls.StartsWith(r.lz)) {
-                text = r.lz;
-            } else if (r.ls.StartsWith(r.ma)) {
-                text = r.ma;
-            } else if (r.ls.StartsWith(r.na)) {
-                text = r.na;
+            if (AppState.ls.StartsWith(AppState.lz)) {
+                text = AppState.lz;
+            } else if (AppState.ls.StartsWith(AppState.ma)) {
+                text = AppState.ma;
+            } else if (AppState.ls.StartsWith(AppState.na)) {
+                text = AppState.na;
             }
 
-            string item = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067962), bc.bwo);
+            string item = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), Messages.bwo);
             // A stored profile is only selected if it is still in the list. Otherwise the first
             // entry is selected.
             if (ProfileCombo.Items.Contains(item)) {
@@ -591,7 +591,7 @@ public sealed partial class MainForm : Form {
                 ProfileCombo.SelectedIndex = 0;
             }
 
-            string text2 = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067751), string.Empty);
+            string text2 = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067751), string.Empty);
             if (text2.Length > 0) {
                 for (int i = 0; i < NameCombo.Items.Count; i++) {
                     string text3 = NameCombo.Items[i].ToString();
@@ -612,45 +612,45 @@ public sealed partial class MainForm : Form {
                 NameCombo.SelectedIndex = 0;
             }
 
-            ListModeCombo.SelectedIndex = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067765), 2);
-            BackupCheck.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070428), false);
-            ArchiveCheck.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070638), false);
-            CheckEleven.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070646), false);
-            CheckTen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070598), false);
-            CheckNine.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070609), false);
-            CheckEight.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070562), false);
-            CheckFourteen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070528), false);
-            CheckSixteen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070759), false);
-            CheckFifteen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070771), false);
-            CheckNineteen.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070745), false);
-            CheckTwentyOne.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067718), false);
+            ListModeCombo.SelectedIndex = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067765), 2);
+            BackupCheck.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070428), false);
+            ArchiveCheck.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070638), false);
+            CheckEleven.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070646), false);
+            CheckTen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070598), false);
+            CheckNine.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070609), false);
+            CheckEight.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070562), false);
+            CheckFourteen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070528), false);
+            CheckSixteen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070759), false);
+            CheckFifteen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070771), false);
+            CheckNineteen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070745), false);
+            CheckTwentyOne.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067718), false);
             // This box is always cleared on load, whatever the settings file holds.
             CheckEighteen.Checked = false;
-            CheckTwenty.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070668), false);
-            CheckFive.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070446), false);
-            CheckSix.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198068773), false);
-            CheckFour.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070466), false);
-            AutoSaveCheck.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198069099), true);
-            CheckOne.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070519), true);
-            CheckTwo.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198068884), false);
-            CheckThree.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070504), false);
-            CheckSeven.Checked = r.qj.cwq(text + v.ux(1198067799), v.ux(1198067945), true);
-            CategoryCombo.SelectedIndex = r.qj.cwq(text + v.ux(1198067799), v.ux(1198068821), 6);
+            CheckTwenty.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070668), false);
+            CheckFive.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070446), false);
+            CheckSix.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198068773), false);
+            CheckFour.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070466), false);
+            AutoSaveCheck.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198069099), true);
+            CheckOne.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070519), true);
+            CheckTwo.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198068884), false);
+            CheckThree.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070504), false);
+            CheckSeven.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067945), true);
+            CategoryCombo.SelectedIndex = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198068821), 6);
             // The scale is never restored from the file and always starts at the first entry.
             ScaleCombo.SelectedIndex = 0;
-            SizeCombo.SelectedIndex = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070296), defaultSize);
-            ExtraText.Text = r.qj.cwq(text + v.ux(1198067799), v.ux(1198069196), v.ux(1198126355));
-            PathTextBox.Text = r.qj.cwq(text + v.ux(1198067799), v.ux(1198069186), v.ux(1198071444));
+            SizeCombo.SelectedIndex = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070296), defaultSize);
+            ExtraText.Text = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198069196), StringTable2.GetString(1198126355));
+            PathTextBox.Text = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), StringTable2.GetString(1198071444));
             // The mode is applied last. If this read throws, everything above it has already been
             // applied and the catch only resets the combos and text boxes.
-            ModeCombo.SelectedIndex = r.qj.cwq(text + v.ux(1198067799), v.ux(1198070411), 0);
+            ModeCombo.SelectedIndex = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0);
         } catch {
             ListModeCombo.SelectedIndex = 2;
             CategoryCombo.SelectedIndex = 6;
             ScaleCombo.SelectedIndex = 0;
             SizeCombo.SelectedIndex = defaultSize;
-            ExtraText.Text = v.ux(1198126355);
-            PathTextBox.Text = v.ux(1198071444);
+            ExtraText.Text = StringTable2.GetString(1198126355);
+            PathTextBox.Text = StringTable2.GetString(1198071444);
             ModeCombo.SelectedIndex = 0;
         }
     }

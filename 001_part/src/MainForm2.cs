@@ -114,7 +114,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
                         // example, 2 and 10 pass, but 3 and 10 do not. If a number does not parse,
                         // Convert throws, and the outer catch ends the whole scan with no rows
                         // shown.
-                        if (stats.Column5 != StringTable2.Get(1198094539) && stats.Column11 == "Tiberian Sun" && System.Convert.ToInt32(stats.Column6) + 8 <= System.Convert.ToInt32(stats.Column7))
+                        if (stats.Column5 != StringTable2.GetString(1198094539) && stats.Column11 == "Tiberian Sun" && System.Convert.ToInt32(stats.Column6) + 8 <= System.Convert.ToInt32(stats.Column7))
                         {
                             state.MatchingLines.Add(matchesFile[i]);
                         }
@@ -131,20 +131,20 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
     private void SetLabels()
     {
-        btnStart.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117156), btnStart.Text);
-        btnCancel.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117134), btnCancel.Text);
-        lblGame.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117136), lblGame.Text);
-        chkPassword.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117367), chkPassword.Text);
-        lblPassword.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117338), lblPassword.Text);
-        chkIgnoreMinimumPlayerCount.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117311), chkIgnoreMinimumPlayerCount.Text);
-        this.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117251), this.Text);
-        lblCustomGameName.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117486), lblCustomGameName.Text);
-        grpLoadOptions.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117454), grpLoadOptions.Text);
-        radBasic.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117419), radBasic.Text);
-        radAdvanced.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117390), radAdvanced.Text);
-        lblGameChatSoft.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117395), lblGameChatSoft.Text);
-        chkGameChatChoose.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117577), chkGameChatChoose.Text);
-        cmbGameChatDelay.Text = AppState.Localization.GetLocalizedString(StringTable2.Get(1198095989), StringTable2.Get(1198117550), cmbGameChatDelay.Text);
+        btnStart.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117156), btnStart.Text);
+        btnCancel.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117134), btnCancel.Text);
+        lblGame.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117136), lblGame.Text);
+        chkPassword.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117367), chkPassword.Text);
+        lblPassword.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117338), lblPassword.Text);
+        chkIgnoreMinimumPlayerCount.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117311), chkIgnoreMinimumPlayerCount.Text);
+        this.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117251), this.Text);
+        lblCustomGameName.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117486), lblCustomGameName.Text);
+        grpLoadOptions.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117454), grpLoadOptions.Text);
+        radBasic.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117419), radBasic.Text);
+        radAdvanced.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117390), radAdvanced.Text);
+        lblGameChatSoft.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117395), lblGameChatSoft.Text);
+        chkGameChatChoose.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117577), chkGameChatChoose.Text);
+        cmbGameChatDelay.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117550), cmbGameChatDelay.Text);
     }
 
     private void HandleChkPasswordCheckedChanged(object sender, System.EventArgs e)
@@ -167,13 +167,13 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
         if (chkPassword.Checked)
         {
-            AppState.LoadSavedGame = StringTable2.Get(1198064903);
+            AppState.LoadSavedGame = StringTable2.GetString(1198064903);
             password = txtPassword.Text;
         }
 
         string selectedGame = cmbGame.SelectedItem == null ? "Tiberian Sun" : cmbGame.SelectedItem.ToString();
 
-        AppState.IRCServerParameters = StringTable2.Get(1198117552) + selectedGame + StringTable2.Get(1198096043) + password;
+        AppState.IRCServerParameters = StringTable2.GetString(1198117552) + selectedGame + StringTable2.GetString(1198096043) + password;
 
         AppState.CreateGamePassword = radBasic.Checked;
 
@@ -282,7 +282,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
         string endOfGameString = stats.Column3;
 
-        string bottomLine = stats.Column6 + StringTable2.Get(1198067221) + stats.Column7 + StringTable2.Get(1198071426) + stats.Column4 + StringTable2.Get(1198071426) + stats.Column12.Split('.')[0] + StringTable2.Get(1198117508);
+        string bottomLine = stats.Column6 + StringTable2.GetString(1198067221) + stats.Column7 + StringTable2.GetString(1198071426) + stats.Column4 + StringTable2.GetString(1198071426) + stats.Column12.Split('.')[0] + StringTable2.GetString(1198117508);
 
         System.Drawing.Bitmap bitmap = AppState.GetThumbnail(endOfGameString);
 

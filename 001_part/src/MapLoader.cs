@@ -70,29 +70,29 @@ internal sealed partial class MapLoader
         mapIni = new IniFile(iniPath);
 
         // All four values default to -1 when the key is absent, matching the field initialisers.
-        firstValue = mapIni.cwq(StringTable2.ux(1198095465), StringTable2.ux(1198095459), -1);
-        secondValue = mapIni.cwq(StringTable2.ux(1198095465), StringTable2.ux(1198095478), -1);
-        thirdValue = mapIni.cwq(StringTable2.ux(1198095465), StringTable2.ux(1198095434), -1);
-        fourthValue = mapIni.cwq(StringTable2.ux(1198095465), StringTable2.ux(1198095426), -1);
+        firstValue = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095459), -1);
+        secondValue = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095478), -1);
+        thirdValue = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095434), -1);
+        fourthValue = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095426), -1);
 
-        string colorSection = mapIni.cwq(StringTable2.ux(1198095465), StringTable2.ux(1198095450), StringTable2.ux(1198095400)).ToLower();
+        string colorSection = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095450), StringTable2.GetString(1198095400)).ToLower();
 
         // colorIni is static and read here without a check, so it must be assigned before any
         // MapLoader is built.
-        color1 = gr(colorIni.cwq(colorSection, StringTable2.ux(1198095416), StringTable2.ux(1198095372)));
-        color2 = gr(colorIni.cwq(colorSection, StringTable2.ux(1198095391), StringTable2.ux(1198095376)));
-        color3 = gr(colorIni.cwq(colorSection, StringTable2.ux(1198095587), StringTable2.ux(1198095607)));
-        color4 = gr(colorIni.cwq(colorSection, StringTable2.ux(1198095552), StringTable2.ux(1198095573)));
-        color5 = gr(colorIni.cwq(colorSection, StringTable2.ux(1198095524), StringTable2.ux(1198095541)));
-        color6 = gr(colorIni.cwq(colorSection, StringTable2.ux(1198095495), StringTable2.ux(1198095515)));
-        color9 = gr(colorIni.cwq(colorSection, StringTable2.ux(1198095723), StringTable2.ux(1198095733)));
-        color7 = gr(colorIni.cwq(colorSection, StringTable2.ux(1198095686), StringTable2.ux(1198095699)));
-        color8 = gr(colorIni.cwq(colorSection, StringTable2.ux(1198095679), StringTable2.ux(1198095624)));
+        color1 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095416), StringTable2.GetString(1198095372)));
+        color2 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095391), StringTable2.GetString(1198095376)));
+        color3 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095587), StringTable2.GetString(1198095607)));
+        color4 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095552), StringTable2.GetString(1198095573)));
+        color5 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095524), StringTable2.GetString(1198095541)));
+        color6 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095495), StringTable2.GetString(1198095515)));
+        color9 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095723), StringTable2.GetString(1198095733)));
+        color7 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095686), StringTable2.GetString(1198095699)));
+        color8 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095679), StringTable2.GetString(1198095624)));
 
         // The data file path swaps the last three characters of the INI path, so the INI path must
         // end in a three-letter extension, or Substring throws for paths shorter than three
         // characters.
-        string dataPath = iniPath.Substring(0, iniPath.Length - 3) + StringTable2.ux(1198095642);
+        string dataPath = iniPath.Substring(0, iniPath.Length - 3) + StringTable2.GetString(1198095642);
         // 4096 entries fill the 64 by 64 grid exactly, one entry per cell.
         MapTile[] tileData = new MapTile[4096];
         byte[] bytes = File.ReadAllBytes(dataPath);

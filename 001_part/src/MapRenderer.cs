@@ -10,16 +10,16 @@ internal sealed class MapRenderer
 	public MapRenderer(string mapPath)
 	{
 		this.mapIni = new IniFile(mapPath);
-		this.mapHeight = this.mapIni.GetValue(StringTable2.Get(1198095465), StringTable2.Get(1198095459), -1);
-		this.mapWidth = this.mapIni.GetValue(StringTable2.Get(1198095465), StringTable2.Get(1198095478), -1);
-		this.mapX = this.mapIni.GetValue(StringTable2.Get(1198095465), StringTable2.Get(1198095434), -1);
-		this.mapY = this.mapIni.GetValue(StringTable2.Get(1198095465), StringTable2.Get(1198095426), -1);
+		this.mapHeight = this.mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095459), -1);
+		this.mapWidth = this.mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095478), -1);
+		this.mapX = this.mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095434), -1);
+		this.mapY = this.mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095426), -1);
 		this.SelectTheater();
 		this.LoadColors();
 		// The map is a fixed 128 by 128 grid stored row-major, so cell index = row * 128 + column;
 		// row 2, column 5 is cell 261.
 		Tile[] array = new Tile[16384];
-		MemoryStream input = this.ReadPackedSection(StringTable2.Get(1198010324));
+		MemoryStream input = this.ReadPackedSection(StringTable2.GetString(1198010324));
 		// GetBuffer returns the whole backing array, which may be longer than the written data;
 		// the cursor can therefore see trailing zero bytes.
 		ByteCursor cursor = new ByteCursor(input.GetBuffer());
@@ -45,7 +45,7 @@ internal sealed class MapRenderer
 				break;
 			}
 		}
-		MemoryStream input2 = this.ReadPackedSection(StringTable2.Get(1198010282));
+		MemoryStream input2 = this.ReadPackedSection(StringTable2.GetString(1198010282));
 		ByteCursor cursor2 = new ByteCursor(input2.GetBuffer());
 		num = 0;
 		while (!cursor2.IsAtEnd())
@@ -57,7 +57,7 @@ internal sealed class MapRenderer
 				break;
 			}
 		}
-		Dictionary<string, string> dictionary = this.mapIni.GetSection(StringTable2.Get(1198095867));
+		Dictionary<string, string> dictionary = this.mapIni.GetSection(StringTable2.GetString(1198095867));
 		if (dictionary != null)
 		{
 			foreach (KeyValuePair<string, string> keyValuePair in dictionary)
@@ -73,7 +73,7 @@ internal sealed class MapRenderer
 				array[num2].Waypoint = (byte)(waypoint + 1);
 			}
 		}
-		Dictionary<string, string> dictionary2 = this.mapIni.GetSection(StringTable2.Get(1198095833));
+		Dictionary<string, string> dictionary2 = this.mapIni.GetSection(StringTable2.GetString(1198095833));
 		if (dictionary2 != null)
 		{
 			using (Dictionary<string, string>.Enumerator enumerator2 = dictionary2.GetEnumerator())
@@ -129,43 +129,43 @@ internal sealed class MapRenderer
 		MapRenderer.markerImages[7] = Resources2.GetBitmapResource16();
 		// Theater colours are available only when all five theater files exist; otherwise the
 		// theater settings stay null.
-		AppState.TheaterDataAvailable = (File.Exists(directory + StringTable2.Get(1198010292)) && File.Exists(directory + StringTable2.Get(1198010240)) && File.Exists(directory + StringTable2.Get(1198010257)) && File.Exists(directory + StringTable2.Get(1198008416)) && File.Exists(directory + StringTable2.Get(1198008435)));
+		AppState.TheaterDataAvailable = (File.Exists(directory + StringTable2.GetString(1198010292)) && File.Exists(directory + StringTable2.GetString(1198010240)) && File.Exists(directory + StringTable2.GetString(1198010257)) && File.Exists(directory + StringTable2.GetString(1198008416)) && File.Exists(directory + StringTable2.GetString(1198008435)));
 		if (!AppState.TheaterDataAvailable)
 		{
 			return;
 		}
-		MapRenderer.theater1Ini = new IniFile(directory + StringTable2.Get(1198010292));
-		MapRenderer.theater2Ini = new IniFile(directory + StringTable2.Get(1198010240));
-		MapRenderer.theater3Ini = new IniFile(directory + StringTable2.Get(1198010257));
-		MapRenderer.theater4Ini = new IniFile(directory + StringTable2.Get(1198008416));
-		MapRenderer.theater5Ini = new IniFile(directory + StringTable2.Get(1198008435));
+		MapRenderer.theater1Ini = new IniFile(directory + StringTable2.GetString(1198010292));
+		MapRenderer.theater2Ini = new IniFile(directory + StringTable2.GetString(1198010240));
+		MapRenderer.theater3Ini = new IniFile(directory + StringTable2.GetString(1198010257));
+		MapRenderer.theater4Ini = new IniFile(directory + StringTable2.GetString(1198008416));
+		MapRenderer.theater5Ini = new IniFile(directory + StringTable2.GetString(1198008435));
 	}
 
 	private void SelectTheater()
 	{
-		string text = this.mapIni.GetValue(StringTable2.Get(1198095465), StringTable2.Get(1198095450), StringTable2.Get(1198095400));
+		string text = this.mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095450), StringTable2.GetString(1198095400));
 		text = text.ToUpper();
-		if (text == StringTable2.Get(1198008412))
+		if (text == StringTable2.GetString(1198008412))
 		{
 			this.theaterIni = MapRenderer.theater1Ini;
 			return;
 		}
-		if (text == StringTable2.Get(1198008364))
+		if (text == StringTable2.GetString(1198008364))
 		{
 			this.theaterIni = MapRenderer.theater2Ini;
 			return;
 		}
-		if (text == StringTable2.Get(1198008353))
+		if (text == StringTable2.GetString(1198008353))
 		{
 			this.theaterIni = MapRenderer.theater5Ini;
 			return;
 		}
-		if (text == StringTable2.Get(1198008374))
+		if (text == StringTable2.GetString(1198008374))
 		{
 			this.theaterIni = MapRenderer.theater3Ini;
 			return;
 		}
-		if (text == StringTable2.Get(1198008325))
+		if (text == StringTable2.GetString(1198008325))
 		{
 			this.theaterIni = MapRenderer.theater4Ini;
 			return;
@@ -176,12 +176,12 @@ internal sealed class MapRenderer
 
 	private void LoadColors()
 	{
-		Dictionary<string, string> dictionary = this.theaterIni.GetSection(StringTable2.Get(1198095833));
+		Dictionary<string, string> dictionary = this.theaterIni.GetSection(StringTable2.GetString(1198095833));
 		foreach (KeyValuePair<string, string> keyValuePair in dictionary)
 		{
 			// Colours are read as comma-separated red, green and blue; fewer than three parts or
 			// non-numbers make int.Parse or indexing throw.
-			string text = this.theaterIni.GetValue(keyValuePair.Value, StringTable2.Get(1198069010), StringTable2.Get(1198008344));
+			string text = this.theaterIni.GetValue(keyValuePair.Value, StringTable2.GetString(1198069010), StringTable2.GetString(1198008344));
 			string[] array = text.Split(new char[]
 			{
 				','
@@ -360,53 +360,53 @@ internal sealed class MapRenderer
 		string key = index.ToString();
 		// The theater file has a section per template number keyed by sub-tile index; a missing
 		// entry defaults to the clear name.
-		string name = this.theaterIni.GetValue(section, key, StringTable2.Get(1198095416));
+		string name = this.theaterIni.GetValue(section, key, StringTable2.GetString(1198095416));
 		return this.ParseKind(name);
 	}
 
 	private TileKind ParseKind(string name)
 	{
-		if (name == StringTable2.Get(1198008558))
+		if (name == StringTable2.GetString(1198008558))
 		{
 			return TileKind.Rough;
 		}
-		if (name == StringTable2.Get(1198095416))
+		if (name == StringTable2.GetString(1198095416))
 		{
 			return TileKind.Clear;
 		}
-		if (name == StringTable2.Get(1198095587))
+		if (name == StringTable2.GetString(1198095587))
 		{
 			return TileKind.Road;
 		}
-		if (name == StringTable2.Get(1198008546))
+		if (name == StringTable2.GetString(1198008546))
 		{
 			return TileKind.Water;
 		}
-		if (name == StringTable2.Get(1198095391))
+		if (name == StringTable2.GetString(1198095391))
 		{
 			return TileKind.Rock;
 		}
-		if (name == StringTable2.Get(1198095552))
+		if (name == StringTable2.GetString(1198095552))
 		{
 			return TileKind.Tree;
 		}
-		if (name == StringTable2.Get(1198008567))
+		if (name == StringTable2.GetString(1198008567))
 		{
 			return TileKind.Beach;
 		}
-		if (name == StringTable2.Get(1198008523))
+		if (name == StringTable2.GetString(1198008523))
 		{
 			return TileKind.River;
 		}
-		if (name == StringTable2.Get(1198008540))
+		if (name == StringTable2.GetString(1198008540))
 		{
 			return TileKind.Wall;
 		}
-		if (name == StringTable2.Get(1198008528))
+		if (name == StringTable2.GetString(1198008528))
 		{
 			return TileKind.Ore;
 		}
-		if (name == StringTable2.Get(1198008490))
+		if (name == StringTable2.GetString(1198008490))
 		{
 			return TileKind.Gems;
 		}

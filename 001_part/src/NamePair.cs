@@ -35,7 +35,7 @@ public sealed class BuildInfo {
 		return Convert.ToInt32(text.Substring(4, 3)) - 105;
 	}
     public bool LacksMarker() {
-        return text.IndexOf(StringTable2.ux(1198018025)) < 0;
+        return text.IndexOf(StringTable2.GetString(1198018025)) < 0;
     }
     /**
      * If the date cannot be found, return now as the date.
@@ -46,7 +46,7 @@ public sealed class BuildInfo {
 			if (Char.IsWhiteSpace(text[i])) {
 				string txt = text.Substring(i + 1, 8);
 				try {
-                    return DateTime.ParseExact(txt, StringTable2.ux(1198018018), null);
+                    return DateTime.ParseExact(txt, StringTable2.GetString(1198018018), null);
 				} catch (Exception e) {
 				    System.Console.Write(e.Message);
 				    break;

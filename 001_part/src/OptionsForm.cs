@@ -9,7 +9,7 @@ public sealed partial class OptionsForm : Form {
 
         // The title is read from settings after ic() runs, so the designer-set Text serves as the
         // fallback.
-        Text = AppState.qk.cwq(StringTable2.ux(1198095989), StringTable2.ux(1198073337), Text);
+        Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198073337), Text);
 
         // Each button's enabled state mirrors one application flag, read once when the form is
         // built.

@@ -30,17 +30,17 @@ public sealed class ProfileForm : Form
         Icon = Resources2.GetIconResource();
         // Both cultures are set before InitializeComponent so controls are built under that
         // culture.
-        Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable2.Get(1198073824));
-        Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable2.Get(1198073824));
+        Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+        Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
         InitializeComponent();
         ApplyTranslations();
 
-        string name = AppState.Settings.Read(StringTable2.Get(1198071094), StringTable2.Get(1198127370), string.Empty);
+        string name = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198127370), string.Empty);
         try
         {
             if (name == string.Empty)
             {
-                name = Regex.Replace(Environment.UserName, StringTable2.Get(1198127387), string.Empty);
+                name = Regex.Replace(Environment.UserName, StringTable2.GetString(1198127387), string.Empty);
             }
         }
         catch
@@ -50,9 +50,9 @@ public sealed class ProfileForm : Form
         {
             // Falls back to the machine name when the stored or user name is empty or starts with
             // either of the two listed prefixes, compared in lower case.
-            if (name == string.Empty || name.ToLower().StartsWith(StringTable2.Get(1198127611)) || name.ToLower().StartsWith(StringTable2.Get(1198127567)))
+            if (name == string.Empty || name.ToLower().StartsWith(StringTable2.GetString(1198127611)) || name.ToLower().StartsWith(StringTable2.GetString(1198127567)))
             {
-                name = Regex.Replace(Environment.MachineName, StringTable2.Get(1198127387), string.Empty);
+                name = Regex.Replace(Environment.MachineName, StringTable2.GetString(1198127387), string.Empty);
             }
         }
         catch
@@ -98,54 +98,54 @@ public sealed class ProfileForm : Form
 
         nameTextBox.Location = new Point(75, 12);
         nameTextBox.MaxLength = 11;
-        nameTextBox.Name = StringTable2.Get(1198127552);
+        nameTextBox.Name = StringTable2.GetString(1198127552);
         nameTextBox.Size = new Size(167, 20);
         nameTextBox.TabIndex = 0;
-        nameTextBox.Text = StringTable2.Get(1198127535);
+        nameTextBox.Text = StringTable2.GetString(1198127535);
         nameTextBox.KeyUp += new KeyEventHandler(NameTextBox_KeyUp);
 
         nameLabel.AutoSize = true;
         nameLabel.Location = new Point(-3, 15);
         nameLabel.MinimumSize = new Size(70, 0);
-        nameLabel.Name = StringTable2.Get(1198127157);
+        nameLabel.Name = StringTable2.GetString(1198127157);
         nameLabel.Size = new Size(70, 13);
         nameLabel.TabIndex = 1;
-        nameLabel.Text = StringTable2.Get(1198127523);
+        nameLabel.Text = StringTable2.GetString(1198127523);
         nameLabel.TextAlign = ContentAlignment.MiddleRight;
 
         detailLabel.AutoSize = true;
         detailLabel.Location = new Point(-3, 41);
         detailLabel.MinimumSize = new Size(70, 0);
-        detailLabel.Name = StringTable2.Get(1198127183);
+        detailLabel.Name = StringTable2.GetString(1198127183);
         detailLabel.Size = new Size(70, 13);
         detailLabel.TabIndex = 3;
-        detailLabel.Text = StringTable2.Get(1198127170);
+        detailLabel.Text = StringTable2.GetString(1198127170);
         detailLabel.TextAlign = ContentAlignment.MiddleRight;
 
         detailTextBox.Enabled = false;
         detailTextBox.Location = new Point(75, 38);
         detailTextBox.MaxLength = 12;
-        detailTextBox.Name = StringTable2.Get(1198127539);
+        detailTextBox.Name = StringTable2.GetString(1198127539);
         detailTextBox.Size = new Size(167, 20);
         detailTextBox.TabIndex = 2;
-        detailTextBox.Text = StringTable2.Get(1198127519);
+        detailTextBox.Text = StringTable2.GetString(1198127519);
 
         okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         okButton.Location = new Point(167, 122);
-        okButton.Name = StringTable2.Get(1198127722);
+        okButton.Name = StringTable2.GetString(1198127722);
         okButton.Size = new Size(75, 23);
         okButton.TabIndex = 8;
-        okButton.Text = StringTable2.Get(1198067485);
+        okButton.Text = StringTable2.GetString(1198067485);
         okButton.UseVisualStyleBackColor = true;
         okButton.Click += new EventHandler(OkButton_Click);
 
         quitButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         quitButton.DialogResult = DialogResult.Cancel;
         quitButton.Location = new Point(12, 122);
-        quitButton.Name = StringTable2.Get(1198127732);
+        quitButton.Name = StringTable2.GetString(1198127732);
         quitButton.Size = new Size(75, 23);
         quitButton.TabIndex = 9;
-        quitButton.Text = StringTable2.Get(1198127215);
+        quitButton.Text = StringTable2.GetString(1198127215);
         quitButton.UseVisualStyleBackColor = true;
         quitButton.Click += new EventHandler(QuitButton_Click);
 
@@ -153,51 +153,51 @@ public sealed class ProfileForm : Form
         onlineRadioButton.AutoSize = true;
         onlineRadioButton.Checked = true;
         onlineRadioButton.Location = new Point(40, 95);
-        onlineRadioButton.Name = StringTable2.Get(1198127681);
+        onlineRadioButton.Name = StringTable2.GetString(1198127681);
         onlineRadioButton.Size = new Size(55, 17);
         onlineRadioButton.TabIndex = 10;
         onlineRadioButton.TabStop = true;
-        onlineRadioButton.Text = StringTable2.Get(1198127657);
+        onlineRadioButton.Text = StringTable2.GetString(1198127657);
         onlineRadioButton.UseVisualStyleBackColor = true;
 
         lanRadioButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         lanRadioButton.AutoSize = true;
         lanRadioButton.Location = new Point(101, 95);
-        lanRadioButton.Name = StringTable2.Get(1198127676);
+        lanRadioButton.Name = StringTable2.GetString(1198127676);
         lanRadioButton.Size = new Size(46, 17);
         lanRadioButton.TabIndex = 11;
-        lanRadioButton.Text = StringTable2.Get(1198127627);
+        lanRadioButton.Text = StringTable2.GetString(1198127627);
         lanRadioButton.UseVisualStyleBackColor = true;
         lanRadioButton.CheckedChanged += new EventHandler(LanRadioButton_CheckedChanged);
 
         offlineRadioButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         offlineRadioButton.AutoSize = true;
         offlineRadioButton.Location = new Point(153, 95);
-        offlineRadioButton.Name = StringTable2.Get(1198127645);
+        offlineRadioButton.Name = StringTable2.GetString(1198127645);
         offlineRadioButton.Size = new Size(64, 17);
         offlineRadioButton.TabIndex = 12;
-        offlineRadioButton.Text = StringTable2.Get(1198069650);
+        offlineRadioButton.Text = StringTable2.GetString(1198069650);
         offlineRadioButton.UseVisualStyleBackColor = true;
 
         optionLabel.AutoSize = true;
         optionLabel.Location = new Point(-3, 66);
         optionLabel.MinimumSize = new Size(70, 0);
-        optionLabel.Name = StringTable2.Get(1198127847);
+        optionLabel.Name = StringTable2.GetString(1198127847);
         optionLabel.Size = new Size(70, 13);
         optionLabel.TabIndex = 13;
-        optionLabel.Text = StringTable2.Get(1198127866);
+        optionLabel.Text = StringTable2.GetString(1198127866);
         optionLabel.TextAlign = ContentAlignment.MiddleRight;
 
         optionComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         optionComboBox.FormattingEnabled = true;
         optionComboBox.Items.AddRange(new object[]
         {
-            StringTable2.Get(1198127822),
-            StringTable2.Get(1198127811),
-            StringTable2.Get(1198127828)
+            StringTable2.GetString(1198127822),
+            StringTable2.GetString(1198127811),
+            StringTable2.GetString(1198127828)
         });
         optionComboBox.Location = new Point(75, 63);
-        optionComboBox.Name = StringTable2.Get(1198127790);
+        optionComboBox.Name = StringTable2.GetString(1198127790);
         optionComboBox.Size = new Size(85, 21);
         optionComboBox.TabIndex = 14;
 
@@ -219,9 +219,9 @@ public sealed class ProfileForm : Form
         this.Controls.Add(nameTextBox);
         MaximizeBox = false;
         MinimizeBox = false;
-        this.Name = StringTable2.Get(1198127803);
+        this.Name = StringTable2.GetString(1198127803);
         StartPosition = FormStartPosition.CenterScreen;
-        this.Text = StringTable2.Get(1198067485);
+        this.Text = StringTable2.GetString(1198067485);
         TopMost = true;
         Load += new EventHandler(ProfileForm_Load);
         this.ResumeLayout(false);
@@ -234,7 +234,7 @@ public sealed class ProfileForm : Form
         {
             // A stored index outside the three items makes the setter throw; the catch falls back
             // to the first item.
-            optionComboBox.SelectedIndex = AppState.Settings.Read(StringTable2.Get(1198071094), StringTable2.Get(1198127754), 0);
+            optionComboBox.SelectedIndex = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198127754), 0);
         }
         catch
         {
@@ -256,16 +256,16 @@ public sealed class ProfileForm : Form
 
     private void ApplyTranslations()
     {
-        string section = StringTable2.Get(1198095989);
-        nameLabel.Text = AppState.Translations.Read(section, StringTable2.Get(1198127760), nameLabel.Text);
-        detailLabel.Text = AppState.Translations.Read(section, StringTable2.Get(1198127995), detailLabel.Text);
-        okButton.Text = AppState.Translations.Read(section, StringTable2.Get(1198127938), okButton.Text);
-        quitButton.Text = AppState.Translations.Read(section, StringTable2.Get(1198127915), quitButton.Text);
-        this.Text = AppState.Translations.Read(section, StringTable2.Get(1198127923), this.Text);
-        onlineRadioButton.Text = AppState.Translations.Read(section, StringTable2.Get(1198127900), onlineRadioButton.Text);
-        lanRadioButton.Text = AppState.Translations.Read(section, StringTable2.Get(1198128126), lanRadioButton.Text);
-        offlineRadioButton.Text = AppState.Translations.Read(section, StringTable2.Get(1198128095), offlineRadioButton.Text);
-        optionComboBox.Text = AppState.Translations.Read(section, StringTable2.Get(1198128059), optionComboBox.Text);
+        string section = StringTable2.GetString(1198095989);
+        nameLabel.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198127760), nameLabel.Text);
+        detailLabel.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198127995), detailLabel.Text);
+        okButton.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198127938), okButton.Text);
+        quitButton.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198127915), quitButton.Text);
+        this.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198127923), this.Text);
+        onlineRadioButton.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198127900), onlineRadioButton.Text);
+        lanRadioButton.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198128126), lanRadioButton.Text);
+        offlineRadioButton.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198128095), offlineRadioButton.Text);
+        optionComboBox.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198128059), optionComboBox.Text);
     }
 
     private void OkButton_Click(object sender, EventArgs e)
@@ -284,7 +284,7 @@ public sealed class ProfileForm : Form
             bool createdNew;
             // The name is per game, so one instance runs per game; when another process owns it
             // the dialog stays open.
-            UpdateLauncher.SingleInstanceMutex = new Mutex(true, StringTable2.Get(1198128030) + AppState.CurrentGame, out createdNew);
+            UpdateLauncher.SingleInstanceMutex = new Mutex(true, StringTable2.GetString(1198128030) + AppState.CurrentGame, out createdNew);
             if (!createdNew)
             {
                 MessageBox.Show(Messages.AlreadyRunning);
@@ -306,13 +306,13 @@ public sealed class ProfileForm : Form
         if (char.IsNumber(AppState.Nickname[0]))
         {
             AppState.Nickname = AppState.Nickname.Length > 10
-                ? StringTable2.Get(1198064223) + AppState.Nickname.Substring(0, 10)
-                : StringTable2.Get(1198064223) + AppState.Nickname;
+                ? StringTable2.GetString(1198064223) + AppState.Nickname.Substring(0, 10)
+                : StringTable2.GetString(1198064223) + AppState.Nickname;
         }
         // The stored nickname is the underscored, prefixed form, so the next start reads it back
         // unchanged.
-        AppState.Settings.WriteString(StringTable2.Get(1198071094), StringTable2.Get(1198127370), AppState.Nickname);
-        AppState.Settings.WriteInt(StringTable2.Get(1198071094), StringTable2.Get(1198127754), optionComboBox.SelectedIndex);
+        AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198127370), AppState.Nickname);
+        AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198127754), optionComboBox.SelectedIndex);
         try
         {
             AppState.Settings.Save();
@@ -321,13 +321,13 @@ public sealed class ProfileForm : Form
         catch
         {
         }
-        AppState.Notify(StringTable2.Get(1198067485));
+        AppState.Notify(StringTable2.GetString(1198067485));
         AppState.LanMode = lanRadioButton.Checked;
         if (AppState.LanMode)
         {
             // The prefix is prepended each time LAN mode is confirmed, so repeated confirmations
             // stack it.
-            Messages.TitleText = StringTable2.Get(1198126180) + Messages.TitleText;
+            Messages.TitleText = StringTable2.GetString(1198126180) + Messages.TitleText;
         }
         AppState.OfflineMode = offlineRadioButton.Checked;
         AppState.DisplayName = AppState.Nickname;
@@ -374,7 +374,7 @@ public sealed class ProfileForm : Form
     {
         // Re-filters the whole text after every key and moves the caret to the end, since
         // replacement would otherwise reset it.
-        nameTextBox.Text = Regex.Replace(nameTextBox.Text, StringTable2.Get(1198127387), string.Empty);
+        nameTextBox.Text = Regex.Replace(nameTextBox.Text, StringTable2.GetString(1198127387), string.Empty);
         nameTextBox.SelectionStart = nameTextBox.Text.Length;
     }
 }

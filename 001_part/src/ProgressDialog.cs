@@ -54,7 +54,7 @@ public sealed class ProgressDialog : Form
         {
             for (int i = 0; i < sampleLength; i++)
             {
-                int ping = AppState.dql(StringTable2.ux(1198066476));
+                int ping = AppState.dql(StringTable2.GetString(1198066476));
                 if (ping > max)
                 {
                     max = ping;
@@ -137,7 +137,7 @@ public sealed class ProgressDialog : Form
         // 
 
         this.progressBar.Location = new System.Drawing.Point(12, 25);
-        this.progressBar.Name = StringTable2.ux(1198069911);
+        this.progressBar.Name = StringTable2.GetString(1198069911);
         this.progressBar.Size = new System.Drawing.Size(279, 23);
         this.progressBar.TabIndex = 1;
         // 
@@ -149,9 +149,9 @@ public sealed class ProgressDialog : Form
         this.Controls.Add(this.progressBar);
         this.MaximizeBox = false;
         this.MinimizeBox = false;
-        this.Name = StringTable2.ux(1198116289);
+        this.Name = StringTable2.GetString(1198116289);
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-        this.Text = StringTable2.ux(1198116268);
+        this.Text = StringTable2.GetString(1198116268);
         this.TopMost = true;
 
         this.Shown += InitializeComponent;

@@ -61,7 +61,7 @@ public sealed class ReportForm : Form {
 		this.findingsBox.BackColor = Color.White;
 		this.findingsBox.ForeColor = Color.Black;
 		this.findingsBox.Location = new Point(0, 132);
-		this.findingsBox.Name = StringTable2.Get(1198116919);
+		this.findingsBox.Name = StringTable2.GetString(1198116919);
 		this.findingsBox.ReadOnly = true;
 		this.findingsBox.Size = new Size(628, 184);
 		this.findingsBox.TabIndex = 0;
@@ -75,10 +75,10 @@ public sealed class ReportForm : Form {
 		this.findingsLabel.BorderStyle = BorderStyle.FixedSingle;
 		this.findingsLabel.Location = new Point(268, 109);
 		this.findingsLabel.Margin = new Padding(5);
-		this.findingsLabel.Name = StringTable2.Get(1198127157);
+		this.findingsLabel.Name = StringTable2.GetString(1198127157);
 		this.findingsLabel.Size = new Size(74, 15);
 		this.findingsLabel.TabIndex = 1;
-		this.findingsLabel.Text = StringTable2.Get(1198116865);
+		this.findingsLabel.Text = StringTable2.GetString(1198116865);
 		// 
 		// summaryLabel
 		// 
@@ -86,10 +86,10 @@ public sealed class ReportForm : Form {
 		this.summaryLabel.BorderStyle = BorderStyle.FixedSingle;
 		this.summaryLabel.Location = new Point(36, 9);
 		this.summaryLabel.Margin = new Padding(5);
-		this.summaryLabel.Name = StringTable2.Get(1198127183);
+		this.summaryLabel.Name = StringTable2.GetString(1198127183);
 		this.summaryLabel.Size = new Size(40, 15);
 		this.summaryLabel.TabIndex = 2;
-		this.summaryLabel.Text = StringTable2.Get(1198117100);
+		this.summaryLabel.Text = StringTable2.GetString(1198117100);
 		// 
 		// targetLabel
 		// 
@@ -97,10 +97,10 @@ public sealed class ReportForm : Form {
 		this.targetLabel.BorderStyle = BorderStyle.FixedSingle;
 		this.targetLabel.Location = new Point(14, 34);
 		this.targetLabel.Margin = new Padding(5);
-		this.targetLabel.Name = StringTable2.Get(1198127847);
+		this.targetLabel.Name = StringTable2.GetString(1198127847);
 		this.targetLabel.Size = new Size(62, 15);
 		this.targetLabel.TabIndex = 3;
-		this.targetLabel.Text = StringTable2.Get(1198117088);
+		this.targetLabel.Text = StringTable2.GetString(1198117088);
 		// 
 		// locationLabel
 		// 
@@ -108,10 +108,10 @@ public sealed class ReportForm : Form {
 		this.locationLabel.BorderStyle = BorderStyle.FixedSingle;
 		this.locationLabel.Location = new Point(42, 59);
 		this.locationLabel.Margin = new Padding(5);
-		this.locationLabel.Name = StringTable2.Get(1198117104);
+		this.locationLabel.Name = StringTable2.GetString(1198117104);
 		this.locationLabel.Size = new Size(34, 15);
 		this.locationLabel.TabIndex = 4;
-		this.locationLabel.Text = StringTable2.Get(1198117063);
+		this.locationLabel.Text = StringTable2.GetString(1198117063);
 		// 
 		// verdictLabel
 		// 
@@ -119,10 +119,10 @@ public sealed class ReportForm : Form {
 		this.verdictLabel.BorderStyle = BorderStyle.FixedSingle;
 		this.verdictLabel.Location = new Point(34, 84);
 		this.verdictLabel.Margin = new Padding(5);
-		this.verdictLabel.Name = StringTable2.Get(1198117083);
+		this.verdictLabel.Name = StringTable2.GetString(1198117083);
 		this.verdictLabel.Size = new Size(42, 15);
 		this.verdictLabel.TabIndex = 5;
-		this.verdictLabel.Text = StringTable2.Get(1198117038);
+		this.verdictLabel.Text = StringTable2.GetString(1198117038);
 		// 
 		// summaryBox
 		// 
@@ -131,7 +131,7 @@ public sealed class ReportForm : Form {
 		this.summaryBox.BorderStyle = BorderStyle.FixedSingle;
 		this.summaryBox.ForeColor = Color.Black;
 		this.summaryBox.Location = new Point(84, 7);
-		this.summaryBox.Name = StringTable2.Get(1198117052);
+		this.summaryBox.Name = StringTable2.GetString(1198117052);
 		this.summaryBox.ReadOnly = true;
 		this.summaryBox.Size = new Size(532, 20);
 		this.summaryBox.TabIndex = 7;
@@ -143,7 +143,7 @@ public sealed class ReportForm : Form {
 		this.targetBox.BorderStyle = BorderStyle.FixedSingle;
 		this.targetBox.ForeColor = Color.Black;
 		this.targetBox.Location = new Point(84, 32);
-		this.targetBox.Name = StringTable2.Get(1198117006);
+		this.targetBox.Name = StringTable2.GetString(1198117006);
 		this.targetBox.ReadOnly = true;
 		this.targetBox.Size = new Size(532, 20);
 		this.targetBox.TabIndex = 8;
@@ -155,7 +155,7 @@ public sealed class ReportForm : Form {
 		this.locationBox.BorderStyle = BorderStyle.FixedSingle;
 		this.locationBox.ForeColor = Color.Black;
 		this.locationBox.Location = new Point(84, 57);
-		this.locationBox.Name = StringTable2.Get(1198117012);
+		this.locationBox.Name = StringTable2.GetString(1198117012);
 		this.locationBox.ReadOnly = true;
 		this.locationBox.Size = new Size(532, 20);
 		this.locationBox.TabIndex = 9;
@@ -167,7 +167,7 @@ public sealed class ReportForm : Form {
 		this.verdictBox.BorderStyle = BorderStyle.FixedSingle;
 		this.verdictBox.ForeColor = Color.Black;
 		this.verdictBox.Location = new Point(84, 82);
-		this.verdictBox.Name = StringTable2.Get(1198117222);
+		this.verdictBox.Name = StringTable2.GetString(1198117222);
 		this.verdictBox.ReadOnly = true;
 		this.verdictBox.Size = new Size(532, 20);
 		this.verdictBox.TabIndex = 10;
@@ -187,9 +187,9 @@ public sealed class ReportForm : Form {
 		this.Controls.Add(this.summaryLabel);
 		this.Controls.Add(this.findingsLabel);
 		this.Controls.Add(this.findingsBox);
-		this.Name = StringTable2.Get(1198117234);
+		this.Name = StringTable2.GetString(1198117234);
 		this.StartPosition = FormStartPosition.CenterScreen;
-		this.Text = StringTable2.Get(1198117215);
+		this.Text = StringTable2.GetString(1198117215);
 		this.Load += new EventHandler(this.OnFormLoad);
 		this.TextChanged += new EventHandler(this.OnTextChanged);
 		this.Resize += new EventHandler(this.OnResized);

@@ -15,13 +15,13 @@ public sealed class SafePanel : Panel {
 		try {
 			base.OnPaintBackground(e);
 		} catch (Exception ex) {
-			AppState.LogException(ex, new string[] { StringTable2.Get(1198019497), this.Width.ToString(), this.Height.ToString() });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198019497), this.Width.ToString(), this.Height.ToString() });
 			try {
 				this.DoubleBuffered = false;
 				this.BackColor = Color.FromArgb(255, this.BackColor);
 				base.OnPaintBackground(e);
 			} catch (Exception inner) {
-				AppState.LogException(inner, new string[] { StringTable2.Get(1198019518), this.Width.ToString(), this.Height.ToString() });
+				AppState.LogException(inner, new string[] { StringTable2.GetString(1198019518), this.Width.ToString(), this.Height.ToString() });
 				Form msgbox = new Form();
 				msgbox.TopMost = true;
 				using (msgbox) {
@@ -39,13 +39,13 @@ public sealed class SafePanel : Panel {
 		try {
 			base.WndProc(ref m);
 		} catch (Win32Exception ex) {
-			AppState.LogException(ex, new string[] { StringTable2.Get(1198019470) });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198019470) });
 			try {
 				this.DoubleBuffered = false;
 				this.BackColor = Color.FromArgb(255, this.BackColor);
 				base.WndProc(ref m);
 			} catch (Win32Exception inner) {
-				AppState.LogException(inner, new string[] { StringTable2.Get(1198019482), this.Width.ToString(), this.Height.ToString() });
+				AppState.LogException(inner, new string[] { StringTable2.GetString(1198019482), this.Width.ToString(), this.Height.ToString() });
 				Form msgbox = new Form();
 				msgbox.TopMost = true;
 				using (msgbox) {

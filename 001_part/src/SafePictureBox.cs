@@ -15,13 +15,13 @@ public sealed class SafePictureBox : PictureBox {
 		try {
 			base.OnPaintBackground(e);
 		} catch (Exception ex) {
-			AppState.LogException(ex, new string[] { StringTable2.Get(1198017633), this.Width.ToString(), this.Height.ToString() });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198017633), this.Width.ToString(), this.Height.ToString() });
 			try {
 				this.DoubleBuffered = false;
 				this.BackColor = Color.FromArgb(255, this.BackColor);
 				base.OnPaintBackground(e);
 			} catch (Exception inner) {
-				AppState.LogException(inner, new string[] { StringTable2.Get(1198017613), this.Width.ToString(), this.Height.ToString() });
+				AppState.LogException(inner, new string[] { StringTable2.GetString(1198017613), this.Width.ToString(), this.Height.ToString() });
 				Form msgbox = new Form();
 				msgbox.TopMost = true;
 				using (msgbox) {
@@ -39,20 +39,20 @@ public sealed class SafePictureBox : PictureBox {
 		try {
 			base.OnPaint(e);
 		} catch (Exception ex) {
-			AppState.LogException(ex, new string[] { StringTable2.Get(1198017624) });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198017624) });
 		}
 	}
 	protected override void WndProc(ref Message m) {
 		try {
 			base.WndProc(ref m);
 		} catch (Win32Exception ex) {
-			AppState.LogException(ex, new string[] { StringTable2.Get(1198017578) });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198017578) });
 			try {
 				this.DoubleBuffered = false;
 				this.BackColor = Color.FromArgb(255, this.BackColor);
 				base.WndProc(ref m);
 			} catch (Win32Exception inner) {
-				AppState.LogException(inner, new string[] { StringTable2.Get(1198017549), this.Width.ToString(), this.Height.ToString() });
+				AppState.LogException(inner, new string[] { StringTable2.GetString(1198017549), this.Width.ToString(), this.Height.ToString() });
 				Form msgbox = new Form();
 				msgbox.TopMost = true;
 				using (msgbox) {

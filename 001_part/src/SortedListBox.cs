@@ -23,7 +23,7 @@ public sealed class SortedListBox : ListBox {
 				this.BackColor = Color.FromArgb(255, this.BackColor);
 				base.OnPaintBackground(e);
 			} catch (Exception ex) {
-				AppState.LogException(ex, new string[] { StringTable2.Get(1198019337), this.Width.ToString(), this.Height.ToString() });
+				AppState.LogException(ex, new string[] { StringTable2.GetString(1198019337), this.Width.ToString(), this.Height.ToString() });
 				Form msgbox = new Form();
 				msgbox.TopMost = true;
 				using (msgbox) {
@@ -50,7 +50,7 @@ public sealed class SortedListBox : ListBox {
 				OnDrawItem(new DrawItemEventArgs(e.Graphics, this.Font, bounds, i, state, this.ForeColor, this.BackColor));
 			}
 		} catch (AccessViolationException ex) {
-			AppState.LogException(ex, new string[] { StringTable2.Get(1198019355), this.Width.ToString(), this.Height.ToString() });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198019355), this.Width.ToString(), this.Height.ToString() });
 			Form msgbox = new Form();
 			msgbox.TopMost = true;
 			using (msgbox) {
@@ -59,7 +59,7 @@ public sealed class SortedListBox : ListBox {
 			AppState.RestartRequested = true;
 			Application.Restart();
 		} catch (Exception ex) {
-			AppState.LogException(ex, new string[] { StringTable2.Get(1198019563), this.Width.ToString(), this.Height.ToString() });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198019563), this.Width.ToString(), this.Height.ToString() });
 		}
 	}
 	/// <summary>
@@ -71,18 +71,18 @@ public sealed class SortedListBox : ListBox {
 		bool inserted = false;
 		try {
 			string text = item.ToString().ToLower();
-			if(text.StartsWith(StringTable2.Get(1198066524))) {
+			if(text.StartsWith(StringTable2.GetString(1198066524))) {
 				Items.Insert(0, item);
 				inserted = true;
 			} else {
 				for(int i = 0; i < Items.Count; i++) {
 					string current = Items[i].ToString().ToLower();
-					if(current.StartsWith(StringTable2.Get(1198066524))) {
+					if(current.StartsWith(StringTable2.GetString(1198066524))) {
 						continue;
 					}
 					// A second-prefix item goes before the first item that is not pinned to the
 					// top.
-					if(text.StartsWith(StringTable2.Get(1198067229))) {
+					if(text.StartsWith(StringTable2.GetString(1198067229))) {
 						Items.Insert(i, item);
 						inserted = true;
 						break;
@@ -116,13 +116,13 @@ public sealed class SortedListBox : ListBox {
 		try {
 			base.WndProc(ref m);
 		} catch (Win32Exception ex) {
-			AppState.LogException(ex, new string[] { StringTable2.Get(1198019578) });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198019578) });
 			try {
 				this.DoubleBuffered = false;
 				this.BackColor = Color.FromArgb(255, this.BackColor);
 				base.WndProc(ref m);
 			} catch (Win32Exception inner) {
-				AppState.LogException(inner, new string[] { StringTable2.Get(1198019520), this.Width.ToString(), this.Height.ToString() });
+				AppState.LogException(inner, new string[] { StringTable2.GetString(1198019520), this.Width.ToString(), this.Height.ToString() });
 				Form msgbox = new Form();
 				msgbox.TopMost = true;
 				using (msgbox) {

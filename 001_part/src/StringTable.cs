@@ -5,7 +5,7 @@ public static partial class StringTable
     private static Hashtable tables;
 
     /// <summary>
-    /// Returns null for a null key, a key matching the StringTable2.ux(1198066368) value, an
+    /// Returns null for a null key, a key matching the StringTable2.GetString(1198066368) value, an
     /// unknown section, or a missing key.
     /// </summary>
     public static string LoadTable(string section, string key)
@@ -16,7 +16,7 @@ public static partial class StringTable
             dho();
         }
 
-        if (key == null || key == StringTable2.ux(1198066368))
+        if (key == null || key == StringTable2.GetString(1198066368))
         {
             return null;
         }

@@ -40,8 +40,8 @@ public sealed partial class UpdateForm : Form
 	{
 	    downloadThread = new System.Threading.Thread(RunUpdate);
 	    downloadThread.IsBackground = true;
-        downloadThread.CurrentCulture = new CultureInfo(StringTable2.ux(1198073824));
-        downloadThread.CurrentUICulture = new CultureInfo(StringTable2.ux(1198073824));
+        downloadThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+        downloadThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
 	    downloadThread.Start();
 	}
 	/// <summary>
@@ -226,7 +226,7 @@ public sealed partial class UpdateForm : Form
 		foreach (string mirror in url)
 		{
 			WebRequest webRequest = WebRequest.Create(mirror + fileName);
-            webRequest.Method = StringTable2.ux(1198017734);
+            webRequest.Method = StringTable2.GetString(1198017734);
 			webRequest.Proxy = null;
 			webRequest.Timeout = 7000;
 			try {
@@ -235,12 +235,12 @@ public sealed partial class UpdateForm : Form
 					if (webResponse.StatusCode == HttpStatusCode.OK)
 					{
 						int length = 0;
-					    int.TryParse(webResponse.Headers.Get(StringTable2.ux(1198017755)), out length);
+					    int.TryParse(webResponse.Headers.Get(StringTable2.GetString(1198017755)), out length);
 					    if (directory.Length > 0)
 					    {
 					        directory = directory + System.IO.Path.DirectorySeparatorChar;
 					    }
-						if (targets.Contains(StringTable2.ux(1198017702)))
+						if (targets.Contains(StringTable2.GetString(1198017702)))
 						{
 							if (AppState.np) {
                                 pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mw + directory, fileName, isZip, length));
@@ -257,7 +257,7 @@ public sealed partial class UpdateForm : Form
 						}
 						else 
 						{
-							if (targets.Contains(AppState.lz + StringTable2.ux(1198071847)))
+							if (targets.Contains(AppState.lz + StringTable2.GetString(1198071847)))
 							{
 								if (AppState.np) {
                                     pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mw + directory, fileName, isZip, length));
@@ -271,7 +271,7 @@ public sealed partial class UpdateForm : Form
                                     pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mw + directory, fileName, isZip, length));
                                 }
 							}
-							if (targets.Contains(AppState.ma + StringTable2.ux(1198071847)))
+							if (targets.Contains(AppState.ma + StringTable2.GetString(1198071847)))
 							{
 								if (AppState.nq) {
                                     pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mx + directory, fileName, isZip, length));
@@ -287,7 +287,7 @@ public sealed partial class UpdateForm : Form
                                     pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mx + directory, fileName, isZip, length));
                                 }
                             }
-							if (targets.Contains(AppState.na + StringTable2.ux(1198071847)))
+							if (targets.Contains(AppState.na + StringTable2.GetString(1198071847)))
 							{
 								if (AppState.pn) {
                                     pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.nb + directory, fileName, isZip, length));
@@ -371,7 +371,7 @@ public sealed partial class UpdateForm : Form
 			catch (Exception e0)
 			{
 			    string[] logInfo = new string[1];
-			    logInfo[0] = StringTable2.ux(1198017720);
+			    logInfo[0] = StringTable2.GetString(1198017720);
 			    AppState.sp(e0, logInfo);
 				System.Windows.Forms.MessageBox.Show(e0.Message, Messages.bpm);
 			    if (this.IsHandleCreated)
@@ -465,15 +465,15 @@ public sealed partial class UpdateForm : Form
         {
             try
             {
-                if (File.Exists(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.ux(1198115223)))
+                if (File.Exists(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)))
                 {
                     try
                     {
-                        File.Delete(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.ux(1198115223));
+                        File.Delete(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
                     }
                     catch { }
                 }
-                File.Move(Application.ExecutablePath, AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.ux(1198115223));
+                File.Move(Application.ExecutablePath, AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
                 File.Move(AppState.rk + Messages.buw, Application.ExecutablePath);
             }
             catch { }
@@ -486,14 +486,14 @@ public sealed partial class UpdateForm : Form
 	{
 		try
 		{
-			string titleText = Messages.bwf + StringTable2.ux(1198096043);
-			titleText += (Convert.ToDouble(e.BytesReceived) / 1024.0 / 1024.0).ToString(StringTable2.ux(1198069790));
-			titleText += StringTable2.ux(1198069779);
-			titleText += (Convert.ToDouble(e.TotalBytesToReceive) / 1024.0 / 1024.0).ToString(StringTable2.ux(1198069790));
-			titleText += StringTable2.ux(1198069990);
-			titleText += StringTable2.ux(1198070011) + e.ProgressPercentage.ToString() + StringTable2.ux(1198070003);
-			titleText += (Convert.ToDouble(e.BytesReceived) / 1024.0 / stopwatch.Elapsed.TotalSeconds).ToString(StringTable2.ux(1198071444)) + StringTable2.ux(1198017668);
-			titleText += StringTable2.ux(1198070011) + currentFileName + StringTable2.ux(1198067825);
+			string titleText = Messages.bwf + StringTable2.GetString(1198096043);
+			titleText += (Convert.ToDouble(e.BytesReceived) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
+			titleText += StringTable2.GetString(1198069779);
+			titleText += (Convert.ToDouble(e.TotalBytesToReceive) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
+			titleText += StringTable2.GetString(1198069990);
+			titleText += StringTable2.GetString(1198070011) + e.ProgressPercentage.ToString() + StringTable2.GetString(1198070003);
+			titleText += (Convert.ToDouble(e.BytesReceived) / 1024.0 / stopwatch.Elapsed.TotalSeconds).ToString(StringTable2.GetString(1198071444)) + StringTable2.GetString(1198017668);
+			titleText += StringTable2.GetString(1198070011) + currentFileName + StringTable2.GetString(1198067825);
 			if (fileLabel.Text != titleText)
 			{
                 fileLabel.Text = titleText;
@@ -506,12 +506,12 @@ public sealed partial class UpdateForm : Form
 			{
 				int totalProgress = Convert.ToInt32(e.BytesReceived) + completedSize;
 				int totalPercent = Convert.ToInt32(Convert.ToDouble(totalProgress) / totalSize * 100.0);
-				string titleText0 = Messages.bwg + StringTable2.ux(1198096043);
-				titleText0 += (Convert.ToDouble(totalProgress) / 1024.0 / 1024.0).ToString(StringTable2.ux(1198069790));
-				titleText0 += StringTable2.ux(1198069779);
-				titleText0 += (Convert.ToDouble(totalSize) / 1024.0 / 1024.0).ToString(StringTable2.ux(1198069790));
-				titleText0 += StringTable2.ux(1198069990);
-				titleText0 += StringTable2.ux(1198070011) + totalPercent.ToString() + StringTable2.ux(1198017691);
+				string titleText0 = Messages.bwg + StringTable2.GetString(1198096043);
+				titleText0 += (Convert.ToDouble(totalProgress) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
+				titleText0 += StringTable2.GetString(1198069779);
+				titleText0 += (Convert.ToDouble(totalSize) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
+				titleText0 += StringTable2.GetString(1198069990);
+				titleText0 += StringTable2.GetString(1198070011) + totalPercent.ToString() + StringTable2.GetString(1198017691);
 				if (totalPercent <= 100)
 				{
 					if (totalProgressBar.Value != totalPercent)
@@ -528,7 +528,7 @@ public sealed partial class UpdateForm : Form
 		catch (Exception e0)
 		{
 		    string[] logInfo = new string[1];
-		    logInfo[0] = StringTable2.ux(1198069979);
+		    logInfo[0] = StringTable2.GetString(1198069979);
 		    AppState.sp(e0, logInfo);
 		}
 	}
@@ -573,7 +573,7 @@ public sealed partial class UpdateForm : Form
 		// 
         totalProgressBar.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         totalProgressBar.Location = new System.Drawing.Point(12, 92);
-        totalProgressBar.Name = StringTable2.ux(1198017682);
+        totalProgressBar.Name = StringTable2.GetString(1198017682);
         totalProgressBar.Size = new System.Drawing.Size(450, 23);
         totalProgressBar.TabIndex = 0;
 		// 
@@ -581,7 +581,7 @@ public sealed partial class UpdateForm : Form
 		// 
         fileProgressBar.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         fileProgressBar.Location = new System.Drawing.Point(12, 35);
-        fileProgressBar.Name = StringTable2.ux(1198017915);
+        fileProgressBar.Name = StringTable2.GetString(1198017915);
         fileProgressBar.Size = new System.Drawing.Size(450, 23);
         fileProgressBar.TabIndex = 1;
 		// 
@@ -590,20 +590,20 @@ public sealed partial class UpdateForm : Form
         totalLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         totalLabel.AutoSize = true;
         totalLabel.Location = new System.Drawing.Point(12, 72);
-        totalLabel.Name = StringTable2.ux(1198017857);
+        totalLabel.Name = StringTable2.GetString(1198017857);
         totalLabel.Size = new System.Drawing.Size(78, 13);
         totalLabel.TabIndex = 2;
-        totalLabel.Text = StringTable2.ux(1198024465);
+        totalLabel.Text = StringTable2.GetString(1198024465);
 		// 
 		// fileLabel
 		// 
         fileLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         fileLabel.AutoSize = true;
         fileLabel.Location = new System.Drawing.Point(12, 15);
-        fileLabel.Name = StringTable2.ux(1198017832);
+        fileLabel.Name = StringTable2.GetString(1198017832);
         fileLabel.Size = new System.Drawing.Size(63, 13);
         fileLabel.TabIndex = 3;
-        fileLabel.Text = StringTable2.ux(1198017840);
+        fileLabel.Text = StringTable2.GetString(1198017840);
         // 
         // UpdateForm
         // 
@@ -615,9 +615,9 @@ public sealed partial class UpdateForm : Form
         Controls.Add(fileProgressBar);
         Controls.Add(totalProgressBar);
         MaximizeBox = false;
-        Name = StringTable2.ux(1198017820);
+        Name = StringTable2.GetString(1198017820);
         StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-        Text = StringTable2.ux(1198024703);
+        Text = StringTable2.GetString(1198024703);
         FormClosing += UpdateForm_FormClosing;
         Load += UpdateForm_Load;
         ResumeLayout(false);
@@ -704,7 +704,7 @@ public sealed partial class UpdateForm : Form
             path = split[2];
             checksum = split[3];
             mirrors = new System.Collections.Generic.List<string>(split[4].Split(';'));
-            isRequired = split[5] == StringTable2.ux(1198094539) ? true : false;
+            isRequired = split[5] == StringTable2.GetString(1198094539) ? true : false;
             extraFiles = new System.Collections.Generic.List<string>();
             for (int i = 6; i < split.Length; i++)
             {

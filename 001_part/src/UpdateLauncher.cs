@@ -50,30 +50,30 @@ internal static class UpdateLauncher
             File.WriteAllBytes(AppState.rk + Messages.bvx, Resources2.GetBytesResource5());
         }
         catch { }
-        AppState.qj = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.dsu, Encoding.Default);
+        AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
 
         ProcessStartInfo arr;
 
         try
         {
-            AppState.qj.dsq();
+            AppState.Settings.Save();
             // Writing and deleting a probe file checks write access to the program folder together
             // with the save of the settings file just before it. On any failure the program
             // restarts itself with the shell verb and the same arguments, and this instance exits.
-            File.WriteAllText(AppState.rk + Messages.bwb, StringTable2.ux(1198115124));
+            File.WriteAllText(AppState.rk + Messages.bwb, StringTable2.GetString(1198115124));
             File.Delete(AppState.rk + Messages.bwb);
         }
         catch (Exception ex)
         {
-            MessageBox.Show(ex.Message + Environment.NewLine + StringTable2.ux(1198115081), StringTable2.ux(1198096087));
+            MessageBox.Show(ex.Message + Environment.NewLine + StringTable2.GetString(1198115081), StringTable2.GetString(1198096087));
 
             arr = new ProcessStartInfo();
             arr.UseShellExecute = true;
             arr.WorkingDirectory = Path.GetDirectoryName(Application.ExecutablePath);
             arr.FileName = Application.ExecutablePath;
             if (args != null && args.Length > 0)
-                arr.Arguments = String.Join(StringTable2.ux(1198096043), args);
-            arr.Verb = StringTable2.ux(1198115203);
+                arr.Arguments = String.Join(StringTable2.GetString(1198096043), args);
+            arr.Verb = StringTable2.GetString(1198115203);
 
             try
             {
@@ -87,20 +87,20 @@ internal static class UpdateLauncher
         }
 
         // Runs before the self-update check, so old folders and files are already moved when the
-        // new build starts. It may replace AppState.qj if an old settings file is found.
+        // new build starts. It may replace AppState.Settings if an old settings file is found.
         MoveLegacyFiles();
 
         if (File.Exists(AppState.rk + Messages.buw))
         {
             try
             {
-                if (File.Exists(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.ux(1198115223)))
+                if (File.Exists(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)))
                 {
                     try
                     {
                         // A backup left from an earlier swap would make File.Move throw, so it is
                         // cleared first; a failure is reported and the move is still tried.
-                        File.Delete(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.ux(1198115223));
+                        File.Delete(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
                     }
                     catch (Exception ex)
                     {
@@ -111,7 +111,7 @@ internal static class UpdateLauncher
                 // renamed, so it is moved aside to the backup name, the downloaded file takes its
                 // place, and the new build is started with the skip-update argument. This instance
                 // always returns afterwards, even on failure.
-                File.Move(Application.ExecutablePath, AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.ux(1198115223));
+                File.Move(Application.ExecutablePath, AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
                 File.Move(AppState.rk + Messages.buw, Application.ExecutablePath);
                 Process.Start(Application.ExecutablePath, Messages.buz);
             }
@@ -124,11 +124,11 @@ internal static class UpdateLauncher
 
         // After a swap the old process may still hold the renamed executable, so deletion is
         // retried up to 20 times, 100 ms apart, giving up silently after about 2 seconds.
-        for (int n = 0; n < 20 && File.Exists(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.ux(1198115223)); n++)
+        for (int n = 0; n < 20 && File.Exists(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)); n++)
         {
             try
             {
-                File.Delete(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.ux(1198115223));
+                File.Delete(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
             }
             catch { }
             Thread.Sleep(100);
@@ -136,7 +136,7 @@ internal static class UpdateLauncher
 
         string str1;
 
-        AppState.pd = (str1 = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198115432), String.Empty)).Length > 0;
+        AppState.pd = (str1 = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115432), String.Empty)).Length > 0;
 
         if (AppState.pd)
         {
@@ -148,24 +148,24 @@ internal static class UpdateLauncher
             // prefixes; anything else stops startup with a message.
             if (str1.Length < 3 || (!str1.StartsWith(AppState.lz) && !str1.StartsWith(AppState.na) && !str1.StartsWith(AppState.ma)))
             {
-                MessageBox.Show(StringTable2.ux(1198115447), StringTable2.ux(1198096087));
+                MessageBox.Show(StringTable2.GetString(1198115447), StringTable2.GetString(1198096087));
                 return;
             }
 
             // Truncated to at most 8 characters, e.g. a 12-character value keeps its first 8.
             AppState.ls = str1.Length > 8 ? str1.Substring(0, 8) : str1;
-            AppState.my = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198115548), AppState.ls);
-            AppState.po = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198115499), false);
+            AppState.my = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115548), AppState.ls);
+            AppState.po = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115499), false);
         }
         else
         {
             // Without an explicit setting, the game is detected from files in the program folder.
             // The check for ma comes first, na needs both files, and lz is the fallback.
-            if (File.Exists(AppState.rk + StringTable2.ux(1198115461)))
+            if (File.Exists(AppState.rk + StringTable2.GetString(1198115461)))
                 AppState.ls = AppState.ma;
             else
             {
-                if (File.Exists(AppState.rk + StringTable2.ux(1198115477)) && File.Exists(AppState.rk + StringTable2.ux(1198115684)))
+                if (File.Exists(AppState.rk + StringTable2.GetString(1198115477)) && File.Exists(AppState.rk + StringTable2.GetString(1198115684)))
                     AppState.ls = AppState.na;
                 else
                     AppState.ls = AppState.lz;
@@ -176,31 +176,31 @@ internal static class UpdateLauncher
         // ignored because the value is kept in memory anyway.
         if (AppState.ls == AppState.lz)
         {
-            AppState.qj.dsy(StringTable2.ux(1198071094), StringTable2.ux(1198115697), AppState.rk);
+            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198115697), AppState.rk);
 
             try
             {
-                AppState.qj.dsq();
+                AppState.Settings.Save();
             }
             catch { }
         }
         else if (AppState.ls == AppState.ma)
         {
-            AppState.qj.dsy(StringTable2.ux(1198071094), StringTable2.ux(1198115650), AppState.rk);
+            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198115650), AppState.rk);
 
             try
             {
-                AppState.qj.dsq();
+                AppState.Settings.Save();
             }
             catch { }
         }
         else if (AppState.ls == AppState.na)
         {
-            AppState.qj.dsy(StringTable2.ux(1198071094), StringTable2.ux(1198115627), AppState.rk);
+            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198115627), AppState.rk);
 
             try
             {
-                AppState.qj.dsq();
+                AppState.Settings.Save();
             }
             catch { }
         }
@@ -210,19 +210,19 @@ internal static class UpdateLauncher
         AppState.ss(AppState.ls);
 
         // An install path counts as set only when it is non-empty; LoadGameData uses these flags.
-        AppState.mw = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198115697), String.Empty);
+        AppState.mw = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115697), String.Empty);
         AppState.np = AppState.mw.Length > 0;
 
-        AppState.mx = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198115650), String.Empty);
+        AppState.mx = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115650), String.Empty);
         AppState.nq = AppState.mx.Length > 0;
 
-        AppState.nb = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198115627), String.Empty);
+        AppState.nb = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115627), String.Empty);
         AppState.pn = AppState.nb.Length > 0;
 
         DetectLanguage();
 
         // For lz the listed file must exist in the program folder, otherwise startup stops.
-        if (AppState.ls == AppState.lz && !File.Exists(AppState.rk + StringTable2.ux(1198115633)))
+        if (AppState.ls == AppState.lz && !File.Exists(AppState.rk + StringTable2.GetString(1198115633)))
         {
             MessageBox.Show(Messages.bql, Messages.bpm);
             return;
@@ -230,13 +230,13 @@ internal static class UpdateLauncher
 
         if (AppState.ls.StartsWith(AppState.ma))
         {
-            IniFile iniFile = new IniFile(AppState.rk + StringTable2.ux(1198115586), false, ConfigFileFormat.dsu, Encoding.Default);
+            IniFile iniFile = new IniFile(AppState.rk + StringTable2.GetString(1198115586), false, ConfigFileFormat.Standard, Encoding.Default);
 
             // For ma an empty value in that key of the game's own settings file stops startup. The
             // user may open the given target first, but the program exits either way.
-            if (iniFile.cwq(StringTable2.ux(1198115820), StringTable2.ux(1198095478), String.Empty) == String.Empty)
+            if (iniFile.GetValue(StringTable2.GetString(1198115820), StringTable2.GetString(1198095478), String.Empty) == String.Empty)
             {
-                if (MessageBox.Show(Messages.brj + StringTable2.ux(1198096043) + Messages.brk + Environment.NewLine + Messages.brl, Messages.bpm, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                if (MessageBox.Show(Messages.brj + StringTable2.GetString(1198096043) + Messages.brk + Environment.NewLine + Messages.brl, Messages.bpm, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     try
                     {
@@ -340,7 +340,7 @@ internal static class UpdateLauncher
         // The language is picked only once. The culture's neutral part, e.g. "de" from "de-DE", is
         // mapped to a language file name, and the result is saved so later starts keep it even if
         // the culture changes.
-        if (AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198126454), String.Empty) == String.Empty)
+        if (AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), String.Empty) == String.Empty)
         {
             string str1 = String.Empty;
 
@@ -352,44 +352,44 @@ internal static class UpdateLauncher
 
             string str2 = String.Empty;
 
-            if (str1 == StringTable2.ux(1198115808))
-                str2 = StringTable2.ux(1198115768);
-            else if (str1 == StringTable2.ux(1198115835))
-                str2 = StringTable2.ux(1198115726);
-            else if (str1 == StringTable2.ux(1198115826))
-                str2 = StringTable2.ux(1198115740);
-            else if (str1 == StringTable2.ux(1198115781))
-                str2 = StringTable2.ux(1198115730);
-            else if (str1 == StringTable2.ux(1198115804))
-                str2 = StringTable2.ux(1198113889);
-            else if (str1 == StringTable2.ux(1198115799))
-                str2 = StringTable2.ux(1198113910);
-            else if (str1 == StringTable2.ux(1198115758))
-                str2 = StringTable2.ux(1198113866);
-            else if (str1 == StringTable2.ux(1198115745))
-                str2 = StringTable2.ux(1198113886);
+            if (str1 == StringTable2.GetString(1198115808))
+                str2 = StringTable2.GetString(1198115768);
+            else if (str1 == StringTable2.GetString(1198115835))
+                str2 = StringTable2.GetString(1198115726);
+            else if (str1 == StringTable2.GetString(1198115826))
+                str2 = StringTable2.GetString(1198115740);
+            else if (str1 == StringTable2.GetString(1198115781))
+                str2 = StringTable2.GetString(1198115730);
+            else if (str1 == StringTable2.GetString(1198115804))
+                str2 = StringTable2.GetString(1198113889);
+            else if (str1 == StringTable2.GetString(1198115799))
+                str2 = StringTable2.GetString(1198113910);
+            else if (str1 == StringTable2.GetString(1198115758))
+                str2 = StringTable2.GetString(1198113866);
+            else if (str1 == StringTable2.GetString(1198115745))
+                str2 = StringTable2.GetString(1198113886);
 
             // Cultures with no mapping fall back to the default language file.
             if (str2 == String.Empty)
             {
-                str2 = StringTable2.ux(1198126407);
+                str2 = StringTable2.GetString(1198126407);
             }
 
-            AppState.qj.dsy(StringTable2.ux(1198071094), StringTable2.ux(1198126454), str2);
+            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), str2);
 
             try
             {
-                AppState.qj.dsq();
+                AppState.Settings.Save();
             }
             catch { }
         }
 
-        AppState.lr = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198126454), StringTable2.ux(1198126407));
+        AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
 
         // Loads the language text file from the language subfolder. This must run before any
         // message in Messages is shown, which is why DetectLanguage comes before the checks that
         // display them.
-        Messages.bxs(AppState.rk + Path.Combine(Messages.bua, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.ux(1198066686));
+        Messages.bxs(AppState.rk + Path.Combine(Messages.bua, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
     }
 
     /// <summary>
@@ -401,7 +401,7 @@ internal static class UpdateLauncher
         {
             // Flag is true when the registry key is missing or cannot be read; it decides whether
             // the font install is tried.
-            AppState.ns = Registry.CurrentUser.OpenSubKey(StringTable2.ux(1198113837)) == null;
+            AppState.ns = Registry.CurrentUser.OpenSubKey(StringTable2.GetString(1198113837)) == null;
         }
         catch
         {
@@ -409,87 +409,87 @@ internal static class UpdateLauncher
         }
 
         AppState.oi = true;
-        AppState.ob = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198096064), true);
-        AppState.of = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067348), true);
-        AppState.ny = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067563), true);
-        AppState.od = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067580), true);
-        AppState.oc = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067532), true);
-        AppState.nw = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067545), true);
-        AppState.oe = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198096087), true);
-        AppState.nx = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067501), true);
-        AppState.nv = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067494), false);
-        AppState.oh = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067515), true);
-        AppState.oa = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067464), true);
-        AppState.nt = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067485), true);
-        AppState.nz = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067473), false);
-        AppState.og = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067690), true);
-        AppState.nu = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198067704), true);
+        AppState.ob = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198096064), true);
+        AppState.of = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067348), true);
+        AppState.ny = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067563), true);
+        AppState.od = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067580), true);
+        AppState.oc = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067532), true);
+        AppState.nw = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067545), true);
+        AppState.oe = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198096087), true);
+        AppState.nx = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067501), true);
+        AppState.nv = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067494), false);
+        AppState.oh = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067515), true);
+        AppState.oa = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067464), true);
+        AppState.nt = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067485), true);
+        AppState.nz = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067473), false);
+        AppState.og = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067690), true);
+        AppState.nu = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067704), true);
 
-        AppState.mr = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113804), StringTable2.ux(1198067841));
-        AppState.ms = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113815), StringTable2.ux(1198114042));
-        AppState.nc = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113994), StringTable2.ux(1198113966));
+        AppState.mr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113804), StringTable2.GetString(1198067841));
+        AppState.ms = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113815), StringTable2.GetString(1198114042));
+        AppState.nc = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113994), StringTable2.GetString(1198113966));
         // Clamped to 3..999, e.g. 1500 becomes 999 and 0 becomes 3. The default is 300.
-        AppState.px = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113979), 300);
+        AppState.px = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113979), 300);
         if (AppState.px > 999)
             AppState.px = 999;
         if (AppState.px < 3)
             AppState.px = 3;
 
-        WindowManager.MaxWindows = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113949), 4);
+        WindowManager.MaxWindows = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113949), 4);
         // Values outside 0..100 reset to 4, unlike the value above, which is clamped.
         if (WindowManager.MaxWindows < 0 || WindowManager.MaxWindows > 100)
             WindowManager.MaxWindows = 4;
 
-        AppState.ok = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114146), false);
+        AppState.ok = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114146), false);
 
-        AppState.oj = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114120), true);
-        AppState.ol = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114089), false);
-        AppState.om = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114103), true);
-        AppState.oo = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114077), true);
+        AppState.oj = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114120), true);
+        AppState.ol = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114089), false);
+        AppState.om = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114103), true);
+        AppState.oo = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114077), true);
         AppState.os = true;
-        AppState.ot = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198068840), false);
+        AppState.ot = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068840), false);
 
-        AppState.ow = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114286), true);
-        AppState.oz = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114292), true);
+        AppState.ow = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114286), true);
+        AppState.oz = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114292), true);
 
-        AppState.nr = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114269), false);
+        AppState.nr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114269), false);
 
         // Runs only when this setting is enabled; it must come after reading the flag.
         if (AppState.nr)
             Encoder.hx();
 
-        AppState.op = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114213), true);
+        AppState.op = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114213), true);
 
-        AppState.mb = AppState.qj.cwq(StringTable2.ux(1198113849), StringTable2.ux(1198114231), StringTable2.ux(1198114182));
+        AppState.mb = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198114231), StringTable2.GetString(1198114182));
 
-        AppState.pe = AppState.qj.cwq(StringTable2.ux(1198114403), StringTable2.ux(1198114381), false);
-        AppState.pf = AppState.qj.cwq(StringTable2.ux(1198114403), StringTable2.ux(1198114375), false);
-        AppState.pg = AppState.qj.cwq(StringTable2.ux(1198114403), StringTable2.ux(1198114385), false);
-        AppState.ph = AppState.qj.cwq(StringTable2.ux(1198114403), StringTable2.ux(1198114336), true);
-        AppState.pi = AppState.qj.cwq(StringTable2.ux(1198114403), StringTable2.ux(1198114319), false);
-        AppState.pj = AppState.qj.cwq(StringTable2.ux(1198114403), StringTable2.ux(1198114335), false);
+        AppState.pe = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114381), false);
+        AppState.pf = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114375), false);
+        AppState.pg = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114385), false);
+        AppState.ph = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114336), true);
+        AppState.pi = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114319), false);
+        AppState.pj = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114335), false);
 
-        AppState.pr = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198071047), false);
-        AppState.pt = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114542), false);
-        AppState.pl = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114559), false);
-        AppState.pm = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114501), true);
+        AppState.pr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198071047), false);
+        AppState.pt = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114542), false);
+        AppState.pl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114559), false);
+        AppState.pm = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114501), true);
 
-        AppState.mz = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114472), AppState.rk +
+        AppState.mz = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114472), AppState.rk +
             Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar + Messages.bvs);
         // The fixed suffix is appended to both the stored value and the default.
-        AppState.ng = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114482), StringTable2.ux(1198114452)) +
-            StringTable2.ux(1198114686);
-        AppState.nh = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114572), StringTable2.ux(1198114581));
-        AppState.ni = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114801), StringTable2.ux(1198114782));
-        AppState.nj = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198114751), StringTable2.ux(1198114698));
-        AppState.nk = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198112865), StringTable2.ux(1198112837));
-        AppState.nl = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198112810), StringTable2.ux(1198112782));
-        AppState.nm = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113015), StringTable2.ux(1198112990));
-        AppState.nn = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198112944), StringTable2.ux(1198112921));
-        AppState.mc = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113138), StringTable2.ux(1198063641));
-        string k=AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113089), StringTable2.ux(1198113065));
-        string str1 = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113087), StringTable2.ux(1198113024));
-        AppState.qg = AppState.qj.cwq(StringTable2.ux(1198071094), StringTable2.ux(1198113041), 190);
+        AppState.ng = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114482), StringTable2.GetString(1198114452)) +
+            StringTable2.GetString(1198114686);
+        AppState.nh = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114572), StringTable2.GetString(1198114581));
+        AppState.ni = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114801), StringTable2.GetString(1198114782));
+        AppState.nj = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114751), StringTable2.GetString(1198114698));
+        AppState.nk = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112865), StringTable2.GetString(1198112837));
+        AppState.nl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112810), StringTable2.GetString(1198112782));
+        AppState.nm = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113015), StringTable2.GetString(1198112990));
+        AppState.nn = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112944), StringTable2.GetString(1198112921));
+        AppState.mc = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113138), StringTable2.GetString(1198063641));
+        string k=AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113089), StringTable2.GetString(1198113065));
+        string str1 = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113087), StringTable2.GetString(1198113024));
+        AppState.qg = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113041), 190);
         // Out of range 0..255 resets to 190.
         if (AppState.qg < 0 || AppState.qg > 255)
             AppState.qg = 190;
@@ -498,12 +498,12 @@ internal static class UpdateLauncher
 
         // The game id is appended to k only when the game was forced by setting and the related
         // option is on.
-        AppState.mh = AppState.pd && AppState.po ? k + StringTable2.ux(1198069178) + AppState.ls : k;
+        AppState.mh = AppState.pd && AppState.po ? k + StringTable2.GetString(1198069178) + AppState.ls : k;
         AppState.mk = str1;
-        AppState.mp = StringTable2.ux(1198094539);
+        AppState.mp = StringTable2.GetString(1198094539);
         AppState.py = 8054;
         AppState.oy = true;
-        AppState.ml = StringTable2.ux(1198071366);
+        AppState.ml = StringTable2.GetString(1198071366);
         AppState.mi = AppState.mh;
 
         AppState.pv = -1;
@@ -515,7 +515,7 @@ internal static class UpdateLauncher
             // A short time pattern that begins with the given text gets its first character
             // doubled, e.g. "h:mm" becomes "hh:mm". The trial format throws for an invalid
             // pattern, in which case AppState.nf stays as it was.
-            if (str2.StartsWith(StringTable2.ux(1198113275)))
+            if (str2.StartsWith(StringTable2.GetString(1198113275)))
                 str2 = str2[0] + str2;
 
             DateTime date1 = DateTime.Now;
@@ -526,57 +526,57 @@ internal static class UpdateLauncher
         catch { }
 
         AppState.ql = new IniFile(AppState.rk + Path.Combine(Messages.bua, Messages.bub) +
-            Path.DirectorySeparatorChar + Messages.buy, false, ConfigFileFormat.dsu, Encoding.Default);
+            Path.DirectorySeparatorChar + Messages.buy, false, ConfigFileFormat.Standard, Encoding.Default);
 
         // Only done when that file exists. Missing keys in it are filled with defaults and it is
         // saved, and a second file is adjusted next.
-        if (File.Exists(AppState.rk + StringTable2.ux(1198124324)))
+        if (File.Exists(AppState.rk + StringTable2.GetString(1198124324)))
         {
-            IniFile i1 = new IniFile(AppState.rk + StringTable2.ux(1198124324), false, ConfigFileFormat.dsu, Encoding.Default);
+            IniFile i1 = new IniFile(AppState.rk + StringTable2.GetString(1198124324), false, ConfigFileFormat.Standard, Encoding.Default);
 
-            if (i1.cwq(StringTable2.ux(1198124337), StringTable2.ux(1198095478), String.Empty) == String.Empty)
+            if (i1.GetValue(StringTable2.GetString(1198124337), StringTable2.GetString(1198095478), String.Empty) == String.Empty)
             {
-                i1.dsy(StringTable2.ux(1198124337), StringTable2.ux(1198095478), StringTable2.ux(1198124295));
-                i1.dsy(StringTable2.ux(1198124337), StringTable2.ux(1198095459), i1.cwq(StringTable2.ux(1198124337),
-                    StringTable2.ux(1198113266), StringTable2.ux(1198071444)) == StringTable2.ux(1198071444) ?
-                    StringTable2.ux(1198124313) : StringTable2.ux(1198113245));
+                i1.SetString(StringTable2.GetString(1198124337), StringTable2.GetString(1198095478), StringTable2.GetString(1198124295));
+                i1.SetString(StringTable2.GetString(1198124337), StringTable2.GetString(1198095459), i1.GetValue(StringTable2.GetString(1198124337),
+                    StringTable2.GetString(1198113266), StringTable2.GetString(1198071444)) == StringTable2.GetString(1198071444) ?
+                    StringTable2.GetString(1198124313) : StringTable2.GetString(1198113245));
             }
 
-            if (i1.cwq(StringTable2.ux(1198113239), StringTable2.ux(1198113190), StringTable2.ux(1198113206)) ==
-                StringTable2.ux(1198113206))
+            if (i1.GetValue(StringTable2.GetString(1198113239), StringTable2.GetString(1198113190), StringTable2.GetString(1198113206)) ==
+                StringTable2.GetString(1198113206))
             {
-                i1.dsy(StringTable2.ux(1198113239), StringTable2.ux(1198113190), StringTable2.ux(1198113161));
+                i1.SetString(StringTable2.GetString(1198113239), StringTable2.GetString(1198113190), StringTable2.GetString(1198113161));
             }
 
-            if (!File.Exists(AppState.rk + StringTable2.ux(1198113152)) &&
-                !File.Exists(AppState.rk + StringTable2.ux(1198113169)))
+            if (!File.Exists(AppState.rk + StringTable2.GetString(1198113152)) &&
+                !File.Exists(AppState.rk + StringTable2.GetString(1198113169)))
             {
                 // A null default tells a missing key apart from one present but empty; only a
                 // missing key is written.
-                if (i1.cwq(StringTable2.ux(1198124337), StringTable2.ux(1198113379), null) == null)
+                if (i1.GetValue(StringTable2.GetString(1198124337), StringTable2.GetString(1198113379), null) == null)
                 {
-                    i1.dsy(StringTable2.ux(1198124337), StringTable2.ux(1198113379), StringTable2.ux(1198113396));
+                    i1.SetString(StringTable2.GetString(1198124337), StringTable2.GetString(1198113379), StringTable2.GetString(1198113396));
                 }
             }
 
             try
             {
-                i1.dsq();
+                i1.Save();
             }
             catch { }
 
-            IniFile i2 = new IniFile(AppState.rk + StringTable2.ux(1198113359), false, ConfigFileFormat.dsv, Encoding.Default);
-            int n = i2.cwq(StringTable2.ux(1198113375), StringTable2.ux(1198113363), -1);
+            IniFile i2 = new IniFile(AppState.rk + StringTable2.GetString(1198113359), false, ConfigFileFormat.dsv, Encoding.Default);
+            int n = i2.GetValue(StringTable2.GetString(1198113375), StringTable2.GetString(1198113363), -1);
             // A value of 0 is left alone, and so is a missing key; any other value under 60,
             // including negatives, is raised to 60.
             if (n != 0 && n < 60)
             {
-                i2.dsz(StringTable2.ux(1198113375), StringTable2.ux(1198113363), 60);
+                i2.SetInt(StringTable2.GetString(1198113375), StringTable2.GetString(1198113363), 60);
             }
 
             try
             {
-                i2.dsq();
+                i2.Save();
             }
             catch { }
         }
@@ -656,8 +656,8 @@ internal static class UpdateLauncher
         }
 
         string path = pathBuilder.ToString();
-        string url1 = path + System.IO.Path.DirectorySeparatorChar + StringTable2.ux(1198113318);
-        string url2 = path + System.IO.Path.DirectorySeparatorChar + StringTable2.ux(1198113328);
+        string url1 = path + System.IO.Path.DirectorySeparatorChar + StringTable2.GetString(1198113318);
+        string url2 = path + System.IO.Path.DirectorySeparatorChar + StringTable2.GetString(1198113328);
 
         if (!File.Exists(url1))
         {
@@ -671,7 +671,7 @@ internal static class UpdateLauncher
 
                 // File.OpenWrite does not truncate, so an older, longer staged file would keep its
                 // trailing bytes; the resource is written over the start of it.
-                using (BinaryWriter writer = new BinaryWriter(File.OpenWrite(tpath + StringTable2.ux(1198113282))))
+                using (BinaryWriter writer = new BinaryWriter(File.OpenWrite(tpath + StringTable2.GetString(1198113282))))
                 {
                     writer.Write(Resources2.GetBytesResource3());
                     writer.Flush();
@@ -680,18 +680,18 @@ internal static class UpdateLauncher
                 // The font is staged in the settings subfolder first and then handed to
                 // AppState.sp with the Fonts folder as target; the staged copy is deleted on
                 // either outcome.
-                if (AppState.sp(tpath + StringTable2.ux(1198113282), path, false))
+                if (AppState.sp(tpath + StringTable2.GetString(1198113282), path, false))
                 {
                     // Builds the font resource file at url2 from the font now at url1, and
                     // AddFontResource then registers it for this session; the registry value makes
                     // the font survive a reboot.
                     CreateScalableFontResource(0, url2, url1, "");
                     AddFontResource(url2);
-                    Microsoft.Win32.Registry.SetValue(StringTable2.ux(1198113517), StringTable2.ux(1198113441), StringTable2.ux(1198113318), Microsoft.Win32.RegistryValueKind.String);
+                    Microsoft.Win32.Registry.SetValue(StringTable2.GetString(1198113517), StringTable2.GetString(1198113441), StringTable2.GetString(1198113318), Microsoft.Win32.RegistryValueKind.String);
                     // 0xFFFF is HWND_BROADCAST and 0x1D is WM_FONTCHANGE, so every top-level
                     // window hears that the font table changed.
                     SendMessage(new System.IntPtr(0xFFFF), 0x1D, new System.IntPtr(0), new System.IntPtr(0)); // Notifies the system of a change.
-                    File.Delete(tpath + StringTable2.ux(1198113282));
+                    File.Delete(tpath + StringTable2.GetString(1198113282));
 
                     // Success is judged only by the font file being present in the Fonts folder
                     // after the copy, not by the return values of the GDI calls.
@@ -706,7 +706,7 @@ internal static class UpdateLauncher
                 }
                 else
                 {
-                    File.Delete(tpath + StringTable2.ux(1198113282));
+                    File.Delete(tpath + StringTable2.GetString(1198113282));
                 }
             }
             catch { }
@@ -735,98 +735,98 @@ internal static class UpdateLauncher
 
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113432)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113432)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.ux(1198113432), AppState.rk + Path.Combine(Messages.bua, Messages.buc));
+                    Directory.Move(AppState.rk + StringTable2.GetString(1198113432), AppState.rk + Path.Combine(Messages.bua, Messages.buc));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113636)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113636)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.ux(1198113636), AppState.rk + Path.Combine(Messages.bua, Messages.bud));
+                    Directory.Move(AppState.rk + StringTable2.GetString(1198113636), AppState.rk + Path.Combine(Messages.bua, Messages.bud));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113654)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113654)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.ux(1198113654), AppState.rk + Path.Combine(Messages.bua, Messages.bue));
+                    Directory.Move(AppState.rk + StringTable2.GetString(1198113654), AppState.rk + Path.Combine(Messages.bua, Messages.bue));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113631)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113631)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.ux(1198113631), AppState.rk + Path.Combine(Messages.bua, Messages.buf));
+                    Directory.Move(AppState.rk + StringTable2.GetString(1198113631), AppState.rk + Path.Combine(Messages.bua, Messages.buf));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113579)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113579)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.ux(1198113579), AppState.rk + Path.Combine(Messages.bua, Messages.bug));
+                    Directory.Move(AppState.rk + StringTable2.GetString(1198113579), AppState.rk + Path.Combine(Messages.bua, Messages.bug));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113594)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113594)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.ux(1198113594), AppState.rk + Path.Combine(Messages.bua, Messages.buh));
+                    Directory.Move(AppState.rk + StringTable2.GetString(1198113594), AppState.rk + Path.Combine(Messages.bua, Messages.buh));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113539)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113539)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.ux(1198113539), AppState.rk + Path.Combine(Messages.bua, Messages.bul));
+                    Directory.Move(AppState.rk + StringTable2.GetString(1198113539), AppState.rk + Path.Combine(Messages.bua, Messages.bul));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113556)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113556)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.ux(1198113556), AppState.rk + Path.Combine(Messages.bua, Messages.bum));
+                    Directory.Move(AppState.rk + StringTable2.GetString(1198113556), AppState.rk + Path.Combine(Messages.bua, Messages.bum));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113771)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113771)))
                 {
-                    Directory.Delete(AppState.rk + StringTable2.ux(1198113771), true);
+                    Directory.Delete(AppState.rk + StringTable2.GetString(1198113771), true);
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + Path.Combine(Messages.bua, StringTable2.ux(1198113771))))
+                if (Directory.Exists(AppState.rk + Path.Combine(Messages.bua, StringTable2.GetString(1198113771))))
                 {
-                    Directory.Delete(AppState.rk + Path.Combine(Messages.bua, StringTable2.ux(1198113771)), true);
+                    Directory.Delete(AppState.rk + Path.Combine(Messages.bua, StringTable2.GetString(1198113771)), true);
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.ux(1198113781)))
+                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113781)))
                 {
-                    Directory.Delete(AppState.rk + StringTable2.ux(1198113781), true);
+                    Directory.Delete(AppState.rk + StringTable2.GetString(1198113781), true);
                 }
             }
             catch { }
             try
             {
-                if (File.Exists(AppState.rk + StringTable2.ux(1198124562)))
+                if (File.Exists(AppState.rk + StringTable2.GetString(1198124562)))
                 {
-                    File.Move(AppState.rk + StringTable2.ux(1198124562), AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar +
-                        StringTable2.ux(1198124562));
+                    File.Move(AppState.rk + StringTable2.GetString(1198124562), AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar +
+                        StringTable2.GetString(1198124562));
                 }
             }
             catch { }
@@ -841,10 +841,10 @@ internal static class UpdateLauncher
             catch { }
             try
             {
-                if (File.Exists(AppState.rk + StringTable2.ux(1198064956)))
+                if (File.Exists(AppState.rk + StringTable2.GetString(1198064956)))
                 {
-                    File.Move(AppState.rk + StringTable2.ux(1198064956), AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar +
-                        StringTable2.ux(1198064956));
+                    File.Move(AppState.rk + StringTable2.GetString(1198064956), AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar +
+                        StringTable2.GetString(1198064956));
                 }
             }
             catch { }
@@ -859,21 +859,21 @@ internal static class UpdateLauncher
             catch { }
             try
             {
-                // A settings file in the old place replaces the current one, and AppState.qj is
+                // A settings file in the old place replaces the current one, and AppState.Settings is
                 // reopened so it reads the moved file.
-                if (File.Exists(AppState.rk + StringTable2.ux(1198113735)))
+                if (File.Exists(AppState.rk + StringTable2.GetString(1198113735)))
                 {
                     File.Delete(AppState.rk + Messages.bux);
-                    File.Move(AppState.rk + StringTable2.ux(1198113735), AppState.rk + Messages.bux);
-                    AppState.qj = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.dsu, Encoding.Default);
+                    File.Move(AppState.rk + StringTable2.GetString(1198113735), AppState.rk + Messages.bux);
+                    AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + Path.Combine(Messages.bua, StringTable2.ux(1198113747))))
+                if (Directory.Exists(AppState.rk + Path.Combine(Messages.bua, StringTable2.GetString(1198113747))))
                 {
-                    Directory.Delete(AppState.rk + Path.Combine(Messages.bua, StringTable2.ux(1198113747)), true);
+                    Directory.Delete(AppState.rk + Path.Combine(Messages.bua, StringTable2.GetString(1198113747)), true);
                 }
             }
             catch { }

@@ -14,7 +14,7 @@ public sealed class WaitForm : Form
 		FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 		Icon = Resources2.GetIconResource();
 		InitializeComponent();
-		Text = AppState.qk.cwq(StringTable2.ux(1198095989), StringTable2.ux(1198116149), Text);
+		Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198116149), Text);
 	}
 
 	protected override void Dispose(bool disposing)
@@ -31,7 +31,7 @@ public sealed class WaitForm : Form
 		progressBar = new ProgressBar();
 		SuspendLayout();
 		progressBar.Location = new System.Drawing.Point(12, 25);
-		progressBar.Name = StringTable2.ux(1198069911);
+		progressBar.Name = StringTable2.GetString(1198069911);
 		progressBar.Size = new System.Drawing.Size(279, 23);
 		progressBar.TabIndex = 0;
 		AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
@@ -40,9 +40,9 @@ public sealed class WaitForm : Form
 		Controls.Add(progressBar);
 		MaximizeBox = false;
 		MinimizeBox = false;
-		Name = StringTable2.ux(1198116100);
+		Name = StringTable2.GetString(1198116100);
 		StartPosition = FormStartPosition.CenterParent;
-		Text = StringTable2.ux(1198116112);
+		Text = StringTable2.GetString(1198116112);
 		TopMost = true;
 		Shown += WaitForm_Shown;
 		ResumeLayout(false);
@@ -59,8 +59,8 @@ public sealed class WaitForm : Form
 		{
 			Thread worker = new Thread(() => AppState.sq());
 			worker.IsBackground = true;
-			worker.CurrentCulture = new CultureInfo(StringTable2.ux(1198073824));
-			worker.CurrentUICulture = new CultureInfo(StringTable2.ux(1198073824));
+			worker.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+			worker.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
 			worker.Start();
 			progressBar.PerformStep();
 			Thread.Sleep(500);

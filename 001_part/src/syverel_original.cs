@@ -9,69 +9,69 @@ internal sealed class ChunkFileParser{public BinaryChunkReader reader;public int
 ;public int[]indexedIntValues={-1,-1,-1,-1,-1,-1,-1,-1}
 ;public int[]byteValues={-1,-1,-1,-1,-1,-1,-1,-1}
 ;public int[]indexedByteValues={-1,-1,-1,-1,-1,-1,-1,-1}
-;public string[]shortStrings=new string[8];public string[]codeStrings=new string[8];public RecordHeader[]headerRecords=new RecordHeader[8];public ChunkInfo[]frameRecords=new ChunkInfo[8];public SectionInfo[]meshRecords=new SectionInfo[8];public NodeInfo[]sceneNodes=new NodeInfo[8];public TableBlock[]tableAEntries=new TableBlock[8];public GroupInfo[]vertexGroups=new GroupInfo[8];public ChunkInfo[]lightRecords=new ChunkInfo[8];public SectionInfo[]materialRecords=new SectionInfo[8];public NodeInfo[]animationNodes=new NodeInfo[8];public TableBlock[]tableBEntries=new TableBlock[8];public GroupInfo[]indexGroups=new GroupInfo[8];public ChunkInfo[]boneRecords=new ChunkInfo[8];public SectionInfo[]shaderRecords=new SectionInfo[8];public NodeInfo[]skinNodes=new NodeInfo[8];public TableBlock[]tableCEntries=new TableBlock[8];public GroupInfo[]weightGroups=new GroupInfo[8];public TableBlock[]tableDEntries=new TableBlock[8];public int frameCount=-1;public int startFrame=-1;public int endFrame=-1;public int loopCount=-1;public int keyCount=-1;public int boneCount=-1;public int alphaMode=-1;public int blendMode=-1;public int colorMode=-1;public int textureCount=-1;public int wrapMode=-1;public int filterMode=-1;public int cullMode=-1;public int shadeMode=-1;public string titleText=StringTable2.ux(1198010632);public string authorText=StringTable2.ux(1198010632);public string commentText=StringTable2.ux(1198010632);public string sourceText=StringTable2.ux(1198010632);public int widthHint=-1;public int heightHint=-1;public int depthHint=-1;public int sampleCount=-1;public uint timestampLow;public uint timestampHigh;public int levelCount=-1;public int rowCount=-1;public string tagLabel=StringTable2.ux(1198010632);public DateTime?CreatedAt=null;public ChunkFileParser(string path){ParseFile(path);}
+;public string[]shortStrings=new string[8];public string[]codeStrings=new string[8];public RecordHeader[]headerRecords=new RecordHeader[8];public ChunkInfo[]frameRecords=new ChunkInfo[8];public SectionInfo[]meshRecords=new SectionInfo[8];public NodeInfo[]sceneNodes=new NodeInfo[8];public TableBlock[]tableAEntries=new TableBlock[8];public GroupInfo[]vertexGroups=new GroupInfo[8];public ChunkInfo[]lightRecords=new ChunkInfo[8];public SectionInfo[]materialRecords=new SectionInfo[8];public NodeInfo[]animationNodes=new NodeInfo[8];public TableBlock[]tableBEntries=new TableBlock[8];public GroupInfo[]indexGroups=new GroupInfo[8];public ChunkInfo[]boneRecords=new ChunkInfo[8];public SectionInfo[]shaderRecords=new SectionInfo[8];public NodeInfo[]skinNodes=new NodeInfo[8];public TableBlock[]tableCEntries=new TableBlock[8];public GroupInfo[]weightGroups=new GroupInfo[8];public TableBlock[]tableDEntries=new TableBlock[8];public int frameCount=-1;public int startFrame=-1;public int endFrame=-1;public int loopCount=-1;public int keyCount=-1;public int boneCount=-1;public int alphaMode=-1;public int blendMode=-1;public int colorMode=-1;public int textureCount=-1;public int wrapMode=-1;public int filterMode=-1;public int cullMode=-1;public int shadeMode=-1;public string titleText=StringTable2.GetString(1198010632);public string authorText=StringTable2.GetString(1198010632);public string commentText=StringTable2.GetString(1198010632);public string sourceText=StringTable2.GetString(1198010632);public int widthHint=-1;public int heightHint=-1;public int depthHint=-1;public int sampleCount=-1;public uint timestampLow;public uint timestampHigh;public int levelCount=-1;public int rowCount=-1;public string tagLabel=StringTable2.GetString(1198010632);public DateTime?CreatedAt=null;public ChunkFileParser(string path){ParseFile(path);}
 /// <summary>
 /// Parses the whole file in one pass. Each record starts with a four-byte tag, and the tag decides
 /// how many further bytes are consumed, so every branch must read exactly its record's length or
 /// every later tag is read out of alignment. The reader is disposed even when parsing throws.
 /// </summary>
-public void ParseFile(string path){BinaryReader binaryReader=new BinaryReader((Stream)File.Open(path,FileMode.Open,FileAccess.Read));try{reader=new BinaryChunkReader(binaryReader);int position=0;fileLength=(int)reader.dto().Length;if(fileLength<4){throw new InvalidFileException();}
+public void ParseFile(string path){BinaryReader binaryReader=new BinaryReader((Stream)File.Open(path,FileMode.Open,FileAccess.Read));try{reader=new BinaryChunkReader(binaryReader);int position=0;fileLength=(int)reader.GetStream().Length;if(fileLength<4){throw new InvalidFileException();}
 // Two header values are read after the length check. The loop stops when position reaches
 // fileLength, but only the tag and the branch that does its own reading add to position; the rest
 // count into bytesRead. Checks on Contains come before checks on exact equality, and the order
 // decides which branch a tag reaches, so tags that share substrings must keep this order.
-formatVersion=reader.cxc();reader.cxc();position+=2;while(position<fileLength){byte[]tagBytes=reader.cxd(4);position+=4;string tag=System.Text.Encoding.Default.GetString(tagBytes);if(tag.Contains(StringTable2.ux(1198010649))){ReadShortStringInto(tag);}
-else if(tag.Contains(StringTable2.ux(1198010643))){ReadIndexedByte(tag);}
-else if(tag.Contains(StringTable2.ux(1198010853))){ReadChunkInfoInto(tag,ref frameRecords);}
-else if(tag.Contains(StringTable2.ux(1198010879))){ReadChunkInfoInto(tag,ref lightRecords);}
-else if(tag.Contains(StringTable2.ux(1198010865))){ReadChunkInfoInto(tag,ref boneRecords);}
-else if(tag.Contains(StringTable2.ux(1198010827))){ReadSectionInfoInto(tag,ref meshRecords);}
-else if(tag.Contains(StringTable2.ux(1198010845))){ReadSectionInfoInto(tag,ref materialRecords);}
-else if(tag.Contains(StringTable2.ux(1198010839))){ReadSectionInfoInto(tag,ref shaderRecords);}
-else if(tag.Contains(StringTable2.ux(1198010793))){ReadNodeInfoInto(tag,ref sceneNodes);}
-else if(tag.Contains(StringTable2.ux(1198010787))){ReadNodeInfoInto(tag,ref animationNodes);}
-else if(tag.Contains(StringTable2.ux(1198010805))){ReadNodeInfoInto(tag,ref skinNodes);}
-else if(tag.Contains(StringTable2.ux(1198010767))){ReadGroupInfoInto(tag,ref vertexGroups);}
-else if(tag.Contains(StringTable2.ux(1198010753))){ReadGroupInfoInto(tag,ref indexGroups);}
-else if(tag.Contains(StringTable2.ux(1198010779))){ReadGroupInfoInto(tag,ref weightGroups);}
-else if(tag.Contains(StringTable2.ux(1198010989))){ReadTableBlockInto(tag,ref tableAEntries);}
-else if(tag.Contains(StringTable2.ux(1198010983))){ReadTableBlockInto(tag,ref tableBEntries);}
-else if(tag.Contains(StringTable2.ux(1198011001))){ReadTableBlockInto(tag,ref tableCEntries);}
-else if(tag.Contains(StringTable2.ux(1198010995))){ReadTableBlockInto(tag,ref tableDEntries);}
-else if(tag.Contains(StringTable2.ux(1198010949))){ReadCodeString(tag);}
-else if(tag.Contains(StringTable2.ux(1198010975))){reader.cxd(4);int value=reader.dtm();position+=8;SetSizedInt(tag,value);}
-else if(tag.Contains(StringTable2.ux(1198010961))&&tag!=StringTable2.ux(1198010923)){ReadHeaderInto(tag);}
-else if(tag.Contains(StringTable2.ux(1198010940))){ReadIndexedInt(tag);}
-else if(tag==StringTable2.ux(1198010934)){SkipInt();frameCount=ReadByteAsInt();}
-else if(tag==StringTable2.ux(1198010891)){SkipInt();startFrame=ReadInt32();}
-else if(tag==StringTable2.ux(1198010908)){SkipInt();endFrame=ReadInt32();}
-else if(tag==StringTable2.ux(1198010897)){SkipInt();loopCount=ReadInt32();}
-else if(tag==StringTable2.ux(1198011114)){SkipInt();keyCount=ReadInt32();}
-else if(tag==StringTable2.ux(1198011135)){SkipInt();boneCount=ReadInt32();}
-else if(tag==StringTable2.ux(1198011120)){alphaMode=ReadFlag();}
-else if(tag==StringTable2.ux(1198011077)){blendMode=ReadFlag();}
-else if(tag==StringTable2.ux(1198010923)){colorMode=ReadFlag();}
-else if(tag==StringTable2.ux(1198011102)){SkipInt();textureCount=ReadInt32();}
-else if(tag==StringTable2.ux(1198011091)){wrapMode=ReadFlag();}
-else if(tag==StringTable2.ux(1198011044)){filterMode=ReadFlag();}
-else if(tag==StringTable2.ux(1198011065)){SkipInt();cullMode=ReadInt32();}
-else if(tag==StringTable2.ux(1198011058)){SkipInt();shadeMode=ReadInt32();}
-else if(tag==StringTable2.ux(1198011015)){titleText=ReadPaddedString();}
-else if(tag==StringTable2.ux(1198011032)){authorText=ReadPaddedString();}
-else if(tag==StringTable2.ux(1198011245)){commentText=ReadPaddedString();}
-else if(tag==StringTable2.ux(1198128576)){sourceText=ReadPaddedString();}
-else if(tag==StringTable2.ux(1198011238)){SkipInt();widthHint=ReadByteAsInt();}
-else if(tag==StringTable2.ux(1198011259)){SkipInt();depthHint=ReadInt32();}
-else if(tag==StringTable2.ux(1198011212)){SkipInt();heightHint=ReadInt32();}
-else if(tag==StringTable2.ux(1198011201)){SkipInt();levelCount=ReadInt32();}
-else if(tag==StringTable2.ux(1198011226)){SkipInt();sampleCount=ReadByteAsInt();}
-else if(tag==StringTable2.ux(1198011183)){SkipInt();timestampLow=ReadUInt32();}
-else if(tag==StringTable2.ux(1198011168)){SkipInt();timestampHigh=ReadUInt32();}
-else if(tag==StringTable2.ux(1198011189)){SkipInt();rowCount=ReadByteAsInt();}
-else if(tag==StringTable2.ux(1198011150)){tagLabel=ReadShortString();}
-else if(tag==StringTable2.ux(1198128591)){ReadByteIntoSlot();}
-else if(tag==StringTable2.ux(1198011139)){ReadTimestamp();}}}finally{((IDisposable)binaryReader).Dispose();}}
-public void PrintSummary(){System.Console.WriteLine(StringTable2.ux(1198011156),fileLength);System.Console.WriteLine(StringTable2.ux(1198011363),formatVersion);System.Console.WriteLine(StringTable2.ux(1198011338),frameCount);System.Console.WriteLine(StringTable2.ux(1198011349),startFrame);System.Console.WriteLine(StringTable2.ux(1198011298),endFrame);System.Console.WriteLine(StringTable2.ux(1198011270),loopCount);System.Console.WriteLine(StringTable2.ux(1198009469),keyCount);System.Console.WriteLine(StringTable2.ux(1198009408),boneCount);System.Console.WriteLine(StringTable2.ux(1198009380),alphaMode);System.Console.WriteLine(StringTable2.ux(1198009359),blendMode);System.Console.WriteLine(StringTable2.ux(1198009360),colorMode);System.Console.WriteLine(StringTable2.ux(1198009594),textureCount);System.Console.WriteLine(StringTable2.ux(1198009560),wrapMode);System.Console.WriteLine(StringTable2.ux(1198009506),filterMode);System.Console.WriteLine(StringTable2.ux(1198009483),cullMode);System.Console.WriteLine(StringTable2.ux(1198009709),shadeMode);System.Console.WriteLine(StringTable2.ux(1198009723),titleText);System.Console.WriteLine(StringTable2.ux(1198009671),authorText);System.Console.WriteLine(StringTable2.ux(1198009644),commentText);System.Console.WriteLine(StringTable2.ux(1198009653),sourceText);System.Console.WriteLine(StringTable2.ux(1198009604),widthHint);System.Console.WriteLine(StringTable2.ux(1198009833),heightHint);System.Console.WriteLine(StringTable2.ux(1198009840),depthHint);System.Console.WriteLine(StringTable2.ux(1198009822),levelCount);System.Console.WriteLine(StringTable2.ux(1198009767),sampleCount);System.Console.WriteLine(StringTable2.ux(1198009737),timestampLow);System.Console.WriteLine(StringTable2.ux(1198009744),timestampHigh);System.Console.WriteLine(StringTable2.ux(1198009976),rowCount);System.Console.WriteLine(StringTable2.ux(1198009926),tagLabel);System.Console.WriteLine(StringTable2.ux(1198009938),CreatedAt.ToString());PrintIntValues(sizedIntValues,StringTable2.ux(1198009870));PrintIntValues(indexedIntValues,StringTable2.ux(1198010083));PrintIntValues(byteValues,StringTable2.ux(1198010076));PrintIntValues(indexedByteValues,StringTable2.ux(1198010042));PrintStringValues(codeStrings,StringTable2.ux(1198010005));PrintStringValues(shortStrings,StringTable2.ux(1198010229));}
+formatVersion=reader.ReadInt16();reader.ReadInt16();position+=2;while(position<fileLength){byte[]tagBytes=reader.ReadBytes(4);position+=4;string tag=System.Text.Encoding.Default.GetString(tagBytes);if(tag.Contains(StringTable2.GetString(1198010649))){ReadShortStringInto(tag);}
+else if(tag.Contains(StringTable2.GetString(1198010643))){ReadIndexedByte(tag);}
+else if(tag.Contains(StringTable2.GetString(1198010853))){ReadChunkInfoInto(tag,ref frameRecords);}
+else if(tag.Contains(StringTable2.GetString(1198010879))){ReadChunkInfoInto(tag,ref lightRecords);}
+else if(tag.Contains(StringTable2.GetString(1198010865))){ReadChunkInfoInto(tag,ref boneRecords);}
+else if(tag.Contains(StringTable2.GetString(1198010827))){ReadSectionInfoInto(tag,ref meshRecords);}
+else if(tag.Contains(StringTable2.GetString(1198010845))){ReadSectionInfoInto(tag,ref materialRecords);}
+else if(tag.Contains(StringTable2.GetString(1198010839))){ReadSectionInfoInto(tag,ref shaderRecords);}
+else if(tag.Contains(StringTable2.GetString(1198010793))){ReadNodeInfoInto(tag,ref sceneNodes);}
+else if(tag.Contains(StringTable2.GetString(1198010787))){ReadNodeInfoInto(tag,ref animationNodes);}
+else if(tag.Contains(StringTable2.GetString(1198010805))){ReadNodeInfoInto(tag,ref skinNodes);}
+else if(tag.Contains(StringTable2.GetString(1198010767))){ReadGroupInfoInto(tag,ref vertexGroups);}
+else if(tag.Contains(StringTable2.GetString(1198010753))){ReadGroupInfoInto(tag,ref indexGroups);}
+else if(tag.Contains(StringTable2.GetString(1198010779))){ReadGroupInfoInto(tag,ref weightGroups);}
+else if(tag.Contains(StringTable2.GetString(1198010989))){ReadTableBlockInto(tag,ref tableAEntries);}
+else if(tag.Contains(StringTable2.GetString(1198010983))){ReadTableBlockInto(tag,ref tableBEntries);}
+else if(tag.Contains(StringTable2.GetString(1198011001))){ReadTableBlockInto(tag,ref tableCEntries);}
+else if(tag.Contains(StringTable2.GetString(1198010995))){ReadTableBlockInto(tag,ref tableDEntries);}
+else if(tag.Contains(StringTable2.GetString(1198010949))){ReadCodeString(tag);}
+else if(tag.Contains(StringTable2.GetString(1198010975))){reader.ReadBytes(4);int value=reader.ReadInt32();position+=8;SetSizedInt(tag,value);}
+else if(tag.Contains(StringTable2.GetString(1198010961))&&tag!=StringTable2.GetString(1198010923)){ReadHeaderInto(tag);}
+else if(tag.Contains(StringTable2.GetString(1198010940))){ReadIndexedInt(tag);}
+else if(tag==StringTable2.GetString(1198010934)){SkipInt();frameCount=ReadByteAsInt();}
+else if(tag==StringTable2.GetString(1198010891)){SkipInt();startFrame=ReadInt32();}
+else if(tag==StringTable2.GetString(1198010908)){SkipInt();endFrame=ReadInt32();}
+else if(tag==StringTable2.GetString(1198010897)){SkipInt();loopCount=ReadInt32();}
+else if(tag==StringTable2.GetString(1198011114)){SkipInt();keyCount=ReadInt32();}
+else if(tag==StringTable2.GetString(1198011135)){SkipInt();boneCount=ReadInt32();}
+else if(tag==StringTable2.GetString(1198011120)){alphaMode=ReadFlag();}
+else if(tag==StringTable2.GetString(1198011077)){blendMode=ReadFlag();}
+else if(tag==StringTable2.GetString(1198010923)){colorMode=ReadFlag();}
+else if(tag==StringTable2.GetString(1198011102)){SkipInt();textureCount=ReadInt32();}
+else if(tag==StringTable2.GetString(1198011091)){wrapMode=ReadFlag();}
+else if(tag==StringTable2.GetString(1198011044)){filterMode=ReadFlag();}
+else if(tag==StringTable2.GetString(1198011065)){SkipInt();cullMode=ReadInt32();}
+else if(tag==StringTable2.GetString(1198011058)){SkipInt();shadeMode=ReadInt32();}
+else if(tag==StringTable2.GetString(1198011015)){titleText=ReadPaddedString();}
+else if(tag==StringTable2.GetString(1198011032)){authorText=ReadPaddedString();}
+else if(tag==StringTable2.GetString(1198011245)){commentText=ReadPaddedString();}
+else if(tag==StringTable2.GetString(1198128576)){sourceText=ReadPaddedString();}
+else if(tag==StringTable2.GetString(1198011238)){SkipInt();widthHint=ReadByteAsInt();}
+else if(tag==StringTable2.GetString(1198011259)){SkipInt();depthHint=ReadInt32();}
+else if(tag==StringTable2.GetString(1198011212)){SkipInt();heightHint=ReadInt32();}
+else if(tag==StringTable2.GetString(1198011201)){SkipInt();levelCount=ReadInt32();}
+else if(tag==StringTable2.GetString(1198011226)){SkipInt();sampleCount=ReadByteAsInt();}
+else if(tag==StringTable2.GetString(1198011183)){SkipInt();timestampLow=ReadUInt32();}
+else if(tag==StringTable2.GetString(1198011168)){SkipInt();timestampHigh=ReadUInt32();}
+else if(tag==StringTable2.GetString(1198011189)){SkipInt();rowCount=ReadByteAsInt();}
+else if(tag==StringTable2.GetString(1198011150)){tagLabel=ReadShortString();}
+else if(tag==StringTable2.GetString(1198128591)){ReadByteIntoSlot();}
+else if(tag==StringTable2.GetString(1198011139)){ReadTimestamp();}}}finally{((IDisposable)binaryReader).Dispose();}}
+public void PrintSummary(){System.Console.WriteLine(StringTable2.GetString(1198011156),fileLength);System.Console.WriteLine(StringTable2.GetString(1198011363),formatVersion);System.Console.WriteLine(StringTable2.GetString(1198011338),frameCount);System.Console.WriteLine(StringTable2.GetString(1198011349),startFrame);System.Console.WriteLine(StringTable2.GetString(1198011298),endFrame);System.Console.WriteLine(StringTable2.GetString(1198011270),loopCount);System.Console.WriteLine(StringTable2.GetString(1198009469),keyCount);System.Console.WriteLine(StringTable2.GetString(1198009408),boneCount);System.Console.WriteLine(StringTable2.GetString(1198009380),alphaMode);System.Console.WriteLine(StringTable2.GetString(1198009359),blendMode);System.Console.WriteLine(StringTable2.GetString(1198009360),colorMode);System.Console.WriteLine(StringTable2.GetString(1198009594),textureCount);System.Console.WriteLine(StringTable2.GetString(1198009560),wrapMode);System.Console.WriteLine(StringTable2.GetString(1198009506),filterMode);System.Console.WriteLine(StringTable2.GetString(1198009483),cullMode);System.Console.WriteLine(StringTable2.GetString(1198009709),shadeMode);System.Console.WriteLine(StringTable2.GetString(1198009723),titleText);System.Console.WriteLine(StringTable2.GetString(1198009671),authorText);System.Console.WriteLine(StringTable2.GetString(1198009644),commentText);System.Console.WriteLine(StringTable2.GetString(1198009653),sourceText);System.Console.WriteLine(StringTable2.GetString(1198009604),widthHint);System.Console.WriteLine(StringTable2.GetString(1198009833),heightHint);System.Console.WriteLine(StringTable2.GetString(1198009840),depthHint);System.Console.WriteLine(StringTable2.GetString(1198009822),levelCount);System.Console.WriteLine(StringTable2.GetString(1198009767),sampleCount);System.Console.WriteLine(StringTable2.GetString(1198009737),timestampLow);System.Console.WriteLine(StringTable2.GetString(1198009744),timestampHigh);System.Console.WriteLine(StringTable2.GetString(1198009976),rowCount);System.Console.WriteLine(StringTable2.GetString(1198009926),tagLabel);System.Console.WriteLine(StringTable2.GetString(1198009938),CreatedAt.ToString());PrintIntValues(sizedIntValues,StringTable2.GetString(1198009870));PrintIntValues(indexedIntValues,StringTable2.GetString(1198010083));PrintIntValues(byteValues,StringTable2.GetString(1198010076));PrintIntValues(indexedByteValues,StringTable2.GetString(1198010042));PrintStringValues(codeStrings,StringTable2.GetString(1198010005));PrintStringValues(shortStrings,StringTable2.GetString(1198010229));}
 /// <summary>
 /// Uses the slot of the most recent code string, so that record must come before this tag; if none
 /// came first, lastStringSlot is -1 and the index -2 throws.
@@ -80,7 +80,7 @@ public void ReadByteIntoSlot(){SkipInt();int slot=lastStringSlot;byteValues[slot
 /// <summary>
 /// Builds a 64-bit Windows FILETIME from two 32-bit reads and takes it as UTC.
 /// </summary>
-public void ReadTimestamp(){SkipInt();long fileTime=FileTimeParts.dbh(new FileTimeParts(){dbf=ReadUInt32(),dbg=ReadUInt32()});CreatedAt=new DateTime?(DateTime.FromFileTimeUtc(fileTime));}
+public void ReadTimestamp(){SkipInt();long fileTime=FileTimeParts.ToInt64(new FileTimeParts(){Low=ReadUInt32(),High=ReadUInt32()});CreatedAt=new DateTime?(DateTime.FromFileTimeUtc(fileTime));}
 public void ReadIndexedByte(string tag){int index=ParseIndex(tag);SkipInt();indexedByteValues[index-1]=ReadByteAsInt();}
 public void ReadIndexedInt(string tag){int index=ParseIndex(tag);SkipInt();indexedIntValues[index-1]=ReadInt32();}
 /// <summary>
@@ -97,19 +97,19 @@ public void ReadNodeInfoInto(string tag,ref NodeInfo[]target){int index=ParseInd
 /// The length is taken from the last of the four length bytes, minus one. The text is then padded
 /// up to a multiple of four: a length of 5 reads 3 padding bytes, and a length of 8 reads none.
 /// </summary>
-public string ReadPaddedString(){byte[]lengthBytes=reader.cxd(4);int length=lengthBytes[3]-1;byte[]textBytes=reader.cxd(length);string text=System.Text.Encoding.Default.GetString(textBytes);int padding=4-length%4;if(padding==4){padding=0;}
-reader.cxd(padding);bytesRead+=padding+4+length;return text;}
+public string ReadPaddedString(){byte[]lengthBytes=reader.ReadBytes(4);int length=lengthBytes[3]-1;byte[]textBytes=reader.ReadBytes(length);string text=System.Text.Encoding.Default.GetString(textBytes);int padding=4-length%4;if(padding==4){padding=0;}
+reader.ReadBytes(padding);bytesRead+=padding+4+length;return text;}
 /// <summary>
 /// Reads three text bytes plus one skipped byte after the length word.
 /// </summary>
-public string ReadShortString(){SkipInt();byte[]textBytes=reader.cxd(3);reader.cxd(1);bytesRead+=4;string text=System.Text.Encoding.Default.GetString(textBytes);return text;}
-public int ReadInt32(){bytesRead+=4;return reader.dtm();}
-public uint ReadUInt32(){bytesRead+=4;return reader.dtl();}
+public string ReadShortString(){SkipInt();byte[]textBytes=reader.ReadBytes(3);reader.ReadBytes(1);bytesRead+=4;string text=System.Text.Encoding.Default.GetString(textBytes);return text;}
+public int ReadInt32(){bytesRead+=4;return reader.ReadInt32();}
+public uint ReadUInt32(){bytesRead+=4;return reader.ReadUInt32();}
 /// <summary>
 /// Uses only the first byte of a four-byte field; the remaining three are skipped to keep
 /// alignment.
 /// </summary>
-public int ReadByteAsInt(){bytesRead+=4;byte[]valueBytes=reader.cxc(1);int value=valueBytes[0];reader.cxc(3);return value;}
+public int ReadByteAsInt(){bytesRead+=4;byte[]valueBytes=reader.ReadReversedBytes(1);int value=valueBytes[0];reader.ReadReversedBytes(3);return value;}
 public void SkipInt(){ReadInt32();}
 /// <summary>
 /// Any value other than the two recognised words leaves the result -2, kept apart from -1 which
@@ -137,7 +137,7 @@ public void SetSizedInt(string tag,int value){int index=ParseIndex(tag);sizedInt
 /// The slot number is the fourth character of the tag and must be 1 to 8; a non-digit parses as 0
 /// and is rejected, and tags shorter than four characters throw IndexOutOfRangeException.
 /// </summary>
-public int ParseIndex(string tag){int index=-1;string digit=new string(tag[3],1);Int32.TryParse(digit,out index);if(index<1||index>8){throw new InvalidIndexException(StringTable2.ux(1198010197));}
+public int ParseIndex(string tag){int index=-1;string digit=new string(tag[3],1);Int32.TryParse(digit,out index);if(index<1||index>8){throw new InvalidIndexException(StringTable2.GetString(1198010197));}
 return index;}
 /// <summary>
 /// Slots still at -1 were never set and are not printed; numbering is 1-based and counts skipped
@@ -164,7 +164,7 @@ public int Remaining(){return data.Length-position;}}
 /// <summary>
 /// Provides functionality to decompress data compressed with the Format80 codec.
 /// </summary>
-public static class Lz77Decoder{private static void CopyBlock(byte[]buffer,int destination,int source,int count){if(source>destination){throw new NotImplementedException(string.Format(StringTable2.ux(1198010143),source,destination));}
+public static class Lz77Decoder{private static void CopyBlock(byte[]buffer,int destination,int source,int count){if(source>destination){throw new NotImplementedException(string.Format(StringTable2.GetString(1198010143),source,destination));}
 // An offset of exactly one repeats the previous byte, so it is written byte by byte from
 // destination-1; this keeps overlapping runs correct, for example offset 1 with count 5 after "A"
 // yields "AAAAA".
@@ -186,8 +186,8 @@ else if((command&0x40)==0){int literalCount=command&0x3f;if(literalCount==0){ret
 // its end and throws.
 cursor.ReadBytes(output,outPos,literalCount);outPos+=literalCount;}
 else{int code=command&0x3f;if(code==0x3e){int fillCount=cursor.ReadUInt16();byte fillValue=cursor.ReadByte();for(int end=outPos+fillCount;outPos<end;outPos++){output[outPos]=fillValue;}}
-else if(code==0x3f){int copyCount=cursor.ReadUInt16();int sourcePos=cursor.ReadUInt16();if(sourcePos>=outPos){throw new NotImplementedException(string.Format(StringTable2.ux(1198010360),sourcePos,outPos));}
+else if(code==0x3f){int copyCount=cursor.ReadUInt16();int sourcePos=cursor.ReadUInt16();if(sourcePos>=outPos){throw new NotImplementedException(string.Format(StringTable2.GetString(1198010360),sourcePos,outPos));}
 for(int end=outPos+copyCount;outPos<end;outPos++){output[outPos]=output[sourcePos++];}}
-else{int copyCount=code+3;int sourcePos=cursor.ReadUInt16();if(sourcePos>=outPos){throw new NotImplementedException(string.Format(StringTable2.ux(1198010360),sourcePos,outPos));}
+else{int copyCount=code+3;int sourcePos=cursor.ReadUInt16();if(sourcePos>=outPos){throw new NotImplementedException(string.Format(StringTable2.GetString(1198010360),sourcePos,outPos));}
 for(int end=outPos+copyCount;outPos<end;outPos++){output[outPos]=output[sourcePos++];}}}}}}
 #endregion
