@@ -4,4 +4,4 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/Client.Tests.csproj -c Debug -nologo -v q
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/Client.Tests.dll -noshadow "$@"
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/Client.Tests.dll -noshadow -parallel none "$@"

@@ -180,20 +180,20 @@ public static partial class ChatMessageHandler
         {
             if (AppState.pt)
             {
-                AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.mu + StringTable2.GetString(1198064081));
+                AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.PlayerName + StringTable2.GetString(1198064081));
             }
 
-            AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.mu + StringTable2.GetString(1198064043));
-            AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.mu + StringTable2.GetString(1198064061));
-            AppState.rp.WriteLine(StringTable2.GetString(1198064055) + AppState.mu);
-            AppState.rp.WriteLine(StringTable2.GetString(1198064010));
+            AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.PlayerName + StringTable2.GetString(1198064043));
+            AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.PlayerName + StringTable2.GetString(1198064061));
+            AppState.Connection.WriteLine(StringTable2.GetString(1198064055) + AppState.PlayerName);
+            AppState.Connection.WriteLine(StringTable2.GetString(1198064010));
 
             // BeginUpdate here is paired with the EndUpdate in the handler that sees the lobby
             // channel listed as finished. The name entries that arrive in between are added
             // without a repaint each time.
-            AppState.ro.ResultList.BeginUpdate();
+            AppState.MainWindow.ResultList.BeginUpdate();
 
-            AppState.rp.WriteLine(StringTable2.GetString(1198064019) + AppState.mh + StringTable2.GetString(1198096043) + AppState.mk);
+            AppState.Connection.WriteLine(StringTable2.GetString(1198064019) + AppState.MainChannel + StringTable2.GetString(1198096043) + AppState.mk);
         }
         else if (message.Kind == StringTable2.GetString(1198064231))
         {
@@ -202,15 +202,15 @@ public static partial class ChatMessageHandler
         else if (message.Kind == StringTable2.GetString(1198064249))
         {
             string replyNick = parts[3];
-            if (replyNick == AppState.mu)
+            if (replyNick == AppState.PlayerName)
             {
                 if (AppState.ou)
                 {
-                    AppState.md = AppState.me;
+                    AppState.LocalAddress = AppState.me;
                 }
                 else
                 {
-                    AppState.md = parts[8];
+                    AppState.LocalAddress = parts[8];
                 }
             }
         }
@@ -218,24 +218,24 @@ public static partial class ChatMessageHandler
         {
             // The replacement nick gets a random number from 1000 to 9998, because the upper bound
             // of Next is exclusive. The new nick is sent before the notice is logged.
-            AppState.mu = string.Format(Messages.bvf, AppState.ru.Next(1000, 9999).ToString());
-            AppState.rp.WriteLine(StringTable2.GetString(1198063807) + AppState.mu);
+            AppState.PlayerName = string.Format(Messages.DefaultNameFormat, AppState.Rng.Next(1000, 9999).ToString());
+            AppState.Connection.WriteLine(StringTable2.GetString(1198063807) + AppState.PlayerName);
 
             string takenNick = parts[3];
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + string.Format(Messages.bre, takenNick, AppState.mu), false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + string.Format(Messages.bre, takenNick, AppState.PlayerName), false);
         }
         else if (message.Kind == StringTable2.GetString(1198064197))
         {
             // The nick grows by one suffix character while it is shorter than 11 characters. Past
             // that it is cut to 10 and a random digit 0-9 is appended, so it never exceeds 11
             // characters and each retry can pick a different name.
-            AppState.mu = AppState.mu.Length < 11 ? AppState.mu + StringTable2.GetString(1198064223) : AppState.mu.Substring(0, 10) + AppState.ru.Next(0, 10).ToString();
-            AppState.rp.WriteLine(StringTable2.GetString(1198063807) + AppState.mu);
+            AppState.PlayerName = AppState.PlayerName.Length < 11 ? AppState.PlayerName + StringTable2.GetString(1198064223) : AppState.PlayerName.Substring(0, 10) + AppState.Rng.Next(0, 10).ToString();
+            AppState.Connection.WriteLine(StringTable2.GetString(1198063807) + AppState.PlayerName);
         }
         else if (message.Kind == StringTable2.GetString(1198064215))
         {
-            AppState.mu = AppState.mu.Length < 11 ? AppState.mu + StringTable2.GetString(1198064223) : AppState.mu.Substring(0, 10) + AppState.ru.Next(0, 10).ToString();
-            AppState.rp.WriteLine(StringTable2.GetString(1198063807) + AppState.mu);
+            AppState.PlayerName = AppState.PlayerName.Length < 11 ? AppState.PlayerName + StringTable2.GetString(1198064223) : AppState.PlayerName.Substring(0, 10) + AppState.Rng.Next(0, 10).ToString();
+            AppState.Connection.WriteLine(StringTable2.GetString(1198063807) + AppState.PlayerName);
         }
         else if (message.Kind == StringTable2.GetString(1198064169))
         {
@@ -243,22 +243,22 @@ public static partial class ChatMessageHandler
             // The lobby channel finishing its listing ends the batched update that began with the
             // connect sequence. For any other channel, while qt holds fewer than two entries, the
             // action is stopped instead.
-            if (listedChannel.ToLower() == AppState.mh.ToLower())
+            if (listedChannel.ToLower() == AppState.MainChannel.ToLower())
             {
-                AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
-                AppState.ro.OnStopClicked(null, null);
-                AppState.dqj(StringTable2.GetString(1198067580));
-                AppState.ro.ResultList.EndUpdate();
+                AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+                AppState.MainWindow.OnStopClicked(null, null);
+                AppState.PlaySound(StringTable2.GetString(1198067580));
+                AppState.MainWindow.ResultList.EndUpdate();
             }
-            else if (AppState.qt.Count < 2)
+            else if (AppState.JoinedChannels.Count < 2)
             {
-                AppState.ro.OnStopClicked(null, null);
+                AppState.MainWindow.OnStopClicked(null, null);
                 return;
             }
         }
         else if (message.Kind == StringTable2.GetString(1198064163))
         {
-            if (message.Channel.ToLower() == AppState.mh.ToLower())
+            if (message.Channel.ToLower() == AppState.MainChannel.ToLower())
             {
                 // Names start at word 5. Each one may carry "nick!user@host"; the nick is taken
                 // before '!' and the host after the '@' that follows it.
@@ -268,7 +268,7 @@ public static partial class ChatMessageHandler
                     separator = new char[1];
                     separator[0] = '!';
 
-                    string memberName = AppState.dqr(nameEntry.Split(separator)[0]);
+                    string memberName = AppState.GetDisplayName(nameEntry.Split(separator)[0]);
                     string memberHost = string.Empty;
 
                     try
@@ -307,42 +307,42 @@ public static partial class ChatMessageHandler
                     // duplicates.
                     if (parts[nameIndex].StartsWith(StringTable2.GetString(1198066524)))
                     {
-                        lock (AppState.re)
+                        lock (AppState.MarkListOne)
                         {
-                            if (!AppState.re.Contains(memberName))
+                            if (!AppState.MarkListOne.Contains(memberName))
                             {
-                                AppState.re.Add(memberName);
+                                AppState.MarkListOne.Add(memberName);
                             }
                         }
 
                         if (parts[nameIndex].StartsWith(StringTable2.GetString(1198064181)))
                         {
-                            lock (AppState.rf)
+                            lock (AppState.MarkListTwo)
                             {
-                                if (!AppState.rf.Contains(memberName))
+                                if (!AppState.MarkListTwo.Contains(memberName))
                                 {
-                                    AppState.rf.Add(memberName);
+                                    AppState.MarkListTwo.Add(memberName);
                                 }
                             }
                         }
                     }
                     else if (parts[nameIndex].StartsWith(StringTable2.GetString(1198067229)))
                     {
-                        lock (AppState.rf)
+                        lock (AppState.MarkListTwo)
                         {
-                            if (!AppState.rf.Contains(memberName))
+                            if (!AppState.MarkListTwo.Contains(memberName))
                             {
-                                AppState.rf.Add(memberName);
+                                AppState.MarkListTwo.Add(memberName);
                             }
                         }
                     }
 
                     if (memberHost != string.Empty)
                     {
-                        AppState.sq(memberName, memberHost);
+                        AppState.RecordHost(memberName, memberHost);
                     }
 
-                    SortedListBox resultList = AppState.ro.ResultList;
+                    SortedListBox resultList = AppState.MainWindow.ResultList;
                     string entryForAdd = parts[nameIndex];
                     separator = new char[1];
                     separator[0] = '!';
@@ -355,57 +355,57 @@ public static partial class ChatMessageHandler
             }
             else
             {
-                lock (AppState.qt)
+                lock (AppState.JoinedChannels)
                 {
                     // For a non-lobby channel, the channel itself is recorded in qt, followed by
                     // each marked member.
-                    AppState.qt.Add(message.Channel);
+                    AppState.JoinedChannels.Add(message.Channel);
                 }
 
                 for (int memberIndex = 5; memberIndex < parts.Length; memberIndex++)
                 {
                     if (parts[memberIndex].StartsWith(StringTable2.GetString(1198066524)))
                     {
-                        lock (AppState.qt)
+                        lock (AppState.JoinedChannels)
                         {
-                            List<string> pendingList = AppState.qt;
+                            List<string> pendingList = AppState.JoinedChannels;
                             string memberEntry = parts[memberIndex];
                             separator = new char[1];
                             separator[0] = '!';
 
-                            pendingList.Add(AppState.dqr(memberEntry.Split(separator)[0]));
+                            pendingList.Add(AppState.GetDisplayName(memberEntry.Split(separator)[0]));
                         }
                     }
                 }
             }
 
-            if (AppState.dqt(AppState.mu, message.Channel))
+            if (AppState.IsHost(AppState.PlayerName, message.Channel))
             {
                 if (AppState.pc)
                 {
-                    AppState.dqj(StringTable2.GetString(1198096087));
-                    AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
-                    AppState.ro.OnStopClicked(null, null);
+                    AppState.PlaySound(StringTable2.GetString(1198096087));
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
+                    AppState.MainWindow.OnStopClicked(null, null);
                     return;
                 }
 
-                string hostLevel = AppState.ro.LevelCombo.SelectedItem == null ? Messages.btz : AppState.ro.LevelCombo.SelectedItem.ToString();
+                string hostLevel = AppState.MainWindow.LevelCombo.SelectedItem == null ? Messages.RandomText : AppState.MainWindow.LevelCombo.SelectedItem.ToString();
                 // The value from sp for the channel is appended to lp before lp is sent. lp grows
                 // on every such reply and is never reset in this handler.
-                AppState.lp += AppState.sp(message.Channel);
-                AppState.rp.WriteLine(StringTable2.GetString(1198067785) + message.Channel + AppState.lp);
-                AppState.sp(AppState.mu, AppState.ro.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(hostLevel), AppState.ro.FormatCombo.SelectedIndex.ToString(), AppState.ro.ColumnCombo.SelectedIndex.ToString());
+                AppState.lp += AppState.GetChannelKey(message.Channel);
+                AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + message.Channel + AppState.lp);
+                AppState.SaveComboState(AppState.PlayerName, AppState.MainWindow.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(hostLevel), AppState.MainWindow.FormatCombo.SelectedIndex.ToString(), AppState.MainWindow.ColumnCombo.SelectedIndex.ToString());
             }
 
-            if (message.Channel.ToLower() != AppState.mh.ToLower())
+            if (message.Channel.ToLower() != AppState.MainChannel.ToLower())
             {
-                lock (AppState.rx)
+                lock (AppState.Participants)
                 {
-                    AppState.rx.Clear();
+                    AppState.Participants.Clear();
                     // The player roster is rebuilt from scratch with the local user first. Other
                     // names are added after it, skipping the local one, so the user is never
                     // listed twice.
-                    AppState.rx.Add(new RecordTypes.LineRecord(AppState.dqr(AppState.mu), Messages.btz, Messages.btz, Messages.btz, Messages.btz));
+                    AppState.Participants.Add(new RecordTypes.LineRecord(AppState.GetDisplayName(AppState.PlayerName), Messages.RandomText, Messages.RandomText, Messages.RandomText, Messages.RandomText));
                 }
 
                 for (int playerIndex = 5; playerIndex < parts.Length; playerIndex++)
@@ -414,12 +414,12 @@ public static partial class ChatMessageHandler
                     separator = new char[1];
                     separator[0] = '!';
 
-                    string playerName = AppState.dqr(playerEntry.Split(separator)[0]);
-                    if (playerName != AppState.mu)
+                    string playerName = AppState.GetDisplayName(playerEntry.Split(separator)[0]);
+                    if (playerName != AppState.PlayerName)
                     {
-                        lock (AppState.rx)
+                        lock (AppState.Participants)
                         {
-                            AppState.rx.Add(new RecordTypes.LineRecord(playerName, Messages.btz, Messages.btz, Messages.btz, Messages.btz));
+                            AppState.Participants.Add(new RecordTypes.LineRecord(playerName, Messages.RandomText, Messages.RandomText, Messages.RandomText, Messages.RandomText));
                         }
                     }
                 }
@@ -427,10 +427,10 @@ public static partial class ChatMessageHandler
                 // The check on this channel's condition is made twice on purpose: once to start sx
                 // on a background thread, and once to choose between saving the selection and
                 // sending the channel commands.
-                if (!AppState.dqt(AppState.mu, message.Channel))
+                if (!AppState.IsHost(AppState.PlayerName, message.Channel))
                 {
-                    AppState.ro.BrowseButton.Visible = false;
-                    AppState.ro.FirstRun = false;
+                    AppState.MainWindow.BrowseButton.Visible = false;
+                    AppState.MainWindow.FirstRun = false;
 
                     try
                     {
@@ -451,23 +451,23 @@ public static partial class ChatMessageHandler
                     }
                 }
 
-                if (!AppState.dqt(AppState.mu, message.Channel))
+                if (!AppState.IsHost(AppState.PlayerName, message.Channel))
                 {
-                    string selectedLevel = AppState.ro.LevelCombo.SelectedItem == null ? Messages.btz : AppState.ro.LevelCombo.SelectedItem.ToString();
-                    AppState.sp(AppState.mu, AppState.ro.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(selectedLevel), AppState.ro.FormatCombo.SelectedIndex.ToString(), AppState.ro.ColumnCombo.SelectedIndex.ToString());
-                    AppState.ro.SaveSelection(message.Channel);
+                    string selectedLevel = AppState.MainWindow.LevelCombo.SelectedItem == null ? Messages.RandomText : AppState.MainWindow.LevelCombo.SelectedItem.ToString();
+                    AppState.SaveComboState(AppState.PlayerName, AppState.MainWindow.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(selectedLevel), AppState.MainWindow.FormatCombo.SelectedIndex.ToString(), AppState.MainWindow.ColumnCombo.SelectedIndex.ToString());
+                    AppState.MainWindow.SaveSelection(message.Channel);
                 }
                 else
                 {
-                    if (AppState.no || AppState.pp)
+                    if (AppState.IsLocalGame || AppState.pp)
                     {
-                        AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.ml + StringTable2.GetString(1198064140));
+                        AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.ChannelName + StringTable2.GetString(1198064140));
                     }
 
-                    AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.ml + StringTable2.GetString(1198064134));
+                    AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.ChannelName + StringTable2.GetString(1198064134));
                 }
 
-                AppState.sw();
+                AppState.PublishRoomState();
             }
         }
         else if (message.Kind == StringTable2.GetString(1198064073))
@@ -481,7 +481,7 @@ public static partial class ChatMessageHandler
                 {
                     if (text == StringTable2.GetString(1198064376))
                     {
-                        if (AppState.ls.StartsWith(AppState.lz))
+                        if (AppState.GameId.StartsWith(AppState.PrimaryGame))
                         {
                             AppState.sr();
                         }
@@ -512,14 +512,14 @@ public static partial class ChatMessageHandler
                     {
                         using (var md5 = System.Security.Cryptography.MD5.Create())
                         {
-                            var hash = md5.ComputeHash(System.Text.Encoding.ASCII.GetBytes(AppState.mu));
+                            var hash = md5.ComputeHash(System.Text.Encoding.ASCII.GetBytes(AppState.PlayerName));
                             // The reply is four bytes of the MD5 of the local nick, taken at
                             // positions 1, 6, 8 and 14, as eight lowercase hex characters without
                             // separators. Hash bytes 0A 1B 2C 3D give "0a1b2c3d". Any failure
                             // sends no reply and still returns.
                             var picked = new byte[4] { hash[1], hash[6], hash[8], hash[14] };
                             string reply = BitConverter.ToString(picked).Replace(StringTable2.GetString(1198069178), string.Empty).ToLower();
-                            AppState.rp.WriteLine(StringTable2.GetString(1198073541) + message.Subject + StringTable2.GetString(1198073562) + reply);
+                            AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + message.Subject + StringTable2.GetString(1198073562) + reply);
                         }
                     }
                     catch { }
@@ -547,19 +547,19 @@ public static partial class ChatMessageHandler
 
                     // A known game key maps to its display name. An unknown one is shown as sent,
                     // and a missing code (fewer than nine words) falls back to bqx.
-                    if (gameCode == AppState.lz)
+                    if (gameCode == AppState.PrimaryGame)
                     {
                         gameName = Messages.bqu;
                     }
-                    else if (gameCode == AppState.ma)
+                    else if (gameCode == AppState.SecondaryGame)
                     {
                         gameName = Messages.bqv;
                     }
-                    else if (gameCode == AppState.na)
+                    else if (gameCode == AppState.TertiaryGame)
                     {
                         gameName = Messages.bqw;
                     }
-                    else if (gameCode == AppState.ls)
+                    else if (gameCode == AppState.GameId)
                     {
                         gameName = AppState.my;
                     }
@@ -570,14 +570,14 @@ public static partial class ChatMessageHandler
 
                     if (AppState.oj)
                     {
-                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpx, message.Subject) + StringTable2.GetString(1198067915) + gameName + StringTable2.GetString(1198067825), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpx, message.Subject) + StringTable2.GetString(1198067915) + gameName + StringTable2.GetString(1198067825), false);
                     }
 
                     // Both paths return, so a message of this kind never reaches the chat display.
                     // The extra dqj only happens on an exact match with the current mode.
-                    if (lineForSegment.Split(separator)[2] == StringTable2.GetString(1198064342) + AppState.ls + StringTable2.GetString(1198064310))
+                    if (lineForSegment.Split(separator)[2] == StringTable2.GetString(1198064342) + AppState.GameId + StringTable2.GetString(1198064310))
                     {
-                        AppState.dqj(StringTable2.GetString(1198067501));
+                        AppState.PlaySound(StringTable2.GetString(1198067501));
                         return;
                     }
 
@@ -634,7 +634,7 @@ public static partial class ChatMessageHandler
             // the sender's host.
             if (!message.Recipient.StartsWith(StringTable2.GetString(1198064145)))
             {
-                if (!AppState.dqp(message.Mode))
+                if (!AppState.IsIgnored(message.Mode))
                 {
                     WindowManager.PostMessage(message.Subject, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false, message.Mode);
                     return;
@@ -642,31 +642,31 @@ public static partial class ChatMessageHandler
             }
             else
             {
-                if (message.Recipient.ToLower() == AppState.mh.ToLower())
+                if (message.Recipient.ToLower() == AppState.MainChannel.ToLower())
                 {
-                    if (!AppState.dqp(message.Mode))
+                    if (!AppState.IsIgnored(message.Mode))
                     {
-                        AppState.ro.AppendLine(AppState.ro.LogList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
                     }
                 }
-                else if (!AppState.dqp(message.Mode))
+                else if (!AppState.IsIgnored(message.Mode))
                 {
-                    AppState.ro.AppendLine(AppState.ro.ActiveList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
-                    AppState.sq(header + StringTable2.GetString(1198096043) + Encoder.hx(body));
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
+                    AppState.WriteLog(header + StringTable2.GetString(1198096043) + Encoder.hx(body));
                 }
 
-                if (!AppState.dqp(message.Mode))
+                if (!AppState.IsIgnored(message.Mode))
                 {
                     // The notification differs when the text mentions the local nick, compared
                     // case-insensitively.
-                    if (body.ToLower().Contains(AppState.mu.ToLower()))
+                    if (body.ToLower().Contains(AppState.PlayerName.ToLower()))
                     {
-                        AppState.dqj(StringTable2.GetString(1198067348));
+                        AppState.PlaySound(StringTable2.GetString(1198067348));
                         return;
                     }
                     else
                     {
-                        AppState.dqj(StringTable2.GetString(1198067563));
+                        AppState.PlaySound(StringTable2.GetString(1198067563));
                         return;
                     }
                 }
@@ -681,7 +681,7 @@ public static partial class ChatMessageHandler
             {
                 // Commands of this kind are accepted only for the current game channel ml.
                 // Anything sent to another recipient is ignored.
-                if (message.Recipient.ToLower() != AppState.ml.ToLower())
+                if (message.Recipient.ToLower() != AppState.ChannelName.ToLower())
                 {
                     return;
                 }
@@ -693,34 +693,34 @@ public static partial class ChatMessageHandler
                         // Most commands below are honoured only when dqt returns true for the
                         // sender and the channel. The ones that skip this check are the sync
                         // command at 811 and the readiness handler at 979.
-                        if (AppState.dqt(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Subject, message.Recipient))
                         {
-                            AppState.ro.UpdateTypeItems(parts[8], message.Subject);
-                            AppState.ro.ApplySettings(parts);
+                            AppState.MainWindow.UpdateTypeItems(parts[8], message.Subject);
+                            AppState.MainWindow.ApplySettings(parts);
                             // Indices 6, 8, 21 and 22 are read without a length check. A short
                             // line throws into the catch below, which logs the error and may stop
                             // the action.
-                            AppState.sp(message.Subject, parts[6], parts[8], parts[21], parts[22]);
-                            AppState.ro.RefreshChannelState(message.Recipient);
+                            AppState.SaveComboState(message.Subject, parts[6], parts[8], parts[21], parts[22]);
+                            AppState.MainWindow.RefreshChannelState(message.Recipient);
                         }
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064496))
                     {
-                        if (AppState.dqt(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Subject, message.Recipient))
                         {
                             string resetNick = parts[4];
-                            if (resetNick == AppState.mu)
+                            if (resetNick == AppState.PlayerName)
                             {
-                                AppState.ro.LevelCombo.SelectedItem = Messages.btz;
+                                AppState.MainWindow.LevelCombo.SelectedItem = Messages.RandomText;
                             }
                         }
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064449))
                     {
-                        if (AppState.dqt(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Subject, message.Recipient))
                         {
                             string optionNick = parts[4];
-                            if (optionNick == AppState.mu)
+                            if (optionNick == AppState.PlayerName)
                             {
                                 string joinedOptions = string.Join(StringTable2.GetString(1198096043), parts, 5, parts.Length - 5);
                                 separator = new char[1];
@@ -728,9 +728,9 @@ public static partial class ChatMessageHandler
 
                                 List<string> options = new List<string>(joinedOptions.Split(separator));
 
-                                if (options.Contains(AppState.mt) && AppState.ls.StartsWith(AppState.lz))
+                                if (options.Contains(AppState.mt) && AppState.GameId.StartsWith(AppState.PrimaryGame))
                                 {
-                                    AppState.ro.LevelCombo.SelectedItem = StringMapper.ResolveFallbackCulture(AppState.mt);
+                                    AppState.MainWindow.LevelCombo.SelectedItem = StringMapper.ResolveFallbackCulture(AppState.mt);
                                 }
                                 else
                                 {
@@ -739,7 +739,7 @@ public static partial class ChatMessageHandler
                                     // Next's upper bound is exclusive, so every index is valid. An
                                     // empty option list cannot occur because Split always returns
                                     // at least one item.
-                                    AppState.ro.LevelCombo.SelectedItem = StringMapper.ResolveFallbackCulture(options[AppState.ru.Next(0, options.Count)]);
+                                    AppState.MainWindow.LevelCombo.SelectedItem = StringMapper.ResolveFallbackCulture(options[AppState.Rng.Next(0, options.Count)]);
                                 }
                             }
                         }
@@ -761,23 +761,23 @@ public static partial class ChatMessageHandler
 
                         // A map is sent only when dqt holds for the local user, and the hash is
                         // neither in qv nor in qx.
-                        if (AppState.dqt(AppState.mu, message.Recipient) && !known && !excluded)
+                        if (AppState.IsHost(AppState.PlayerName, message.Recipient) && !known && !excluded)
                         {
                             NameResult result = new NameResult();
                             result.Value = string.Empty;
                             List<string> mapList = null;
 
-                            if (AppState.ls.StartsWith(AppState.lz))
+                            if (AppState.GameId.StartsWith(AppState.PrimaryGame))
                             {
                                 // mapList stays null when ls matches none of the three keys. The
                                 // foreach then throws into the catch below.
                                 mapList = AppState.qo;
                             }
-                            else if (AppState.ls.StartsWith(AppState.ma))
+                            else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
                             {
                                 mapList = AppState.qn;
                             }
-                            else if (AppState.ls.StartsWith(AppState.na))
+                            else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
                             {
                                 mapList = AppState.rb;
                             }
@@ -806,7 +806,7 @@ public static partial class ChatMessageHandler
                                         separator[0] = ';';
 
                                         string file = mapEntryForFile.Split(separator)[1];
-                                        result.Value = AppState.rk + folder + file;
+                                        result.Value = AppState.GameDirectory + folder + file;
                                         break;
                                     }
                                 }
@@ -821,17 +821,17 @@ public static partial class ChatMessageHandler
 
                                 string gameKey = string.Empty;
 
-                                if (AppState.ls.StartsWith(AppState.lz))
+                                if (AppState.GameId.StartsWith(AppState.PrimaryGame))
                                 {
-                                    gameKey = AppState.lz;
+                                    gameKey = AppState.PrimaryGame;
                                 }
-                                else if (AppState.ls.StartsWith(AppState.ma))
+                                else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
                                 {
-                                    gameKey = AppState.ma;
+                                    gameKey = AppState.SecondaryGame;
                                 }
-                                else if (AppState.ls.StartsWith(AppState.na))
+                                else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
                                 {
-                                    gameKey = AppState.na;
+                                    gameKey = AppState.TertiaryGame;
                                 }
 
                                 job.Headers = new NameValueCollection();
@@ -850,20 +850,20 @@ public static partial class ChatMessageHandler
                         FetchJob fetchJob = new FetchJob();
                         fetchJob.Name = parts[4];
 
-                        if (AppState.dqt(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Subject, message.Recipient))
                         {
                             bool present = false;
                             List<string> lookupList = null;
 
-                            if (AppState.ls.StartsWith(AppState.lz))
+                            if (AppState.GameId.StartsWith(AppState.PrimaryGame))
                             {
                                 lookupList = AppState.qo;
                             }
-                            else if (AppState.ls.StartsWith(AppState.ma))
+                            else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
                             {
                                 lookupList = AppState.qn;
                             }
-                            else if (AppState.ls.StartsWith(AppState.na))
+                            else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
                             {
                                 lookupList = AppState.rb;
                             }
@@ -890,9 +890,9 @@ public static partial class ChatMessageHandler
                             // from starting a second thread.
                             bool pendingFetch = false;
 
-                            lock (AppState.qw)
+                            lock (AppState.RequestedMaps)
                             {
-                                pendingFetch = AppState.qw.Contains(fetchJob.Name);
+                                pendingFetch = AppState.RequestedMaps.Contains(fetchJob.Name);
                             }
 
                             if (!present && !pendingFetch)
@@ -914,15 +914,15 @@ public static partial class ChatMessageHandler
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064390))
                     {
-                        AppState.ro.UpdateTypeItems(parts[5], message.Subject);
-                        AppState.sp(message.Subject, parts[4], parts[5], parts[6], parts[7]);
-                        AppState.ro.RefreshChannelState(message.Recipient);
+                        AppState.MainWindow.UpdateTypeItems(parts[5], message.Subject);
+                        AppState.SaveComboState(message.Subject, parts[4], parts[5], parts[6], parts[7]);
+                        AppState.MainWindow.RefreshChannelState(message.Recipient);
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064401))
                     {
                         // The launch is accepted only from the sender dqt names for this channel,
                         // and only while pa is clear and pu is set.
-                        if (AppState.dqt(message.Subject, message.Recipient) && !AppState.pa && AppState.pu)
+                        if (AppState.IsHost(message.Subject, message.Recipient) && !AppState.InGame && AppState.InLobby)
                         {
                             string addressForHost = parts[4];
                             separator = new char[1];
@@ -930,12 +930,12 @@ public static partial class ChatMessageHandler
 
                             // Word 4 is "host:port". A value without ':' throws at index 1 into
                             // the catch below.
-                            AppState.lt = addressForHost.Split(separator)[0];
+                            AppState.TunnelAddress = addressForHost.Split(separator)[0];
                             string addressForPort = parts[4];
                             separator = new char[1];
                             separator[0] = ':';
 
-                            AppState.lu = addressForPort.Split(separator)[1];
+                            AppState.TunnelPort = addressForPort.Split(separator)[1];
                             RecordTypes.LineRecord[] others = new RecordTypes.LineRecord[7];
 
                             int position = 5;
@@ -957,13 +957,13 @@ public static partial class ChatMessageHandler
                                 // The local player's group sets the local values and combo
                                 // selections and does not take a slot in others. Convert throws on
                                 // non-numeric input.
-                                if (playerKey == AppState.mu)
+                                if (playerKey == AppState.PlayerName)
                                 {
-                                    AppState.qc = Convert.ToInt32(categoryValue);
-                                    AppState.qd = Convert.ToInt32(colorValue);
-                                    AppState.qh = Convert.ToInt32(remarkValue);
-                                    AppState.ro.FormatCombo.SelectedIndex = Convert.ToInt32(extraValue);
-                                    AppState.ro.ColumnCombo.SelectedIndex = Convert.ToInt32(ownerValue);
+                                    AppState.SideIndex = Convert.ToInt32(categoryValue);
+                                    AppState.ColorIndex = Convert.ToInt32(colorValue);
+                                    AppState.ServerGameId = Convert.ToInt32(remarkValue);
+                                    AppState.MainWindow.FormatCombo.SelectedIndex = Convert.ToInt32(extraValue);
+                                    AppState.MainWindow.ColumnCombo.SelectedIndex = Convert.ToInt32(ownerValue);
                                 }
                                 else if (otherCount < others.Length)
                                 {
@@ -975,7 +975,7 @@ public static partial class ChatMessageHandler
                                     others[otherCount].Value = colorValue;
                                     others[otherCount].Note = noteValue;
                                     others[otherCount].Remark = remarkValue;
-                                    others[otherCount].cpu = extraValue;
+                                    others[otherCount].Detail = extraValue;
                                     others[otherCount].Owner = ownerValue;
                                     otherCount += 1;
                                 }
@@ -986,14 +986,14 @@ public static partial class ChatMessageHandler
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064610))
                     {
-                        if (AppState.dqt(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Subject, message.Recipient))
                         {
                             string removedId = parts[4];
-                            lock (AppState.ry)
+                            lock (AppState.ExtraPlayers)
                             {
-                                for (int slotIndex = 0; slotIndex < AppState.ry.Count; slotIndex++)
+                                for (int slotIndex = 0; slotIndex < AppState.ExtraPlayers.Count; slotIndex++)
                                 {
-                                    string slotKey = AppState.ry[slotIndex].Key;
+                                    string slotKey = AppState.ExtraPlayers[slotIndex].Key;
                                     separator = new char[1];
                                     separator[0] = '_';
 
@@ -1003,7 +1003,7 @@ public static partial class ChatMessageHandler
                                     string slotPart = slotKey.Split(separator)[2];
                                     int slotStart = 0;
 
-                                    string slotKeyForLength = AppState.ry[slotIndex].Key;
+                                    string slotKeyForLength = AppState.ExtraPlayers[slotIndex].Key;
                                     separator = new char[1];
                                     separator[0] = '_';
 
@@ -1011,48 +1011,48 @@ public static partial class ChatMessageHandler
 
                                     if (slotId == removedId)
                                     {
-                                        lock (AppState.rx)
+                                        lock (AppState.Participants)
                                         {
                                             // The matching roster entry is removed before the
                                             // slot, since both are matched on the slot's key.
-                                            for (int playerSlot = 0; playerSlot < AppState.rx.Count; playerSlot++)
+                                            for (int playerSlot = 0; playerSlot < AppState.Participants.Count; playerSlot++)
                                             {
-                                                if (AppState.rx[playerSlot].Key == AppState.ry[slotIndex].Key)
+                                                if (AppState.Participants[playerSlot].Key == AppState.ExtraPlayers[slotIndex].Key)
                                                 {
-                                                    AppState.rx.RemoveAt(playerSlot);
+                                                    AppState.Participants.RemoveAt(playerSlot);
                                                     break;
                                                 }
                                             }
                                         }
 
-                                        AppState.ry.RemoveAt(slotIndex);
-                                        AppState.ro.RebuildShortcutButtons();
+                                        AppState.ExtraPlayers.RemoveAt(slotIndex);
+                                        AppState.MainWindow.RebuildShortcutButtons();
                                         break;
                                     }
                                 }
                             }
 
-                            AppState.ro.RefreshChannelState(message.Recipient);
+                            AppState.MainWindow.RefreshChannelState(message.Recipient);
                         }
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064626))
                     {
-                        if (AppState.dqt(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Subject, message.Recipient))
                         {
                             string addedId = parts[4];
                             bool exists = false;
-                            lock (AppState.ry)
+                            lock (AppState.ExtraPlayers)
                             {
-                                for (int existingIndex = 0; existingIndex < AppState.ry.Count; existingIndex++)
+                                for (int existingIndex = 0; existingIndex < AppState.ExtraPlayers.Count; existingIndex++)
                                 {
-                                    string existingKey = AppState.ry[existingIndex].Key;
+                                    string existingKey = AppState.ExtraPlayers[existingIndex].Key;
                                     separator = new char[1];
                                     separator[0] = '_';
 
                                     string existingPart = existingKey.Split(separator)[2];
                                     int existingStart = 0;
 
-                                    string existingKeyForLength = AppState.ry[existingIndex].Key;
+                                    string existingKeyForLength = AppState.ExtraPlayers[existingIndex].Key;
                                     separator = new char[1];
                                     separator[0] = '_';
 
@@ -1075,65 +1075,65 @@ public static partial class ChatMessageHandler
                                 // another, and the third for everything else.
                                 if (parts[5] == StringTable2.GetString(1198071444))
                                 {
-                                    listMode = AppState.ro.ListModeCombo.Items[0].ToString();
+                                    listMode = AppState.MainWindow.ListModeCombo.Items[0].ToString();
                                 }
                                 else if (parts[5] == StringTable2.GetString(1198094539))
                                 {
-                                    listMode = AppState.ro.ListModeCombo.Items[1].ToString();
+                                    listMode = AppState.MainWindow.ListModeCombo.Items[1].ToString();
                                 }
                                 else
                                 {
-                                    listMode = AppState.ro.ListModeCombo.Items[2].ToString();
+                                    listMode = AppState.MainWindow.ListModeCombo.Items[2].ToString();
                                 }
 
                                 string culture = StringMapper.ResolveCulture(parts[6]);
                                 string fallbackCulture = StringMapper.ResolveFallbackCulture(parts[7]);
-                                string slotNoteText = parts[8].Replace(StringTable2.GetString(1198071660), Messages.btz);
-                                string slotRemarkText = parts[9].Replace(StringTable2.GetString(1198094507), Messages.btz);
+                                string slotNoteText = parts[8].Replace(StringTable2.GetString(1198071660), Messages.RandomText);
+                                string slotRemarkText = parts[9].Replace(StringTable2.GetString(1198094507), Messages.RandomText);
 
-                                lock (AppState.ry)
+                                lock (AppState.ExtraPlayers)
                                 {
                                     // The key is built as a prefix, the list mode, a separator,
                                     // the id and a suffix. It must have at least three '_' fields
                                     // for the id extraction above to work.
-                                    AppState.ry.Add(new RecordTypes.LineRecord(StringTable2.GetString(1198094883) + listMode + StringTable2.GetString(1198094907) + addedId + StringTable2.GetString(1198094860), culture, fallbackCulture, slotNoteText, slotRemarkText));
+                                    AppState.ExtraPlayers.Add(new RecordTypes.LineRecord(StringTable2.GetString(1198094883) + listMode + StringTable2.GetString(1198094907) + addedId + StringTable2.GetString(1198094860), culture, fallbackCulture, slotNoteText, slotRemarkText));
                                 }
 
-                                AppState.ro.RebuildShortcutButtons();
+                                AppState.MainWindow.RebuildShortcutButtons();
                             }
 
-                            AppState.ro.RefreshChannelState(message.Recipient);
+                            AppState.MainWindow.RefreshChannelState(message.Recipient);
                         }
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064578))
                     {
-                        if (AppState.ro.cap.Text == message.Subject)
+                        if (AppState.MainWindow.ValueBox05.Text == message.Subject)
                         {
-                            AppState.ro.PreviewBox7.Image = Resources2.GetBitmapResource20();
+                            AppState.MainWindow.PreviewBox7.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.ro.ValueBox10.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox10.Text == message.Subject)
                         {
-                            AppState.ro.PreviewBox6.Image = Resources2.GetBitmapResource20();
+                            AppState.MainWindow.PreviewBox6.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.ro.ValueBox15.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox15.Text == message.Subject)
                         {
-                            AppState.ro.PreviewBox5.Image = Resources2.GetBitmapResource20();
+                            AppState.MainWindow.PreviewBox5.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.ro.ValueBox20.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox20.Text == message.Subject)
                         {
-                            AppState.ro.PreviewBox4.Image = Resources2.GetBitmapResource20();
+                            AppState.MainWindow.PreviewBox4.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.ro.ValueBox25.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox25.Text == message.Subject)
                         {
-                            AppState.ro.PreviewBox3.Image = Resources2.GetBitmapResource20();
+                            AppState.MainWindow.PreviewBox3.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.ro.ValueBox30.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox30.Text == message.Subject)
                         {
-                            AppState.ro.PreviewBox2.Image = Resources2.GetBitmapResource20();
+                            AppState.MainWindow.PreviewBox2.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.ro.ValueBox35.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox35.Text == message.Subject)
                         {
-                            AppState.ro.PreviewBox1.Image = Resources2.GetBitmapResource20();
+                            AppState.MainWindow.PreviewBox1.Image = Resources2.GetBitmapResource20();
                         }
 
                         string clientVersion = StringTable2.GetString(1198064595);
@@ -1163,45 +1163,45 @@ public static partial class ChatMessageHandler
                             }
                         }
 
-                        lock (AppState.rv)
+                        lock (AppState.Slots)
                         {
                             // Any previous ready entry for this sender is cleared first, and its
                             // value is freed from qs. Without this, a repeated readiness message
                             // would fill a second slot and count twice in qb.
-                            for (int readyIndex = 0; readyIndex < AppState.rv.Length; readyIndex++)
+                            for (int readyIndex = 0; readyIndex < AppState.Slots.Length; readyIndex++)
                             {
-                                if (AppState.rv[readyIndex].Key == message.Subject)
+                                if (AppState.Slots[readyIndex].Key == message.Subject)
                                 {
                                     lock (AppState.qs)
                                     {
-                                        if (AppState.qs.Contains(AppState.rv[readyIndex].Value))
+                                        if (AppState.qs.Contains(AppState.Slots[readyIndex].Value))
                                         {
-                                            AppState.qs.Remove(AppState.rv[readyIndex].Value);
+                                            AppState.qs.Remove(AppState.Slots[readyIndex].Value);
                                         }
                                     }
 
-                                    Array.Clear(AppState.rv, readyIndex, 1);
+                                    Array.Clear(AppState.Slots, readyIndex, 1);
                                     AppState.qb -= 1;
                                     break;
                                 }
                             }
                         }
 
-                        lock (AppState.rv)
+                        lock (AppState.Slots)
                         {
                             // The sender takes the first empty slot. When all slots are full
                             // nothing is stored, yet qb is still increased below.
-                            for (int freeIndex = 0; freeIndex < AppState.rv.Length; freeIndex++)
+                            for (int freeIndex = 0; freeIndex < AppState.Slots.Length; freeIndex++)
                             {
-                                if (AppState.rv[freeIndex].Key == null)
+                                if (AppState.Slots[freeIndex].Key == null)
                                 {
-                                    AppState.rv[freeIndex].Key = message.Subject;
-                                    AppState.rv[freeIndex].Category = slotCategory;
-                                    AppState.rv[freeIndex].Value = slotValue;
-                                    AppState.rv[freeIndex].Note = slotNote;
-                                    AppState.rv[freeIndex].Remark = slotRemark;
-                                    AppState.rv[freeIndex].cpu = slotExtra;
-                                    AppState.rv[freeIndex].Owner = slotOwner;
+                                    AppState.Slots[freeIndex].Key = message.Subject;
+                                    AppState.Slots[freeIndex].Category = slotCategory;
+                                    AppState.Slots[freeIndex].Value = slotValue;
+                                    AppState.Slots[freeIndex].Note = slotNote;
+                                    AppState.Slots[freeIndex].Remark = slotRemark;
+                                    AppState.Slots[freeIndex].Detail = slotExtra;
+                                    AppState.Slots[freeIndex].Owner = slotOwner;
                                     break;
                                 }
                             }
@@ -1217,7 +1217,7 @@ public static partial class ChatMessageHandler
                             }
                         }
 
-                        if (AppState.dqt(AppState.mu, message.Recipient))
+                        if (AppState.IsHost(AppState.PlayerName, message.Recipient))
                         {
                             lock (AppState.qu)
                             {
@@ -1239,10 +1239,10 @@ public static partial class ChatMessageHandler
                                     if (readyValue == slotValue && readyName != message.Subject)
                                     {
                                         AppState.qu.Clear();
-                                        AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + message.Subject + StringTable2.GetString(1198064545), false);
-                                        AppState.rp.WriteLine(StringTable2.GetString(1198070389) + message.Recipient + StringTable2.GetString(1198128221) + message.Subject);
-                                        AppState.ro.RefreshChannelState(message.Recipient);
-                                        AppState.ro.SaveSelection(message.Recipient);
+                                        AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + message.Subject + StringTable2.GetString(1198064545), false);
+                                        AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + message.Recipient + StringTable2.GetString(1198128221) + message.Subject);
+                                        AppState.MainWindow.RefreshChannelState(message.Recipient);
+                                        AppState.MainWindow.SaveSelection(message.Recipient);
                                         return;
                                     }
                                 }
@@ -1252,60 +1252,60 @@ public static partial class ChatMessageHandler
 
                             // Once the ready count reaches qa, the host can continue. The button
                             // is shown only outside the lobby channel.
-                            if (AppState.qb >= AppState.qa)
+                            if (AppState.qb >= AppState.PlayerCount)
                             {
-                                if (AppState.mi.ToLower() != AppState.mh.ToLower())
+                                if (AppState.HostName.ToLower() != AppState.MainChannel.ToLower())
                                 {
-                                    AppState.ro.ApplyButton.Visible = true;
+                                    AppState.MainWindow.ApplyButton.Visible = true;
                                 }
-                                AppState.ro.IsPaused = true;
+                                AppState.MainWindow.IsPaused = true;
                             }
                         }
-                        else if (AppState.rv[1].Key == null)
+                        else if (AppState.Slots[1].Key == null)
                         {
-                            if (AppState.mi.ToLower() != AppState.mh.ToLower())
+                            if (AppState.HostName.ToLower() != AppState.MainChannel.ToLower())
                             {
-                                AppState.ro.BrowseButton.Visible = true;
+                                AppState.MainWindow.BrowseButton.Visible = true;
                             }
 
-                            AppState.ro.FirstRun = true;
+                            AppState.MainWindow.FirstRun = true;
 
                             string readyGame = string.Empty;
 
-                            if (AppState.ls.StartsWith(AppState.lz))
+                            if (AppState.GameId.StartsWith(AppState.PrimaryGame))
                             {
-                                readyGame = AppState.lz;
+                                readyGame = AppState.PrimaryGame;
                             }
-                            else if (AppState.ls.StartsWith(AppState.ma))
+                            else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
                             {
-                                readyGame = AppState.ma;
+                                readyGame = AppState.SecondaryGame;
                             }
-                            else if (AppState.ls.StartsWith(AppState.na))
+                            else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
                             {
-                                readyGame = AppState.na;
+                                readyGame = AppState.TertiaryGame;
                             }
 
-                            if (AppState.dqt(message.Subject, message.Recipient))
+                            if (AppState.IsHost(message.Subject, message.Recipient))
                             {
                                 // For any game except ma, the last mode index triggers the Save
                                 // and Browse clicks automatically. Otherwise the logging path runs
                                 // instead.
-                                if (readyGame != AppState.ma && AppState.ro.ModeCombo.SelectedIndex == AppState.ro.ModeCombo.Items.Count - 1)
+                                if (readyGame != AppState.SecondaryGame && AppState.MainWindow.ModeCombo.SelectedIndex == AppState.MainWindow.ModeCombo.Items.Count - 1)
                                 {
-                                    if (AppState.ro.SaveButton.Visible)
+                                    if (AppState.MainWindow.SaveButton.Visible)
                                     {
-                                        AppState.ro.SaveButton.PerformClick();
+                                        AppState.MainWindow.SaveButton.PerformClick();
                                     }
 
-                                    AppState.ro.BrowseButton.PerformClick();
+                                    AppState.MainWindow.BrowseButton.PerformClick();
                                 }
                                 else
                                 {
-                                    AppState.dqj(StringTable2.GetString(1198067515));
+                                    AppState.PlaySound(StringTable2.GetString(1198067515));
 
                                     try
                                     {
-                                        Logger.lm(AppState.ro);
+                                        Logger.lm(AppState.MainWindow);
                                     }
                                     catch { }
                                 }
@@ -1318,11 +1318,11 @@ public static partial class ChatMessageHandler
                     Exception error = caught;
                     // The exception is reported together with a fixed tag. The action stops only
                     // when the failed command came from the sender dqt names for this channel.
-                    AppState.sp(error, new string[] { StringTable2.GetString(1198128175) });
+                    AppState.LogException(error, new string[] { StringTable2.GetString(1198128175) });
 
-                    if (AppState.dqt(message.Subject, message.Recipient))
+                    if (AppState.IsHost(message.Subject, message.Recipient))
                     {
-                        AppState.ro.OnStopClicked(null, null);
+                        AppState.MainWindow.OnStopClicked(null, null);
                     }
                 }
             }
@@ -1333,7 +1333,7 @@ public static partial class ChatMessageHandler
                 {
                     if (!message.Recipient.StartsWith(StringTable2.GetString(1198064145)) || (message.Recipient.StartsWith(StringTable2.GetString(1198064145)) && message.Mode == Messages.bwa))
                     {
-                        if (!AppState.dqp(message.Mode))
+                        if (!AppState.IsIgnored(message.Mode))
                         {
                             WindowManager.PostMessage(message.Subject, StringTable2.GetString(1198094883) + message.Subject + StringTable2.GetString(1198071396) + Encoder.hx(privateText), false, message.Mode);
                         }
@@ -1346,9 +1346,9 @@ public static partial class ChatMessageHandler
                 // Everything else is logged in both lists.
                 if (!message.Subject.StartsWith(StringTable2.GetString(1198070060)))
                 {
-                    AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + message.Subject + StringTable2.GetString(1198096043) + privateText, false);
-                    AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.GetString(1198073574) + message.Subject + StringTable2.GetString(1198096043) + privateText, false);
-                    AppState.dqj(StringTable2.GetString(1198067563));
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + message.Subject + StringTable2.GetString(1198096043) + privateText, false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + message.Subject + StringTable2.GetString(1198096043) + privateText, false);
+                    AppState.PlaySound(StringTable2.GetString(1198067563));
                     return;
                 }
             }
@@ -1359,26 +1359,26 @@ public static partial class ChatMessageHandler
 
             // When the sender dqt names leaves, the action stops unless pa is set. Other leavers
             // are removed with dqs and the view is refreshed.
-            if (AppState.dqt(message.Subject, partedChannel) && message.Subject != AppState.mu)
+            if (AppState.IsHost(message.Subject, partedChannel) && message.Subject != AppState.PlayerName)
             {
-                if (!AppState.pa)
+                if (!AppState.InGame)
                 {
-                    AppState.ro.OnStopClicked(null, null);
+                    AppState.MainWindow.OnStopClicked(null, null);
                 }
             }
-            else if (partedChannel.ToLower() != AppState.mh.ToLower())
+            else if (partedChannel.ToLower() != AppState.MainChannel.ToLower())
             {
-                AppState.dqs(message.Subject);
-                if (!AppState.pa && message.Subject != AppState.mu)
+                AppState.RemovePlayer(message.Subject);
+                if (!AppState.InGame && message.Subject != AppState.PlayerName)
                 {
-                    if (AppState.dqt(AppState.mu, partedChannel))
+                    if (AppState.IsHost(AppState.PlayerName, partedChannel))
                     {
-                        AppState.ro.RefreshChannelState(partedChannel);
-                        AppState.ro.SaveSelection(partedChannel);
+                        AppState.MainWindow.RefreshChannelState(partedChannel);
+                        AppState.MainWindow.SaveSelection(partedChannel);
                     }
                     else
                     {
-                        AppState.ro.RefreshChannelState(partedChannel);
+                        AppState.MainWindow.RefreshChannelState(partedChannel);
                     }
                 }
             }
@@ -1386,101 +1386,101 @@ public static partial class ChatMessageHandler
             {
                 if (AppState.ol)
                 {
-                    AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Subject), false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Subject), false);
                 }
 
                 // The scroll position is saved before the removal and restored after it, so
                 // removing a name does not jump the list. TopIndex can throw after the list
                 // shrinks, and the catch ignores that.
-                int partTop = AppState.ro.ResultList.TopIndex;
-                AppState.ro.ResultList.BeginUpdate();
+                int partTop = AppState.MainWindow.ResultList.TopIndex;
+                AppState.MainWindow.ResultList.BeginUpdate();
                 try
                 {
                     // Only the first stored form of the name is removed, whether plain or with one
                     // of three prefixes. The quit handler instead removes every form.
-                    if (AppState.ro.ResultList.Items.Contains(message.Subject))
+                    if (AppState.MainWindow.ResultList.Items.Contains(message.Subject))
                     {
-                        AppState.ro.ResultList.Items.Remove(message.Subject);
+                        AppState.MainWindow.ResultList.Items.Remove(message.Subject);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
+                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
+                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
+                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
+                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
+                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
+                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
                     }
                 }
                 catch { }
 
                 try
                 {
-                    AppState.ro.ResultList.TopIndex = partTop;
+                    AppState.MainWindow.ResultList.TopIndex = partTop;
                 }
                 catch { }
 
-                AppState.ro.ResultList.EndUpdate();
-                AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+                AppState.MainWindow.ResultList.EndUpdate();
+                AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
-                lock (AppState.re)
+                lock (AppState.MarkListOne)
                 {
-                    if (AppState.re.Contains(message.Subject))
+                    if (AppState.MarkListOne.Contains(message.Subject))
                     {
-                        AppState.re.Remove(message.Subject);
+                        AppState.MarkListOne.Remove(message.Subject);
                     }
                 }
 
                 // A leaving user is also removed from re, rd and rf, so no stale mark is applied
                 // if the name joins again.
-                lock (AppState.rd)
+                lock (AppState.MarkListThree)
                 {
-                    if (AppState.rd.Contains(message.Subject))
+                    if (AppState.MarkListThree.Contains(message.Subject))
                     {
-                        AppState.rd.Remove(message.Subject);
+                        AppState.MarkListThree.Remove(message.Subject);
                     }
                 }
 
-                lock (AppState.rf)
+                lock (AppState.MarkListTwo)
                 {
-                    if (AppState.rf.Contains(message.Subject))
+                    if (AppState.MarkListTwo.Contains(message.Subject))
                     {
-                        AppState.rf.Remove(message.Subject);
+                        AppState.MarkListTwo.Remove(message.Subject);
                     }
                 }
             }
 
-            AppState.dqj(StringTable2.GetString(1198067473));
-            AppState.sw();
+            AppState.PlaySound(StringTable2.GetString(1198067473));
+            AppState.PublishRoomState();
         }
         else if (message.Kind == StringTable2.GetString(1198128178))
         {
             string joinChannel = parts[2];
 
-            if (message.Subject != AppState.mu)
+            if (message.Subject != AppState.PlayerName)
             {
-                if (joinChannel.ToLower() == AppState.mh.ToLower())
+                if (joinChannel.ToLower() == AppState.MainChannel.ToLower())
                 {
                     if (parts[0].Contains(StringTable2.GetString(1198066524)))
                     {
-                        AppState.sq(message.Subject, message.Mode);
+                        AppState.RecordHost(message.Subject, message.Mode);
                     }
 
-                    int joinTop = AppState.ro.ResultList.TopIndex;
-                    AppState.ro.ResultList.BeginUpdate();
+                    int joinTop = AppState.MainWindow.ResultList.TopIndex;
+                    AppState.MainWindow.ResultList.BeginUpdate();
 
-                    AppState.ro.ResultList.AddSorted(message.Subject);
+                    AppState.MainWindow.ResultList.AddSorted(message.Subject);
 
                     try
                     {
-                        AppState.ro.ResultList.TopIndex = joinTop;
+                        AppState.MainWindow.ResultList.TopIndex = joinTop;
                     }
                     catch { }
 
-                    AppState.ro.ResultList.EndUpdate();
+                    AppState.MainWindow.ResultList.EndUpdate();
 
                     try
                     {
@@ -1497,41 +1497,41 @@ public static partial class ChatMessageHandler
                         }
                         catch { }
 
-                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.GetString(1198067915) + joinLocation + StringTable2.GetString(1198067825), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.GetString(1198067915) + joinLocation + StringTable2.GetString(1198067825), false);
                     }
 
-                    AppState.dqj(StringTable2.GetString(1198067494));
-                    AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+                    AppState.PlaySound(StringTable2.GetString(1198067494));
+                    AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
                 }
                 else
                 {
                     // A joiner in a game channel is added to the roster under the name dqr
                     // returns.
-                    lock (AppState.rx)
+                    lock (AppState.Participants)
                     {
-                        AppState.rx.Add(new RecordTypes.LineRecord(AppState.dqr(message.Subject), Messages.btz, Messages.btz, Messages.btz, Messages.btz));
+                        AppState.Participants.Add(new RecordTypes.LineRecord(AppState.GetDisplayName(message.Subject), Messages.RandomText, Messages.RandomText, Messages.RandomText, Messages.RandomText));
                     }
 
-                    AppState.ro.RebuildShortcutButtons();
+                    AppState.MainWindow.RebuildShortcutButtons();
 
-                    if (AppState.dqt(AppState.mu, joinChannel))
+                    if (AppState.IsHost(AppState.PlayerName, joinChannel))
                     {
-                        AppState.ro.SaveSelection(joinChannel);
-                        AppState.ro.RefreshChannelState(joinChannel);
+                        AppState.MainWindow.SaveSelection(joinChannel);
+                        AppState.MainWindow.RefreshChannelState(joinChannel);
 
-                        lock (AppState.ry)
+                        lock (AppState.ExtraPlayers)
                         {
-                            foreach (RecordTypes.LineRecord slot in AppState.ry)
+                            foreach (RecordTypes.LineRecord slot in AppState.ExtraPlayers)
                             {
-                                AppState.sp(slot);
+                                AppState.AnnounceComputerPlayer(slot);
                             }
                         }
 
                         string otherLevels = string.Empty;
-                        ComboBox.ObjectCollection levelItems = AppState.ro.LevelCombo.Items;
+                        ComboBox.ObjectCollection levelItems = AppState.MainWindow.LevelCombo.Items;
                         for (int levelIndex = 0; levelIndex < levelItems.Count; levelIndex++)
                         {
-                            if (levelIndex != AppState.ro.LevelCombo.SelectedIndex && levelItems[levelIndex].ToString() != Messages.btz)
+                            if (levelIndex != AppState.MainWindow.LevelCombo.SelectedIndex && levelItems[levelIndex].ToString() != Messages.RandomText)
                             {
                                 // Every level other than the selected one and btz is collected,
                                 // each with a leading separator. That separator is stripped before
@@ -1543,25 +1543,25 @@ public static partial class ChatMessageHandler
                         if (otherLevels.Length > 0)
                         {
                             otherLevels = otherLevels.Substring(1, otherLevels.Length - 1);
-                            AppState.rp.WriteLine(StringTable2.GetString(1198070389) + joinChannel + StringTable2.GetString(1198128135) + message.Subject + StringTable2.GetString(1198096043) + otherLevels);
+                            AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + joinChannel + StringTable2.GetString(1198128135) + message.Subject + StringTable2.GetString(1198096043) + otherLevels);
                         }
 
-                        AppState.dqj(StringTable2.GetString(1198067515));
-                        AppState.sw();
+                        AppState.PlaySound(StringTable2.GetString(1198067515));
+                        AppState.PublishRoomState();
                     }
                     else
                     {
-                        AppState.dqj(StringTable2.GetString(1198067494));
-                        AppState.ro.SaveSelection(joinChannel);
-                        AppState.ro.RefreshChannelState(joinChannel);
+                        AppState.PlaySound(StringTable2.GetString(1198067494));
+                        AppState.MainWindow.SaveSelection(joinChannel);
+                        AppState.MainWindow.RefreshChannelState(joinChannel);
                     }
 
                     // When the joiner's host equals md and no is set, the action stops.
-                    if (message.Mode == AppState.md && AppState.no)
+                    if (message.Mode == AppState.LocalAddress && AppState.IsLocalGame)
                     {
-                        AppState.dqj(StringTable2.GetString(1198096087));
-                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198128364), false);
-                        AppState.ro.OnStopClicked(null, null);
+                        AppState.PlaySound(StringTable2.GetString(1198096087));
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198128364), false);
+                        AppState.MainWindow.OnStopClicked(null, null);
                     }
 
                     string playerLocation = string.Empty;
@@ -1575,13 +1575,13 @@ public static partial class ChatMessageHandler
                     string playerHash = string.Empty;
                     try
                     {
-                        lock (AppState.rw)
+                        lock (AppState.PlayerRecords)
                         {
-                            for (int pairIndex = 0; pairIndex < AppState.rw.Count; pairIndex++)
+                            for (int pairIndex = 0; pairIndex < AppState.PlayerRecords.Count; pairIndex++)
                             {
-                                if (AppState.rw[pairIndex].Name == message.Subject)
+                                if (AppState.PlayerRecords[pairIndex].Name == message.Subject)
                                 {
-                                    playerHash = AppState.rw[pairIndex].Hash;
+                                    playerHash = AppState.PlayerRecords[pairIndex].Hash;
                                     break;
                                 }
                             }
@@ -1589,43 +1589,43 @@ public static partial class ChatMessageHandler
                     }
                     catch { }
 
-                    AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.GetString(1198067915) + playerLocation + StringTable2.GetString(1198128629) + playerHash + StringTable2.GetString(1198070028), false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.GetString(1198067915) + playerLocation + StringTable2.GetString(1198128629) + playerHash + StringTable2.GetString(1198070028), false);
                 }
             }
         }
         else if (message.Kind == StringTable2.GetString(1198128591))
         {
             // Roster cleanup is skipped while ml holds the fixed default value.
-            if (AppState.ml != StringTable2.GetString(1198071366))
+            if (AppState.ChannelName != StringTable2.GetString(1198071366))
             {
-                if (AppState.dqt(message.Subject, AppState.ml) && message.Subject != AppState.mu && !AppState.pa)
+                if (AppState.IsHost(message.Subject, AppState.ChannelName) && message.Subject != AppState.PlayerName && !AppState.InGame)
                 {
-                    AppState.ro.OnStopClicked(null, null);
+                    AppState.MainWindow.OnStopClicked(null, null);
                 }
 
-                lock (AppState.rx)
+                lock (AppState.Participants)
                 {
-                    for (int quitIndex = 0; quitIndex < AppState.rx.Count; quitIndex++)
+                    for (int quitIndex = 0; quitIndex < AppState.Participants.Count; quitIndex++)
                     {
-                        if (AppState.rx[quitIndex].Key == message.Subject)
+                        if (AppState.Participants[quitIndex].Key == message.Subject)
                         {
-                            if (AppState.dqt(AppState.mu, AppState.ml))
+                            if (AppState.IsHost(AppState.PlayerName, AppState.ChannelName))
                             {
-                                AppState.ro.SaveSelection(AppState.ml);
-                                AppState.ro.RefreshChannelState(AppState.ml);
+                                AppState.MainWindow.SaveSelection(AppState.ChannelName);
+                                AppState.MainWindow.RefreshChannelState(AppState.ChannelName);
                             }
                             else
                             {
-                                AppState.ro.RefreshChannelState(AppState.ml);
+                                AppState.MainWindow.RefreshChannelState(AppState.ChannelName);
                             }
 
-                            AppState.sw();
+                            AppState.PublishRoomState();
                             break;
                         }
                     }
                 }
 
-                AppState.dqs(message.Subject);
+                AppState.RemovePlayer(message.Subject);
             }
 
             // A reason is shown only when word 2 does not start with the default marker. The
@@ -1633,212 +1633,212 @@ public static partial class ChatMessageHandler
             string quitReason = !parts[2].StartsWith(StringTable2.GetString(1198071172)) ? (StringTable2.GetString(1198067915) + string.Join(StringTable2.GetString(1198096043), parts, 2, parts.Length - 2) + StringTable2.GetString(1198067825)) : string.Empty;
             if (AppState.ol)
             {
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Subject) + quitReason, false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Subject) + quitReason, false);
             }
 
-            int quitTop = AppState.ro.ResultList.TopIndex;
-            AppState.ro.ResultList.BeginUpdate();
+            int quitTop = AppState.MainWindow.ResultList.TopIndex;
+            AppState.MainWindow.ResultList.BeginUpdate();
             try
             {
-                if (AppState.ro.ResultList.Items.Contains(message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(message.Subject);
                 }
 
-                if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
                 }
 
-                if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
                 }
 
-                if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
                 }
             }
             catch { }
 
             try
             {
-                AppState.ro.ResultList.TopIndex = quitTop;
+                AppState.MainWindow.ResultList.TopIndex = quitTop;
             }
             catch { }
 
-            AppState.ro.ResultList.EndUpdate();
+            AppState.MainWindow.ResultList.EndUpdate();
 
-            AppState.dqj(StringTable2.GetString(1198067473));
-            AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+            AppState.PlaySound(StringTable2.GetString(1198067473));
+            AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
-            lock (AppState.re)
+            lock (AppState.MarkListOne)
             {
-                if (AppState.re.Contains(message.Subject))
+                if (AppState.MarkListOne.Contains(message.Subject))
                 {
-                    AppState.re.Remove(message.Subject);
+                    AppState.MarkListOne.Remove(message.Subject);
                 }
             }
 
-            lock (AppState.rd)
+            lock (AppState.MarkListThree)
             {
-                if (AppState.rd.Contains(message.Subject))
+                if (AppState.MarkListThree.Contains(message.Subject))
                 {
-                    AppState.rd.Remove(message.Subject);
+                    AppState.MarkListThree.Remove(message.Subject);
                 }
             }
 
-            lock (AppState.rf)
+            lock (AppState.MarkListTwo)
             {
-                if (AppState.rf.Contains(message.Subject))
+                if (AppState.MarkListTwo.Contains(message.Subject))
                 {
-                    AppState.rf.Remove(message.Subject);
+                    AppState.MarkListTwo.Remove(message.Subject);
                 }
             }
         }
         else if (parts[0] == StringTable2.GetString(1198128576))
         {
             // The line is echoed back with one token replaced by another.
-            AppState.rp.WriteLine(line.Replace(StringTable2.GetString(1198128576), StringTable2.GetString(1198128597)));
+            AppState.Connection.WriteLine(line.Replace(StringTable2.GetString(1198128576), StringTable2.GetString(1198128597)));
         }
         else if (message.Kind == StringTable2.GetString(1198128558))
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bqf, false);
-            AppState.ro.OnStopClicked(null, null);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bqf, false);
+            AppState.MainWindow.OnStopClicked(null, null);
         }
         else if (message.Kind == StringTable2.GetString(1198128544))
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
-            AppState.ro.OnStopClicked(null, null);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
+            AppState.MainWindow.OnStopClicked(null, null);
         }
         else if (message.Kind == StringTable2.GetString(1198128570))
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bxr, false);
-            AppState.ro.OnStopClicked(null, null);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bxr, false);
+            AppState.MainWindow.OnStopClicked(null, null);
         }
         else if (message.Kind == StringTable2.GetString(1198128524))
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bqh, false);
-            AppState.ro.OnStopClicked(null, null);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bqh, false);
+            AppState.MainWindow.OnStopClicked(null, null);
         }
         else if (message.Kind == StringTable2.GetString(1198128518))
         {
             string inviteChannel = parts[3];
 
-            AppState.ro.OnStopClicked(null, null);
+            AppState.MainWindow.OnStopClicked(null, null);
 
             using (InputDialog dialog = new InputDialog())
             {
-                if (dialog.ShowDialog(AppState.ro) == DialogResult.OK)
+                if (dialog.ShowDialog(AppState.MainWindow) == DialogResult.OK)
                 {
                     // The channel's sp value is appended to lq only when the dialog returns OK.
-                    AppState.lq += AppState.sp(inviteChannel);
-                    AppState.ro.NavigateTo(inviteChannel, null);
+                    AppState.lq += AppState.GetChannelKey(inviteChannel);
+                    AppState.MainWindow.NavigateTo(inviteChannel, null);
                 }
             }
 
-            AppState.ro.Focuser.Select();
+            AppState.MainWindow.Focuser.Select();
         }
         else if (message.Kind == StringTable2.GetString(1198128536))
         {
             string newNick = parts[2];
 
-            AppState.sq(newNick, message.Mode);
+            AppState.RecordHost(newNick, message.Mode);
 
             // The local nick follows a rename of the local user, so later checks against mu match
             // the new name.
-            if (message.Subject == AppState.mu)
+            if (message.Subject == AppState.PlayerName)
             {
-                AppState.mu = newNick;
+                AppState.PlayerName = newNick;
             }
 
-            lock (AppState.rx)
+            lock (AppState.Participants)
             {
-                for (int renameIndex = 0; renameIndex < AppState.rx.Count; renameIndex++)
+                for (int renameIndex = 0; renameIndex < AppState.Participants.Count; renameIndex++)
                 {
-                    if (AppState.rx[renameIndex].Key == message.Subject)
+                    if (AppState.Participants[renameIndex].Key == message.Subject)
                     {
                         // The roster entry is replaced with fresh default fields. Only the first
                         // match is renamed.
-                        AppState.rx[renameIndex] = new RecordTypes.LineRecord(AppState.dqr(newNick), Messages.btz, Messages.btz, Messages.btz, Messages.btz);
-                        AppState.ro.RebuildShortcutButtons();
+                        AppState.Participants[renameIndex] = new RecordTypes.LineRecord(AppState.GetDisplayName(newNick), Messages.RandomText, Messages.RandomText, Messages.RandomText, Messages.RandomText);
+                        AppState.MainWindow.RebuildShortcutButtons();
                         break;
                     }
                 }
             }
 
-            int renameTop = AppState.ro.ResultList.TopIndex;
-            AppState.ro.ResultList.BeginUpdate();
+            int renameTop = AppState.MainWindow.ResultList.TopIndex;
+            AppState.MainWindow.ResultList.BeginUpdate();
             try
             {
-                if (AppState.ro.ResultList.Items.Contains(message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(message.Subject);
-                    AppState.ro.ResultList.AddSorted(newNick);
+                    AppState.MainWindow.ResultList.Items.Remove(message.Subject);
+                    AppState.MainWindow.ResultList.AddSorted(newNick);
                 }
-                else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
+                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
-                    AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198066524) + newNick);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
+                    AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198066524) + newNick);
                 }
-                else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
+                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
-                    AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198067229) + newNick);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
+                    AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198067229) + newNick);
                 }
-                else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
+                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
                 {
-                    AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
-                    AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198064181) + newNick);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
+                    AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198064181) + newNick);
                 }
             }
             catch { }
 
             try
             {
-                AppState.ro.ResultList.TopIndex = renameTop;
+                AppState.MainWindow.ResultList.TopIndex = renameTop;
             }
             catch { }
 
-            AppState.ro.ResultList.EndUpdate();
+            AppState.MainWindow.ResultList.EndUpdate();
 
-            AppState.sw();
+            AppState.PublishRoomState();
 
-            lock (AppState.re)
+            lock (AppState.MarkListOne)
             {
-                if (AppState.re.Contains(message.Subject))
+                if (AppState.MarkListOne.Contains(message.Subject))
                 {
-                    AppState.re.Remove(message.Subject);
+                    AppState.MarkListOne.Remove(message.Subject);
                     // Each set is renamed only when it held the old name, so no mark is added for
                     // unmarked users.
-                    AppState.re.Add(newNick);
+                    AppState.MarkListOne.Add(newNick);
                 }
             }
 
-            lock (AppState.rd)
+            lock (AppState.MarkListThree)
             {
-                if (AppState.rd.Contains(message.Subject))
+                if (AppState.MarkListThree.Contains(message.Subject))
                 {
-                    AppState.rd.Remove(message.Subject);
-                    AppState.rd.Add(newNick);
+                    AppState.MarkListThree.Remove(message.Subject);
+                    AppState.MarkListThree.Add(newNick);
                 }
             }
 
-            lock (AppState.rf)
+            lock (AppState.MarkListTwo)
             {
-                if (AppState.rf.Contains(message.Subject))
+                if (AppState.MarkListTwo.Contains(message.Subject))
                 {
-                    AppState.rf.Remove(message.Subject);
-                    AppState.rf.Add(newNick);
+                    AppState.MarkListTwo.Remove(message.Subject);
+                    AppState.MarkListTwo.Add(newNick);
                 }
             }
 
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.brf, message.Subject, newNick), false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.brf, message.Subject, newNick), false);
             WindowManager.RenameWindow(message.Subject, newNick);
         }
         else if (message.Kind == StringTable2.GetString(1198128749))
@@ -1846,78 +1846,78 @@ public static partial class ChatMessageHandler
             string kickChannel = parts[2];
             string kickedNick = parts[3];
 
-            if (kickChannel.ToLower() != AppState.mh.ToLower())
+            if (kickChannel.ToLower() != AppState.MainChannel.ToLower())
             {
-                if (AppState.dqt(AppState.mu, kickChannel))
+                if (AppState.IsHost(AppState.PlayerName, kickChannel))
                 {
-                    AppState.ro.SaveSelection(kickChannel);
-                    AppState.ro.RefreshChannelState(kickChannel);
+                    AppState.MainWindow.SaveSelection(kickChannel);
+                    AppState.MainWindow.RefreshChannelState(kickChannel);
                 }
                 else
                 {
-                    AppState.ro.RefreshChannelState(kickChannel);
+                    AppState.MainWindow.RefreshChannelState(kickChannel);
                 }
 
-                AppState.dqs(kickedNick);
-                AppState.sw();
+                AppState.RemovePlayer(kickedNick);
+                AppState.PublishRoomState();
 
                 // The action stops when the local user, or the user dqt names, is kicked.
-                if (kickedNick == AppState.mu || AppState.dqt(kickedNick, kickChannel))
+                if (kickedNick == AppState.PlayerName || AppState.IsHost(kickedNick, kickChannel))
                 {
-                    AppState.ro.OnStopClicked(null, null);
+                    AppState.MainWindow.OnStopClicked(null, null);
                 }
             }
             else
             {
                 try
                 {
-                    if (AppState.ro.ResultList.Items.Contains(kickedNick))
+                    if (AppState.MainWindow.ResultList.Items.Contains(kickedNick))
                     {
-                        AppState.ro.ResultList.Items.Remove(kickedNick);
+                        AppState.MainWindow.ResultList.Items.Remove(kickedNick);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + kickedNick))
+                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + kickedNick))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + kickedNick);
+                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + kickedNick);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + kickedNick))
+                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + kickedNick))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + kickedNick);
+                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + kickedNick);
                     }
-                    else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + kickedNick))
+                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + kickedNick))
                     {
-                        AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + kickedNick);
+                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + kickedNick);
                     }
                 }
                 catch { }
 
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqi, message.Subject, kickedNick), false);
-                AppState.ro.Text = Messages.bqs + StringTable2.GetString(1198064908) + AppState.ro.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqi, message.Subject, kickedNick), false);
+                AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
-                lock (AppState.re)
+                lock (AppState.MarkListOne)
                 {
-                    if (AppState.re.Contains(kickedNick))
+                    if (AppState.MarkListOne.Contains(kickedNick))
                     {
-                        AppState.re.Remove(kickedNick);
+                        AppState.MarkListOne.Remove(kickedNick);
                     }
                 }
 
-                lock (AppState.rd)
+                lock (AppState.MarkListThree)
                 {
-                    if (AppState.rd.Contains(kickedNick))
+                    if (AppState.MarkListThree.Contains(kickedNick))
                     {
-                        AppState.rd.Remove(kickedNick);
+                        AppState.MarkListThree.Remove(kickedNick);
                     }
                 }
 
-                lock (AppState.rf)
+                lock (AppState.MarkListTwo)
                 {
-                    if (AppState.rf.Contains(kickedNick))
+                    if (AppState.MarkListTwo.Contains(kickedNick))
                     {
-                        AppState.rf.Remove(kickedNick);
+                        AppState.MarkListTwo.Remove(kickedNick);
                     }
                 }
             }
-            AppState.dqj(StringTable2.GetString(1198067464));
+            AppState.PlaySound(StringTable2.GetString(1198067464));
         }
         else if (message.Kind == StringTable2.GetString(1198128742))
         {
@@ -1934,13 +1934,13 @@ public static partial class ChatMessageHandler
                     modeTarget = parts[4];
                 }
 
-                if (modeChannel.ToLower() != AppState.mh.ToLower())
+                if (modeChannel.ToLower() != AppState.MainChannel.ToLower())
                 {
-                    AppState.ro.AppendLine(AppState.ro.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
 
-                    if (modeTarget == AppState.mu)
+                    if (modeTarget == AppState.PlayerName)
                     {
-                        AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
                     }
                 }
             }
@@ -1949,84 +1949,84 @@ public static partial class ChatMessageHandler
                 // Each mode change updates the set and the visible prefix together. An item with
                 // both marks moves to the one remaining mark, and the set check skips repeated
                 // changes.
-                lock (AppState.re)
+                lock (AppState.MarkListOne)
                 {
-                    if (!AppState.re.Contains(parts[4]))
+                    if (!AppState.MarkListOne.Contains(parts[4]))
                     {
-                        AppState.re.Add(parts[4]);
+                        AppState.MarkListOne.Add(parts[4]);
 
-                        if (AppState.ro.ResultList.Items.Contains(parts[4]))
+                        if (AppState.MainWindow.ResultList.Items.Contains(parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
+                            AppState.MainWindow.ResultList.Items.Remove(parts[4]);
+                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
                         }
-                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
+                        else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
+                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
                         }
                     }
                 }
             }
             else if (modeChange == StringTable2.GetString(1198128709))
             {
-                lock (AppState.re)
+                lock (AppState.MarkListOne)
                 {
-                    if (AppState.re.Contains(parts[4]))
+                    if (AppState.MarkListOne.Contains(parts[4]))
                     {
-                        AppState.re.Remove(parts[4]);
+                        AppState.MarkListOne.Remove(parts[4]);
 
-                        if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
+                        if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(parts[4]);
+                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
+                            AppState.MainWindow.ResultList.AddSorted(parts[4]);
                         }
-                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
+                        else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
+                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
                         }
                     }
                 }
             }
             else if (modeChange == StringTable2.GetString(1198128732))
             {
-                lock (AppState.rf)
+                lock (AppState.MarkListTwo)
                 {
-                    if (!AppState.rf.Contains(parts[4]))
+                    if (!AppState.MarkListTwo.Contains(parts[4]))
                     {
-                        AppState.rf.Add(parts[4]);
+                        AppState.MarkListTwo.Add(parts[4]);
 
-                        if (AppState.ro.ResultList.Items.Contains(parts[4]))
+                        if (AppState.MainWindow.ResultList.Items.Contains(parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
+                            AppState.MainWindow.ResultList.Items.Remove(parts[4]);
+                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
                         }
-                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
+                        else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
+                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
                         }
                     }
                 }
             }
             else if (modeChange == StringTable2.GetString(1198128727))
             {
-                lock (AppState.rf)
+                lock (AppState.MarkListTwo)
                 {
-                    if (AppState.rf.Contains(parts[4]))
+                    if (AppState.MarkListTwo.Contains(parts[4]))
                     {
-                        AppState.rf.Remove(parts[4]);
+                        AppState.MarkListTwo.Remove(parts[4]);
 
-                        if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
+                        if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
+                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
                         }
-                        else if (AppState.ro.ResultList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
+                        else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
                         {
-                            AppState.ro.ResultList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
-                            AppState.ro.ResultList.AddSorted(parts[4]);
+                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
+                            AppState.MainWindow.ResultList.AddSorted(parts[4]);
                         }
                     }
                 }
@@ -2037,9 +2037,9 @@ public static partial class ChatMessageHandler
             string noticeText = string.Join(StringTable2.GetString(1198096043), parts, 4, parts.Length - 4);
             string noticeTarget = parts[3];
 
-            if (noticeTarget.ToLower() == AppState.mh.ToLower())
+            if (noticeTarget.ToLower() == AppState.MainChannel.ToLower())
             {
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + noticeText, false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + noticeText, false);
             }
         }
         else if (message.Kind == StringTable2.GetString(1198128672))
@@ -2049,7 +2049,7 @@ public static partial class ChatMessageHandler
             string whisperLine = StringTable2.GetString(1198073574) + string.Format(Messages.bqk, whisperSender) + StringTable2.GetString(1198096043) + Encoder.hx(whisperText.Replace(StringTable2.GetString(1198069137), Messages.bqm));
 
             WindowManager.PostMessage(whisperSender, whisperLine, true, StringTable2.GetString(1198071423));
-            AppState.ro.AppendLine(AppState.ro.LogList, whisperLine, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, whisperLine, false);
         }
         else if (message.Kind == StringTable2.GetString(1198128698))
         {
@@ -2120,11 +2120,11 @@ public static partial class ChatMessageHandler
             {
                 string topicMode = topic.Split(';')[1];
 
-                // When AppState.pd is set, only listings whose mode equals AppState.ls are kept.
+                // When AppState.pd is set, only listings whose mode equals AppState.GameId are kept.
                 // When it is clear, each of the three mode keys is kept only while its own flag is
                 // set: lz with np, na with pn, ma with nq.
-                if ((AppState.pd && topicMode == AppState.ls) || (!AppState.pd && topicMode == AppState.lz && AppState.np)
-                    || (!AppState.pd && topicMode == AppState.na && AppState.pn) || (!AppState.pd && topicMode == AppState.ma && AppState.nq))
+                if ((AppState.pd && topicMode == AppState.GameId) || (!AppState.pd && topicMode == AppState.PrimaryGame && AppState.HasGameOne)
+                    || (!AppState.pd && topicMode == AppState.TertiaryGame && AppState.HasGameThree) || (!AppState.pd && topicMode == AppState.SecondaryGame && AppState.HasGameTwo))
                 {
                     lock (AppState.qr)
                     {
@@ -2140,18 +2140,18 @@ public static partial class ChatMessageHandler
 
             try
             {
-                entryTop = AppState.ro.EntryList.TopIndex;
+                entryTop = AppState.MainWindow.EntryList.TopIndex;
                 // The selection is remembered by Executable rather than by index, because
                 // Items.Clear below shifts every index. When nothing is selected, SelectedIndex is
                 // -1 and the indexer throws; the catch then leaves selectedExecutable null, so no
                 // entry is reselected.
-                RecordTypes.ConfigEntry selectedEntry = new RecordTypes.ConfigEntry(AppState.ro.EntryList.Items[AppState.ro.EntryList.SelectedIndex].ToString());
+                RecordTypes.ConfigEntry selectedEntry = new RecordTypes.ConfigEntry(AppState.MainWindow.EntryList.Items[AppState.MainWindow.EntryList.SelectedIndex].ToString());
                 selectedExecutable = selectedEntry.Executable;
             }
             catch { }
 
-            AppState.ro.EntryList.BeginUpdate();
-            AppState.ro.EntryList.Items.Clear();
+            AppState.MainWindow.EntryList.BeginUpdate();
+            AppState.MainWindow.EntryList.Items.Clear();
 
             lock (AppState.qr)
             {
@@ -2164,7 +2164,7 @@ public static partial class ChatMessageHandler
                     // and goes in the second pass; count 3 goes in the first.
                     if ((openInfo.Count & 4) == 0)
                     {
-                        AppState.ro.EntryList.Items.Add(openEntry);
+                        AppState.MainWindow.EntryList.Items.Add(openEntry);
                     }
                 }
             }
@@ -2176,7 +2176,7 @@ public static partial class ChatMessageHandler
                     RecordTypes.ConfigEntry lockedInfo = new RecordTypes.ConfigEntry(lockedEntry);
                     if ((lockedInfo.Count & 4) != 0)
                     {
-                        AppState.ro.EntryList.Items.Add(lockedEntry);
+                        AppState.MainWindow.EntryList.Items.Add(lockedEntry);
                     }
                 }
             }
@@ -2185,12 +2185,12 @@ public static partial class ChatMessageHandler
             {
                 if (selectedExecutable != null)
                 {
-                    for (int entryIndex = 0; entryIndex < AppState.ro.EntryList.Items.Count; entryIndex++)
+                    for (int entryIndex = 0; entryIndex < AppState.MainWindow.EntryList.Items.Count; entryIndex++)
                     {
-                        RecordTypes.ConfigEntry candidate = new RecordTypes.ConfigEntry(AppState.ro.EntryList.Items[entryIndex].ToString());
+                        RecordTypes.ConfigEntry candidate = new RecordTypes.ConfigEntry(AppState.MainWindow.EntryList.Items[entryIndex].ToString());
                         if (selectedExecutable == candidate.Executable)
                         {
-                            AppState.ro.EntryList.SelectedIndex = entryIndex;
+                            AppState.MainWindow.EntryList.SelectedIndex = entryIndex;
                             break;
                         }
                     }
@@ -2199,11 +2199,11 @@ public static partial class ChatMessageHandler
                 // failed, entryTop stays -1 and the list keeps its default scroll position.
                 if (entryTop != -1)
                 {
-                    AppState.ro.EntryList.TopIndex = entryTop;
+                    AppState.MainWindow.EntryList.TopIndex = entryTop;
                 }
             }
             catch { }
-            AppState.ro.EntryList.EndUpdate();
+            AppState.MainWindow.EntryList.EndUpdate();
 
             ChatMessageHandler.RefreshPending = true;
 
@@ -2212,7 +2212,7 @@ public static partial class ChatMessageHandler
                 // Any keep-alive thread already running is aborted before a new one is started, so
                 // at most one SendKeepAlive thread runs at a time. Abort on a null or finished
                 // thread throws; the catch ignores that.
-                AppState.rp.mainThread.Abort();
+                AppState.Connection.mainThread.Abort();
             }
             catch { }
 
@@ -2220,17 +2220,17 @@ public static partial class ChatMessageHandler
             {
                 // The start is attempted once more if the first attempt throws. When both attempts
                 // fail, mainThread may hold a thread that never started.
-                AppState.rp.mainThread = new Thread(new ThreadStart(AppState.rp.SendKeepAlive));
-                AppState.rp.mainThread.IsBackground = true;
-                AppState.rp.mainThread.Start();
+                AppState.Connection.mainThread = new Thread(new ThreadStart(AppState.Connection.SendKeepAlive));
+                AppState.Connection.mainThread.IsBackground = true;
+                AppState.Connection.mainThread.Start();
             }
             catch
             {
                 try
                 {
-                    AppState.rp.mainThread = new Thread(new ThreadStart(AppState.rp.SendKeepAlive));
-                    AppState.rp.mainThread.IsBackground = true;
-                    AppState.rp.mainThread.Start();
+                    AppState.Connection.mainThread = new Thread(new ThreadStart(AppState.Connection.SendKeepAlive));
+                    AppState.Connection.mainThread.IsBackground = true;
+                    AppState.Connection.mainThread.Start();
                 }
                 catch { }
             }
@@ -2239,7 +2239,7 @@ public static partial class ChatMessageHandler
         {
             string whoisNick = parts[3];
 
-            if (whoisNick == AppState.mu)
+            if (whoisNick == AppState.PlayerName)
             {
                 return;
             }
@@ -2274,9 +2274,9 @@ public static partial class ChatMessageHandler
             }
             catch { }
 
-            lock (AppState.rw)
+            lock (AppState.PlayerRecords)
             {
-                foreach (RecordTypes.PairRecord pair in AppState.rw)
+                foreach (RecordTypes.PairRecord pair in AppState.PlayerRecords)
                 {
                     if (pair.Name == whoisNick)
                     {
@@ -2286,12 +2286,12 @@ public static partial class ChatMessageHandler
                 }
             }
 
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128847) + whoisAddress + StringTable2.GetString(1198128861) + Messages.bqa + StringTable2.GetString(1198096043) + whoisInfo + StringTable2.GetString(1198128855) + whoisHost, false);
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + whoisHash + StringTable2.GetString(1198128861) + whoisTime, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128847) + whoisAddress + StringTable2.GetString(1198128861) + Messages.bqa + StringTable2.GetString(1198096043) + whoisInfo + StringTable2.GetString(1198128855) + whoisHost, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + whoisHash + StringTable2.GetString(1198128861) + whoisTime, false);
 
             try
             {
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + Messages.bxa + StringTable2.GetString(1198096043) + Helpers.ky(whoisHost, 0), false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + Messages.bxa + StringTable2.GetString(1198096043) + Helpers.ky(whoisHost, 0), false);
             }
             catch { }
         }
@@ -2303,18 +2303,18 @@ public static partial class ChatMessageHandler
         {
             string identifiedNick = parts[3];
 
-            lock (AppState.rd)
+            lock (AppState.MarkListThree)
             {
-                if (!AppState.rd.Contains(identifiedNick))
+                if (!AppState.MarkListThree.Contains(identifiedNick))
                 {
-                    AppState.rd.Add(identifiedNick);
+                    AppState.MarkListThree.Add(identifiedNick);
                 }
             }
         }
         else if (message.Kind == StringTable2.GetString(1198128781))
         {
             string idleNick = parts[3];
-            if (idleNick == AppState.mu)
+            if (idleNick == AppState.PlayerName)
             {
                 return;
             }
@@ -2360,7 +2360,7 @@ public static partial class ChatMessageHandler
                 signonText = Messages.bqx;
             }
 
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + idleNick + StringTable2.GetString(1198128861) + string.Format(Messages.brb, idleText) + StringTable2.GetString(1198128861) + string.Format(Messages.brc, signonText), false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + idleNick + StringTable2.GetString(1198128861) + string.Format(Messages.brb, idleText) + StringTable2.GetString(1198128861) + string.Format(Messages.brc, signonText), false);
         }
         else if (message.Kind == StringTable2.GetString(1198128974))
         {
@@ -2419,16 +2419,16 @@ public static partial class ChatMessageHandler
                     if (userName.Contains(StringTable2.GetString(1198071847)))
                     {
                         userName = userName.Replace(StringTable2.GetString(1198071847), string.Empty);
-                        lock (AppState.rd)
+                        lock (AppState.MarkListThree)
                         {
-                            if (!AppState.rd.Contains(userName))
+                            if (!AppState.MarkListThree.Contains(userName))
                             {
-                                AppState.rd.Add(userName);
+                                AppState.MarkListThree.Add(userName);
                             }
                         }
                     }
 
-                    AppState.sq(userName, userAddress);
+                    AppState.RecordHost(userName, userAddress);
                 }
             }
         }
@@ -2436,8 +2436,8 @@ public static partial class ChatMessageHandler
         {
             string awayNick = parts[3];
 
-            WindowManager.PostMessage(awayNick, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + string.Format(Messages.brd, awayNick), true, StringTable2.GetString(1198071423));
-            AppState.dqj(StringTable2.GetString(1198096087));
+            WindowManager.PostMessage(awayNick, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + string.Format(Messages.brd, awayNick), true, StringTable2.GetString(1198071423));
+            AppState.PlaySound(StringTable2.GetString(1198096087));
         }
         else if (parts[0] == StringTable2.GetString(1198128986))
         {
@@ -2450,22 +2450,22 @@ public static partial class ChatMessageHandler
                 using (Form owner = new Form())
                 {
                     owner.TopMost = true;
-                    MessageBox.Show(owner, line, Messages.bpm);
+                    MessageBox.Show(owner, line, Messages.ErrorTitle);
                 }
 
-                AppState.oq = true;
+                AppState.SkipExitPrompt = true;
 
                 Application.Exit();
             }
             else
             {
-                AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + line, false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + line, false);
             }
         }
         else if (message.Kind == StringTable2.GetString(1198065610))
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppState.ro.AppendLine(AppState.ro.LogList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bxc, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bxc, false);
         }
     }
 
@@ -2480,7 +2480,7 @@ public static partial class ChatMessageHandler
         public NameValueCollection Headers;
     }
 
-    private sealed partial class FetchJob
+    internal sealed partial class FetchJob
     {
         public string Name;
     }

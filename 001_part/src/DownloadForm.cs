@@ -32,7 +32,7 @@ public sealed class DownloadForm : Form
 		webClient.DownloadProgressChanged += DownloadForm_ProgressChanged;
 		webClient.DownloadFileCompleted += DownloadForm_DownloadCompleted;
 		webClient.Proxy = null;
-		TopMost = AppState.pg || AppState.pe;
+		TopMost = AppState.FullScreenWindowedMode || AppState.FullScreenWideMode;
 	}
 
 	private void DownloadForm_Load(object sender, EventArgs e)
@@ -49,7 +49,7 @@ public sealed class DownloadForm : Form
 		}
 		catch (Exception ex)
 		{
-			AppState.sp(ex, new string[] { StringTable2.GetString(1198069808) });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198069808) });
 			using (Form owner = new Form())
 			{
 				owner.TopMost = true;
@@ -79,7 +79,7 @@ public sealed class DownloadForm : Form
 		}
 		catch (Exception ex)
 		{
-			AppState.sp(ex, new string[] { StringTable2.GetString(1198069979) });
+			AppState.LogException(ex, new string[] { StringTable2.GetString(1198069979) });
 		}
 	}
 
@@ -124,7 +124,7 @@ public sealed class DownloadForm : Form
 	private void ExtractDownload()
 	{
 		string directory = Path.GetDirectoryName(targetPath);
-		if (AppState.sp(targetPath, directory, true))
+		if (AppState.InstallFile(targetPath, directory, true))
 		{
 			try
 			{
@@ -174,8 +174,8 @@ public sealed class DownloadForm : Form
 				startInfo.WorkingDirectory = directory;
 				startInfo.Arguments = Messages.buz;
 				Process.Start(startInfo);
-				AppState.rp.ue(StringTable2.GetString(1198073473));
-				AppState.oq = true;
+				AppState.Connection.ue(StringTable2.GetString(1198073473));
+				AppState.SkipExitPrompt = true;
 				Application.Exit();
 			}
 			catch (Exception ex)
@@ -183,7 +183,7 @@ public sealed class DownloadForm : Form
 				using (Form owner = new Form())
 				{
 					owner.TopMost = true;
-					MessageBox.Show(owner, ex.Message, Messages.bpm);
+					MessageBox.Show(owner, ex.Message, Messages.ErrorTitle);
 				}
 			}
 		}

@@ -19,7 +19,7 @@ public sealed class FileViewerForm : Form {
 			Text = Path.GetFileName(s);
 			helpBox.Text = File.ReadAllText(s);
 		} catch(Exception e) {
-			helpBox.Text = Messages.Title
+			helpBox.Text = Messages.ErrorTitle
 				+ StringTable2.GetString(1198073593)
 				+ string.Format(Messages.FileReadError, s)
 				+ Environment.NewLine + e.Message;
@@ -29,7 +29,7 @@ public sealed class FileViewerForm : Form {
 		try {
 			Process.Start(e.LinkText);
 		} catch (Exception exe) {
-			AppState.Log(StringTable2.GetString(1198096087));
+			AppState.PlaySound(StringTable2.GetString(1198096087));
 			// A throwaway top-most owner keeps the message box in front of a top-most viewer; it
 			// is disposed once the box closes.
 			Form msgbox = new Form();
@@ -38,7 +38,7 @@ public sealed class FileViewerForm : Form {
 				MessageBox.Show(
 					msgbox,
 					exe.Message + StringTable2.GetString(1198096043) + e.LinkText,
-					Messages.Title
+					Messages.ErrorTitle
 					);
 			}
 		}

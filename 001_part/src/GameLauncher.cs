@@ -117,22 +117,26 @@ public static class GameLauncher
 							AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070044) + ex.Message + StringTable2.GetString(1198096043) + AppState.TunnelAddress);
 							AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198070256) + ex.Message, false);
 							AppState.MainWindow.OnStopClicked(null, null);
-							AppState.SetStatus(StringTable2.GetString(1198096087));
+							AppState.PlaySound(StringTable2.GetString(1198096087));
 							return;
 						}
 					}
 				}
 			}
 			// array[0] must parse as an integer, or this throws. The loop also assumes gameOptions
-			// has at least array.Length - 1 entries. For example, a reply of "17,a,b" gives game
-			// id 17 and sets records 0 and 1.
+			// has at least array.Length - 1 filled entries. For example, a reply of "17,a,b" gives
+			// game id 17 and sets the first two filled records.
 			AppState.ServerGameId = Convert.ToInt32(array[0]);
+			int slot = 0;
 			for (int j = 1; j < array.Length; j++)
 			{
-				// Records are filled by position, not by Key, so empty slots still consume a value
-				// if they sit among the first entries.
-				gameOptions[j - 1].Note = StringTable2.GetString(1198070180);
-				gameOptions[j - 1].Remark = array[j];
+				// Empty slots take no value, so each player keeps the next number in order.
+				while (gameOptions[slot].Key == null)
+				{
+					slot++;
+				}
+				gameOptions[slot].Note = StringTable2.GetString(1198070180);
+				gameOptions[slot++].Remark = array[j];
 			}
 		}
 		try
@@ -151,7 +155,7 @@ public static class GameLauncher
 			// local paths are not broadcast.
 			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex2.Message.Replace(AppState.GameDirectory, string.Empty));
 			AppState.MainWindow.OnStopClicked(null, null);
-			AppState.SetStatus(StringTable2.GetString(1198096087));
+			AppState.PlaySound(StringTable2.GetString(1198096087));
 			using (Form form3 = new Form())
 			{
 				form3.TopMost = true;
@@ -184,7 +188,7 @@ public static class GameLauncher
 						gameOptions[k].Value,
 						gameOptions[k].Note,
 						gameOptions[k].Remark,
-						gameOptions[k].Slot,
+						gameOptions[k].Detail,
 						gameOptions[k].Owner
 					});
 				}
@@ -467,9 +471,9 @@ public static class GameLauncher
 				iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198069222), gameOptions[l].Remark);
 				// text9 collects the names of the other players to announce once the game starts.
 				text9 = text9 + StringTable2.GetString(1198096043) + gameOptions[l].Key;
-				if (gameOptions[l].Slot != StringTable2.GetString(1198094515))
+				if (gameOptions[l].Detail != StringTable2.GetString(1198094515))
 				{
-					array2[l + 1] = gameOptions[l].Value + StringTable2.GetString(1198096043) + gameOptions[l].Slot;
+					array2[l + 1] = gameOptions[l].Value + StringTable2.GetString(1198096043) + gameOptions[l].Detail;
 				}
 				if (gameOptions[l].Owner != StringTable2.GetString(1198094547))
 				{
@@ -527,7 +531,7 @@ public static class GameLauncher
 					value = 0;
 				}
 				iniFile.SetInt(StringTable2.GetString(1198069329), StringTable2.GetString(1198069308) + num3.ToString(), value);
-				if (player.Category != Messages.NoneValue)
+				if (player.Category != Messages.RandomText)
 				{
 					// The primary game applies the same +2 / -6 shift as for human players, but
 					// without the SideCount + 1 case.
@@ -545,14 +549,14 @@ public static class GameLauncher
 					}
 					iniFile.SetInt(StringTable2.GetString(1198069296), StringTable2.GetString(1198069308) + num3.ToString(), num8);
 				}
-				if (player.Value != Messages.NoneValue)
+				if (player.Value != Messages.RandomText)
 				{
 					iniFile.SetString(text2, StringTable2.GetString(1198069308) + num3.ToString(), StringMapper.ToFallbackCode(player.Value));
 				}
-				if (player.Slot != Messages.NoneValue)
+				if (player.Detail != Messages.RandomText)
 				{
 					// The stored slot is one-based and is written zero-based.
-					int num9 = Convert.ToInt32(player.Slot) - 1;
+					int num9 = Convert.ToInt32(player.Detail) - 1;
 					for (int m = 0; m < array2.Length; m++)
 					{
 						if (array2[m] == null)
@@ -740,7 +744,7 @@ public static class GameLauncher
 		catch (Exception ex3)
 		{
 			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex3.Message.Replace(AppState.GameDirectory, string.Empty));
-			AppState.SetStatus(StringTable2.GetString(1198096087));
+			AppState.PlaySound(StringTable2.GetString(1198096087));
 			using (Form form5 = new Form())
 			{
 				form5.TopMost = true;
@@ -751,7 +755,7 @@ public static class GameLauncher
 		}
 		if (!File.Exists(AppState.GameDirectory + AppState.ExecutableName))
 		{
-			AppState.SetStatus(StringTable2.GetString(1198096087));
+			AppState.PlaySound(StringTable2.GetString(1198096087));
 			AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + Messages.FileNotFoundText + StringTable2.GetString(1198096043) + AppState.ExecutableName, false);
 			return;
 		}
@@ -781,7 +785,7 @@ public static class GameLauncher
 		catch (Exception ex4)
 		{
 			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex4.Message.Replace(AppState.GameDirectory, string.Empty));
-			AppState.SetStatus(StringTable2.GetString(1198096087));
+			AppState.PlaySound(StringTable2.GetString(1198096087));
 			using (Form form7 = new Form())
 			{
 				form7.TopMost = true;
@@ -810,13 +814,13 @@ public static class GameLauncher
 			text12.Substring(0, text12.Length - 3) + StringTable2.GetString(1198095642)
 		}, null) != listingItem.Checksum)
 		{
-			AppState.SetStatus(StringTable2.GetString(1198096087));
+			AppState.PlaySound(StringTable2.GetString(1198096087));
 			using (Form form9 = new Form())
 			{
 				form9.TopMost = true;
 				MessageBox.Show(form9, Messages.ModifiedFilesText, Messages.ModifiedFilesCaption);
 			}
-			AppState.IsExiting = true;
+			AppState.SkipExitPrompt = true;
 			Application.Exit();
 		}
 		else

@@ -1,10 +1,79 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
+/// <summary>
+/// Post-game results: one grid row per line of the results file the game wrote.
+/// </summary>
 public sealed partial class GridForm : Form
 {
+    private IContainer components;
+    private Button ys;
+    private DataGridView yt;
+    private DataGridViewTextBoxColumn yu;
+    private DataGridViewTextBoxColumn yv;
+    private DataGridViewTextBoxColumn yw;
+    private DataGridViewTextBoxColumn yx;
+    private DataGridViewTextBoxColumn yy;
+    private DataGridViewTextBoxColumn yz;
+    private DataGridViewTextBoxColumn za;
+    private DataGridViewTextBoxColumn zb;
+    private CheckBox zc;
+    private Button zd;
+
+    public GridForm()
+    {
+        this.Icon = Resources2.GetIconResource();
+        aul();
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && components != null)
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
+    /// <summary>
+    /// Fills the grid from the results file: each line is one row, its first ';' field the row
+    /// header and the next fields the cells of the columns in order.
+    /// </summary>
+    private void auj(object sender, EventArgs e)
+    {
+        yt.Rows.Clear();
+        foreach (string line in File.ReadAllLines(AppState.GameDirectory + StringTable2.GetString(1198073504)))
+        {
+            if (line.Length < 1)
+            {
+                continue;
+            }
+            string[] fields = line.Split(';');
+            DataGridViewRow row = yt.Rows[yt.Rows.Add()];
+            row.HeaderCell.Value = fields[0];
+            for (int i = 1; i < fields.Length && i <= yt.Columns.Count; i++)
+            {
+                row.Cells[i - 1].Value = fields[i];
+            }
+        }
+    }
+
+    private void auk(object sender, EventArgs e)
+    {
+        Close();
+    }
+
+    /// <summary>
+    /// Focusing the grid on hover lets the mouse wheel scroll it without a click.
+    /// </summary>
+    private void aum(object sender, EventArgs e)
+    {
+        yt.Select();
+    }
+
     private void aul()
     {
         DataGridViewCellStyle rowHeaderStyle = new DataGridViewCellStyle();
@@ -136,7 +205,8 @@ public sealed partial class GridForm : Form
         zd.TabIndex = 4;
         zd.Text = StringTable2.GetString(1198111549);
         zd.UseVisualStyleBackColor = true;
-        zd.Click += new EventHandler(this.aul);
+        // Reads the results file again into the grid.
+        zd.Click += new EventHandler(this.auj);
 
         // All sizes and positions here are in units of a 6×13 font. At other fonts or DPI the form
         // scales them proportionally.

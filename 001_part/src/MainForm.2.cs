@@ -134,8 +134,8 @@ public sealed partial class MainForm : Form
 		}
 		finally
 		{
-			System.Collections.IDisposable disposable;
-			if ((disposable = (enumerator as System.Collections.IDisposable)) != null)
+			System.IDisposable disposable;
+			if ((disposable = (enumerator as System.IDisposable)) != null)
 			{
 				disposable.Dispose();
 			}
@@ -239,17 +239,17 @@ public sealed partial class MainForm : Form
 			imageContext.statusImage = null;
 			// When no game prefix matches, statusImage stays null and ShowImage is still queued
 			// with null.
-			if (AppState.CurrentGame.StartsWith(AppState.GameIdOne))
+			if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 			{
 				MapRenderer renderer = new MapRenderer(mapPath);
 				imageContext.statusImage = renderer.RenderBitmap(2);
 			}
-			else if (AppState.CurrentGame.StartsWith(AppState.GameIdTwo))
+			else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 			{
 				MapLoader loader = new MapLoader(mapPath);
 				imageContext.statusImage = loader.GetPreview();
 			}
-			else if (AppState.CurrentGame.StartsWith(AppState.GameIdThree))
+			else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
 			{
 				imageContext.statusImage = this.TryGetThumbnail(mapPath);
 			}
@@ -262,7 +262,7 @@ public sealed partial class MainForm : Form
 		{
 			// A remedy is computed only for the first game, and only after the image step, whether
 			// that step succeeded or failed.
-			if (AppState.CurrentGame.StartsWith(AppState.GameIdOne))
+			if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 			{
 				statusContext.statusRemedy = new ScanReport(new ListingItem(entryText)).Remedy;
 				this.BeginInvoke(new MethodInvoker(statusContext.ShowStatus));
@@ -301,10 +301,10 @@ public sealed partial class MainForm : Form
 		}
 		// Format stays editable unless CheckSeven is set, except for the third game, where it is
 		// always enabled.
-		this.FormatCombo.Enabled = (!this.CheckSeven.Checked || AppState.CurrentGame.StartsWith(AppState.GameIdThree));
+		this.FormatCombo.Enabled = (!this.CheckSeven.Checked || AppState.GameId.StartsWith(AppState.TertiaryGame));
 		// Only the host may change checkbox settings. For anyone else, a checkbox change stops
 		// here before anything is saved or sent.
-		if (sender != null && sender is CheckBox && !AppState.NamesEqual(AppState.LocalNick, AppState.CurrentHost))
+		if (sender != null && sender is CheckBox && !AppState.IsHost(AppState.PlayerName, AppState.HostName))
 		{
 			return;
 		}
@@ -349,10 +349,10 @@ public sealed partial class MainForm : Form
 				job.uploadInfo = new ListingItem(job.uploadName);
 				// The file path is built from the name entry's folder and file parts under the
 				// maps folder. A preview starts only if that file exists.
-				job.uploadPath = AppState.MapsFolder + job.uploadInfo.FolderPath + job.uploadInfo.FileName;
-				if (AppState.CurrentGame.StartsWith(AppState.GameIdOne))
+				job.uploadPath = AppState.GameDirectory + job.uploadInfo.FolderPath + job.uploadInfo.FileName;
+				if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 				{
-					if (AppState.PreviewEnabledOne && File.Exists(job.uploadPath))
+					if (AppState.TheaterDataAvailable && File.Exists(job.uploadPath))
 					{
 						// Only one preview worker runs at a time. The previous worker is stopped
 						// before a new one is started, so a slow earlier render cannot overwrite a
@@ -368,7 +368,7 @@ public sealed partial class MainForm : Form
 						this.WorkerThread.Start();
 					}
 				}
-				else if (AppState.CurrentGame.StartsWith(AppState.GameIdTwo))
+				else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 				{
 					if (AppState.PreviewEnabledTwo && File.Exists(job.uploadPath))
 					{
@@ -383,7 +383,7 @@ public sealed partial class MainForm : Form
 						this.WorkerThread.Start();
 					}
 				}
-				else if (AppState.CurrentGame.StartsWith(AppState.GameIdThree) && File.Exists(job.uploadPath))
+				else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && File.Exists(job.uploadPath))
 				{
 					if (this.WorkerThread != null)
 					{
@@ -400,20 +400,20 @@ public sealed partial class MainForm : Form
 		string levelName = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
 		// Saves this user's choice of mode, level, format and column whether or not this user is
 		// the host.
-		AppState.SaveComboState(AppState.LocalNick, this.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(levelName), this.FormatCombo.SelectedIndex.ToString(), this.ColumnCombo.SelectedIndex.ToString());
-		this.RefreshChannelState(AppState.CurrentHost);
+		AppState.SaveComboState(AppState.PlayerName, this.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(levelName), this.FormatCombo.SelectedIndex.ToString(), this.ColumnCombo.SelectedIndex.ToString());
+		this.RefreshChannelState(AppState.HostName);
 		// The host always sends the full settings. Others send only when one of the four tracked
 		// values differs from the last one sent, which avoids repeated identical messages.
-		if (AppState.NamesEqual(AppState.LocalNick, AppState.CurrentHost))
+		if (AppState.IsHost(AppState.PlayerName, AppState.HostName))
 		{
-			this.SaveSelection(AppState.CurrentHost);
+			this.SaveSelection(AppState.HostName);
 			return;
 		}
 		// LastSnapshot is updated only after a send, so a failed comparison always reflects the
 		// last values actually sent.
 		if (this.LastSnapshot.recordFirst != this.ModeCombo.SelectedIndex.ToString() || this.LastSnapshot.recordSecond != StringMapper.ToFallbackCode(levelName) || this.LastSnapshot.recordThird != this.FormatCombo.SelectedIndex.ToString() || this.LastSnapshot.recordFourth != this.ColumnCombo.SelectedIndex.ToString())
 		{
-			this.SaveSelection(AppState.CurrentHost);
+			this.SaveSelection(AppState.HostName);
 			this.LastSnapshot.recordFirst = this.ModeCombo.SelectedIndex.ToString();
 			this.LastSnapshot.recordSecond = StringMapper.ToFallbackCode(levelName);
 			this.LastSnapshot.recordThird = this.FormatCombo.SelectedIndex.ToString();
@@ -434,7 +434,7 @@ public sealed partial class MainForm : Form
 		string text = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
 		// When the local user owns the channel, the full settings string goes out. Everyone else
 		// sends only mode, level, format, column and the level key.
-		if (AppState.NamesEqual(AppState.LocalNick, channel))
+		if (AppState.IsHost(AppState.PlayerName, channel))
 		{
 			AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + channel + StringTable2.GetString(1198124216) + this.BuildSettingsString());
 		}
@@ -616,7 +616,7 @@ public sealed partial class MainForm : Form
 		}
 		catch (System.Exception value)
 		{
-			AppState.LogError(value, new string[]
+			AppState.LogException(value, new string[]
 			{
 				StringTable2.GetString(1198124176),
 				StringTable2.GetString(1198124408)
@@ -642,19 +642,19 @@ public sealed partial class MainForm : Form
 		// Icons are stacked leftward starting 16 px from the right edge. For example, after one 16
 		// px icon the next starts 32 px in.
 		int num2 = 16;
-		if (entry.Path == AppState.GameIdOne && num > 1)
+		if (entry.Path == AppState.PrimaryGame && num > 1)
 		{
 			Bitmap image = Resources2.GetBitmapResource8();
 			e.Graphics.DrawImageUnscaledAndClipped(image, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image.Width, (e.Bounds.Height > image.Height) ? image.Height : e.Bounds.Height)));
 			num2 += image.Width;
 		}
-		else if (entry.Path == AppState.GameIdTwo && num > 1)
+		else if (entry.Path == AppState.SecondaryGame && num > 1)
 		{
 			Bitmap image2 = Resources2.GetBitmapResource18();
 			e.Graphics.DrawImageUnscaledAndClipped(image2, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image2.Width, (e.Bounds.Height > image2.Height) ? image2.Height : e.Bounds.Height)));
 			num2 += image2.Width;
 		}
-		else if (entry.Path == AppState.GameIdThree && num > 1)
+		else if (entry.Path == AppState.TertiaryGame && num > 1)
 		{
 			Bitmap image3 = Resources2.GetBitmapResource19();
 			e.Graphics.DrawImageUnscaledAndClipped(image3, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image3.Width, (e.Bounds.Height > image3.Height) ? image3.Height : e.Bounds.Height)));

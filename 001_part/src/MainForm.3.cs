@@ -16,7 +16,7 @@ public sealed partial class MainForm : Form
         // The colours default to the form's fields. A matching ls prefix replaces some of them:
         // the ma branch sets only colours 1 to 6, and the na branch sets all eight.
         Color color1 = BaseColor, color2 = AlertColor, color3 = InfoColor, color4 = SuccessColor, color5 = TierColorOrange, color6 = HighlightColor, color7 = MutedColor, color8 = FallbackColor;
-        if (AppState.ls.StartsWith(AppState.ma))
+        if (AppState.GameId.StartsWith(AppState.SecondaryGame))
         {
             color1 = Color.FromArgb(248, 252, 80);
             color2 = Color.FromArgb(240, 0, 0);
@@ -25,7 +25,7 @@ public sealed partial class MainForm : Form
             color5 = Color.FromArgb(80, 252, 80);
             color6 = Color.FromArgb(160, 164, 184);
         }
-        else if (AppState.ls.StartsWith(AppState.na))
+        else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
         {
             color1 = Color.FromArgb(240, 192, 80);
             color2 = Color.FromArgb(240, 16, 88);
@@ -38,7 +38,7 @@ public sealed partial class MainForm : Form
         }
         // Single-character text and the btz entry are drawn plainly, using ValueBox02's text
         // colour.
-        if (text.Length > 1 && text != Messages.btz)
+        if (text.Length > 1 && text != Messages.RandomText)
         {
             SolidBrush backBrush = null;
             if (text == Messages.btr)
@@ -106,10 +106,10 @@ public sealed partial class MainForm : Form
         string text = box.Text;
         // Must keep the same rules and colour tables as DrawComboItem2, so a text box looks the
         // same as its combo entry.
-        if (text.Length > 1 && text != Messages.btz)
+        if (text.Length > 1 && text != Messages.RandomText)
         {
             Color color1 = BaseColor, color2 = AlertColor, color3 = InfoColor, color4 = SuccessColor, color5 = TierColorOrange, color6 = HighlightColor, color7 = MutedColor, color8 = FallbackColor;
-            if (AppState.ls.StartsWith(AppState.ma))
+            if (AppState.GameId.StartsWith(AppState.SecondaryGame))
             {
                 color1 = Color.FromArgb(248, 252, 80);
                 color2 = Color.FromArgb(240, 0, 0);
@@ -118,7 +118,7 @@ public sealed partial class MainForm : Form
                 color5 = Color.FromArgb(80, 252, 80);
                 color6 = Color.FromArgb(160, 164, 184);
             }
-            else if (AppState.ls.StartsWith(AppState.na))
+            else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
             {
                 color1 = Color.FromArgb(240, 192, 80);
                 color2 = Color.FromArgb(240, 16, 88);
@@ -449,37 +449,37 @@ public sealed partial class MainForm : Form
         try
         {
             // Logging failures are swallowed so that a click is never blocked by the log.
-            Logger.ln(AppState.ro);
+            Logger.ln(AppState.MainWindow);
         }
         catch
         {
         }
         Focuser.Select();
-        if (!AppState.pb)
+        if (!AppState.SessionActive)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
         // On the ma variant, starting needs at least two entries in rx.
-        if (AppState.ls.StartsWith(AppState.ma) && AppState.rx.Count < 2)
+        if (AppState.GameId.StartsWith(AppState.SecondaryGame) && AppState.Participants.Count < 2)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bst, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bst, false);
             return;
         }
-        if (AppState.ls.StartsWith(AppState.lz))
+        if (AppState.GameId.StartsWith(AppState.PrimaryGame))
         {
             // If any of these processes is already running, the start is refused with a message
             // box.
-            if (AppState.sp(StringTable2.GetString(1198124354), false) || AppState.sp(Path.GetFileNameWithoutExtension(AppState.mr), false) || AppState.sp(StringTable2.GetString(1198124375), false))
+            if (AppState.IsProcessRunning(StringTable2.GetString(1198124354), false) || AppState.IsProcessRunning(Path.GetFileNameWithoutExtension(AppState.mr), false) || AppState.IsProcessRunning(StringTable2.GetString(1198124375), false))
             {
                 // A throwaway TopMost owner keeps the message box in front of other windows. It is
                 // disposed once the box closes.
                 using (Form owner = new Form { TopMost = true })
                 {
-                    MessageBox.Show(owner, Messages.bsu, Messages.bpm);
+                    MessageBox.Show(owner, Messages.bsu, Messages.ErrorTitle);
                 }
                 return;
             }
@@ -491,7 +491,7 @@ public sealed partial class MainForm : Form
                     {
                         // When the button shows bxo, confirming only continues when mi equals ml,
                         // ignoring case. Declining always stops.
-                        if (AppState.mi.ToLower() != AppState.ml.ToLower())
+                        if (AppState.HostName.ToLower() != AppState.ChannelName.ToLower())
                             return;
                     }
                     else
@@ -499,42 +499,42 @@ public sealed partial class MainForm : Form
                 }
             }
         }
-        else if (AppState.ls.StartsWith(AppState.na) && AppState.sp(Path.GetFileNameWithoutExtension(AppState.nc), false))
+        else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && AppState.IsProcessRunning(Path.GetFileNameWithoutExtension(AppState.nc), false))
         {
             using (Form owner = new Form { TopMost = true })
             {
-                MessageBox.Show(owner, Messages.bsu, Messages.bpm);
+                MessageBox.Show(owner, Messages.bsu, Messages.ErrorTitle);
             }
             return;
         }
-        if (LevelCombo.SelectedIndex == -1 || LevelCombo.SelectedItem == null || LevelCombo.SelectedItem.ToString() == Messages.btz)
+        if (LevelCombo.SelectedIndex == -1 || LevelCombo.SelectedItem == null || LevelCombo.SelectedItem.ToString() == Messages.RandomText)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bsv, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsv, false);
             return;
         }
         // With nothing in qt, the method returns silently with no message.
-        if (AppState.qt.Count < 1)
+        if (AppState.JoinedChannels.Count < 1)
             return;
-        AppState.dqj(StringTable2.GetString(1198096064));
+        AppState.PlaySound(StringTable2.GetString(1198096064));
         // qa is taken before branching and is compared to qb, which is set to 1 below. ApplyButton
         // is shown only when exactly one of rx is not in ry.
-        AppState.qa = AppState.rx.Count - AppState.ry.Count;
-        if (AppState.dqt(AppState.mu, AppState.mi))
+        AppState.PlayerCount = AppState.Participants.Count - AppState.ExtraPlayers.Count;
+        if (AppState.IsHost(AppState.PlayerName, AppState.HostName))
         {
             if (NameCombo.SelectedIndex == -1)
             {
-                AppState.dqj(StringTable2.GetString(1198096087));
-                AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bsw, false);
+                AppState.PlaySound(StringTable2.GetString(1198096087));
+                AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsw, false);
                 return;
             }
-            AppState.rp.WriteLine(StringTable2.GetString(1198070389) + AppState.mi + StringTable2.GetString(1198124216) + BuildSettingsString());
-            AppState.rp.WriteLine(StringTable2.GetString(1198067785) + AppState.mi + StringTable2.GetString(1198064043));
+            AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198124216) + BuildSettingsString());
+            AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.HostName + StringTable2.GetString(1198064043));
             AppState.ly += StringTable2.GetString(1198064927);
-            AppState.sw();
+            AppState.PublishRoomState();
             AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bsx, false);
             AppState.qb = 1;
-            if (AppState.qa == AppState.qb)
+            if (AppState.PlayerCount == AppState.qb)
             {
                 ApplyButton.Visible = true;
                 IsPaused = true;
@@ -544,20 +544,20 @@ public sealed partial class MainForm : Form
             lock (AppState.qu)
             {
                 AppState.qu.Clear();
-                AppState.qu.Add(AppState.mu + StringTable2.GetString(1198096043) + StringMapper.ToFallbackCode(LevelCombo.SelectedItem.ToString()));
+                AppState.qu.Add(AppState.PlayerName + StringTable2.GetString(1198096043) + StringMapper.ToFallbackCode(LevelCombo.SelectedItem.ToString()));
             }
         }
         else if (NameCombo.SelectedIndex == -1)
         {
             // When the dqt check fails and no name is selected, the last received settings in rr
             // are applied under the rt lock, and nothing is sent.
-            lock (AppState.rt)
+            lock (AppState.SettingsLock)
             {
-                if (AppState.rr != null)
+                if (AppState.CurrentSettings != null)
                 {
                     try
                     {
-                        ApplySettings(AppState.rr);
+                        ApplySettings(AppState.CurrentSettings);
                     }
                     catch
                     {
@@ -570,28 +570,28 @@ public sealed partial class MainForm : Form
         FirstRun = false;
         AutoStartCheck.Checked = true;
         // Selecting the last mode index (qf) means random. A mode is then drawn from 0 to qf - 1.
-        AppState.qc = ModeCombo.SelectedIndex != AppState.qf ? ModeCombo.SelectedIndex : AppState.ru.Next(0, AppState.qf);
-        string level = LevelCombo.SelectedItem == null ? Messages.btz : LevelCombo.SelectedItem.ToString();
+        AppState.SideIndex = ModeCombo.SelectedIndex != AppState.SideCount ? ModeCombo.SelectedIndex : AppState.Rng.Next(0, AppState.SideCount);
+        string level = LevelCombo.SelectedItem == null ? Messages.RandomText : LevelCombo.SelectedItem.ToString();
         // A level that maps to qe means random. A value in 0 to qe - 1 is redrawn until it is not
         // listed in qs. If all of those values are in qs, this loops forever.
         if (StringMapper.ToFallbackCode(level) != AppState.qe.ToString())
-            AppState.qd = Convert.ToInt32(StringMapper.ToFallbackCode(level));
+            AppState.ColorIndex = Convert.ToInt32(StringMapper.ToFallbackCode(level));
         else
         {
-            AppState.qd = AppState.ru.Next(0, AppState.qe);
+            AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
             lock (AppState.qs)
             {
-                while (AppState.qs.Contains(AppState.qd.ToString()))
-                    AppState.qd = AppState.ru.Next(0, AppState.qe);
+                while (AppState.qs.Contains(AppState.ColorIndex.ToString()))
+                    AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
             }
         }
         string settings = StringTable2.GetString(1198064595);
-        if (AppState.ls.StartsWith(AppState.lz))
+        if (AppState.GameId.StartsWith(AppState.PrimaryGame))
         {
             // If the ini file is missing or can't be read, the default settings string is kept.
             try
             {
-                IniFile ini = new IniFile(AppState.rk + StringTable2.GetString(1198124324), false, ConfigFileFormat.Standard, Encoding.Default);
+                IniFile ini = new IniFile(AppState.GameDirectory + StringTable2.GetString(1198124324), false, ConfigFileFormat.Standard, Encoding.Default);
                 // The separator string is removed from both ini values so they cannot break the
                 // separated fields of the line sent below.
                 settings = ini.GetValue(StringTable2.GetString(1198124337), StringTable2.GetString(1198095478), StringTable2.GetString(1198124295)).Replace(StringTable2.GetString(1198096043), string.Empty) + StringTable2.GetString(1198064695) + ini.GetValue(StringTable2.GetString(1198124337), StringTable2.GetString(1198095459), StringTable2.GetString(1198124313)).Replace(StringTable2.GetString(1198096043), string.Empty);
@@ -603,43 +603,43 @@ public sealed partial class MainForm : Form
         // Stores this player's settings under mu, overwriting any earlier entry.
         lock (AppState.sa)
         {
-            if (AppState.sa.ContainsKey(AppState.mu))
-                AppState.sa[AppState.mu] = settings;
+            if (AppState.sa.ContainsKey(AppState.PlayerName))
+                AppState.sa[AppState.PlayerName] = settings;
             else
-                AppState.sa.Add(AppState.mu, settings);
+                AppState.sa.Add(AppState.PlayerName, settings);
         }
-        AppState.rp.WriteLine(StringTable2.GetString(1198070389) + AppState.mi + StringTable2.GetString(1198124307) + AppState.mu + StringTable2.GetString(1198096043) + AppState.qc + StringTable2.GetString(1198096043) + AppState.qd + StringTable2.GetString(1198096043) + (AppState.no ? AppState.md : StringTable2.GetString(1198070180)) + StringTable2.GetString(1198096043) + AppState.py + StringTable2.GetString(1198096043) + FormatCombo.SelectedIndex + StringTable2.GetString(1198096043) + ColumnCombo.SelectedIndex + StringTable2.GetString(1198096043) + settings);
+        AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198124307) + AppState.PlayerName + StringTable2.GetString(1198096043) + AppState.SideIndex + StringTable2.GetString(1198096043) + AppState.ColorIndex + StringTable2.GetString(1198096043) + (AppState.IsLocalGame ? AppState.LocalAddress : StringTable2.GetString(1198070180)) + StringTable2.GetString(1198096043) + AppState.LocalGameId + StringTable2.GetString(1198096043) + FormatCombo.SelectedIndex + StringTable2.GetString(1198096043) + ColumnCombo.SelectedIndex + StringTable2.GetString(1198096043) + settings);
         // pu is set only after the start line has been written.
-        AppState.pu = true;
+        AppState.InLobby = true;
     }
     public void OnPlayClick(object sender, EventArgs e)
     {
         Focuser.Select();
-        if (!AppState.pb)
+        if (!AppState.SessionActive)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
         // Launching needs the file mo under rk to exist.
-        if (!File.Exists(AppState.rk + AppState.mo))
+        if (!File.Exists(AppState.GameDirectory + AppState.ExecutableName))
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
+            AppState.PlaySound(StringTable2.GetString(1198096087));
             AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bql, false);
             return;
         }
         if (NameCombo.SelectedIndex == -1)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bsw, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsw, false);
             return;
         }
         // With fewer than two in rx on the lz or na variants, the user must confirm before
         // continuing.
-        if (AppState.ls.StartsWith(AppState.lz) || AppState.ls.StartsWith(AppState.na))
+        if (AppState.GameId.StartsWith(AppState.PrimaryGame) || AppState.GameId.StartsWith(AppState.TertiaryGame))
         {
-            if (AppState.rx.Count < 2)
+            if (AppState.Participants.Count < 2)
             {
                 using (Form owner = new Form { TopMost = true })
                 {
@@ -648,38 +648,38 @@ public sealed partial class MainForm : Form
                 }
             }
         }
-        AppState.dqj(StringTable2.GetString(1198096064));
+        AppState.PlaySound(StringTable2.GetString(1198096064));
         // When ov is set, mode and level are drawn here using the same rules as OnRunClick.
-        if (!AppState.ov)
+        if (!AppState.OfflineMode)
             ApplyButton.Visible = false;
         else
         {
-            AppState.qc = ModeCombo.SelectedIndex != AppState.qf ? ModeCombo.SelectedIndex : AppState.ru.Next(0, AppState.qf);
-            string level = LevelCombo.SelectedItem == null ? Messages.btz : LevelCombo.SelectedItem.ToString();
+            AppState.SideIndex = ModeCombo.SelectedIndex != AppState.SideCount ? ModeCombo.SelectedIndex : AppState.Rng.Next(0, AppState.SideCount);
+            string level = LevelCombo.SelectedItem == null ? Messages.RandomText : LevelCombo.SelectedItem.ToString();
             if (StringMapper.ToFallbackCode(level) != AppState.qe.ToString())
-                AppState.qd = Convert.ToInt32(StringMapper.ToFallbackCode(level));
+                AppState.ColorIndex = Convert.ToInt32(StringMapper.ToFallbackCode(level));
             else
             {
-                AppState.qd = AppState.ru.Next(0, AppState.qe);
+                AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
                 lock (AppState.qs)
                 {
-                    while (AppState.qs.Contains(AppState.qd.ToString()))
-                        AppState.qd = AppState.ru.Next(0, AppState.qe);
+                    while (AppState.qs.Contains(AppState.ColorIndex.ToString()))
+                        AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
                 }
             }
         }
         // Copies rv into a fixed seven-slot array under its lock. CopyTo throws if rv holds more
         // than seven.
         RecordTypes.LineRecord[] records = new RecordTypes.LineRecord[7];
-        lock (AppState.rv)
+        lock (AppState.Slots)
         {
-            AppState.rv.CopyTo(records, 0);
+            AppState.Slots.CopyTo(records, 0);
         }
         GameLauncher.UpdateAndLaunch(records);
     }
     public void ShowItemDetails(object sender, MouseEventArgs e)
     {
-        if (!AppState.pb)
+        if (!AppState.SessionActive)
             return;
         ListBox list = (ListBox)sender;
         int index = list.IndexFromPoint(e.Location);
@@ -694,11 +694,11 @@ public sealed partial class MainForm : Form
     }
     public void OpenSelectedEntry(object sender, MouseEventArgs e)
     {
-        if (!AppState.pb)
+        if (!AppState.SessionActive)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
         ListBox list = (ListBox)sender;
@@ -708,29 +708,29 @@ public sealed partial class MainForm : Form
         string name;
         {
             string line = list.Items[index].ToString();
-            name = AppState.dqr(line.Split(' ')[0]);
+            name = AppState.GetDisplayName(line.Split(' ')[0]);
         }
         if (name.Length < 1)
             return;
         // Does nothing for the player's own name.
-        if (name == AppState.mu)
+        if (name == AppState.PlayerName)
             return;
         WindowManager.ShowOrRestore(name);
     }
     public void OnHistoryClick(object sender, EventArgs e)
     {
         Focuser.Select();
-        if (!AppState.pb)
+        if (!AppState.SessionActive)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
         // With no valid selection, a bqn notice is logged and nothing is opened.
         if (EntryList.SelectedIndex == -1 || EntryList.SelectedIndex >= EntryList.Items.Count)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
+            AppState.PlaySound(StringTable2.GetString(1198096087));
             AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqn, false);
             return;
         }
@@ -750,18 +750,18 @@ public sealed partial class MainForm : Form
     }
     public void OpenListEntry(object sender, MouseEventArgs e)
     {
-        if (!AppState.pb)
+        if (!AppState.SessionActive)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpp, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bpp, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
         // While SaveButton is visible, opening an entry is refused with a bta notice.
         if (SaveButton.Visible)
         {
-            AppState.dqj(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.bta, false);
+            AppState.PlaySound(StringTable2.GetString(1198096087));
+            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bta, false);
             return;
         }
         ListBox list = (ListBox)sender;

@@ -9,7 +9,7 @@ public sealed partial class MainForm : Form
 {
     public void NavigateTo(string channel, string data)
     {
-        if (!AppState.pb)
+        if (!AppState.SessionActive)
             return;
 
         if (data != null)
@@ -27,46 +27,46 @@ public sealed partial class MainForm : Form
             string versionText = entry.Checksum.Split(' ')[0];
 
             // When the entry names a different path than the current one, settings for that path
-            // are loaded first, so the prefix tests on AppState.ls below see the new path.
-            if (entry.Path != AppState.ls)
+            // are loaded first, so the prefix tests on AppState.GameId below see the new path.
+            if (entry.Path != AppState.GameId)
             {
                 // The preview image is disposed before switching, because the new settings may
                 // replace it and the old bitmap would otherwise keep its handle.
                 if (PreviewBox.Image != null) { PreviewBox.Image.Dispose(); PreviewBox.Image = null; }
-                ApplySettings(entry.Path);
+                LoadGame(entry.Path);
             }
 
             // Which two files get hashed depends on whether the current path starts with
-            // AppState.lz; all other paths use the second pair.
-            string firstFile = AppState.ls.StartsWith(AppState.lz) ? Messages.bvl : Messages.bvo, secondFile = AppState.ls.StartsWith(AppState.lz) ? Messages.bvm : Messages.bvn;
+            // AppState.PrimaryGame; all other paths use the second pair.
+            string firstFile = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile1 : Messages.AlternateDataFile1, secondFile = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile2 : Messages.AlternateDataFile2;
             // The three local values are recomputed on every join, so they follow files changed on
             // disk since the last attempt.
-            AppState.mm = AppState.sp(new string[] { AppState.rk + firstFile }, null);
-            AppState.mn = AppState.sp(new string[] { AppState.rk + secondFile }, null);
-            AppState.nd = AppState.sp(new string[] { AppState.rk + AppState.mo }, null);
+            AppState.FirstDataChecksum = AppState.ComputeChecksum(new string[] { AppState.GameDirectory + firstFile }, null);
+            AppState.SecondDataChecksum = AppState.ComputeChecksum(new string[] { AppState.GameDirectory + secondFile }, null);
+            AppState.ExecutableChecksum = AppState.ComputeChecksum(new string[] { AppState.GameDirectory + AppState.ExecutableName }, null);
 
             // Only when AppState.ou is set, the version recorded for the host (first tag) must
-            // equal our own recorded version; a name missing from AppState.rw leaves its version
+            // equal our own recorded version; a name missing from AppState.PlayerRecords leaves its version
             // empty, so two missing names still pass.
             if (AppState.ou)
             {
                 string ownVersion = string.Empty, hostVersion = string.Empty;
-                // AppState.rw is locked because other threads also read and write it; the two
+                // AppState.PlayerRecords is locked because other threads also read and write it; the two
                 // versions are copied out so the comparison happens after the lock is released.
-                lock (AppState.rw)
+                lock (AppState.PlayerRecords)
                 {
-                    for (int i = 0; i < AppState.rw.Count; i++)
+                    for (int i = 0; i < AppState.PlayerRecords.Count; i++)
                     {
-                        if (AppState.rw[i].Name == entry.Tags[0])
-                            hostVersion = AppState.rw[i].Version;
-                        else if (AppState.rw[i].Name == AppState.mu)
-                            ownVersion = AppState.rw[i].Version;
+                        if (AppState.PlayerRecords[i].Name == entry.Tags[0])
+                            hostVersion = AppState.PlayerRecords[i].Version;
+                        else if (AppState.PlayerRecords[i].Name == AppState.PlayerName)
+                            ownVersion = AppState.PlayerRecords[i].Version;
                     }
                 }
                 if (ownVersion != hostVersion)
                 {
-                    AppState.dqj(StringTable2.GetString(1198096087));
-                    AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpm + StringTable2.GetString(1198073593) + Messages.btb, false);
+                    AppState.PlaySound(StringTable2.GetString(1198096087));
+                    AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.btb, false);
                     return;
                 }
             }
@@ -76,84 +76,84 @@ public sealed partial class MainForm : Form
             // reported and nothing is joined.
             if ((entry.Count & 4) != 0)
             {
-                AppState.dqj(StringTable2.GetString(1198096087));
+                AppState.PlaySound(StringTable2.GetString(1198096087));
                 AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
                 return;
             }
             else if (entry.Argument == entry.Date)
             {
-                AppState.dqj(StringTable2.GetString(1198096087));
+                AppState.PlaySound(StringTable2.GetString(1198096087));
                 AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqf, false);
                 return;
             }
-            else if (versionText != Messages.bvc)
+            else if (versionText != Messages.Version)
             {
-                AppState.dqj(StringTable2.GetString(1198096087));
+                AppState.PlaySound(StringTable2.GetString(1198096087));
                 AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpy, false);
                 // The version message is given the expected version, the owner and the host's
                 // version text, in that order.
-                AppendLine(LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpz, Messages.bvc, entry.Owner, versionText), false);
+                AppendLine(LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpz, Messages.Version, entry.Owner, versionText), false);
                 return;
             }
-            else if (thirdChecksum != AppState.nd)
+            else if (thirdChecksum != AppState.ExecutableChecksum)
             {
-                AppState.dqj(StringTable2.GetString(1198096087));
+                AppState.PlaySound(StringTable2.GetString(1198096087));
                 AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqc, false);
                 return;
             }
-            else if (firstChecksum != AppState.mm)
+            else if (firstChecksum != AppState.FirstDataChecksum)
             {
-                AppState.dqj(StringTable2.GetString(1198096087));
+                AppState.PlaySound(StringTable2.GetString(1198096087));
                 AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqb, false);
                 return;
             }
-            else if (secondChecksum != AppState.mn)
+            else if (secondChecksum != AppState.SecondDataChecksum)
             {
-                AppState.dqj(StringTable2.GetString(1198096087));
+                AppState.PlaySound(StringTable2.GetString(1198096087));
                 AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqb, false);
                 return;
             }
 
-            // Bit 8 of Count clears AppState.no; bit 64 only matters when bit 8 is set.
-            AppState.no = (entry.Count & 8) == 0;
+            // Bit 8 of Count clears AppState.IsLocalGame; bit 64 only matters when bit 8 is set.
+            AppState.IsLocalGame = (entry.Count & 8) == 0;
 
-            if (AppState.no == false && (entry.Count & 64) != 0)
+            if (AppState.IsLocalGame == false && (entry.Count & 64) != 0)
             {
                 using (ProgressDialog dialog = new ProgressDialog(string.Format(Messages.bxg, entry.Region), entry.Region, entry.Rank, 4))
                 {
                     // Any answer but Yes sends a line naming the channel and stops the join.
                     if (dialog.ShowDialog() != DialogResult.Yes)
                     {
-                        AppState.rp.WriteLine(StringTable2.GetString(1198073541) + channel + StringTable2.GetString(1198124541));
+                        AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + channel + StringTable2.GetString(1198124541));
 
                         // A throwaway TopMost owner keeps the message box in front of other
                         // windows.
                         using (Form owner = new Form { TopMost = true })
-                            MessageBox.Show(owner, Messages.bxi, Messages.bpm);
+                            MessageBox.Show(owner, Messages.bxi, Messages.ErrorTitle);
                         return;
                     }
                 }
             }
 
-            // The tag check runs only when AppState.no is set and AppState.ou is not. AppState.qp
+            // The tag check runs only when AppState.IsLocalGame is set and AppState.ou is not. AppState.qp
             // is refilled with the recorded version of each tag in entry.Tags, at most one per
             // tag.
-            if (AppState.no == true && AppState.ou == false)
+            if (AppState.IsLocalGame == true && AppState.ou == false)
             {
 
                 lock (AppState.qp)
                     AppState.qp.Clear();
 
                 foreach (string tag in entry.Tags)
-                    lock (AppState.rw)
+                    lock (AppState.PlayerRecords)
                     {
-                        for (int i = 0; i < AppState.rw.Count; i++)
-                            if (AppState.rw[i].Name == tag)
+                        for (int i = 0; i < AppState.PlayerRecords.Count; i++)
+                            if (AppState.PlayerRecords[i].Name == tag)
                                 lock (AppState.qp)
                                 {
-                                    AppState.qp.Add(AppState.rw[i].Version);
+                                    AppState.qp.Add(AppState.PlayerRecords[i].Version);
                                     // The break leaves the inner loop after the first matching
-                                    // name, so duplicate names in AppState.rw add only one
+                                    // name, so duplicate names in AppState.PlayerRecords add only one
                                     // version.
                                     break;
                                 }
@@ -162,7 +162,7 @@ public sealed partial class MainForm : Form
                 // Both workers are background threads, so they never keep the process alive, and
                 // they run under a fixed culture so their text and number handling does not depend
                 // on the user's locale.
-                Thread firstThread = new Thread(AppState.dqn); firstThread.IsBackground = true; firstThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824)); firstThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824)); firstThread.Start();
+                Thread firstThread = new Thread(AppState.VerifyVersions); firstThread.IsBackground = true; firstThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824)); firstThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824)); firstThread.Start();
                 // The ThreadStart delegate is created once and reused on later joins.
                 if (WorkerStartB == null) { WorkerStartB = new ThreadStart(RunQuietTask); }
                 Thread secondThread = new Thread(WorkerStartB); secondThread.IsBackground = true; secondThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824)); secondThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824)); secondThread.Start();
@@ -172,17 +172,17 @@ public sealed partial class MainForm : Form
                 using (WaitForm waitForm = new WaitForm()) waitForm.ShowDialog(this);
 
                 // Anything left in AppState.qp after the wait is taken as a failed check:
-                // AppState.rm is closed, a line with the channel and own name is sent, and the
+                // AppState.LoadingWindow is closed, a line with the channel and own name is sent, and the
                 // user is offered a file to view.
                 if (AppState.qp.Count > 0)
                 {
-                    AppState.rm.Close();
-                    AppState.rp.WriteLine(StringTable2.GetString(1198073541) + channel + StringTable2.GetString(1198124428) + AppState.mu + StringTable2.GetString(1198124614));
+                    AppState.LoadingWindow.Close();
+                    AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + channel + StringTable2.GetString(1198124428) + AppState.PlayerName + StringTable2.GetString(1198124614));
                     using (Form owner = new Form { TopMost = true })
                     {
-                        if (MessageBox.Show(owner, string.Format(Messages.btc, entry.Owner) + StringTable2.GetString(1198096043) + string.Format(Messages.btd, entry.Owner) + StringTable2.GetString(1198096043) + Messages.bte + Environment.NewLine + Messages.btf, Messages.bpm, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                        if (MessageBox.Show(owner, string.Format(Messages.btc, entry.Owner) + StringTable2.GetString(1198096043) + string.Format(Messages.btd, entry.Owner) + StringTable2.GetString(1198096043) + Messages.bte + Environment.NewLine + Messages.btf, Messages.ErrorTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {
-                            var folder = AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar;
+                            var folder = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar;
                             // The viewer opens only if the file exists, so a missing file gives
                             // just the message.
                             if (File.Exists(folder + StringTable2.GetString(1198124562)))
@@ -207,12 +207,12 @@ public sealed partial class MainForm : Form
                     if (inputDialog.ShowDialog(this) != DialogResult.OK)
                         return;
 
-                    AppState.lq += AppState.sp(channel);
+                    AppState.lq += AppState.GetChannelKey(channel);
                 }
             }
             else
             {
-                AppState.lq = AppState.sp(channel);
+                AppState.lq = AppState.GetChannelKey(channel);
             }
         }
 
@@ -230,9 +230,9 @@ public sealed partial class MainForm : Form
         // Which of three prefixes the path starts with picks the saved ModeCombo key; with none of
         // them, the key has no prefix.
         string prefix = string.Empty;
-        if (AppState.ls.StartsWith(AppState.lz)) prefix = AppState.lz;
-        else if (AppState.ls.StartsWith(AppState.ma)) prefix = AppState.ma;
-        else if (AppState.ls.StartsWith(AppState.na)) prefix = AppState.na;
+        if (AppState.GameId.StartsWith(AppState.PrimaryGame)) prefix = AppState.PrimaryGame;
+        else if (AppState.GameId.StartsWith(AppState.SecondaryGame)) prefix = AppState.SecondaryGame;
+        else if (AppState.GameId.StartsWith(AppState.TertiaryGame)) prefix = AppState.TertiaryGame;
         // A stored index that is out of range throws, and the catch falls back to the first item.
         try { ModeCombo.SelectedIndex = AppState.Settings.GetValue(prefix + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0); } catch { ModeCombo.SelectedIndex = 0; }
         // An out-of-range level falls back to the last item.
@@ -240,10 +240,10 @@ public sealed partial class MainForm : Form
 
         // The join line is sent only after the form state is reset and AppState.pc is set, and it
         // carries AppState.lq.
-        AppState.ml = channel; AppState.mi = AppState.ml;
+        AppState.ChannelName = channel; AppState.HostName = AppState.ChannelName;
         ActiveList.Items.Clear();
         AppState.pc = true;
-        AppState.rp.WriteLine(StringTable2.GetString(1198064019) + AppState.ml + StringTable2.GetString(1198096043) + AppState.lq);
+        AppState.Connection.WriteLine(StringTable2.GetString(1198064019) + AppState.ChannelName + StringTable2.GetString(1198096043) + AppState.lq);
         EntryList.Visible = false;
 
         SetMenuVisibility(true);
@@ -254,19 +254,19 @@ public sealed partial class MainForm : Form
         LoadButton.Visible = false;
         ExportButton.Visible = false;
 
-        if (AppState.ls.StartsWith(AppState.lz))
+        if (AppState.GameId.StartsWith(AppState.PrimaryGame))
             ActionButton.Visible = true;
         StartButton.Visible = true;
 
-        // AppState.rv is zeroed under its own lock because other threads read it.
-        lock (AppState.rv)
-            Array.Clear(AppState.rv, 0, AppState.rv.Length);
+        // AppState.Slots is zeroed under its own lock because other threads read it.
+        lock (AppState.Slots)
+            Array.Clear(AppState.Slots, 0, AppState.Slots.Length);
 
         ClearButton2.Visible = true;
         ResultList.Visible = false;
         ActiveList.Visible = true;
         LogList.Visible = false;
-        AppState.oy = false;
+        AppState.SettingsReady = false;
         EntryList.Items.Clear();
 
         lock (AppState.qr)
@@ -289,8 +289,8 @@ public sealed partial class MainForm : Form
         if (list.Cursor == Cursors.SizeWE) return;
         int index = list.IndexFromPoint(e.Location);
         if (index == -1 || index >= list.Items.Count || list.Items[index] == null) return;
-        string text = AppState.dqq(list.Items[index].ToString()); if (text.Length < 1) return;
-        if (e.Button == MouseButtons.Left) { AppState.sp(text.Split(' ')); }
+        string text = AppState.StripFormatting(list.Items[index].ToString()); if (text.Length < 1) return;
+        if (e.Button == MouseButtons.Left) { AppState.OpenLinks(text.Split(' ')); }
         // Setting the clipboard can throw when another process holds it; the copy is then simply
         // skipped.
         try { if (e.Button == MouseButtons.Right) { Clipboard.SetText(text); } } catch { }
@@ -298,16 +298,16 @@ public sealed partial class MainForm : Form
 
     public void HandleListDoubleClick(object sender, MouseEventArgs e)
     {
-        if (!AppState.pb)
+        if (!AppState.SessionActive)
             return;
 
         ListBox list = (ListBox)sender;
         int index = list.IndexFromPoint(e.Location);
         if (index == -1 || index >= list.Items.Count || list.Items[index] == null) return;
-        string text = AppState.dqr(list.Items[index].ToString());
+        string text = AppState.GetDisplayName(list.Items[index].ToString());
         // Double-clicking your own name or an empty entry sends nothing.
-        if (text == AppState.mu || text.Length < 1) return;
-        AppState.rp.WriteLine(StringTable2.GetString(1198064055) + text + StringTable2.GetString(1198096043) + text);
+        if (text == AppState.PlayerName || text.Length < 1) return;
+        AppState.Connection.WriteLine(StringTable2.GetString(1198064055) + text + StringTable2.GetString(1198096043) + text);
     }
 
     public void OnShownFocus(object sender, EventArgs e) { Focuser.Select(); }
@@ -318,7 +318,7 @@ public sealed partial class MainForm : Form
     {
         // Options dialog: AppState.pv tells which page the user confirmed. 0 to 2 open a font
         // dialog, 3 applies colouring and language changes. It is reset to -1 at the end.
-        AppState.dqj(StringTable2.GetString(1198096064));
+        AppState.PlaySound(StringTable2.GetString(1198096064));
         // The old language and colouring are kept so only changed settings are applied afterwards.
         string previousLanguage = AppState.lr;
         bool previousColoring = AppState.op;
@@ -377,7 +377,7 @@ public sealed partial class MainForm : Form
                         // the new language is loaded, and the controls are relabelled.
                         OnStopClicked(null, null);
                         PopulateTypeList();
-                        Messages.bxs(AppState.rl + Path.Combine(Messages.bua, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
+                        Messages.bxs(AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
                         LocalizeControls();
                     }
                 }
@@ -395,7 +395,7 @@ public sealed partial class MainForm : Form
     public void ApplyTheme()
 
     {
-        string defaultTheme = StringTable2.GetString(1198124717); if (AppState.ls.StartsWith(AppState.lz) == false) { defaultTheme = StringTable2.GetString(1198124707); }
+        string defaultTheme = StringTable2.GetString(1198124717); if (AppState.GameId.StartsWith(AppState.PrimaryGame) == false) { defaultTheme = StringTable2.GetString(1198124707); }
         // The theme name is read from settings, with a default that depends on the path prefix; an
         // unknown name falls through to the last scheme, which also sets white button text.
         if (AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198124720), defaultTheme) == StringTable2.GetString(1198124676))
@@ -552,13 +552,13 @@ public sealed partial class MainForm : Form
     {
         FontConverter converter = new FontConverter();
         if (target == StringTable2.GetString(1198124787))
-        { AppState.rj = font; LogList.Font = font; ResultList.Font = font; ActiveList.Font = font; EntryList.Font = font; AppState.ri = color; LogList.ForeColor = color; if (AppState.op) { if (RadioLevel1.Checked) { Focuser.ForeColor = BaseColor; } else if (RadioLevel2.Checked) { Focuser.ForeColor = AlertColor; } else if (RadioLevel3.Checked) { Focuser.ForeColor = InfoColor; } else if (RadioLevel4.Checked) { Focuser.ForeColor = SuccessColor; } else if (RadioLevel5.Checked) { Focuser.ForeColor = TierColorOrange; } else if (RadioLevel6.Checked) { Focuser.ForeColor = HighlightColor; } else if (RadioLevel7.Checked) { Focuser.ForeColor = MutedColor; } else if (RadioLevel8.Checked) { Focuser.ForeColor = FallbackColor; } else { Focuser.ForeColor = BaseColor; } } else { Focuser.ForeColor = color; } ResultList.ForeColor = color; ActiveList.ForeColor = color; EntryList.ForeColor = color; if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124920), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124837), color.Name); try { AppState.Settings.Save(); AppState.ss(AppState.ls); } catch { } } }
-        // For paths starting with AppState.ma some value boxes get their fore colour set to their
+        { AppState.rj = font; LogList.Font = font; ResultList.Font = font; ActiveList.Font = font; EntryList.Font = font; AppState.ri = color; LogList.ForeColor = color; if (AppState.op) { if (RadioLevel1.Checked) { Focuser.ForeColor = BaseColor; } else if (RadioLevel2.Checked) { Focuser.ForeColor = AlertColor; } else if (RadioLevel3.Checked) { Focuser.ForeColor = InfoColor; } else if (RadioLevel4.Checked) { Focuser.ForeColor = SuccessColor; } else if (RadioLevel5.Checked) { Focuser.ForeColor = TierColorOrange; } else if (RadioLevel6.Checked) { Focuser.ForeColor = HighlightColor; } else if (RadioLevel7.Checked) { Focuser.ForeColor = MutedColor; } else if (RadioLevel8.Checked) { Focuser.ForeColor = FallbackColor; } else { Focuser.ForeColor = BaseColor; } } else { Focuser.ForeColor = color; } ResultList.ForeColor = color; ActiveList.ForeColor = color; EntryList.ForeColor = color; if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124920), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124837), color.Name); try { AppState.Settings.Save(); AppState.SaveGameSettings(AppState.GameId); } catch { } } }
+        // For paths starting with AppState.SecondaryGame some value boxes get their fore colour set to their
         // back colour, which hides their text.
         if (target == StringTable2.GetString(1198126234))
-        { foreach (Control control in new Control[] { LevelCombo, LevelLabel, ModeLabel, ModeCombo, NameCombo, ModeLabel2, ExtraText, ScanTextBox, NameLabel, CategoryLabel, ScanLabel, PathTextBox, DetailLabel, SizeCombo, SizeLabel, ScaleCombo, ScaleLabel, ListModeCombo, CategoryCombo, ListModeLabel, ColorLabel, HeightLabel, WidthLabel, AutoSaveCheck, CheckOne, CheckTwo, CheckThree, CheckFour, CheckFive, CheckSix, CheckSeven, BackupCheck, ArchiveCheck, CheckEleven, CheckEight, CheckFourteen, CheckTen, CheckNine, CheckSixteen, CheckFifteen, CheckNineteen, CheckEighteen, CheckTwentyOne, CheckTwenty, ColorCombo, ModeCombo, LevelCombo, FormatCombo, ColumnCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04, ValueBox05, ValueBox10, ValueBox09, ValueBox08, ValueBox07, ValueBox06, ValueBox15, ValueBox14, ValueBox13, ValueBox12, ValueBox11, ValueBox20, ValueBox19, ValueBox18, ValueBox17, ValueBox16, ValueBox25, ValueBox24, ValueBox23, ValueBox22, ValueBox21, ValueBox30, ValueBox29, ValueBox28, ValueBox27, ValueBox26, ValueBox35, ValueBox34, ValueBox33, ValueBox32, ValueBox31, CreditLabel, ProfileCombo }) { control.Font = font; control.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124873), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124853), color.Name); try { AppState.Settings.Save(); AppState.ss(AppState.ls); } catch { } } if (AppState.ls.StartsWith(AppState.ma)) { ValueBox04.ForeColor = ValueBox04.BackColor; ValueBox05.ForeColor = ValueBox05.BackColor; ValueBox07.ForeColor = ValueBox07.BackColor; ValueBox06.ForeColor = ValueBox06.BackColor; ValueBox12.ForeColor = ValueBox12.BackColor; ValueBox11.ForeColor = ValueBox11.BackColor; ValueBox17.ForeColor = ValueBox17.BackColor; ValueBox16.ForeColor = ValueBox16.BackColor; ValueBox22.ForeColor = ValueBox22.BackColor; ValueBox21.ForeColor = ValueBox21.BackColor; } }
+        { foreach (Control control in new Control[] { LevelCombo, LevelLabel, ModeLabel, ModeCombo, NameCombo, ModeLabel2, ExtraText, ScanTextBox, NameLabel, CategoryLabel, ScanLabel, PathTextBox, DetailLabel, SizeCombo, SizeLabel, ScaleCombo, ScaleLabel, ListModeCombo, CategoryCombo, ListModeLabel, ColorLabel, HeightLabel, WidthLabel, AutoSaveCheck, CheckOne, CheckTwo, CheckThree, CheckFour, CheckFive, CheckSix, CheckSeven, BackupCheck, ArchiveCheck, CheckEleven, CheckEight, CheckFourteen, CheckTen, CheckNine, CheckSixteen, CheckFifteen, CheckNineteen, CheckEighteen, CheckTwentyOne, CheckTwenty, ColorCombo, ModeCombo, LevelCombo, FormatCombo, ColumnCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04, ValueBox05, ValueBox10, ValueBox09, ValueBox08, ValueBox07, ValueBox06, ValueBox15, ValueBox14, ValueBox13, ValueBox12, ValueBox11, ValueBox20, ValueBox19, ValueBox18, ValueBox17, ValueBox16, ValueBox25, ValueBox24, ValueBox23, ValueBox22, ValueBox21, ValueBox30, ValueBox29, ValueBox28, ValueBox27, ValueBox26, ValueBox35, ValueBox34, ValueBox33, ValueBox32, ValueBox31, CreditLabel, ProfileCombo }) { control.Font = font; control.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124873), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124853), color.Name); try { AppState.Settings.Save(); AppState.SaveGameSettings(AppState.GameId); } catch { } } if (AppState.GameId.StartsWith(AppState.SecondaryGame)) { ValueBox04.ForeColor = ValueBox04.BackColor; ValueBox05.ForeColor = ValueBox05.BackColor; ValueBox07.ForeColor = ValueBox07.BackColor; ValueBox06.ForeColor = ValueBox06.BackColor; ValueBox12.ForeColor = ValueBox12.BackColor; ValueBox11.ForeColor = ValueBox11.BackColor; ValueBox17.ForeColor = ValueBox17.BackColor; ValueBox16.ForeColor = ValueBox16.BackColor; ValueBox22.ForeColor = ValueBox22.BackColor; ValueBox21.ForeColor = ValueBox21.BackColor; } }
         if (target == StringTable2.GetString(1198124739))
-        { foreach (Button button in new Button[] { ActionButton, StartButton, HelpButton2, NewButton, LogButton, BrowseButton, ApplyButton, ApplyButton2, ContactButton, ExportButton, ClearButton, ClearButton2, SaveButton, LoadButton, ApplyAllButton, DonateButton }) { button.Font = font; button.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124890), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124801), color.Name); try { AppState.Settings.Save(); AppState.ss(AppState.ls); } catch { } } }
+        { foreach (Button button in new Button[] { ActionButton, StartButton, HelpButton2, NewButton, LogButton, BrowseButton, ApplyButton, ApplyButton2, ContactButton, ExportButton, ClearButton, ClearButton2, SaveButton, LoadButton, ApplyAllButton, DonateButton }) { button.Font = font; button.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124890), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124801), color.Name); try { AppState.Settings.Save(); AppState.SaveGameSettings(AppState.GameId); } catch { } } }
 
         this.Refresh();
         // The lists are redrawn so existing lines take the new font and colour.

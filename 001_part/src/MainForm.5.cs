@@ -144,55 +144,55 @@ public sealed partial class MainForm : Form
 		}
 		// The maximized flag is always stored, but size and position only in normal state so a
 		// restored window returns to its last normal bounds.
-		AppState.Settings.SetBool("Gui", "GuiMaximized", base.WindowState == FormWindowState.Maximized);
+		AppState.Settings.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198126165), base.WindowState == FormWindowState.Maximized);
 		// In safe mode the stored window and list sizes are left as they were.
 		if (!SafeMode)
 		{
 			if (base.WindowState != FormWindowState.Maximized)
 			{
-				AppState.Settings.SetInt("Gui", "GuiWidth", base.Width);
-				AppState.Settings.SetInt("Gui", "GuiHeight", base.Height);
-				AppState.Settings.SetInt("Gui", "GuiTop", base.Top);
-				AppState.Settings.SetInt("Gui", "GuiLeft", base.Left);
+				AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126091), base.Width);
+				AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126142), base.Height);
+				AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126101), base.Top);
+				AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126315), base.Left);
 			}
-			AppState.Settings.SetInt("Gui", "ListWidth1", EntryList.Width);
-			AppState.Settings.SetInt("Gui", "ListWidth2", LogList.Width);
+			AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126329), EntryList.Width);
+			AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126277), LogList.Width);
 		}
-		// The colour name saved here must match the names OnColorRadioChecked sets; if no radio
+		// The colour name saved here must match the names MainForm_Load reads; if no radio
 		// button is checked, the previous SelectedModeName is kept.
 		if (RadioLevel1.Checked)
 		{
-			SelectedModeName = "0_None";
+			SelectedModeName = StringTable2.GetString(1198094423);
 		}
 		else if (RadioLevel2.Checked)
 		{
-			SelectedModeName = "1_BrightRed";
+			SelectedModeName = StringTable2.GetString(1198094378);
 		}
 		else if (RadioLevel3.Checked)
 		{
-			SelectedModeName = "2_BrightGreen";
+			SelectedModeName = StringTable2.GetString(1198094399);
 		}
 		else if (RadioLevel4.Checked)
 		{
-			SelectedModeName = "3_BrightYellow";
+			SelectedModeName = StringTable2.GetString(1198094385);
 		}
 		else if (RadioLevel5.Checked)
 		{
-			SelectedModeName = "4_BrightBlue";
+			SelectedModeName = StringTable2.GetString(1198094341);
 		}
 		else if (RadioLevel6.Checked)
 		{
-			SelectedModeName = "5_BrightMagenta";
+			SelectedModeName = StringTable2.GetString(1198126240);
 		}
 		else if (RadioLevel7.Checked)
 		{
-			SelectedModeName = "6_BrightCyan";
+			SelectedModeName = StringTable2.GetString(1198094573);
 		}
 		else if (RadioLevel8.Checked)
 		{
-			SelectedModeName = "7_BrightWhite";
+			SelectedModeName = StringTable2.GetString(1198094566);
 		}
-		AppState.Settings.SetString("Gui", "TextColor", SelectedModeName);
+		AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126294), SelectedModeName);
 		// A failed save is ignored so shutdown and the exit log still run.
 		try
 		{
@@ -400,7 +400,7 @@ public sealed partial class MainForm : Form
 	{
 		// An owner's click is left alone; for everyone else the toggle is undone, so the box is
 		// effectively read-only to them.
-		if (AppState.IsOwner(AppState.UserName, AppState.ChannelName))
+		if (AppState.IsHost(AppState.PlayerName, AppState.ChannelName))
 		{
 			AppState.PlaySound("CheckAll");
 		}
@@ -426,49 +426,49 @@ public sealed partial class MainForm : Form
 		if (radioButton == RadioLevel1)
 		{
 			Focuser.ForeColor = BaseColor;
-			AppState.TextColorName = "0_None";
+			AppState.TextColorName = StringTable2.GetString(1198071444);
 			return;
 		}
 		if (radioButton == RadioLevel2)
 		{
 			Focuser.ForeColor = AlertColor;
-			AppState.TextColorName = "1_BrightRed";
+			AppState.TextColorName = StringTable2.GetString(1198094539);
 			return;
 		}
 		if (radioButton == RadioLevel3)
 		{
 			Focuser.ForeColor = InfoColor;
-			AppState.TextColorName = "2_BrightGreen";
+			AppState.TextColorName = StringTable2.GetString(1198094531);
 			return;
 		}
 		if (radioButton == RadioLevel4)
 		{
 			Focuser.ForeColor = SuccessColor;
-			AppState.TextColorName = "3_BrightYellow";
+			AppState.TextColorName = StringTable2.GetString(1198094555);
 			return;
 		}
 		if (radioButton == RadioLevel5)
 		{
 			Focuser.ForeColor = TierColorOrange;
-			AppState.TextColorName = "4_BrightBlue";
+			AppState.TextColorName = StringTable2.GetString(1198094547);
 			return;
 		}
 		if (radioButton == RadioLevel6)
 		{
 			Focuser.ForeColor = HighlightColor;
-			AppState.TextColorName = "5_BrightMagenta";
+			AppState.TextColorName = StringTable2.GetString(1198094507);
 			return;
 		}
 		if (radioButton == RadioLevel7)
 		{
 			Focuser.ForeColor = MutedColor;
-			AppState.TextColorName = "6_BrightCyan";
+			AppState.TextColorName = StringTable2.GetString(1198094499);
 			return;
 		}
 		if (radioButton == RadioLevel8)
 		{
 			Focuser.ForeColor = FallbackColor;
-			AppState.TextColorName = "7_BrightWhite";
+			AppState.TextColorName = StringTable2.GetString(1198094523);
 		}
 	}
 
@@ -493,7 +493,7 @@ public sealed partial class MainForm : Form
 
 	public void OnReloadClick(object o, EventArgs eevA)
 	{
-		if (AppState.IsOwner(AppState.UserName, AppState.ChannelName))
+		if (AppState.IsHost(AppState.PlayerName, AppState.ChannelName))
 		{
 			AppState.Reload();
 		}
@@ -557,18 +557,18 @@ public sealed partial class MainForm : Form
 			return;
 		}
 		ListingItem item = new ListingItem(AppState.MainWindow.NameCombo.SelectedItem.ToString());
-		string text = AppState.GamePath + item.FolderPath + item.FileName;
-		if (AppState.GameId.StartsWith(AppState.MixGameKey))
+		string text = AppState.GameDirectory + item.FolderPath + item.FileName;
+		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
-			if (!File.Exists(AppState.GamePath + "MIX.NET"))
+			if (!File.Exists(AppState.GameDirectory + "MIX.NET"))
 			{
-				new DownloadForm(AppState.DownloadUrl + "MIX.NET", AppState.DownloadFolder + "MIX.NET", true).Show();
+				new DownloadForm(AppState.DownloadUrl + "MIX.NET", AppState.GameDirectory + "MIX.NET", true).Show();
 				return;
 			}
 			string fileName = Path.GetFileName(text);
 			// Names longer than 20 characters are copied to a temporary folder under an 8-digit
 			// random name before being handed to the archive tool.
-			string text2 = AppState.GamePath + "SyveRelMixTempFolder" + Path.DirectorySeparatorChar;
+			string text2 = AppState.GameDirectory + "SyveRelMixTempFolder" + Path.DirectorySeparatorChar;
 			string path = text2 + new Random().Next(10000000, 99999999) + ".mix";
 			try
 			{
@@ -591,8 +591,8 @@ public sealed partial class MainForm : Form
 					text = path;
 				}
 				ProcessStartInfo processStartInfo = new ProcessStartInfo();
-				processStartInfo.FileName = AppState.GamePath + "MIX.NET";
-				processStartInfo.WorkingDirectory = AppState.GamePath;
+				processStartInfo.FileName = AppState.GameDirectory + "MIX.NET";
+				processStartInfo.WorkingDirectory = AppState.GameDirectory;
 				processStartInfo.Arguments = "\"" + text + "\"";
 				Process.Start(processStartInfo);
 			}
@@ -614,7 +614,7 @@ public sealed partial class MainForm : Form
 		{
 			return;
 		}
-		string itemName = AppState.GamePath + NameCombo.SelectedItem.ToString().Split(';')[0] + NameCombo.SelectedItem.ToString().Split(';')[1];
+		string itemName = AppState.GameDirectory + NameCombo.SelectedItem.ToString().Split(';')[0] + NameCombo.SelectedItem.ToString().Split(';')[1];
 		if (File.Exists(itemName))
 		{
 			string path = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.MixToolFolder + Path.DirectorySeparatorChar;
@@ -623,7 +623,7 @@ public sealed partial class MainForm : Form
 			string directoryName = path2;
 			// Each game key has its own tool; when the tool is missing the user may download it
 			// instead, and nothing is launched.
-			if (AppState.GameId.StartsWith(AppState.MixGameKey))
+			if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 			{
 				if (!File.Exists(path + Messages.MixToolExe))
 				{
@@ -656,7 +656,7 @@ public sealed partial class MainForm : Form
 				}
 				return;
 			}
-			if (AppState.GameId.StartsWith(AppState.MapEditorGameKey))
+			if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 			{
 				if (!File.Exists(directoryName + Messages.MapEditorExe))
 				{
@@ -689,7 +689,7 @@ public sealed partial class MainForm : Form
 				}
 				return;
 			}
-			if (AppState.GameId.StartsWith(AppState.ScenarioGameKey))
+			if (AppState.GameId.StartsWith(AppState.TertiaryGame))
 			{
 				if (!File.Exists(path3 + Messages.ScenarioToolExe))
 				{
@@ -738,7 +738,7 @@ public sealed partial class MainForm : Form
 		}
 		string text2 = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.ScenarioToolFolder + Path.DirectorySeparatorChar;
 		string path2 = Path.GetFileNameWithoutExtension(Path.GetFileName(path)) + ".mpj";
-		string text3 = AppState.ScenarioFolder;
+		string text3 = AppState.GameDirectory;
 		// A trailing backslash is removed from the scenario folder, since inside a quoted argument
 		// it would escape the closing quote.
 		if (text3.EndsWith("\\"))
@@ -789,19 +789,19 @@ public sealed partial class MainForm : Form
 		// The host adds itself as the first participant, with empty fields.
 		lock (AppState.Participants)
 		{
-			AppState.Participants.Add(new RecordTypes.LineRecord(AppState.FormatName(AppState.UserName), Messages.EmptyField, Messages.EmptyField, Messages.EmptyField, Messages.EmptyField));
+			AppState.Participants.Add(new RecordTypes.LineRecord(AppState.GetDisplayName(AppState.PlayerName), Messages.RandomText, Messages.RandomText, Messages.RandomText, Messages.RandomText));
 		}
 		ScanTextBox.Text = string.Empty;
 		ResetSessionState();
-		string firstFile = AppState.GameId.StartsWith(AppState.MixGameKey) ? Messages.MixFileA : Messages.DataFileA;
-		string secondFile = AppState.GameId.StartsWith(AppState.MixGameKey) ? Messages.MixFileB : Messages.DataFileB;
-		string[] paths = new string[1] { AppState.GamePath + firstFile };
+		string firstFile = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile1 : Messages.AlternateDataFile1;
+		string secondFile = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile2 : Messages.AlternateDataFile2;
+		string[] paths = new string[1] { AppState.GameDirectory + firstFile };
 		// Checksums are taken from the two game files for this game kind and from the mod file.
-		AppState.ChecksumA = AppState.ComputeChecksum(paths, null);
-		string[] paths2 = new string[1] { AppState.GamePath + secondFile };
-		AppState.ChecksumB = AppState.ComputeChecksum(paths2, null);
-		string[] paths3 = new string[1] { AppState.GamePath + AppState.ModFileName };
-		AppState.ModChecksum = AppState.ComputeChecksum(paths3, null);
+		AppState.FirstDataChecksum = AppState.ComputeChecksum(paths, null);
+		string[] paths2 = new string[1] { AppState.GameDirectory + secondFile };
+		AppState.SecondDataChecksum = AppState.ComputeChecksum(paths2, null);
+		string[] paths3 = new string[1] { AppState.GameDirectory + AppState.ExecutableName };
+		AppState.ExecutableChecksum = AppState.ComputeChecksum(paths3, null);
 		AutoStartCheck.Visible = false;
 		PopulateTypeList();
 		// These fixed indexes are the default room settings; each combo must hold at least that
@@ -813,13 +813,13 @@ public sealed partial class MainForm : Form
 		// The room name ends with a random number from 0 to 99999999, so the same user hosting
 		// twice gets a different channel.
 		AppState.SessionSeed = AppState.Rng.Next(int.MinValue, int.MaxValue).ToString();
-		AppState.ChannelName = $"{StringTable2.GetString(1198064145)}{AppState.GameId}_{AppState.UserName}_{AppState.Rng.Next(0, 99999999)}";
-		AppState.LastChannel = AppState.ChannelName;
+		AppState.ChannelName = $"{StringTable2.GetString(1198064145)}{AppState.GameId}_{AppState.PlayerName}_{AppState.Rng.Next(0, 99999999)}";
+		AppState.HostName = AppState.ChannelName;
 		lock (AppState.JoinedChannels)
 		{
 			// Both the room channel and the user's own name are recorded as joined.
 			AppState.JoinedChannels.Add(AppState.ChannelName);
-			AppState.JoinedChannels.Add(AppState.UserName);
+			AppState.JoinedChannels.Add(AppState.PlayerName);
 		}
 		EntryList.Visible = false;
 		ApplyButton.Visible = true;
@@ -827,11 +827,11 @@ public sealed partial class MainForm : Form
 		LogButton.Visible = false;
 		LoadButton.Visible = false;
 		ExportButton.Visible = false;
-		if (AppState.GameId.StartsWith(AppState.MixGameKey))
+		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
 			ActionButton.Visible = true;
 		}
-		if (AppState.GameId.StartsWith(AppState.MixGameKey) || AppState.GameId.StartsWith(AppState.ScenarioGameKey))
+		if (AppState.GameId.StartsWith(AppState.PrimaryGame) || AppState.GameId.StartsWith(AppState.TertiaryGame))
 		{
 			HelpButton2.Visible = true;
 		}

@@ -12,7 +12,7 @@ public sealed partial class MainForm : Form
             EntryList.Items.Clear();
             // Called with null sender and args, so the stop handler must not depend on either.
             OnStopClicked(null, null);
-            AppState.Reporter.Report(StringTable2.GetString(1198124255));
+            AppState.Connection.WriteLine(StringTable2.GetString(1198124255));
         }
         AppState.StartupComplete = true;
         // When IsCancelled is set the window opens maximized; otherwise it is restored to normal
@@ -27,7 +27,7 @@ public sealed partial class MainForm : Form
         }
         // The grid window opens only for games with the first prefix, when enabled and its file
         // exists under the base path.
-        if (AppState.CurrentGame.StartsWith(AppState.GamePrefixA) && AppState.GridEnabled && File.Exists(AppState.BasePath + StringTable2.GetString(1198073504)))
+        if (AppState.GameId.StartsWith(AppState.PrimaryGame) && AppState.GridEnabled && File.Exists(AppState.GameDirectory + StringTable2.GetString(1198073504)))
         {
             new GridForm().Show();
         }

@@ -202,7 +202,7 @@ public sealed partial class MainForm : Form {
         InitializeComponent();
         LocalizeControls();
         // The window stays above others if either flag is set.
-        TopMost = AppState.pi || AppState.pe;
+        TopMost = AppState.pi || AppState.FullScreenWideMode;
     }
 
     /// <summary>
@@ -294,7 +294,7 @@ public sealed partial class MainForm : Form {
             AppState.mt = StringTable2.GetString(1198071444);
         }
 
-        LoadGame(AppState.ls);
+        LoadGame(AppState.GameId);
         Focuser.Select();
         // These fixed indices are set after LoadGame, so they override anything it selected in
         // these three combos.
@@ -311,8 +311,8 @@ public sealed partial class MainForm : Form {
         }
 
         ApplyTheme();
-        if (!AppState.ov) {
-            AppState.rp.ue();
+        if (!AppState.OfflineMode) {
+            AppState.Connection.ue();
             // New threads do not take this thread's culture, so each worker is given the same
             // culture explicitly. They are background threads so they do not keep the process
             // alive after the form closes.
@@ -333,7 +333,7 @@ public sealed partial class MainForm : Form {
         // The snapshot is taken after all loading and default selections, so later comparisons
         // start from the state the user first sees.
         LastSnapshot.recordFirst = ModeCombo.SelectedIndex.ToString();
-        LastSnapshot.recordSecond = LevelCombo.SelectedIndex.ToString();
+        LastSnapshot.recordSecond = StringMapper.ToFallbackCode((LevelCombo.SelectedItem != null) ? LevelCombo.SelectedItem.ToString() : Messages.RandomText);
         LastSnapshot.recordThird = FormatCombo.SelectedIndex.ToString();
         LastSnapshot.recordFourth = ColumnCombo.SelectedIndex.ToString();
         AppendLine(LogList, StringTable2.GetString(1198073574) + DateTime.Now.ToString(StringTable2.GetString(1198126261)), false);
@@ -363,7 +363,7 @@ public sealed partial class MainForm : Form {
     /// AppState.Settings on the previous file and leaves every list empty except ProfileCombo's first entry.
     /// </summary>
     public void LoadGame(string gameId) {
-        AppState.ls = gameId;
+        AppState.GameId = gameId;
         ApplyFont(ColorCombo.Font, FormatCombo.ForeColor, StringTable2.GetString(1198126234), false);
         ModeCombo.Items.Clear();
         SizeCombo.Items.Clear();
@@ -374,10 +374,10 @@ public sealed partial class MainForm : Form {
         // key selects index 0.
         ProfileCombo.Items.Add(Messages.bwo);
         string section;
-        if (AppState.ls.StartsWith(AppState.lz)) {
+        if (AppState.GameId.StartsWith(AppState.PrimaryGame)) {
             AppState.qe = 8;
-            AppState.qf = 8;
-            AppState.mo = AppState.mr;
+            AppState.SideCount = 8;
+            AppState.ExecutableName = AppState.mr;
             ModeCombo.Items.Add(StringTable2.GetString(1198096344));
             ModeCombo.Items.Add(StringTable2.GetString(1198096303));
             ModeCombo.Items.Add(StringTable2.GetString(1198096317));
@@ -386,7 +386,7 @@ public sealed partial class MainForm : Form {
             ModeCombo.Items.Add(StringTable2.GetString(1198096276));
             ModeCombo.Items.Add(StringTable2.GetString(1198094443));
             ModeCombo.Items.Add(StringTable2.GetString(1198094463));
-            ModeCombo.Items.Add(Messages.btz);
+            ModeCombo.Items.Add(Messages.RandomText);
             ModeCombo.Items.Add(StringTable2.GetString(1198126438));
             SizeCombo.Items.Add(StringTable2.GetString(1198094539));
             SizeCombo.Items.Add(StringTable2.GetString(1198094531));
@@ -406,18 +406,18 @@ public sealed partial class MainForm : Form {
             LevelCombo.Items.Add(StringTable2.GetString(1198094360));
             LevelCombo.Items.Add(StringTable2.GetString(1198094573));
             LevelCombo.Items.Add(StringTable2.GetString(1198094566));
-            LevelCombo.Items.Add(Messages.btz);
+            LevelCombo.Items.Add(Messages.RandomText);
             foreach (string profile in AppState.qy) {
                 ProfileCombo.Items.Add(profile);
             }
 
-            // AppState.rk is only replaced with the game's default when AppState.pd is false, so a path set
+            // AppState.GameDirectory is only replaced with the game's default when AppState.pd is false, so a path set
             // elsewhere survives a game switch.
             if (!AppState.pd) {
-                AppState.rk = AppState.mw;
+                AppState.GameDirectory = AppState.PrimaryGamePath;
             }
 
-            AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+            AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
             AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
             // The name lists are read under AppState.sg, the same lock object used by the code that fills
             // them, so items are not copied while they change.
@@ -428,13 +428,13 @@ public sealed partial class MainForm : Form {
             }
         }
 
-        if (AppState.ls.StartsWith(AppState.ma)) {
+        if (AppState.GameId.StartsWith(AppState.SecondaryGame)) {
             AppState.qe = 6;
-            AppState.qf = 2;
-            AppState.mo = AppState.ms;
+            AppState.SideCount = 2;
+            AppState.ExecutableName = AppState.ms;
             ModeCombo.Items.Add(StringTable2.GetString(1198126421));
             ModeCombo.Items.Add(StringTable2.GetString(1198126383));
-            ModeCombo.Items.Add(Messages.btz);
+            ModeCombo.Items.Add(Messages.RandomText);
             SizeCombo.Items.Add(StringTable2.GetString(1198094539));
             SizeCombo.Items.Add(StringTable2.GetString(1198094531));
             SizeCombo.Items.Add(StringTable2.GetString(1198094555));
@@ -448,16 +448,16 @@ public sealed partial class MainForm : Form {
             LevelCombo.Items.Add(StringTable2.GetString(1198094341));
             LevelCombo.Items.Add(StringTable2.GetString(1198094385));
             LevelCombo.Items.Add(StringTable2.GetString(1198094360));
-            LevelCombo.Items.Add(Messages.btz);
+            LevelCombo.Items.Add(Messages.RandomText);
             foreach (string profile in AppState.qz) {
                 ProfileCombo.Items.Add(profile);
             }
 
             if (!AppState.pd) {
-                AppState.rk = AppState.mx;
+                AppState.GameDirectory = AppState.SecondaryGamePath;
             }
 
-            AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+            AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
             AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
             lock (AppState.sg) {
                 foreach (string name in AppState.qn) {
@@ -466,13 +466,13 @@ public sealed partial class MainForm : Form {
             }
         }
 
-        if (AppState.ls.StartsWith(AppState.na)) {
+        if (AppState.GameId.StartsWith(AppState.TertiaryGame)) {
             AppState.qe = 8;
-            AppState.qf = 2;
-            AppState.mo = AppState.nc;
+            AppState.SideCount = 2;
+            AppState.ExecutableName = AppState.nc;
             ModeCombo.Items.Add(StringTable2.GetString(1198126421));
             ModeCombo.Items.Add(StringTable2.GetString(1198126383));
-            ModeCombo.Items.Add(Messages.btz);
+            ModeCombo.Items.Add(Messages.RandomText);
             ModeCombo.Items.Add(StringTable2.GetString(1198126438));
             SizeCombo.Items.Add(StringTable2.GetString(1198094539));
             SizeCombo.Items.Add(StringTable2.GetString(1198094531));
@@ -492,16 +492,16 @@ public sealed partial class MainForm : Form {
             LevelCombo.Items.Add(StringTable2.GetString(1198126394));
             LevelCombo.Items.Add(StringTable2.GetString(1198126347));
             LevelCombo.Items.Add(StringTable2.GetString(1198126366));
-            LevelCombo.Items.Add(Messages.btz);
+            LevelCombo.Items.Add(Messages.RandomText);
             foreach (string profile in AppState.ra) {
                 ProfileCombo.Items.Add(profile);
             }
 
             if (!AppState.pd) {
-                AppState.rk = AppState.nb;
+                AppState.GameDirectory = AppState.TertiaryGamePath;
             }
 
-            AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+            AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
             AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
             lock (AppState.sg) {
                 foreach (string name in AppState.rb) {
@@ -526,12 +526,12 @@ public sealed partial class MainForm : Form {
         // The section name is the matched game prefix. If no prefix matched it stays empty, and
         // the keys are read from a section named by the suffix alone.
         section = string.Empty;
-        if (AppState.ls.StartsWith(AppState.lz)) {
-            section = AppState.lz;
-        } else if (AppState.ls.StartsWith(AppState.ma)) {
-            section = AppState.ma;
-        } else if (AppState.ls.StartsWith(AppState.na)) {
-            section = AppState.na;
+        if (AppState.GameId.StartsWith(AppState.PrimaryGame)) {
+            section = AppState.PrimaryGame;
+        } else if (AppState.GameId.StartsWith(AppState.SecondaryGame)) {
+            section = AppState.SecondaryGame;
+        } else if (AppState.GameId.StartsWith(AppState.TertiaryGame)) {
+            section = AppState.TertiaryGame;
         }
 
         try {
@@ -550,9 +550,10 @@ public sealed partial class MainForm : Form {
         }
 
         CurrentLevelKey = AppState.qe.ToString();
-        Messages.bxs(AppState.rl + Path.Combine(Messages.bua, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
+        Messages.bxs(AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
         // Localisation runs again because the lists were just refilled with untranslated items.
         LocalizeControls();
+        LoadGameOptions();
     }
 
     /// <summary>
@@ -564,7 +565,7 @@ public sealed partial class MainForm : Form {
         // The defaults are the last index of SizeCombo for each game. The second game has 7 size
         // entries, so the default is index 6. The others have 10 entries, so the default is index
         // 9. This matches the SizeCombo.Items.Count - 1 choice made in LoadGame.
-        if (AppState.ls.StartsWith(AppState.ma)) {
+        if (AppState.GameId.StartsWith(AppState.SecondaryGame)) {
             defaultSize = 6;
         } else {
             defaultSize = 9;
@@ -574,12 +575,12 @@ public sealed partial class MainForm : Form {
         // The whole remaining block is then skipped and the catch restores the fixed defaults.
         try {
             string text = string.Empty;
-            if (AppState.ls.StartsWith(AppState.lz)) {
-                text = AppState.lz;
-            } else if (AppState.ls.StartsWith(AppState.ma)) {
-                text = AppState.ma;
-            } else if (AppState.ls.StartsWith(AppState.na)) {
-                text = AppState.na;
+            if (AppState.GameId.StartsWith(AppState.PrimaryGame)) {
+                text = AppState.PrimaryGame;
+            } else if (AppState.GameId.StartsWith(AppState.SecondaryGame)) {
+                text = AppState.SecondaryGame;
+            } else if (AppState.GameId.StartsWith(AppState.TertiaryGame)) {
+                text = AppState.TertiaryGame;
             }
 
             string item = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), Messages.bwo);

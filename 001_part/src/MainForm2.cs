@@ -41,7 +41,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
         txtPassword.Enabled = false;
 
-        if (AppState.GameBasePath.StartsWith(AppState.ClientBasePath))
+        if (AppState.GameDirectory.StartsWith(AppState.AppPath))
         {
             cmbGame.Items.Clear();
             cmbGame.Items.Add("Tiberian Sun");
@@ -50,7 +50,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
             cmbGame.Items.Add("Red Alert 2 + Yuri's Revenge");
         }
 
-        txtCustomGameName.Text = AppState.CustomGameName.Length < 1 ? string.Format(Messages.CustomGame, AppState.ClientName) : AppState.CustomGameName;
+        txtCustomGameName.Text = AppState.CustomGameName.Length < 1 ? string.Format(Messages.CustomGame, AppState.PlayerName) : AppState.CustomGameName;
 
         // Selects the last game in the list, which depends on whether the list was rebuilt above.
         cmbGame.SelectedIndex = cmbGame.Items.Count - 1;
@@ -131,20 +131,20 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
     private void SetLabels()
     {
-        btnStart.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117156), btnStart.Text);
-        btnCancel.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117134), btnCancel.Text);
-        lblGame.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117136), lblGame.Text);
-        chkPassword.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117367), chkPassword.Text);
-        lblPassword.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117338), lblPassword.Text);
-        chkIgnoreMinimumPlayerCount.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117311), chkIgnoreMinimumPlayerCount.Text);
-        this.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117251), this.Text);
-        lblCustomGameName.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117486), lblCustomGameName.Text);
-        grpLoadOptions.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117454), grpLoadOptions.Text);
-        radBasic.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117419), radBasic.Text);
-        radAdvanced.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117390), radAdvanced.Text);
-        lblGameChatSoft.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117395), lblGameChatSoft.Text);
-        chkGameChatChoose.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117577), chkGameChatChoose.Text);
-        cmbGameChatDelay.Text = AppState.Localization.GetLocalizedString(StringTable2.GetString(1198095989), StringTable2.GetString(1198117550), cmbGameChatDelay.Text);
+        btnStart.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117156), btnStart.Text);
+        btnCancel.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117134), btnCancel.Text);
+        lblGame.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117136), lblGame.Text);
+        chkPassword.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117367), chkPassword.Text);
+        lblPassword.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117338), lblPassword.Text);
+        chkIgnoreMinimumPlayerCount.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117311), chkIgnoreMinimumPlayerCount.Text);
+        this.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117251), this.Text);
+        lblCustomGameName.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117486), lblCustomGameName.Text);
+        grpLoadOptions.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117454), grpLoadOptions.Text);
+        radBasic.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117419), radBasic.Text);
+        radAdvanced.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117390), radAdvanced.Text);
+        lblGameChatSoft.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117395), lblGameChatSoft.Text);
+        chkGameChatChoose.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117577), chkGameChatChoose.Text);
+        cmbGameChatDelay.Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198117550), cmbGameChatDelay.Text);
     }
 
     private void HandleChkPasswordCheckedChanged(object sender, System.EventArgs e)
@@ -185,7 +185,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
         // An empty name falls back to the formatted default built from the client name, as in the
         // load handler.
-        AppState.CustomGameName = txtCustomGameName.Text.Length < 1 ? string.Format(Messages.CustomGame, AppState.ClientName) : txtCustomGameName.Text;
+        AppState.CustomGameName = txtCustomGameName.Text.Length < 1 ? string.Format(Messages.CustomGame, AppState.PlayerName) : txtCustomGameName.Text;
 
         AppState.UseGameChatSelection = !radBasic.Checked && chkGameChatChoose.Checked;
 
@@ -197,9 +197,9 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
             RecordTypes.RowRecord stats = new RecordTypes.RowRecord(gameChatWithInformation.Split(';'));
 
-            AppState.GameChatWith1 = stats.Column1.Split(':')[0];
+            AppState.TunnelAddress = stats.Column1.Split(':')[0];
 
-            AppState.GameChatWith1IP = stats.Column1.Split(':')[1];
+            AppState.TunnelPort = stats.Column1.Split(':')[1];
 
             // The second partner is the first other list item whose Column1 splits into name and
             // IP. Items that fail to parse are skipped by continue.
@@ -211,9 +211,9 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
                     {
                         stats = new RecordTypes.RowRecord(lstSavedGames.Items[i].ToString().Split(';'));
 
-                        AppState.GameChatWith2 = stats.Column1.Split(':')[0];
+                        AppState.FallbackTunnelAddress = stats.Column1.Split(':')[0];
 
-                        AppState.GameChatWith2IP = stats.Column1.Split(':')[1];
+                        AppState.FallbackTunnelPort = stats.Column1.Split(':')[1];
                     }
                     catch { continue; }
 
@@ -225,7 +225,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         }
         else
         {
-            AppState.GameChatWith1 = string.Empty;
+            AppState.TunnelAddress = string.Empty;
         }
     }
 
@@ -400,7 +400,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
             if (lstSavedGames.Items.Count < 1)
             {
                 using (System.Windows.Forms.Form topMost = new System.Windows.Forms.Form { TopMost = true })
-                    System.Windows.Forms.MessageBox.Show(topMost, Messages.NoGameSelected, Messages.Error);
+                    System.Windows.Forms.MessageBox.Show(topMost, Messages.NoGameSelected, Messages.ErrorTitle);
 
                 // Checking Basic and then Advanced fires the radio handler twice. The dialog
                 // collapses, then expands, refills the list and starts a new scan.
@@ -433,7 +433,8 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         {
             try
             {
-                // Item text that does not convert to an integer falls back to a delay of 250.
+                // Each item is the highest allowed ping in ms, as the partner check takes it; 250
+                // is the fallback.
                 AppState.GameChatDelay = System.Convert.ToInt32(cmbGameChatDelay.Items[cmbGameChatDelay.SelectedIndex]);
             }
             catch
@@ -687,10 +688,10 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         this.cmbGameChatDelay.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
         this.cmbGameChatDelay.FormattingEnabled = true;
         this.cmbGameChatDelay.Items.AddRange(new object[] {
-            "3 sec",
-            "5 sec",
-            "10 sec",
-            "15 sec"});
+            100,
+            150,
+            200,
+            250});
         this.cmbGameChatDelay.Location = new System.Drawing.Point(230, 249);
         this.cmbGameChatDelay.Name = "cmbGameChatDelay";
         this.cmbGameChatDelay.Size = new System.Drawing.Size(53, 21);
@@ -748,5 +749,16 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
     {
         public System.Collections.Generic.List<string> MatchingLines;
         public MainForm2 Owner;
+
+        /// <summary>
+        /// Runs on the UI thread (through Invoke): adds the matching rows to the saved-games list.
+        /// </summary>
+        public void ShowMatchingLines()
+        {
+            foreach (string line in MatchingLines)
+            {
+                Owner.lstSavedGames.Items.Add(line);
+            }
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 
 internal sealed partial class MapLoader
@@ -128,5 +129,168 @@ internal sealed partial class MapLoader
                 tiles[x, y].IsHighlighted = true;
             }
         }
+    }
+
+    /// <summary>
+    /// Loads the preview colours shared by every later MapLoader; the counterpart of
+    /// MapRenderer.LoadAssets.
+    /// </summary>
+    public static void dqa(string directory)
+    {
+        colorIni = new IniFile(directory + Messages.MapColorsFile);
+    }
+
+    /// <summary>
+    /// Draws the playable area, one cell as four by four pixels; cells outside it stay transparent.
+    /// </summary>
+    public Bitmap GetPreview()
+    {
+        Bitmap bitmap = new Bitmap(64, 64);
+        for (int y = 0; y < 64; y++)
+        for (int x = 0; x < 64; x++)
+        {
+            if (x < thirdValue || x >= thirdValue + secondValue || y < fourthValue || y >= fourthValue + firstValue)
+            {
+                continue;
+            }
+
+            // A player start comes first, then a terrain object in the tree colour, then the
+            // ground kind.
+            MapTile tile = tiles[x, y];
+            Color color = color9;
+            if (!tile.IsHighlighted)
+            {
+                color = tile.Label != null ? color4 : GetKindColor(tile.Description);
+            }
+            bitmap.SetPixel(x, y, color);
+        }
+
+        Bitmap scaled = new Bitmap(256, 256);
+        Graphics graphics = Graphics.FromImage(scaled);
+        graphics.InterpolationMode = InterpolationMode.NearestNeighbor;
+        graphics.DrawImage(bitmap, 0, 0, scaled.Width, scaled.Height);
+        graphics.Dispose();
+        bitmap.Dispose();
+        return scaled;
+    }
+
+    /// <summary>
+    /// Reads the player starts, waypoints 0 to 7, as objects on the 64 by 64 grid.
+    /// </summary>
+    private void gr()
+    {
+        Dictionary<string, string> waypoints = mapIni.GetSection(StringTable2.GetString(1198095867));
+        if (waypoints == null)
+        {
+            return;
+        }
+
+        foreach (KeyValuePair<string, string> waypoint in waypoints)
+        {
+            int number = int.Parse(waypoint.Key);
+            int cell = int.Parse(waypoint.Value);
+            if (number < 0 || number >= 8 || cell < 0 || cell >= 4096)
+            {
+                continue;
+            }
+
+            MapObject start = new MapObject();
+            start.PosX = cell % 64;
+            start.PosY = cell / 64;
+            start.Kind = number;
+            objects.Add(start);
+        }
+    }
+
+    /// <summary>
+    /// Puts each terrain object's name on its cell.
+    /// </summary>
+    private void gs(MapTile[] tileData)
+    {
+        Dictionary<string, string> terrain = mapIni.GetSection(StringTable2.GetString(1198095833));
+        if (terrain == null)
+        {
+            return;
+        }
+
+        foreach (KeyValuePair<string, string> entry in terrain)
+        {
+            int cell = int.Parse(entry.Key);
+            if (cell < 0 || cell >= tileData.Length)
+            {
+                continue;
+            }
+
+            tileData[cell].Label = entry.Value;
+        }
+    }
+
+    /// <summary>
+    /// Names each cell's ground kind: the colour file has a section per tile id keyed by the tile
+    /// flags; a missing entry is clear ground.
+    /// </summary>
+    private void gr(MapTile[] tileData)
+    {
+        for (int i = 0; i < tileData.Length; i++)
+        {
+            tileData[i].Description = colorIni.GetValue(tileData[i].TileId.ToString(), tileData[i].TileFlags.ToString(), StringTable2.GetString(1198095416));
+        }
+    }
+
+    /// <summary>
+    /// True when a player start lies on the cell.
+    /// </summary>
+    private bool gr(int x, int y)
+    {
+        foreach (MapObject start in objects)
+        {
+            if (start.PosX == x && start.PosY == y)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Reads a colour written as red, green and blue separated by commas.
+    /// </summary>
+    private Color gr(string text)
+    {
+        string[] parts = text.Split(',');
+        return Color.FromArgb(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]));
+    }
+
+    private Color GetKindColor(string kind)
+    {
+        if (kind == StringTable2.GetString(1198095391))
+        {
+            return color2;
+        }
+        if (kind == StringTable2.GetString(1198095587))
+        {
+            return color3;
+        }
+        if (kind == StringTable2.GetString(1198095552))
+        {
+            return color4;
+        }
+        if (kind == StringTable2.GetString(1198095524))
+        {
+            return color5;
+        }
+        if (kind == StringTable2.GetString(1198095495))
+        {
+            return color6;
+        }
+        if (kind == StringTable2.GetString(1198095686))
+        {
+            return color7;
+        }
+        if (kind == StringTable2.GetString(1198095679))
+        {
+            return color8;
+        }
+        return color1;
     }
 }

@@ -69,8 +69,8 @@ internal sealed class MapRenderer
 					continue;
 				}
 				// Waypoint is stored plus one so that zero means no waypoint; waypoint 0 becomes
-				// 1.
-				array[num2].Waypoint = (byte)(waypoint + 1);
+				// 1, and waypoints past 254 keep their own number instead of wrapping.
+				array[num2].Waypoint = waypoint + 1;
 			}
 		}
 		Dictionary<string, string> dictionary2 = this.mapIni.GetSection(StringTable2.GetString(1198095833));

@@ -69,7 +69,7 @@ public sealed class ProfileForm : Form
             nameTextBox.Text = string.Format(Messages.DefaultNameFormat, AppState.Rng.Next(1000, 9999).ToString());
             nameTextBox.Select();
         }
-        offlineRadioButton.Enabled = AppState.CurrentGame.StartsWith(AppState.GamePrefixA) || AppState.CurrentGame.StartsWith(AppState.GamePrefixB);
+        offlineRadioButton.Enabled = AppState.GameId.StartsWith(AppState.PrimaryGame) || AppState.GameId.StartsWith(AppState.TertiaryGame);
     }
 
     protected override void Dispose(bool disposing)
@@ -284,7 +284,7 @@ public sealed class ProfileForm : Form
             bool createdNew;
             // The name is per game, so one instance runs per game; when another process owns it
             // the dialog stays open.
-            UpdateLauncher.SingleInstanceMutex = new Mutex(true, StringTable2.GetString(1198128030) + AppState.CurrentGame, out createdNew);
+            UpdateLauncher.SingleInstanceMutex = new Mutex(true, StringTable2.GetString(1198128030) + AppState.GameId, out createdNew);
             if (!createdNew)
             {
                 MessageBox.Show(Messages.AlreadyRunning);
@@ -316,12 +316,12 @@ public sealed class ProfileForm : Form
         try
         {
             AppState.Settings.Save();
-            AppState.SelectGame(AppState.CurrentGame);
+            AppState.SaveGameSettings(AppState.GameId);
         }
         catch
         {
         }
-        AppState.Notify(StringTable2.GetString(1198067485));
+        AppState.PlaySound(StringTable2.GetString(1198067485));
         AppState.LanMode = lanRadioButton.Checked;
         if (AppState.LanMode)
         {
@@ -330,7 +330,7 @@ public sealed class ProfileForm : Form
             Messages.TitleText = StringTable2.GetString(1198126180) + Messages.TitleText;
         }
         AppState.OfflineMode = offlineRadioButton.Checked;
-        AppState.DisplayName = AppState.Nickname;
+        AppState.PlayerName = AppState.Nickname;
         // The chosen item text must parse as an integer or Convert throws here, after settings are
         // already saved.
         AppState.ChosenValue = Convert.ToInt32(optionComboBox.Items[optionComboBox.SelectedIndex]);

@@ -9,6 +9,11 @@ public sealed class ProgressDialog : Form
     int gamePing;
     int sampleLength;
 
+    /// <summary>
+    /// Ping time of a host in ms; tests put a stand-in here.
+    /// </summary>
+    internal Func<string, int> PingTime = AppState.GetPingTime;
+
     // Components
     System.ComponentModel.IContainer components;
     ProgressBar progressBar;
@@ -54,7 +59,7 @@ public sealed class ProgressDialog : Form
         {
             for (int i = 0; i < sampleLength; i++)
             {
-                int ping = AppState.dql(StringTable2.GetString(1198066476));
+                int ping = AppState.GetPingTime(StringTable2.GetString(1198066476));
                 if (ping > max)
                 {
                     max = ping;
@@ -87,7 +92,7 @@ public sealed class ProgressDialog : Form
         {
             for (int i = 0; i < sampleLength; i++)
             {
-                int ping = AppState.dql(serverAddress);
+                int ping = PingTime(serverAddress);
                 if (ping > max)
                 {
                     max = ping;

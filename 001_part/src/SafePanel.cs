@@ -27,7 +27,7 @@ public sealed class SafePanel : Panel {
 				using (msgbox) {
 					MessageBox.Show(msgbox, inner.Message);
 				}
-				AppState.RestartRequested = true;
+				AppState.SkipExitPrompt = true;
 				Application.Restart();
 			}
 		}
@@ -51,7 +51,7 @@ public sealed class SafePanel : Panel {
 				using (msgbox) {
 					MessageBox.Show(msgbox, inner.Message);
 				}
-				AppState.RestartRequested = true;
+				AppState.SkipExitPrompt = true;
 				Application.Restart();
 			}
 		}

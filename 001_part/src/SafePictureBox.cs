@@ -27,7 +27,7 @@ public sealed class SafePictureBox : PictureBox {
 				using (msgbox) {
 					MessageBox.Show(msgbox, inner.Message);
 				}
-				AppState.RestartRequested = true;
+				AppState.SkipExitPrompt = true;
 				Application.Restart();
 			}
 		}
@@ -58,7 +58,7 @@ public sealed class SafePictureBox : PictureBox {
 				using (msgbox) {
 					MessageBox.Show(msgbox, inner.Message);
 				}
-				AppState.RestartRequested = true;
+				AppState.SkipExitPrompt = true;
 				Application.Restart();
 			}
 		}

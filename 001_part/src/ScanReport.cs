@@ -18,7 +18,7 @@ public sealed class ScanReport {
 	/// so FolderPath must end with a separator.
 	/// </summary>
 	public ScanReport(ListingItem item) {
-		Location = AppState.BaseDirectory + item.FolderPath + item.FileName;
+		Location = AppState.GameDirectory + item.FolderPath + item.FileName;
 		Target = item.Checksum;
 		Analyze();
 	}

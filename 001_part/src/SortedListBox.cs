@@ -29,7 +29,7 @@ public sealed class SortedListBox : ListBox {
 				using (msgbox) {
 					MessageBox.Show(msgbox, ex.Message);
 				}
-				AppState.RestartRequested = true;
+				AppState.SkipExitPrompt = true;
 				Application.Restart();
 			}
 		}
@@ -56,7 +56,7 @@ public sealed class SortedListBox : ListBox {
 			using (msgbox) {
 				MessageBox.Show(msgbox, ex.Message);
 			}
-			AppState.RestartRequested = true;
+			AppState.SkipExitPrompt = true;
 			Application.Restart();
 		} catch (Exception ex) {
 			AppState.LogException(ex, new string[] { StringTable2.GetString(1198019563), this.Width.ToString(), this.Height.ToString() });
@@ -128,7 +128,7 @@ public sealed class SortedListBox : ListBox {
 				using (msgbox) {
 					MessageBox.Show(msgbox, inner.Message);
 				}
-				AppState.RestartRequested = true;
+				AppState.SkipExitPrompt = true;
 				Application.Restart();
 			}
 		}

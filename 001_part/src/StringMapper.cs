@@ -2,7 +2,7 @@ public static class StringMapper
 {
 	public static string ResolveCulture(string value)
 	{
-		if (AppState.ls.StartsWith(AppState.lz))
+		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
 			if (value == StringTable2.GetString(1198071444)) return Messages.btj;
 			if (value == StringTable2.GetString(1198094539)) return Messages.btk;
@@ -12,27 +12,27 @@ public static class StringMapper
 			if (value == StringTable2.GetString(1198094507)) return Messages.bto;
 			if (value == StringTable2.GetString(1198094499)) return Messages.btp;
 			if (value == StringTable2.GetString(1198094523)) return Messages.btq;
-			if (value == StringTable2.GetString(1198094515)) return Messages.btz;
+			if (value == StringTable2.GetString(1198094515)) return Messages.RandomText;
 			if (value == StringTable2.GetString(1198071660)) return Messages.brz;
 			return value;
 		}
-		if (AppState.ls.StartsWith(AppState.ma))
+		if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 		{
 			if (value == StringTable2.GetString(1198071444)) return Messages.btj;
 			if (value == StringTable2.GetString(1198094539)) return Messages.btk;
-			if (value == StringTable2.GetString(1198094531)) return Messages.btz;
+			if (value == StringTable2.GetString(1198094531)) return Messages.RandomText;
 			return value;
 		}
 		if (value == StringTable2.GetString(1198071444)) return Messages.btj;
 		if (value == StringTable2.GetString(1198094539)) return Messages.btk;
-		if (value == StringTable2.GetString(1198094531)) return Messages.btz;
+		if (value == StringTable2.GetString(1198094531)) return Messages.RandomText;
 		if (value == StringTable2.GetString(1198094555)) return Messages.brz;
 		return value;
 	}
 
 	public static string ToCultureCode(string value)
 	{
-		if (AppState.ls.StartsWith(AppState.lz))
+		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
 			if (value == Messages.btj) return StringTable2.GetString(1198071444);
 			if (value == Messages.btk) return StringTable2.GetString(1198094539);
@@ -42,20 +42,20 @@ public static class StringMapper
 			if (value == Messages.bto) return StringTable2.GetString(1198094507);
 			if (value == Messages.btp) return StringTable2.GetString(1198094499);
 			if (value == Messages.btq) return StringTable2.GetString(1198094523);
-			if (value == Messages.btz) return StringTable2.GetString(1198094515);
+			if (value == Messages.RandomText) return StringTable2.GetString(1198094515);
 			if (value == Messages.brz) return StringTable2.GetString(1198071660);
 			return value;
 		}
-		if (AppState.ls.StartsWith(AppState.ma))
+		if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 		{
 			if (value == Messages.btj) return StringTable2.GetString(1198071444);
 			if (value == Messages.btk) return StringTable2.GetString(1198094539);
-			if (value == Messages.btz) return StringTable2.GetString(1198094531);
+			if (value == Messages.RandomText) return StringTable2.GetString(1198094531);
 			return value;
 		}
 		if (value == Messages.btj) return StringTable2.GetString(1198071444);
 		if (value == Messages.btk) return StringTable2.GetString(1198094539);
-		if (value == Messages.btz) return StringTable2.GetString(1198094531);
+		if (value == Messages.RandomText) return StringTable2.GetString(1198094531);
 		if (value == Messages.brz) return StringTable2.GetString(1198094555);
 		return value;
 	}
@@ -88,7 +88,7 @@ public static class StringMapper
 
 	public static string ResolveFallbackCulture(string value)
 	{
-		if (AppState.ls.StartsWith(AppState.lz) || AppState.ls.StartsWith(AppState.na))
+		if (AppState.GameId.StartsWith(AppState.PrimaryGame) || AppState.GameId.StartsWith(AppState.TertiaryGame))
 		{
 			if (value == StringTable2.GetString(1198071444)) return Messages.btr;
 			if (value == StringTable2.GetString(1198094539)) return Messages.bts;
@@ -98,7 +98,7 @@ public static class StringMapper
 			if (value == StringTable2.GetString(1198094507)) return Messages.btw;
 			if (value == StringTable2.GetString(1198094499)) return Messages.btx;
 			if (value == StringTable2.GetString(1198094523)) return Messages.bty;
-			return Messages.btz;
+			return Messages.RandomText;
 		}
 		if (value == StringTable2.GetString(1198071444)) return Messages.btr;
 		if (value == StringTable2.GetString(1198094539)) return Messages.bts;
@@ -106,12 +106,12 @@ public static class StringMapper
 		if (value == StringTable2.GetString(1198094555)) return Messages.btu;
 		if (value == StringTable2.GetString(1198094547)) return Messages.btv;
 		if (value == StringTable2.GetString(1198094507)) return Messages.btw;
-		return Messages.btz;
+		return Messages.RandomText;
 	}
 
 	public static string ToFallbackCode(string value)
 	{
-		if (AppState.ls.StartsWith(AppState.lz) || AppState.ls.StartsWith(AppState.na))
+		if (AppState.GameId.StartsWith(AppState.PrimaryGame) || AppState.GameId.StartsWith(AppState.TertiaryGame))
 		{
 			if (value == Messages.btr) return StringTable2.GetString(1198071444);
 			if (value == Messages.bts) return StringTable2.GetString(1198094539);
@@ -134,7 +134,7 @@ public static class StringMapper
 
 	public static string NormalizeCode(string value)
 	{
-		if (value == StringTable2.GetString(1198094515)) return Messages.btz;
+		if (value == StringTable2.GetString(1198094515)) return Messages.RandomText;
 		if (value == StringTable2.GetString(1198094523)) return StringTable2.GetString(1198094515);
 		if (value == StringTable2.GetString(1198094499)) return StringTable2.GetString(1198094523);
 		if (value == StringTable2.GetString(1198094507)) return StringTable2.GetString(1198094499);
@@ -148,7 +148,7 @@ public static class StringMapper
 
 	public static string ToDisplayName(string value)
 	{
-		if (AppState.ls.StartsWith(AppState.lz))
+		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
 			if (value == StringTable2.GetString(1198071561)) return StringTable2.GetString(1198071713);
 			if (value == StringTable2.GetString(1198071580)) return StringTable2.GetString(1198071736);
@@ -177,7 +177,7 @@ public static class StringMapper
 		if (value == StringTable2.GetString(1198094539)) return StringTable2.GetString(1198094480);
 		if (value == StringTable2.GetString(1198094531)) return StringTable2.GetString(1198094696);
 		if (value == StringTable2.GetString(1198094555)) return StringTable2.GetString(1198094688);
-		if (value == StringTable2.GetString(1198094547)) return Messages.btz;
+		if (value == StringTable2.GetString(1198094547)) return Messages.RandomText;
 		return value;
 	}
 

@@ -72,7 +72,7 @@ public sealed partial class UpdateForm : Form
                 this.Invoke(mirrorInvoker);
             }
 			int startTime = System.Environment.TickCount;
-			string[] tempList = AppState.sp(mirrorContext.currentMirror + Messages.bvr, System.Environment.NewLine.ToCharArray());
+			string[] tempList = AppState.ReadFile(mirrorContext.currentMirror + Messages.bvr, System.Environment.NewLine.ToCharArray());
 			int elapsedTime = System.Environment.TickCount - startTime;
 			if (tempList != null && elapsedTime < bestTime)
 			{
@@ -82,7 +82,7 @@ public sealed partial class UpdateForm : Form
 		}
 		if (urlList == null)
 		{
-			System.Windows.Forms.MessageBox.Show(Messages.bwj, Messages.bpm);
+			System.Windows.Forms.MessageBox.Show(Messages.bwj, Messages.ErrorTitle);
 		    if (this.IsHandleCreated)
 		    {
 		        if (mirrorFailInvoker == null) {
@@ -98,7 +98,7 @@ public sealed partial class UpdateForm : Form
 		{
 			if (line.Length > 0)
 			{
-				string[] split = AppState.dqk(line);
+				string[] split = AppState.SplitUpdateLine(line);
 				if (split.Length >= 7)
 				{
 				    fileInfos.Add(new UpdateForm.RemoteFileInfo(split));
@@ -107,7 +107,7 @@ public sealed partial class UpdateForm : Form
 		}
 		// Load local URL list if one exists
 		string[] localList = null;
-	    string localPath = AppState.rl + System.IO.Path.Combine(Messages.bua, Messages.bub) + System.IO.Path.DirectorySeparatorChar +
+	    string localPath = AppState.AppPath + System.IO.Path.Combine(Messages.DataFolder, Messages.bub) + System.IO.Path.DirectorySeparatorChar +
 	           Messages.bvr;
         if (System.IO.File.Exists(localPath))
         {
@@ -115,7 +115,7 @@ public sealed partial class UpdateForm : Form
 			{
 			    localList = System.IO.File.ReadAllText(localPath).Split(System.Environment.NewLine.ToCharArray());
 			} catch (Exception e0) {
-				System.Windows.Forms.MessageBox.Show(e0.Message, Messages.bpm);
+				System.Windows.Forms.MessageBox.Show(e0.Message, Messages.ErrorTitle);
 			}
         }
 		// Parse local URL list and add to list
@@ -126,7 +126,7 @@ public sealed partial class UpdateForm : Form
 			{
 				if (line.Length > 0)
 				{
-					string[] split = AppState.dqk(line);
+					string[] split = AppState.SplitUpdateLine(line);
 					if (split.Length >= 7)
 					{
 					    files.Add(new UpdateForm.RemoteFileInfo(split));
@@ -220,7 +220,7 @@ public sealed partial class UpdateForm : Form
 		bool flag = false;
 		if (!StaysInsideBase(directory, fileName))
 		{
-			System.Windows.Forms.MessageBox.Show(Messages.bwj, Messages.bpm);
+			System.Windows.Forms.MessageBox.Show(Messages.bwj, Messages.ErrorTitle);
 			return false;
 		}
 		foreach (string mirror in url)
@@ -242,70 +242,70 @@ public sealed partial class UpdateForm : Form
 					    }
 						if (targets.Contains(StringTable2.GetString(1198017702)))
 						{
-							if (AppState.np) {
-                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mw + directory, fileName, isZip, length));
+							if (AppState.HasGameOne) {
+                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.PrimaryGamePath + directory, fileName, isZip, length));
 							}
-							if (AppState.nq) {
-                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mx + directory, fileName, isZip, length));
+							if (AppState.HasGameTwo) {
+                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.SecondaryGamePath + directory, fileName, isZip, length));
 							}
-							if (AppState.pn) {
-                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.nb + directory, fileName, isZip, length));
+							if (AppState.HasGameThree) {
+                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.TertiaryGamePath + directory, fileName, isZip, length));
 							}
-							if (AppState.ls != AppState.lz && AppState.ls != AppState.na && AppState.ls != AppState.ma) {
-                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.rk + directory, fileName, isZip, length));
+							if (AppState.GameId != AppState.PrimaryGame && AppState.GameId != AppState.TertiaryGame && AppState.GameId != AppState.SecondaryGame) {
+                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.GameDirectory + directory, fileName, isZip, length));
 							}
 						}
 						else 
 						{
-							if (targets.Contains(AppState.lz + StringTable2.GetString(1198071847)))
+							if (targets.Contains(AppState.PrimaryGame + StringTable2.GetString(1198071847)))
 							{
-								if (AppState.np) {
-                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mw + directory, fileName, isZip, length));
+								if (AppState.HasGameOne) {
+                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.PrimaryGamePath + directory, fileName, isZip, length));
 								}
-								if (AppState.ls != AppState.lz && AppState.ls != AppState.ma && AppState.ls != AppState.na && AppState.ls.StartsWith(AppState.lz)) {
-                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.rk + directory, fileName, isZip, length));
+								if (AppState.GameId != AppState.PrimaryGame && AppState.GameId != AppState.SecondaryGame && AppState.GameId != AppState.TertiaryGame && AppState.GameId.StartsWith(AppState.PrimaryGame)) {
+                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.GameDirectory + directory, fileName, isZip, length));
 								}
 							}
-							else if (targets.Contains(AppState.lz)) {
-                                if (AppState.np) {
-                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mw + directory, fileName, isZip, length));
+							else if (targets.Contains(AppState.PrimaryGame)) {
+                                if (AppState.HasGameOne) {
+                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.PrimaryGamePath + directory, fileName, isZip, length));
                                 }
 							}
-							if (targets.Contains(AppState.ma + StringTable2.GetString(1198071847)))
+							if (targets.Contains(AppState.SecondaryGame + StringTable2.GetString(1198071847)))
 							{
-								if (AppState.nq) {
-                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mx + directory, fileName, isZip, length));
+								if (AppState.HasGameTwo) {
+                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.SecondaryGamePath + directory, fileName, isZip, length));
 								}
-								if (AppState.ls != AppState.lz && AppState.ls != AppState.ma && AppState.ls != AppState.na && AppState.ls.StartsWith(AppState.ma)) {
-                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.rk + directory, fileName, isZip, length));
+								if (AppState.GameId != AppState.PrimaryGame && AppState.GameId != AppState.SecondaryGame && AppState.GameId != AppState.TertiaryGame && AppState.GameId.StartsWith(AppState.SecondaryGame)) {
+                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.GameDirectory + directory, fileName, isZip, length));
 								}
 							}
-                            else if (targets.Contains(AppState.ma))
+                            else if (targets.Contains(AppState.SecondaryGame))
                             {
-                                if (AppState.nq)
+                                if (AppState.HasGameTwo)
                                 {
-                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.mx + directory, fileName, isZip, length));
+                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.SecondaryGamePath + directory, fileName, isZip, length));
                                 }
                             }
-							if (targets.Contains(AppState.na + StringTable2.GetString(1198071847)))
+							if (targets.Contains(AppState.TertiaryGame + StringTable2.GetString(1198071847)))
 							{
-								if (AppState.pn) {
-                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.nb + directory, fileName, isZip, length));
+								if (AppState.HasGameThree) {
+                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.TertiaryGamePath + directory, fileName, isZip, length));
 								}
-								if (AppState.ls != AppState.lz && AppState.ls != AppState.ma && AppState.ls != AppState.na && AppState.ls.StartsWith(AppState.na)) {
-                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.rk + directory, fileName, isZip, length));
+								if (AppState.GameId != AppState.PrimaryGame && AppState.GameId != AppState.SecondaryGame && AppState.GameId != AppState.TertiaryGame && AppState.GameId.StartsWith(AppState.TertiaryGame)) {
+                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.GameDirectory + directory, fileName, isZip, length));
 								}
 							}
-                            else if (targets.Contains(AppState.na))
+                            else if (targets.Contains(AppState.TertiaryGame))
                             {
-                                if (AppState.pn)
+                                if (AppState.HasGameThree)
                                 {
-                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.nb + directory, fileName, isZip, length));
+                                    pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.TertiaryGamePath + directory, fileName, isZip, length));
                                 }
 							}
-							if (AppState.pd == true &&	targets.Contains(AppState.ls))
+							if (AppState.pd == true &&	targets.Contains(AppState.GameId))
 							{
-                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.rk + directory, fileName, isZip, length));
+                                pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.GameDirectory + directory, fileName, isZip, length));
 							}
 						}
 						flag = true;
@@ -316,7 +316,7 @@ public sealed partial class UpdateForm : Form
 		}
 		if (!flag)
 		{
-			System.Windows.Forms.MessageBox.Show(Messages.bwj, Messages.bpm);
+			System.Windows.Forms.MessageBox.Show(Messages.bwj, Messages.ErrorTitle);
 		}
 		return flag;
 	}
@@ -372,8 +372,8 @@ public sealed partial class UpdateForm : Form
 			{
 			    string[] logInfo = new string[1];
 			    logInfo[0] = StringTable2.GetString(1198017720);
-			    AppState.sp(e0, logInfo);
-				System.Windows.Forms.MessageBox.Show(e0.Message, Messages.bpm);
+			    AppState.LogException(e0, logInfo);
+				System.Windows.Forms.MessageBox.Show(e0.Message, Messages.ErrorTitle);
 			    if (this.IsHandleCreated)
 			    {
 			        if (downloadErrorInvoker == null) {
@@ -381,6 +381,8 @@ public sealed partial class UpdateForm : Form
                     }
 			        this.Invoke(downloadErrorInvoker);
 			    }
+			    // The form is closing: nothing is extracted and the list is not saved.
+			    return;
 			}
             stopwatch.Reset();
 			completedSize += file.size;
@@ -400,7 +402,7 @@ public sealed partial class UpdateForm : Form
                     }
 			        this.Invoke(deleteInvoker);
 			    }
-				if (!AppState.sp(file.directory + file.fileName, file.directory, true))
+				if (!AppState.InstallFile(file.directory + file.fileName, file.directory, true))
 				{
 				    if (this.IsHandleCreated)
 				    {
@@ -419,7 +421,7 @@ public sealed partial class UpdateForm : Form
 		// Save URLs
 		try
 		{
-			string folder = AppState.rl + System.IO.Path.Combine(Messages.bua, Messages.bub) + System.IO.Path.DirectorySeparatorChar;
+			string folder = AppState.AppPath + System.IO.Path.Combine(Messages.DataFolder, Messages.bub) + System.IO.Path.DirectorySeparatorChar;
 			if (!System.IO.Directory.Exists(folder)) {
 				System.IO.Directory.CreateDirectory(folder);
 			}
@@ -432,7 +434,7 @@ public sealed partial class UpdateForm : Form
 		}
 		catch (Exception e0)
 		{
-			System.Windows.Forms.MessageBox.Show(e0.Message, Messages.bpm);
+			System.Windows.Forms.MessageBox.Show(e0.Message, Messages.ErrorTitle);
 		    if (this.IsHandleCreated)
 		    {
 		        if (saveErrorInvoker == null) {
@@ -461,20 +463,20 @@ public sealed partial class UpdateForm : Form
     }
     private void InvertFileNamesIfNecessary()
     {
-        if (File.Exists(AppState.rk + Messages.buw))
+        if (File.Exists(AppState.GameDirectory + Messages.buw))
         {
             try
             {
-                if (File.Exists(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)))
+                if (File.Exists(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)))
                 {
                     try
                     {
-                        File.Delete(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
+                        File.Delete(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
                     }
                     catch { }
                 }
-                File.Move(Application.ExecutablePath, AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
-                File.Move(AppState.rk + Messages.buw, Application.ExecutablePath);
+                File.Move(Application.ExecutablePath, AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
+                File.Move(AppState.GameDirectory + Messages.buw, Application.ExecutablePath);
             }
             catch { }
         }
@@ -529,7 +531,7 @@ public sealed partial class UpdateForm : Form
 		{
 		    string[] logInfo = new string[1];
 		    logInfo[0] = StringTable2.GetString(1198069979);
-		    AppState.sp(e0, logInfo);
+		    AppState.LogException(e0, logInfo);
 		}
 	}
 	/**
@@ -657,16 +659,40 @@ public sealed partial class UpdateForm : Form
     {
         public UpdateForm.RemoteFileInfo item;
         public UpdateForm owner;
+
+        /// <summary>Shows the changed file being checked.</summary>
+        public void csl()
+        {
+            owner.fileLabel.Text = Messages.bwf + StringTable2.GetString(1198096043) + item.version;
+        }
+
+        /// <summary>Shows the new file being checked.</summary>
+        public void csm()
+        {
+            owner.fileLabel.Text = Messages.bwf + StringTable2.GetString(1198096043) + item.version;
+        }
     }
     private sealed partial class FileCopyContext
     {
         public UpdateForm.PendingFile file;
         public UpdateForm owner;
+
+        /// <summary>Starts the file's download on the UI thread.</summary>
+        public void csp()
+        {
+            owner.webClient.DownloadFileAsync(new Uri(file.url), file.directory + file.fileName);
+        }
     }
     private sealed partial class FileDeleteContext
     {
         public UpdateForm.PendingFile file;
         public UpdateForm owner;
+
+        /// <summary>Shows the archive being extracted.</summary>
+        public void css()
+        {
+            owner.fileLabel.Text = Messages.bsm + StringTable2.GetString(1198096043) + file.fileName;
+        }
     }
     private struct PendingFile
     {
@@ -689,6 +715,12 @@ public sealed partial class UpdateForm : Form
     {
         public string currentMirror;
         public UpdateForm owner;
+
+        /// <summary>Shows the mirror being asked.</summary>
+        public void cta()
+        {
+            owner.fileLabel.Text = Messages.bwi + StringTable2.GetString(1198096043) + currentMirror;
+        }
     }
     private struct RemoteFileInfo
     {

@@ -34,23 +34,23 @@ internal static class UpdateLauncher
     [STAThread]
     private static void Main(string[] args)
     {
-        AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(AppState.sp);
-        Application.ThreadException += new ThreadExceptionEventHandler(AppState.sp);
+        AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(AppState.HandleException);
+        Application.ThreadException += new ThreadExceptionEventHandler(AppState.HandleException);
 
         Application.SetCompatibleTextRenderingDefault(false);
 
         // Must be read before anything creates the settings file, because later steps need to know
         // whether this is a first run.
-        AppState.ps = !File.Exists(AppState.rk + Messages.bux);
+        AppState.ps = !File.Exists(AppState.GameDirectory + Messages.bux);
 
         try
         {
             // The failure is swallowed on purpose; the write-access check right after reports a
             // read-only folder in a clearer way.
-            File.WriteAllBytes(AppState.rk + Messages.bvx, Resources2.GetBytesResource5());
+            File.WriteAllBytes(AppState.GameDirectory + Messages.bvx, Resources2.GetBytesResource5());
         }
         catch { }
-        AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+        AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
 
         ProcessStartInfo arr;
 
@@ -60,8 +60,8 @@ internal static class UpdateLauncher
             // Writing and deleting a probe file checks write access to the program folder together
             // with the save of the settings file just before it. On any failure the program
             // restarts itself with the shell verb and the same arguments, and this instance exits.
-            File.WriteAllText(AppState.rk + Messages.bwb, StringTable2.GetString(1198115124));
-            File.Delete(AppState.rk + Messages.bwb);
+            File.WriteAllText(AppState.GameDirectory + Messages.bwb, StringTable2.GetString(1198115124));
+            File.Delete(AppState.GameDirectory + Messages.bwb);
         }
         catch (Exception ex)
         {
@@ -90,45 +90,45 @@ internal static class UpdateLauncher
         // new build starts. It may replace AppState.Settings if an old settings file is found.
         MoveLegacyFiles();
 
-        if (File.Exists(AppState.rk + Messages.buw))
+        if (File.Exists(AppState.GameDirectory + Messages.buw))
         {
             try
             {
-                if (File.Exists(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)))
+                if (File.Exists(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)))
                 {
                     try
                     {
                         // A backup left from an earlier swap would make File.Move throw, so it is
                         // cleared first; a failure is reported and the move is still tried.
-                        File.Delete(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
+                        File.Delete(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(ex.Message, Messages.bpm);
+                        MessageBox.Show(ex.Message, Messages.ErrorTitle);
                     }
                 }
                 // Self-update swap: the running executable cannot be overwritten but can be
                 // renamed, so it is moved aside to the backup name, the downloaded file takes its
                 // place, and the new build is started with the skip-update argument. This instance
                 // always returns afterwards, even on failure.
-                File.Move(Application.ExecutablePath, AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
-                File.Move(AppState.rk + Messages.buw, Application.ExecutablePath);
+                File.Move(Application.ExecutablePath, AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
+                File.Move(AppState.GameDirectory + Messages.buw, Application.ExecutablePath);
                 Process.Start(Application.ExecutablePath, Messages.buz);
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, Messages.bpm);
+                MessageBox.Show(ex.Message, Messages.ErrorTitle);
             }
             return;
         }
 
         // After a swap the old process may still hold the renamed executable, so deletion is
         // retried up to 20 times, 100 ms apart, giving up silently after about 2 seconds.
-        for (int n = 0; n < 20 && File.Exists(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)); n++)
+        for (int n = 0; n < 20 && File.Exists(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)); n++)
         {
             try
             {
-                File.Delete(AppState.rk + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
+                File.Delete(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
             }
             catch { }
             Thread.Sleep(100);
@@ -146,37 +146,37 @@ internal static class UpdateLauncher
 
             // The value must be at least 3 characters and begin with one of the three game
             // prefixes; anything else stops startup with a message.
-            if (str1.Length < 3 || (!str1.StartsWith(AppState.lz) && !str1.StartsWith(AppState.na) && !str1.StartsWith(AppState.ma)))
+            if (str1.Length < 3 || (!str1.StartsWith(AppState.PrimaryGame) && !str1.StartsWith(AppState.TertiaryGame) && !str1.StartsWith(AppState.SecondaryGame)))
             {
                 MessageBox.Show(StringTable2.GetString(1198115447), StringTable2.GetString(1198096087));
                 return;
             }
 
             // Truncated to at most 8 characters, e.g. a 12-character value keeps its first 8.
-            AppState.ls = str1.Length > 8 ? str1.Substring(0, 8) : str1;
-            AppState.my = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115548), AppState.ls);
+            AppState.GameId = str1.Length > 8 ? str1.Substring(0, 8) : str1;
+            AppState.my = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115548), AppState.GameId);
             AppState.po = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115499), false);
         }
         else
         {
             // Without an explicit setting, the game is detected from files in the program folder.
             // The check for ma comes first, na needs both files, and lz is the fallback.
-            if (File.Exists(AppState.rk + StringTable2.GetString(1198115461)))
-                AppState.ls = AppState.ma;
+            if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198115461)))
+                AppState.GameId = AppState.SecondaryGame;
             else
             {
-                if (File.Exists(AppState.rk + StringTable2.GetString(1198115477)) && File.Exists(AppState.rk + StringTable2.GetString(1198115684)))
-                    AppState.ls = AppState.na;
+                if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198115477)) && File.Exists(AppState.GameDirectory + StringTable2.GetString(1198115684)))
+                    AppState.GameId = AppState.TertiaryGame;
                 else
-                    AppState.ls = AppState.lz;
+                    AppState.GameId = AppState.PrimaryGame;
             }
         }
 
         // The program folder is saved as the install path for the detected game. Save errors are
         // ignored because the value is kept in memory anyway.
-        if (AppState.ls == AppState.lz)
+        if (AppState.GameId == AppState.PrimaryGame)
         {
-            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198115697), AppState.rk);
+            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198115697), AppState.GameDirectory);
 
             try
             {
@@ -184,9 +184,9 @@ internal static class UpdateLauncher
             }
             catch { }
         }
-        else if (AppState.ls == AppState.ma)
+        else if (AppState.GameId == AppState.SecondaryGame)
         {
-            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198115650), AppState.rk);
+            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198115650), AppState.GameDirectory);
 
             try
             {
@@ -194,9 +194,9 @@ internal static class UpdateLauncher
             }
             catch { }
         }
-        else if (AppState.ls == AppState.na)
+        else if (AppState.GameId == AppState.TertiaryGame)
         {
-            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198115627), AppState.rk);
+            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198115627), AppState.GameDirectory);
 
             try
             {
@@ -207,36 +207,36 @@ internal static class UpdateLauncher
 
         // Called again after a successful update dialog, so any state it sets is rebuilt for the
         // same game.
-        AppState.ss(AppState.ls);
+        AppState.SaveGameSettings(AppState.GameId);
 
         // An install path counts as set only when it is non-empty; LoadGameData uses these flags.
-        AppState.mw = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115697), String.Empty);
-        AppState.np = AppState.mw.Length > 0;
+        AppState.PrimaryGamePath = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115697), String.Empty);
+        AppState.HasGameOne = AppState.PrimaryGamePath.Length > 0;
 
-        AppState.mx = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115650), String.Empty);
-        AppState.nq = AppState.mx.Length > 0;
+        AppState.SecondaryGamePath = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115650), String.Empty);
+        AppState.HasGameTwo = AppState.SecondaryGamePath.Length > 0;
 
-        AppState.nb = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115627), String.Empty);
-        AppState.pn = AppState.nb.Length > 0;
+        AppState.TertiaryGamePath = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115627), String.Empty);
+        AppState.HasGameThree = AppState.TertiaryGamePath.Length > 0;
 
         DetectLanguage();
 
         // For lz the listed file must exist in the program folder, otherwise startup stops.
-        if (AppState.ls == AppState.lz && !File.Exists(AppState.rk + StringTable2.GetString(1198115633)))
+        if (AppState.GameId == AppState.PrimaryGame && !File.Exists(AppState.GameDirectory + StringTable2.GetString(1198115633)))
         {
-            MessageBox.Show(Messages.bql, Messages.bpm);
+            MessageBox.Show(Messages.bql, Messages.ErrorTitle);
             return;
         }
 
-        if (AppState.ls.StartsWith(AppState.ma))
+        if (AppState.GameId.StartsWith(AppState.SecondaryGame))
         {
-            IniFile iniFile = new IniFile(AppState.rk + StringTable2.GetString(1198115586), false, ConfigFileFormat.Standard, Encoding.Default);
+            IniFile iniFile = new IniFile(AppState.GameDirectory + StringTable2.GetString(1198115586), false, ConfigFileFormat.Standard, Encoding.Default);
 
             // For ma an empty value in that key of the game's own settings file stops startup. The
             // user may open the given target first, but the program exits either way.
             if (iniFile.GetValue(StringTable2.GetString(1198115820), StringTable2.GetString(1198095478), String.Empty) == String.Empty)
             {
-                if (MessageBox.Show(Messages.brj + StringTable2.GetString(1198096043) + Messages.brk + Environment.NewLine + Messages.brl, Messages.bpm, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                if (MessageBox.Show(Messages.brj + StringTable2.GetString(1198096043) + Messages.brk + Environment.NewLine + Messages.brl, Messages.ErrorTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     try
                     {
@@ -258,7 +258,7 @@ internal static class UpdateLauncher
         foreach (string arg in args)
         {
             if (arg == Messages.bvb)
-                AppState.ov = true;
+                AppState.OfflineMode = true;
             else if (arg == Messages.buz)
                 skipUpdateCheck = true;
             else if (arg == Messages.bva)
@@ -276,7 +276,7 @@ internal static class UpdateLauncher
                 {
                     if (!updateOnly)
                     {
-                        AppState.ss(AppState.ls);
+                        AppState.SaveGameSettings(AppState.GameId);
 
                         try
                         {
@@ -284,7 +284,7 @@ internal static class UpdateLauncher
                         }
                         catch (Exception ex)
                         {
-                            MessageBox.Show(ex.Message, Messages.bpm);
+                            MessageBox.Show(ex.Message, Messages.ErrorTitle);
                         }
                     }
                     return;
@@ -327,8 +327,8 @@ internal static class UpdateLauncher
 
         LoadGameData();
 
-        AppState.ro = new MainForm();
-        Application.Run(AppState.ro);
+        AppState.MainWindow = new MainForm();
+        Application.Run(AppState.MainWindow);
     }
 
     /// <summary>
@@ -389,7 +389,7 @@ internal static class UpdateLauncher
         // Loads the language text file from the language subfolder. This must run before any
         // message in Messages is shown, which is why DetectLanguage comes before the checks that
         // display them.
-        Messages.bxs(AppState.rk + Path.Combine(Messages.bua, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
+        Messages.bxs(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
     }
 
     /// <summary>
@@ -447,7 +447,7 @@ internal static class UpdateLauncher
         AppState.om = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114103), true);
         AppState.oo = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114077), true);
         AppState.os = true;
-        AppState.ot = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068840), false);
+        AppState.ExtraOptionTwo = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068840), false);
 
         AppState.ow = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114286), true);
         AppState.oz = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114292), true);
@@ -460,11 +460,11 @@ internal static class UpdateLauncher
 
         AppState.op = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114213), true);
 
-        AppState.mb = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198114231), StringTable2.GetString(1198114182));
+        AppState.mb = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198114231), String.Empty);
 
-        AppState.pe = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114381), false);
+        AppState.FullScreenWideMode = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114381), false);
         AppState.pf = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114375), false);
-        AppState.pg = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114385), false);
+        AppState.FullScreenWindowedMode = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114385), false);
         AppState.ph = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114336), true);
         AppState.pi = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114319), false);
         AppState.pj = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114335), false);
@@ -474,15 +474,15 @@ internal static class UpdateLauncher
         AppState.pl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114559), false);
         AppState.pm = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114501), true);
 
-        AppState.mz = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114472), AppState.rk +
-            Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar + Messages.bvs);
+        AppState.mz = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114472), AppState.GameDirectory +
+            Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar + Messages.bvs);
         // The fixed suffix is appended to both the stored value and the default.
-        AppState.ng = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114482), StringTable2.GetString(1198114452)) +
+        AppState.DownloadUrl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114482), StringTable2.GetString(1198114452)) +
             StringTable2.GetString(1198114686);
-        AppState.nh = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114572), StringTable2.GetString(1198114581));
-        AppState.ni = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114801), StringTable2.GetString(1198114782));
-        AppState.nj = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114751), StringTable2.GetString(1198114698));
-        AppState.nk = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112865), StringTable2.GetString(1198112837));
+        AppState.TunnelAddress = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114572), StringTable2.GetString(1198114581));
+        AppState.TunnelPort = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114801), StringTable2.GetString(1198114782));
+        AppState.FallbackTunnelAddress = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114751), StringTable2.GetString(1198114698));
+        AppState.FallbackTunnelPort = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112865), StringTable2.GetString(1198112837));
         AppState.nl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112810), StringTable2.GetString(1198112782));
         AppState.nm = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113015), StringTable2.GetString(1198112990));
         AppState.nn = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112944), StringTable2.GetString(1198112921));
@@ -498,13 +498,13 @@ internal static class UpdateLauncher
 
         // The game id is appended to k only when the game was forced by setting and the related
         // option is on.
-        AppState.mh = AppState.pd && AppState.po ? k + StringTable2.GetString(1198069178) + AppState.ls : k;
+        AppState.MainChannel = AppState.pd && AppState.po ? k + StringTable2.GetString(1198069178) + AppState.GameId : k;
         AppState.mk = str1;
         AppState.mp = StringTable2.GetString(1198094539);
-        AppState.py = 8054;
-        AppState.oy = true;
-        AppState.ml = StringTable2.GetString(1198071366);
-        AppState.mi = AppState.mh;
+        AppState.LocalGameId = 8054;
+        AppState.SettingsReady = true;
+        AppState.ChannelName = StringTable2.GetString(1198071366);
+        AppState.HostName = AppState.MainChannel;
 
         AppState.pv = -1;
 
@@ -525,14 +525,14 @@ internal static class UpdateLauncher
         }
         catch { }
 
-        AppState.ql = new IniFile(AppState.rk + Path.Combine(Messages.bua, Messages.bub) +
+        AppState.Translations = new IniFile(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) +
             Path.DirectorySeparatorChar + Messages.buy, false, ConfigFileFormat.Standard, Encoding.Default);
 
         // Only done when that file exists. Missing keys in it are filled with defaults and it is
         // saved, and a second file is adjusted next.
-        if (File.Exists(AppState.rk + StringTable2.GetString(1198124324)))
+        if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198124324)))
         {
-            IniFile i1 = new IniFile(AppState.rk + StringTable2.GetString(1198124324), false, ConfigFileFormat.Standard, Encoding.Default);
+            IniFile i1 = new IniFile(AppState.GameDirectory + StringTable2.GetString(1198124324), false, ConfigFileFormat.Standard, Encoding.Default);
 
             if (i1.GetValue(StringTable2.GetString(1198124337), StringTable2.GetString(1198095478), String.Empty) == String.Empty)
             {
@@ -548,8 +548,8 @@ internal static class UpdateLauncher
                 i1.SetString(StringTable2.GetString(1198113239), StringTable2.GetString(1198113190), StringTable2.GetString(1198113161));
             }
 
-            if (!File.Exists(AppState.rk + StringTable2.GetString(1198113152)) &&
-                !File.Exists(AppState.rk + StringTable2.GetString(1198113169)))
+            if (!File.Exists(AppState.GameDirectory + StringTable2.GetString(1198113152)) &&
+                !File.Exists(AppState.GameDirectory + StringTable2.GetString(1198113169)))
             {
                 // A null default tells a missing key apart from one present but empty; only a
                 // missing key is written.
@@ -565,7 +565,7 @@ internal static class UpdateLauncher
             }
             catch { }
 
-            IniFile i2 = new IniFile(AppState.rk + StringTable2.GetString(1198113359), false, ConfigFileFormat.dsv, Encoding.Default);
+            IniFile i2 = new IniFile(AppState.GameDirectory + StringTable2.GetString(1198113359), false, ConfigFileFormat.dsv, Encoding.Default);
             int n = i2.GetValue(StringTable2.GetString(1198113375), StringTable2.GetString(1198113363), -1);
             // A value of 0 is left alone, and so is a missing key; any other value under 60,
             // including negatives, is raised to 60.
@@ -588,32 +588,32 @@ internal static class UpdateLauncher
     {
         // Game data is loaded for every game with an install path, and for the forced game from
         // the program folder when it has no path of its own.
-        if (AppState.np || (AppState.pd && AppState.ls.StartsWith(AppState.lz)))
+        if (AppState.HasGameOne || (AppState.pd && AppState.GameId.StartsWith(AppState.PrimaryGame)))
         {
-            string str = AppState.np ? AppState.mw : AppState.rk;
+            string str = AppState.HasGameOne ? AppState.PrimaryGamePath : AppState.GameDirectory;
 
-            AppState.sp(str, AppState.lz);
+            AppState.LoadMapList(str, AppState.PrimaryGame);
 
-            MapRenderer.LoadAssets(str + Path.Combine(Messages.bua, Messages.buh) + Path.DirectorySeparatorChar);
+            MapRenderer.LoadAssets(str + Path.Combine(Messages.DataFolder, Messages.buh) + Path.DirectorySeparatorChar);
         }
 
-        if (AppState.nq || (AppState.pd && AppState.ls.StartsWith(AppState.ma)))
+        if (AppState.HasGameTwo || (AppState.pd && AppState.GameId.StartsWith(AppState.SecondaryGame)))
         {
-            string str = AppState.nq ? AppState.mx : AppState.rk;
+            string str = AppState.HasGameTwo ? AppState.SecondaryGamePath : AppState.GameDirectory;
 
-            AppState.sp(str, AppState.ma);
+            AppState.LoadMapList(str, AppState.SecondaryGame);
 
-            MapLoader.dqa(str + Path.Combine(Messages.bua, Messages.buh) + Path.DirectorySeparatorChar);
+            MapLoader.dqa(str + Path.Combine(Messages.DataFolder, Messages.buh) + Path.DirectorySeparatorChar);
         }
 
-        if (AppState.pn || (AppState.pd && AppState.ls.StartsWith(AppState.na)))
+        if (AppState.HasGameThree || (AppState.pd && AppState.GameId.StartsWith(AppState.TertiaryGame)))
         {
-            string str = AppState.pn ? AppState.nb : AppState.rk;
+            string str = AppState.HasGameThree ? AppState.TertiaryGamePath : AppState.GameDirectory;
 
-            AppState.sp(str, AppState.na);
+            AppState.LoadMapList(str, AppState.TertiaryGame);
         }
 
-        string fileName = AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar + Messages.bvz;
+        string fileName = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar + Messages.bvz;
         if (File.Exists(fileName))
         {
             try
@@ -663,7 +663,7 @@ internal static class UpdateLauncher
         {
             try
             {
-                string tpath = AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar;
+                string tpath = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar;
                 if (!Directory.Exists(tpath))
                 {
                     Directory.CreateDirectory(tpath);
@@ -678,9 +678,9 @@ internal static class UpdateLauncher
                 }
 
                 // The font is staged in the settings subfolder first and then handed to
-                // AppState.sp with the Fonts folder as target; the staged copy is deleted on
+                // AppState.InstallFile with the Fonts folder as target; the staged copy is deleted on
                 // either outcome.
-                if (AppState.sp(tpath + StringTable2.GetString(1198113282), path, false))
+                if (AppState.InstallFile(tpath + StringTable2.GetString(1198113282), path, false))
                 {
                     // Builds the font resource file at url2 from the font now at url1, and
                     // AddFontResource then registers it for this session; the registry value makes
@@ -723,136 +723,136 @@ internal static class UpdateLauncher
     {
         try
         {
-            if (!Directory.Exists(AppState.rk + Messages.bua))
+            if (!Directory.Exists(AppState.GameDirectory + Messages.DataFolder))
             {
-                Directory.CreateDirectory(AppState.rk + Messages.bua);
+                Directory.CreateDirectory(AppState.GameDirectory + Messages.DataFolder);
             }
 
-            if (!Directory.Exists(AppState.rk + Path.Combine(Messages.bua, Messages.bub)))
+            if (!Directory.Exists(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub)))
             {
-                Directory.CreateDirectory(AppState.rk + Path.Combine(Messages.bua, Messages.bub));
+                Directory.CreateDirectory(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub));
             }
 
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113432)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113432)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.GetString(1198113432), AppState.rk + Path.Combine(Messages.bua, Messages.buc));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113432), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.buc));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113636)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113636)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.GetString(1198113636), AppState.rk + Path.Combine(Messages.bua, Messages.bud));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113636), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bud));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113654)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113654)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.GetString(1198113654), AppState.rk + Path.Combine(Messages.bua, Messages.bue));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113654), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bue));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113631)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113631)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.GetString(1198113631), AppState.rk + Path.Combine(Messages.bua, Messages.buf));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113631), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.buf));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113579)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113579)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.GetString(1198113579), AppState.rk + Path.Combine(Messages.bua, Messages.bug));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113579), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bug));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113594)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113594)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.GetString(1198113594), AppState.rk + Path.Combine(Messages.bua, Messages.buh));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113594), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.buh));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113539)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113539)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.GetString(1198113539), AppState.rk + Path.Combine(Messages.bua, Messages.bul));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113539), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bul));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113556)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113556)))
                 {
-                    Directory.Move(AppState.rk + StringTable2.GetString(1198113556), AppState.rk + Path.Combine(Messages.bua, Messages.bum));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113556), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bum));
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113771)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113771)))
                 {
-                    Directory.Delete(AppState.rk + StringTable2.GetString(1198113771), true);
+                    Directory.Delete(AppState.GameDirectory + StringTable2.GetString(1198113771), true);
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + Path.Combine(Messages.bua, StringTable2.GetString(1198113771))))
+                if (Directory.Exists(AppState.GameDirectory + Path.Combine(Messages.DataFolder, StringTable2.GetString(1198113771))))
                 {
-                    Directory.Delete(AppState.rk + Path.Combine(Messages.bua, StringTable2.GetString(1198113771)), true);
+                    Directory.Delete(AppState.GameDirectory + Path.Combine(Messages.DataFolder, StringTable2.GetString(1198113771)), true);
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + StringTable2.GetString(1198113781)))
+                if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113781)))
                 {
-                    Directory.Delete(AppState.rk + StringTable2.GetString(1198113781), true);
+                    Directory.Delete(AppState.GameDirectory + StringTable2.GetString(1198113781), true);
                 }
             }
             catch { }
             try
             {
-                if (File.Exists(AppState.rk + StringTable2.GetString(1198124562)))
+                if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198124562)))
                 {
-                    File.Move(AppState.rk + StringTable2.GetString(1198124562), AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar +
+                    File.Move(AppState.GameDirectory + StringTable2.GetString(1198124562), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar +
                         StringTable2.GetString(1198124562));
                 }
             }
             catch { }
             try
             {
-                if (File.Exists(AppState.rk + Messages.bvs))
+                if (File.Exists(AppState.GameDirectory + Messages.bvs))
                 {
-                    File.Move(AppState.rk + Messages.bvs, AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar +
+                    File.Move(AppState.GameDirectory + Messages.bvs, AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar +
                         Messages.bvs);
                 }
             }
             catch { }
             try
             {
-                if (File.Exists(AppState.rk + StringTable2.GetString(1198064956)))
+                if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198064956)))
                 {
-                    File.Move(AppState.rk + StringTable2.GetString(1198064956), AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar +
+                    File.Move(AppState.GameDirectory + StringTable2.GetString(1198064956), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar +
                         StringTable2.GetString(1198064956));
                 }
             }
             catch { }
             try
             {
-                if (File.Exists(AppState.rk + Messages.buy))
+                if (File.Exists(AppState.GameDirectory + Messages.buy))
                 {
-                    File.Move(AppState.rk + Messages.buy, AppState.rk + Path.Combine(Messages.bua, Messages.bub) + Path.DirectorySeparatorChar +
+                    File.Move(AppState.GameDirectory + Messages.buy, AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar +
                         Messages.buy);
                 }
             }
@@ -861,19 +861,19 @@ internal static class UpdateLauncher
             {
                 // A settings file in the old place replaces the current one, and AppState.Settings is
                 // reopened so it reads the moved file.
-                if (File.Exists(AppState.rk + StringTable2.GetString(1198113735)))
+                if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198113735)))
                 {
-                    File.Delete(AppState.rk + Messages.bux);
-                    File.Move(AppState.rk + StringTable2.GetString(1198113735), AppState.rk + Messages.bux);
-                    AppState.Settings = new IniFile(AppState.rk + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+                    File.Delete(AppState.GameDirectory + Messages.bux);
+                    File.Move(AppState.GameDirectory + StringTable2.GetString(1198113735), AppState.GameDirectory + Messages.bux);
+                    AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
                 }
             }
             catch { }
             try
             {
-                if (Directory.Exists(AppState.rk + Path.Combine(Messages.bua, StringTable2.GetString(1198113747))))
+                if (Directory.Exists(AppState.GameDirectory + Path.Combine(Messages.DataFolder, StringTable2.GetString(1198113747))))
                 {
-                    Directory.Delete(AppState.rk + Path.Combine(Messages.bua, StringTable2.GetString(1198113747)), true);
+                    Directory.Delete(AppState.GameDirectory + Path.Combine(Messages.DataFolder, StringTable2.GetString(1198113747)), true);
                 }
             }
             catch { }

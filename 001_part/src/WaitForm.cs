@@ -57,7 +57,7 @@ public sealed class WaitForm : Form
 		Thread.Sleep(500);
 		while (progressBar.Value < progressBar.Maximum && AppState.qp.Count != 0)
 		{
-			Thread worker = new Thread(() => AppState.sq());
+			Thread worker = new Thread(() => AppState.VerifyVersions());
 			worker.IsBackground = true;
 			worker.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
 			worker.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+/// <summary>
+/// Decoding of encoded chat words and of the details a user's ident carries.
+/// </summary>
+public static class Helpers
+{
+    private static Dictionary<string, string> details = new Dictionary<string, string>();
+
+    /// <summary>
+    /// Decodes one base64 word to text.
+    /// </summary>
+    public static string lc(string word)
+    {
+        return Encoding.UTF8.GetString(Convert.FromBase64String(word));
+    }
+
+    /// <summary>
+    /// Remembers the decoded details of a user's ident under the nick.
+    /// </summary>
+    public static void ky(string ident, string nick)
+    {
+        string decoded = lc(ident);
+        lock (details)
+        {
+            details[nick] = decoded;
+        }
+    }
+
+    /// <summary>
+    /// One ';'-separated field of the decoded ident.
+    /// </summary>
+    public static string ky(string ident, int field)
+    {
+        return lc(ident).Split(';')[field];
+    }
+
+    /// <summary>
+    /// Forgets the remembered details (at start).
+    /// </summary>
+    public static void dqg()
+    {
+        lock (details)
+        {
+            details.Clear();
+        }
+    }
+}

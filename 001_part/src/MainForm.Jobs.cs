@@ -1,0 +1,364 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+
+public sealed partial class MainForm : Form
+{
+    /// <summary>
+    /// Adds a line to a chat list, or with redrawOnly only measures and draws the list again.
+    /// Other threads call it, so the work is handed to the UI thread.
+    /// </summary>
+    public void AppendLine(SortedListBox list, string line, bool redrawOnly)
+    {
+        if (InvokeRequired)
+        {
+            BeginInvoke(new MethodInvoker(delegate { AppendLine(list, line, redrawOnly); }));
+            return;
+        }
+        if (!redrawOnly)
+        {
+            list.Items.Add(line);
+        }
+        // ReloadItems measures every line again and scrolls to the end.
+        list.ReloadItems();
+    }
+
+    /// <summary>
+    /// Texts of the controls come from the language file's form section, keyed by control name;
+    /// a control the file does not name keeps its text. The colour list is refilled with the
+    /// colour names of the current language.
+    /// </summary>
+    public void LocalizeControls()
+    {
+        if (AppState.Translations != null)
+        {
+            List<Control> controls = new List<Control>();
+            controls.Add(this);
+            for (int i = 0; i < controls.Count; i++)
+            {
+                controls[i].Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), controls[i].Name, controls[i].Text);
+                foreach (Control child in controls[i].Controls)
+                {
+                    if (!(child is TextBoxBase) && !(child is ListControl))
+                    {
+                        controls.Add(child);
+                    }
+                }
+            }
+        }
+        Focuser.BuildContextMenu();
+        string[] colourNames = new string[] { Messages.btr, Messages.bts, Messages.btt, Messages.btu, Messages.btv, Messages.btw, Messages.btx, Messages.bty };
+        int selected = LevelCombo.SelectedIndex;
+        for (int i = 0; i < LevelCombo.Items.Count; i++)
+        {
+            // The last entry is always the random choice.
+            LevelCombo.Items[i] = (i == LevelCombo.Items.Count - 1 || i >= colourNames.Length) ? Messages.RandomText : colourNames[i];
+        }
+        LevelCombo.SelectedIndex = selected;
+    }
+
+    /// <summary>
+    /// Refills the colour list with every colour of the current game, the random choice last.
+    /// </summary>
+    public void PopulateTypeList()
+    {
+        string[] colourNames = new string[] { Messages.btr, Messages.bts, Messages.btt, Messages.btu, Messages.btv, Messages.btw, Messages.btx, Messages.bty };
+        LevelCombo.Items.Clear();
+        // AppState.qe is the index of the random entry, so it is also the number of colours.
+        for (int i = 0; i < AppState.qe && i < colourNames.Length; i++)
+        {
+            LevelCombo.Items.Add(colourNames[i]);
+        }
+        LevelCombo.Items.Add(Messages.RandomText);
+    }
+
+    /// <summary>
+    /// Another player took a colour: when it is the local player's own colour, the local choice
+    /// goes back to random.
+    /// </summary>
+    public void UpdateTypeItems(string colourCode, string nick)
+    {
+        if (nick == AppState.PlayerName || LevelCombo.SelectedItem == null || LevelCombo.SelectedItem.ToString() == Messages.RandomText)
+        {
+            return;
+        }
+        if (StringMapper.ToFallbackCode(LevelCombo.SelectedItem.ToString()) == colourCode)
+        {
+            LevelCombo.SelectedItem = Messages.RandomText;
+        }
+    }
+
+    /// <summary>
+    /// Computer players join the room's player list; a removed one was already taken out of it by
+    /// the caller.
+    /// </summary>
+    public void RebuildShortcutButtons()
+    {
+        lock (AppState.ExtraPlayers)
+        {
+            lock (AppState.Participants)
+            {
+                foreach (RecordTypes.LineRecord computer in AppState.ExtraPlayers)
+                {
+                    if (!AppState.Participants.Exists(delegate (RecordTypes.LineRecord player) { return player.Key == computer.Key; }))
+                    {
+                        AppState.Participants.Add(computer);
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Shows the room's players in the seven slot rows: side, two choices, colour and name of
+    /// each, in the order of the player list.
+    /// </summary>
+    public void RefreshChannelState(string channel)
+    {
+        TextBox[] boxes = new TextBox[] { ValueBox01, ValueBox02, ValueBox03, ValueBox04, ValueBox05, ValueBox06, ValueBox07, ValueBox08, ValueBox09, ValueBox10, ValueBox11, ValueBox12, ValueBox13, ValueBox14, ValueBox15, ValueBox16, ValueBox17, ValueBox18, ValueBox19, ValueBox20, ValueBox21, ValueBox22, ValueBox23, ValueBox24, ValueBox25, ValueBox26, ValueBox27, ValueBox28, ValueBox29, ValueBox30, ValueBox31, ValueBox32, ValueBox33, ValueBox34, ValueBox35 };
+        lock (AppState.Participants)
+        {
+            for (int row = 0; row < 7; row++)
+            {
+                RecordTypes.LineRecord player = row < AppState.Participants.Count ? AppState.Participants[row] : new RecordTypes.LineRecord(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+                boxes[row * 5].Text = player.Category;
+                boxes[row * 5 + 1].Text = player.Detail;
+                boxes[row * 5 + 2].Text = player.Value;
+                boxes[row * 5 + 3].Text = player.Owner;
+                boxes[row * 5 + 4].Text = player.Key;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Clears what one game room collected, so the next room starts empty. The local player's
+    /// own entry in the player list stays.
+    /// </summary>
+    public void ResetSessionState()
+    {
+        lock (AppState.ExtraPlayers)
+        {
+            AppState.ExtraPlayers.Clear();
+        }
+        lock (AppState.qs)
+        {
+            AppState.qs.Clear();
+        }
+        lock (AppState.qu)
+        {
+            AppState.qu.Clear();
+        }
+        lock (AppState.sa)
+        {
+            AppState.sa.Clear();
+        }
+        // The channel keys sent with a room's mode line belong to that room only.
+        AppState.lp = string.Empty;
+        AppState.InLobby = false;
+        IsPaused = false;
+        PreviewBox7.Image = Resources2.GetBitmapResource6(); PreviewBox6.Image = Resources2.GetBitmapResource6(); PreviewBox5.Image = Resources2.GetBitmapResource6(); PreviewBox4.Image = Resources2.GetBitmapResource6(); PreviewBox3.Image = Resources2.GetBitmapResource6(); PreviewBox2.Image = Resources2.GetBitmapResource6(); PreviewBox1.Image = Resources2.GetBitmapResource6();
+    }
+
+    /// <summary>
+    /// Shows the room panels (slots, settings, options and room buttons) or hides them.
+    /// </summary>
+    public void SetMenuVisibility(bool visible)
+    {
+        ItemPanel01.Visible = visible;
+        ItemPanel02.Visible = visible;
+        ItemPanelB.Visible = visible;
+        ItemPanelC.Visible = visible;
+        PreviewBox.Visible = visible;
+    }
+
+    /// <summary>
+    /// Enables the room settings only the host may change; the per-player choices stay enabled.
+    /// </summary>
+    public void SetControlsEnabled(bool enabled)
+    {
+        foreach (Control control in new Control[] { NameCombo, SizeCombo, ScaleCombo, ListModeCombo, CategoryCombo, ProfileCombo, PathTextBox, ExtraText })
+        {
+            control.Enabled = enabled;
+        }
+    }
+
+    /// <summary>
+    /// Leaves the game room, if one is open, and returns the window to the lobby view.
+    /// </summary>
+    public void OnStopClicked(object sender, EventArgs e)
+    {
+        if (!AppState.OfflineMode && AppState.ChannelName != StringTable2.GetString(1198071366))
+        {
+            AppState.Connection.WriteLine(StringTable2.GetString(1198128185) + StringTable2.GetString(1198096043) + AppState.ChannelName);
+        }
+        AppState.ChannelName = StringTable2.GetString(1198071366);
+        AppState.HostName = AppState.MainChannel;
+        AppState.pc = false;
+        AppState.SettingsReady = true;
+        lock (AppState.Participants)
+        {
+            AppState.Participants.Clear();
+        }
+        lock (AppState.JoinedChannels)
+        {
+            AppState.JoinedChannels.Clear();
+        }
+        lock (AppState.Slots)
+        {
+            Array.Clear(AppState.Slots, 0, AppState.Slots.Length);
+        }
+        ResetSessionState();
+        SetMenuVisibility(false);
+        SetControlsEnabled(true);
+        foreach (Control control in new Control[] { StartButton, ApplyButton, ActionButton, HelpButton2, ClearButton2, SaveButton, AutoStartCheck, ActiveList })
+        {
+            control.Visible = false;
+        }
+        foreach (Control control in new Control[] { NewButton, LogButton, LoadButton, ExportButton, BrowseButton, LogList, ResultList, EntryList })
+        {
+            control.Visible = true;
+        }
+        ActiveList.Items.Clear();
+        FirstRun = true;
+        Refresh();
+    }
+
+    /// <summary>
+    /// Shows the lobby while the room stays open; the room comes back with SwitchToChannelTarget.
+    /// </summary>
+    public void SwitchToHomeTarget(object sender, EventArgs e)
+    {
+        ClearButton2.Visible = false;
+        SaveButton.Visible = true;
+        ActiveList.Visible = false;
+        SetMenuVisibility(false);
+        LogList.Visible = true;
+        ResultList.Visible = true;
+        EntryList.Visible = true;
+        Focuser.Select();
+        Refresh();
+    }
+
+    /// <summary>
+    /// Returns from the lobby to the open game room.
+    /// </summary>
+    public void SwitchToChannelTarget(object sender, EventArgs e)
+    {
+        SaveButton.Visible = false;
+        ClearButton2.Visible = true;
+        LogList.Visible = false;
+        ResultList.Visible = false;
+        EntryList.Visible = false;
+        SetMenuVisibility(true);
+        ActiveList.Visible = true;
+        Focuser.Select();
+        Refresh();
+    }
+
+    /// <summary>
+    /// Runs on its own thread after a game start: waits until every started game process has
+    /// ended, then brings the window back on the UI thread.
+    /// </summary>
+    public void CleanupTempFiles()
+    {
+        List<int> processIds;
+        lock (AppState.GameProcessIds)
+        {
+            processIds = new List<int>(AppState.GameProcessIds);
+            AppState.GameProcessIds.Clear();
+        }
+        foreach (int processId in processIds)
+        {
+            // A process that already ended cannot be found, which counts as ended.
+            try
+            {
+                Process.GetProcessById(processId).WaitForExit();
+            }
+            catch
+            {
+            }
+        }
+        Invoke(new MethodInvoker(ApplyStartupState));
+    }
+
+    /// <summary>Worker of a chosen map's preview: one method per game kind.</summary>
+    public sealed class ThumbnailJob
+    {
+        public MainForm uploadOwner;
+        public string uploadName;
+        public ListingItem uploadInfo;
+        public string uploadPath;
+
+        public void RenderPreview()
+        {
+            uploadOwner.BeginLoadPreview(uploadPath, uploadInfo.Comment, uploadName);
+        }
+
+        public void LoadPreview()
+        {
+            uploadOwner.BeginLoadPreview(uploadPath, uploadInfo.Comment, uploadName);
+        }
+
+        public void ExtractThumbnail()
+        {
+            uploadOwner.BeginLoadPreview(uploadPath, uploadInfo.Comment, uploadName);
+        }
+    }
+
+    /// <summary>Result of a map's rule scan, shown on the UI thread.</summary>
+    public sealed class StatusContext
+    {
+        public MainForm owner;
+        public string statusDetail;
+        public string statusRemedy;
+
+        /// <summary>
+        /// A flagged map shows the not-verified text, which OnRunClick asks about before a start.
+        /// </summary>
+        public void ShowStatus()
+        {
+            owner.ActionButton.Text = statusRemedy == ScanReport.FlaggedRemedy ? Messages.bxo : statusRemedy;
+            owner.HelpTips.SetToolTip(owner.ActionButton, statusDetail);
+        }
+    }
+
+    /// <summary>A map's preview image, shown on the UI thread.</summary>
+    public sealed class ImageContext
+    {
+        public StatusContext statusInfo;
+        public Bitmap statusImage;
+
+        public void ShowImage()
+        {
+            if (statusInfo.owner.PreviewBox.Image != null)
+            {
+                statusInfo.owner.PreviewBox.Image.Dispose();
+            }
+            statusInfo.owner.PreviewBox.Image = statusImage;
+        }
+    }
+
+    /// <summary>A host's map that is not here: fetched by its hash, as a map announcement is.</summary>
+    public sealed class NameContext
+    {
+        public string contextName;
+
+        public void RequestMissing()
+        {
+            ChatMessageHandler.FetchJob job = new ChatMessageHandler.FetchJob();
+            job.Name = contextName;
+            job.Run();
+        }
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && components != null)
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+}

@@ -1,0 +1,52 @@
+#!/bin/bash
+# Builds the loopback stand-ins, fills the sample install and the HTTP root, and starts the chat
+# and HTTP stand-ins on 127.0.0.1 in the background (their pids go to bin/hosts.pids).
+#   bash stubs/Hosts/start-hosts.sh [install-folder]
+# install-folder: the folder Client.exe runs from (its AppPath); default stubs/install. The sample
+# install's files are copied there and the stand-in game is copied in under the file name the
+# settings give the game (key 1198113804: 1198067841).
+# Stop: kill $(cat stubs/Hosts/bin/hosts.pids)
+set -e
+here=$(cd "$(dirname "$0")" && pwd)
+stubs=$(dirname "$here")
+install=${1:-$stubs/install}
+mirror=$stubs/install-mirror
+exe=$here/bin/Debug/net48/Hosts.exe
+
+dotnet build "$here/Hosts.csproj" -nologo -v q >/dev/null
+
+mkdir -p "$install"
+if [ "$(cd "$install" && pwd)" != "$stubs/install" ]; then
+    cp -r "$stubs/install/." "$install/"
+fi
+cp "$exe" "$install/1198067841"
+
+# Tool archives, requested as DownloadUrl + name (DownloadUrl ends in 1198114686) and unpacked
+# into the program folder, where the tools are looked for under Data/Tools/<tool folder>/.
+stage=$(mktemp -d)
+mkdir -p "$mirror/tools" "$stage/Data/Tools/MixTool" "$stage/Data/Tools/MapEditor" "$stage/Data/Tools/ScenarioTool"
+cp "$exe" "$stage/Data/Tools/MixTool/MixTool.exe"
+cp "$exe" "$stage/Data/Tools/MapEditor/MapEditor.exe"
+cp "$exe" "$stage/Data/Tools/ScenarioTool/ScenarioTool.exe"
+echo "stand-in archive tool" > "$stage/MIX.NET"
+(cd "$stage" && python3 - "$mirror/tools" <<'PY'
+import sys, zipfile
+out = sys.argv[1] + "/1198114686"
+for name, entry in [("XCC_Retro.exe", "Data/Tools/MixTool/MixTool.exe"),
+                    ("FinalSun.exe", "Data/Tools/MapEditor/MapEditor.exe"),
+                    ("SunUngulateWWIIStarter.exe", "Data/Tools/ScenarioTool/ScenarioTool.exe"),
+                    ("MIX.NET", "MIX.NET")]:
+    with zipfile.ZipFile(out + name, "w") as z:
+        z.write(entry)
+PY
+)
+rm -rf "$stage"
+
+mono "$exe" chat 6667 > "$here/bin/chat.log" 2>&1 &
+chat=$!
+mono "$exe" http 8080 "$mirror" > "$here/bin/http.log" 2>&1 &
+http=$!
+echo "$chat $http" > "$here/bin/hosts.pids"
+sleep 1
+echo "chat stand-in 127.0.0.1:6667 (pid $chat, log $here/bin/chat.log)"
+echo "http stand-in http://127.0.0.1:8080/ serving $mirror (pid $http, log $here/bin/http.log)"
