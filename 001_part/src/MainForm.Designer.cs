@@ -370,6 +370,7 @@ public sealed partial class MainForm : Form
         this.Focuser.Size = new System.Drawing.Size(796, 26);
         this.Focuser.Multiline = false;
         this.Focuser.DetectUrls = false;
+        this.Focuser.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SendTypedLine);
         // HiddenPanel
         this.HiddenPanel.Location = new System.Drawing.Point(0, 0);
         this.HiddenPanel.Name = "HiddenPanel";

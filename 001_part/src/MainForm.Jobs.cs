@@ -258,6 +258,23 @@ public sealed partial class MainForm : Form
     }
 
     /// <summary>
+    /// Enter in the input box sends the typed line to the room when the room is shown, else to
+    /// the lobby, and shows it the way a received line is shown.
+    /// </summary>
+    public void SendTypedLine(object sender, KeyEventArgs e)
+    {
+        if (e.KeyCode != Keys.Return || Focuser.Text.Length == 0)
+        {
+            return;
+        }
+        e.SuppressKeyPress = true;
+        bool inRoom = ActiveList.Visible;
+        AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + (inRoom ? AppState.ChannelName : AppState.MainChannel) + StringTable2.GetString(1198073562) + Focuser.Text);
+        AppendLine(inRoom ? ActiveList : LogList, StringTable2.GetString(1198094883) + AppState.PlayerName + StringTable2.GetString(1198094860) + StringTable2.GetString(1198096043) + Focuser.Text, false);
+        Focuser.Clear();
+    }
+
+    /// <summary>
     /// Runs on its own thread after a game start: waits until every started game process has
     /// ended, then brings the window back on the UI thread.
     /// </summary>

@@ -17,8 +17,8 @@ internal static partial class Messages
     /// <summary>Main window title; LAN mode prefixes it, the lobby appends the user count.</summary>
     public static string TitleText = "Lobby";
 
-    /// <summary>Shown when an action needs a game room and none is open.</summary>
-    public static string NoSessionMessage = "You are not in a game room.";
+    /// <summary>Shown when an action needs the chat connection (or an offline room) and there is none.</summary>
+    public static string NoSessionMessage = "You are not connected.";
 
     /// <summary>Random choice in the side and colour lists, and the empty value of a player slot.</summary>
     public static string RandomText = "Random";

@@ -35,6 +35,7 @@ public class ServerConnection
             readThread.Start();
 
             WriteLine(StringTable2.GetString(1198063807) + AppState.PlayerName);
+            AppState.SessionActive = true;
         }
         catch (Exception ex)
         {
@@ -47,6 +48,7 @@ public class ServerConnection
     /// </summary>
     public void ue(string message)
     {
+        AppState.SessionActive = false;
         WriteLine(message);
         try
         {

@@ -42,6 +42,10 @@ PY
 )
 rm -rf "$stage"
 
+# A second program's folder is filled the same way; the stand-ins already running serve it too.
+if (exec 3<>/dev/tcp/127.0.0.1/6667) 2>/dev/null; then
+    exit 0
+fi
 mono "$exe" chat 6667 > "$here/bin/chat.log" 2>&1 &
 chat=$!
 mono "$exe" http 8080 "$mirror" > "$here/bin/http.log" 2>&1 &
