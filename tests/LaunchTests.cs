@@ -77,7 +77,7 @@ public class LaunchTests : IDisposable
     private RecordTypes.LineRecord[] MakeRoom(bool host)
     {
         AppState.GameDirectory = dir;
-        AppState.LoadingWindow = new Form();
+        AppState.CreateGameWindow = new Form();
         AppState.MainWindow = new MainForm();
         AppState.GameId = AppState.PrimaryGame;
         AppState.PlayerName = "Host";

@@ -48,7 +48,7 @@ internal static partial class AppState
     // Chat connection and windows.
     internal static ServerConnection Connection = new ServerConnection();
     internal static MainForm MainWindow;
-    internal static Form LoadingWindow;
+    internal static Form CreateGameWindow;
     internal static string MainChannel;
     internal static string ChannelName;
     internal static string HostName;
@@ -100,7 +100,8 @@ internal static partial class AppState
     internal static bool AnnouncementDisabled;
     internal static bool ExtraOptionOne;
     internal static bool ExtraOptionTwo;
-    internal static bool GridEnabled;
+    // The results grid after a game; no setting turns it off in this version.
+    internal static bool GridEnabled = true;
     internal static bool FullScreenWindowedMode;
     internal static bool FullScreenWideMode;
     internal static bool TheaterDataAvailable;
@@ -625,7 +626,8 @@ internal static partial class AppState
 
     /// <summary>
     /// Fills a game's map list with one listing line per map file in its folder:
-    /// folder;file;category;comment;author;created;checksum.
+    /// folder;file;category;comment;author;created;checksum (of the map and its companion file, as
+    /// the launcher checks it).
     /// </summary>
     internal static void LoadMapList(string directory, string gameKey)
     {
@@ -644,7 +646,7 @@ internal static partial class AppState
                 {
                     folder += Path.DirectorySeparatorChar;
                 }
-                lines.Add(folder + ";" + Path.GetFileName(file) + ";" + gameKey + ";;;" + File.GetLastWriteTime(file).ToString("yyyy-MM-dd") + ";" + ComputeChecksum(new string[] { file }, null));
+                lines.Add(folder + ";" + Path.GetFileName(file) + ";" + gameKey + ";;;" + File.GetLastWriteTime(file).ToString("yyyy-MM-dd") + ";" + ComputeChecksum(new string[] { file, file.Substring(0, file.Length - 3) + StringTable2.GetString(1198095642) }, null));
             }
         }
         catch (Exception ex)

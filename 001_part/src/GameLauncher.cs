@@ -21,7 +21,7 @@ public static class GameLauncher
 	/// </summary>
 	public static void UpdateAndLaunch(RecordTypes.LineRecord[] gameOptions)
 	{
-		AppState.LoadingWindow.Close();
+		AppState.CreateGameWindow.Close();
 		// Seeds are fetched only by a host of a networked game with more than one player; everyone
 		// else uses the values that reach them through their own records.
 		if (!AppState.IsLocalGame && AppState.IsHost(AppState.PlayerName, AppState.HostName) && AppState.PlayerCount > 1)

@@ -172,11 +172,11 @@ public sealed partial class MainForm : Form
                 using (WaitForm waitForm = new WaitForm()) waitForm.ShowDialog(this);
 
                 // Anything left in AppState.qp after the wait is taken as a failed check:
-                // AppState.LoadingWindow is closed, a line with the channel and own name is sent, and the
+                // AppState.CreateGameWindow is closed, a line with the channel and own name is sent, and the
                 // user is offered a file to view.
                 if (AppState.qp.Count > 0)
                 {
-                    AppState.LoadingWindow.Close();
+                    AppState.CreateGameWindow.Close();
                     AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + channel + StringTable2.GetString(1198124428) + AppState.PlayerName + StringTable2.GetString(1198124614));
                     using (Form owner = new Form { TopMost = true })
                     {

@@ -328,6 +328,8 @@ internal static class UpdateLauncher
         LoadGameData();
 
         AppState.MainWindow = new MainForm();
+        // The create-game window stays open beside the lobby until a game starts or a join fails.
+        AppState.CreateGameWindow = new MainForm2();
         Application.Run(AppState.MainWindow);
     }
 

@@ -22,9 +22,9 @@ internal static class GameStandIn
     private static readonly string NameKey = StringTable2.GetString(1198070284);
 
     // The results file in the game folder (MainForm.ApplyStartupState opens GridForm when it is
-    // there) and GridForm's eight column names.
+    // there) and the number of GridForm's columns.
     private static readonly string ResultsFile = StringTable2.GetString(1198073504);
-    private static readonly int[] ColumnIds = { 1198111466, 1198111480, 1198111438, 1198111452, 1198111442, 1198111392, 1198111414, 1198111364 };
+    private const int ColumnCount = 8;
 
     public static int Run(string[] args)
     {
@@ -77,17 +77,19 @@ internal static class GameStandIn
         return players;
     }
 
-    /// <summary>One section per player, one key per grid column, small numbers as values.</summary>
+    /// <summary>One line per player, as GridForm reads it: the name, then a small number for each
+    /// of the grid's eight columns, separated by ';'.</summary>
     private static void WriteResults(string path, List<string> players)
     {
         StringBuilder results = new StringBuilder();
         for (int row = 0; row < players.Count; row++)
         {
-            results.AppendLine("[" + players[row] + "]");
-            for (int column = 0; column < ColumnIds.Length; column++)
+            results.Append(players[row]);
+            for (int column = 0; column < ColumnCount; column++)
             {
-                results.AppendLine(StringTable2.GetString(ColumnIds[column]) + "=" + ((row + 1) * (column + 1)));
+                results.Append(";" + ((row + 1) * (column + 1)));
             }
+            results.AppendLine();
         }
         File.WriteAllText(path, results.ToString());
     }

@@ -3,8 +3,8 @@
 # and HTTP stand-ins on 127.0.0.1 in the background (their pids go to bin/hosts.pids).
 #   bash stubs/Hosts/start-hosts.sh [install-folder]
 # install-folder: the folder Client.exe runs from (its AppPath); default stubs/install. The sample
-# install's files are copied there and the stand-in game is copied in under the file name the
-# settings give the game (key 1198113804: 1198067841).
+# install's files are copied there (files already there are kept) and the stand-in game is copied
+# in under the file name the settings give the game (key 1198113804: 1198067841).
 # Stop: kill $(cat stubs/Hosts/bin/hosts.pids)
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
@@ -17,7 +17,7 @@ dotnet build "$here/Hosts.csproj" -nologo -v q >/dev/null
 
 mkdir -p "$install"
 if [ "$(cd "$install" && pwd)" != "$stubs/install" ]; then
-    cp -r "$stubs/install/." "$install/"
+    cp -rn "$stubs/install/." "$install/"
 fi
 cp "$exe" "$install/1198067841"
 
