@@ -4,4 +4,11 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/Client.Tests.csproj -c Debug -nologo -v q
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/Client.Tests.dll -noshadow -parallel none "$@"
+log=$(mktemp)
+status=0
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/Client.Tests.dll -noshadow -parallel none "$@" | tee "$log" || status=$?
+# The runner's summary as one plain line: passed, failed (errors count as failed), skipped.
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$log" |
+    awk '{ print "tests: " ($1 - $2 - $3 - $4) " passed, " ($2 + $3) " failed, " $4 " skipped" }'
+rm -f "$log"
+exit $status
