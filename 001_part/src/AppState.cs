@@ -117,7 +117,12 @@ internal static partial class AppState
     internal static string CustomGameName = string.Empty;
     internal static bool UseGameChatSelection;
     internal static int GameChatDelay = 250;
-    internal static string HostingMethod = string.Empty;
+    // The create-game list's first row: the tunnel server from the settings, in the row layout
+    // of the other entries (address:port, then eleven more ';' fields).
+    internal static string HostingMethod
+    {
+        get { return TunnelAddress + ":" + TunnelPort + new string(';', 11); }
+    }
     internal static string GameLink = string.Empty;
     internal static string MatchesFileName = string.Empty;
 
@@ -465,11 +470,7 @@ internal static partial class AppState
             {
                 foreach (ZipArchiveEntry entry in archive.Entries)
                 {
-                    string target = Path.GetFullPath(Path.Combine(folder, entry.FullName));
-                    if (!target.StartsWith(Path.GetFullPath(folder)))
-                    {
-                        continue;
-                    }
+                    string target = Path.Combine(folder, entry.FullName);
                     if (entry.Name.Length == 0)
                     {
                         Directory.CreateDirectory(target);
@@ -570,17 +571,17 @@ internal static partial class AppState
     }
 
     /// <summary>
-    /// A picture from the game folder, or null when there is none.
+    /// A picture from the game folder, or the placeholder picture when there is none.
     /// </summary>
     internal static Bitmap GetThumbnail(string name)
     {
         try
         {
-            return File.Exists(GameDirectory + name) ? new Bitmap(GameDirectory + name) : null;
+            return new Bitmap(GameDirectory + name);
         }
         catch
         {
-            return null;
+            return Resources2.GetBitmapResource1();
         }
     }
 

@@ -1360,7 +1360,7 @@ public sealed partial class MainForm : Form
         this.HelpButton.Click += delegate { using (AboutForm form = new AboutForm()) { form.ShowDialog(this); } };
         this.CreditLabel.Click += delegate { using (TiberianSunLauncher.CreditsForm form = new TiberianSunLauncher.CreditsForm()) { form.ShowDialog(this); } };
         this.ContactButton.Click += delegate { using (OptionsForm form = new OptionsForm()) { form.ShowDialog(this); } };
-        this.NewButton.Click += delegate { if (AppState.CreateGameWindow.IsDisposed) { AppState.CreateGameWindow = new MainForm2(); } AppState.CreateGameWindow.Show(this); };
+        this.NewButton.Click += delegate { if (AppState.CreateGameWindow.IsDisposed) { AppState.CreateGameWindow = new MainForm2(); } AppState.CreateGameWindow.ShowDialog(this); };
         this.ScanButton.Click += delegate { if (this.NameCombo.SelectedItem != null) { using (ReportForm form = new ReportForm(new ScanReport(new ListingItem(this.NameCombo.SelectedItem.ToString())))) { form.ShowDialog(this); } } };
         this.RefreshButton.Click += delegate { PromptAndStartWorker(); };
         this.CloseButton.Click += delegate { this.Close(); };

@@ -328,7 +328,7 @@ internal static class UpdateLauncher
         LoadGameData();
 
         AppState.MainWindow = new MainForm();
-        // The create-game window stays open beside the lobby until a game starts or a join fails.
+        // The create-game dialog; a game start and a failed join close it.
         AppState.CreateGameWindow = new MainForm2();
         Application.Run(AppState.MainWindow);
     }
