@@ -145,27 +145,34 @@ public class DialogTests
     [Fact]
     public void MainForm2ListsOnlyTheMatchingSavedGames()
     {
-        string folder = TempFolder();
+        // Under the program folder the dialog lists the games by name; the filter keeps the first.
+        string folder = AppState.AppPath + "mainform2-" + Guid.NewGuid().ToString("N") + Path.DirectorySeparatorChar;
+        Directory.CreateDirectory(folder);
         AppState.GameDirectory = folder;
+        AppState.MatchesFileName = new Uri(folder + "matches.txt").AbsoluteUri;
+        AppState.LoadSavedGames = false;
+        string game;
+        using (MainForm2 probe = new MainForm2())
+        {
+            probe.Show();
+            game = ((ComboBox)probe.Controls.Find("cmbGame", true)[0]).Items[0].ToString();
+        }
         // Each row's third field names its picture in the game folder.
         using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(4, 4))
         {
             picture.Save(folder + "pic.png");
         }
         string Row(string c5, string c6, string c7, string game) => "host:1;2;pic.png;4;" + c5 + ";" + c6 + ";" + c7 + ";8;9;10;" + game + ";12.5";
-        string match = Row("x", "2", "10", "Tiberian Sun");
+        string match = Row("x", "2", "10", game);
         File.WriteAllLines(folder + "matches.txt", new[]
         {
-            Row("x", "0", "50", "Tiberian Sun"),
+            Row("x", "0", "50", game),
             match,
-            Row("x", "3", "10", "Tiberian Sun"),
-            Row(StringTable2.GetString(1198094539), "2", "10", "Tiberian Sun"),
-            Row("x", "2", "10", "Red Alert 2"),
+            Row("x", "3", "10", game),
+            Row(StringTable2.GetString(1198094539), "2", "10", game),
+            Row("x", "2", "10", "other"),
             "a;b;c",
         });
-        AppState.MatchesFileName = new Uri(folder + "matches.txt").AbsoluteUri;
-        AppState.HostingMethod = Row("x", "1", "1", "Tiberian Sun");
-        AppState.LoadSavedGames = false;
         using (MainForm2 form = new MainForm2())
         {
             form.Show();
