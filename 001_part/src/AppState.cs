@@ -717,22 +717,14 @@ internal static partial class AppState
     }
 
     /// <summary>
-    /// The host sends the room settings to the channel again.
+    /// The host sends the room settings to the channel again (also the room's reload button).
     /// </summary>
-    internal static void PublishRoomState()
+    internal static void Reload()
     {
         if (MainWindow != null && IsHost(PlayerName, ChannelName))
         {
             Connection.WriteLine(StringTable2.GetString(1198070389) + ChannelName + StringTable2.GetString(1198124216) + MainWindow.BuildSettingsString());
         }
-    }
-
-    /// <summary>
-    /// Sends the room settings again (the room's reload button).
-    /// </summary>
-    internal static void Reload()
-    {
-        PublishRoomState();
     }
 
     /// <summary>

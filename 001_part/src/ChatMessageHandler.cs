@@ -467,7 +467,7 @@ public static partial class ChatMessageHandler
                     AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.ChannelName + StringTable2.GetString(1198064134));
                 }
 
-                AppState.PublishRoomState();
+                AppState.Reload();
             }
         }
         else if (message.Kind == StringTable2.GetString(1198064073))
@@ -1454,7 +1454,7 @@ public static partial class ChatMessageHandler
             }
 
             AppState.PlaySound(StringTable2.GetString(1198067473));
-            AppState.PublishRoomState();
+            AppState.Reload();
         }
         else if (message.Kind == StringTable2.GetString(1198128178))
         {
@@ -1547,7 +1547,7 @@ public static partial class ChatMessageHandler
                         }
 
                         AppState.PlaySound(StringTable2.GetString(1198067515));
-                        AppState.PublishRoomState();
+                        AppState.Reload();
                     }
                     else
                     {
@@ -1619,7 +1619,7 @@ public static partial class ChatMessageHandler
                                 AppState.MainWindow.RefreshChannelState(AppState.ChannelName);
                             }
 
-                            AppState.PublishRoomState();
+                            AppState.Reload();
                             break;
                         }
                     }
@@ -1807,7 +1807,7 @@ public static partial class ChatMessageHandler
 
             AppState.MainWindow.ResultList.EndUpdate();
 
-            AppState.PublishRoomState();
+            AppState.Reload();
 
             lock (AppState.MarkListOne)
             {
@@ -1859,7 +1859,7 @@ public static partial class ChatMessageHandler
                 }
 
                 AppState.RemovePlayer(kickedNick);
-                AppState.PublishRoomState();
+                AppState.Reload();
 
                 // The action stops when the local user, or the user dqt names, is kicked.
                 if (kickedNick == AppState.PlayerName || AppState.IsHost(kickedNick, kickChannel))

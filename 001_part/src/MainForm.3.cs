@@ -531,7 +531,7 @@ public sealed partial class MainForm : Form
             AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198124216) + BuildSettingsString());
             AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.HostName + StringTable2.GetString(1198064043));
             AppState.ly += StringTable2.GetString(1198064927);
-            AppState.PublishRoomState();
+            AppState.Reload();
             AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bsx, false);
             AppState.qb = 1;
             if (AppState.PlayerCount == AppState.qb)

@@ -49,7 +49,7 @@ public sealed partial class MainForm : Form
             }
         }
         Focuser.BuildContextMenu();
-        string[] colourNames = new string[] { Messages.btr, Messages.bts, Messages.btt, Messages.btu, Messages.btv, Messages.btw, Messages.btx, Messages.bty };
+        string[] colourNames = ColourNames();
         int selected = LevelCombo.SelectedIndex;
         for (int i = 0; i < LevelCombo.Items.Count; i++)
         {
@@ -59,12 +59,18 @@ public sealed partial class MainForm : Form
         LevelCombo.SelectedIndex = selected;
     }
 
+    // The colour names of the current language (a language file may replace them).
+    private static string[] ColourNames()
+    {
+        return new string[] { Messages.btr, Messages.bts, Messages.btt, Messages.btu, Messages.btv, Messages.btw, Messages.btx, Messages.bty };
+    }
+
     /// <summary>
     /// Refills the colour list with every colour of the current game, the random choice last.
     /// </summary>
     public void PopulateTypeList()
     {
-        string[] colourNames = new string[] { Messages.btr, Messages.bts, Messages.btt, Messages.btu, Messages.btv, Messages.btw, Messages.btx, Messages.bty };
+        string[] colourNames = ColourNames();
         LevelCombo.Items.Clear();
         // AppState.qe is the index of the random entry, so it is also the number of colours.
         for (int i = 0; i < AppState.qe && i < colourNames.Length; i++)

@@ -26,6 +26,7 @@ internal static class ChatServer
     private static readonly string WhoisCommand = S(1198064055);
     private static readonly string TextCommand = S(1198073541);
     private static readonly string RoomCommand = S(1198070389);
+    private static readonly string PartCommand = S(1198128185);
 
     // Separators inside the client's lines.
     private static readonly string Word = S(1198096043);
@@ -136,6 +137,10 @@ internal static class ChatServer
         else if (line.StartsWith(RoomCommand))
         {
             Relay(client, RoomKind, line.Substring(RoomCommand.Length));
+        }
+        else if (line.StartsWith(PartCommand))
+        {
+            Part(client, Fields(line, PartCommand)[1]);
         }
         // Anything else (modes, the answer to a ping, the quit text) needs no answer.
     }
@@ -264,6 +269,26 @@ internal static class ChatServer
         {
             Client other = Clients.First(c => string.Equals(c.Nick, target, StringComparison.OrdinalIgnoreCase));
             other.Send(client.Prefix + " " + kind + " " + other.Nick + (body.Length > 0 ? " " + body : string.Empty));
+        }
+    }
+
+    /// <summary>Leaving one room: its members (the leaver too) get the part line, the same kind.</summary>
+    private static void Part(Client client, string name)
+    {
+        Room room;
+        if (!Rooms.TryGetValue(name, out room) || !room.Members.Contains(client))
+        {
+            return;
+        }
+        string partLine = client.Prefix + " " + PartCommand + " " + room.Name;
+        foreach (Client member in room.Members)
+        {
+            member.Send(partLine);
+        }
+        room.Members.Remove(client);
+        if (room.Members.Count == 0)
+        {
+            Rooms.Remove(room.Name);
         }
     }
 
