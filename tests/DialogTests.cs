@@ -1,7 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -54,30 +55,49 @@ public class DialogTests
     }
 
     [Fact]
-    public void SetupFormOkAddsTheComputerPlayerUnderTheLowestFreeId()
+    public void SetupFormOkAddsTheComputerPlayerUnderTheLowestFreeIdAndTellsTheRoom()
     {
-        // A bare main window carrying only the level list the dialog reads.
-        MainForm window = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
-        GC.SuppressFinalize(window);
-        window.ListModeCombo = new ComboBox();
-        window.ListModeCombo.Items.AddRange(new object[] { "L0", "L1", "L2" });
-        AppState.MainWindow = window;
+        AppState.MainWindow = new MainForm();
         AppState.GameId = AppState.PrimaryGame;
+        AppState.ChannelName = "1198064145GAME1_Host_1";
         lock (AppState.ExtraPlayers)
         {
             AppState.ExtraPlayers.Clear();
         }
-        string prefix = StringTable2.GetString(1198094883) + "L1" + StringTable2.GetString(1198094907);
+        string level = AppState.MainWindow.ListModeCombo.Items[1].ToString();
+        string prefix = StringTable2.GetString(1198094883) + level + StringTable2.GetString(1198094907);
         string suffix = StringTable2.GetString(1198094860);
-        for (int i = 0; i < 2; i++)
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
         {
-            using (SetupForm form = new SetupForm())
+            AppState.mc = "127.0.0.1";
+            AppState.pz = ((IPEndPoint)listener.LocalEndpoint).Port;
+            AppState.Connection = new ServerConnection();
+            AppState.Connection.ue();
+            using (TcpClient server = listener.AcceptTcpClient())
             {
-                form.Show();
-                // Telling the room needs the full main window and the real separators; the slot
-                // is in the room before that.
-                Record.Exception(() => form.AcceptButton.PerformClick());
+                server.ReceiveTimeout = 5000;
+                StreamReader reader = new StreamReader(server.GetStream());
+                reader.ReadLine();
+                for (int i = 1; i <= 2; i++)
+                {
+                    using (SetupForm form = new SetupForm())
+                    {
+                        // The level defaults to the second list mode.
+                        form.Show();
+                        form.AcceptButton.PerformClick();
+                    }
+                    // The add command: channel, the room command word, the id, then the level's code.
+                    string space = StringTable2.GetString(1198096043);
+                    Assert.StartsWith(StringTable2.GetString(1198070389) + AppState.ChannelName + space + StringTable2.GetString(1198070060) + StringTable2.GetString(1198064626)
+                        + space + i + space + StringTable2.GetString(1198094539) + space, reader.ReadLine());
+                }
             }
+        }
+        finally
+        {
+            listener.Stop();
         }
         Assert.Equal(2, AppState.ExtraPlayers.Count);
         RecordTypes.LineRecord first = AppState.ExtraPlayers[0];

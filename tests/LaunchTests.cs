@@ -264,18 +264,25 @@ public class LaunchTests : IDisposable
     }
 
     [Fact]
-    public void EmptyProfileNameIsRefused()
+    public void EmptyProfileNameIsRefusedAndTheNextOkTakesTheTypedName()
     {
         AppState.GameId = AppState.PrimaryGame;
         AppState.OfflineMode = false;
-        AppState.AutoLogin = true;
+        AppState.AutoLogin = false;
         AppState.Nickname = "before";
         using (ProfileForm form = new ProfileForm())
         {
+            form.Show();
+            Button ok = (Button)form.Controls["1198127722"];
             form.Controls["1198127552"].Text = string.Empty;
-            Assert.NotEqual(DialogResult.OK, form.ShowDialog());
+            ok.PerformClick();
+            Assert.Equal("before", AppState.Nickname);
+            // The first OK claimed the instance mutex; the second must not find it as another's.
+            form.Controls["1198127552"].Text = "Bob";
+            ok.PerformClick();
+            Assert.Equal(DialogResult.OK, form.DialogResult);
         }
-        Assert.Equal("before", AppState.Nickname);
+        Assert.Equal("Bob", AppState.Nickname);
     }
 
     private static int FreePort()

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -25,19 +27,27 @@ public class MainFormTests
     }
 
     [Fact]
-    public void GeometrySavedOnCloseComesBackOnNextLoad()
+    public void QuitWritesTheExitLineAfterTheSessionLogAndTheGeometryComesBackOnNextLoad()
     {
         string folder = NewFolder();
         AppState.OfflineMode = true;
         AppState.SkipExitPrompt = true;
         AppState.pd = true;
         AppState.GameDirectory = folder;
+        AppState.AppPath = folder;
         AppState.Settings = new IniFile(folder + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+        // A room (New game) has written to the session log before the quit.
+        AppState.Logger.WriteLine("room");
         using (MainForm form = new MainForm())
         {
             form.Bounds = new Rectangle(50, 40, 1100, 700);
             form.HandleFormClosing(form, new FormClosingEventArgs(CloseReason.UserClosing, false));
         }
+        string log = Directory.GetFiles(folder + Path.Combine(Messages.DataFolder, Messages.LogsFolder)).Single();
+        string[] lines = File.ReadAllLines(log);
+        Assert.Equal("room", lines[0]);
+        Assert.StartsWith("Exiting", lines[1]);
+        Assert.EndsWith(Environment.NewLine, File.ReadAllText(log));
         AppState.Settings = new IniFile(folder + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
         using (MainForm form = new MainForm())
         {
@@ -47,29 +57,105 @@ public class MainFormTests
     }
 
     [Fact]
-    public void LoadGameFillsEachGamesListsAndSwitchesItsSettingsFile()
+    public void GameButtonSwitchesToTheChosenGamesListsAndSettingsFile()
     {
         string first = NewFolder(), second = NewFolder();
         IniFile secondSettings = new IniFile(second + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
         secondSettings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), "second");
         secondSettings.Save();
         AppState.pd = false;
+        AppState.OfflineMode = true;
+        AppState.SkipExitPrompt = true;
+        AppState.GameId = AppState.PrimaryGame;
         AppState.PrimaryGamePath = first;
         AppState.SecondaryGamePath = second;
         using (MainForm form = new MainForm())
         {
-            form.LoadGame(AppState.PrimaryGame);
+            // Load shows the start game.
+            form.Show();
             Assert.Equal(first, AppState.GameDirectory);
             Assert.Equal(10, form.ModeCombo.Items.Count);
             Assert.Equal(9, form.LevelCombo.Items.Count);
             Assert.Equal(Messages.RandomText, form.LevelCombo.Items[8]);
 
-            form.LoadGame(AppState.SecondaryGame);
+            // The Game button's dialog answers No for the second game.
+            AnswerWhenOpen<OptionsForm>(dialog => dialog.DialogResult = DialogResult.No);
+            form.ContactButton.PerformClick();
+            Assert.Equal(AppState.SecondaryGame, AppState.GameId);
             Assert.Equal(second, AppState.GameDirectory);
             Assert.Equal("second", AppState.lr);
             Assert.Equal(3, form.ModeCombo.Items.Count);
             Assert.Equal(7, form.LevelCombo.Items.Count);
             Assert.Equal(6, form.LevelCombo.SelectedIndex);
+        }
+    }
+
+    /// <summary>Answers the next dialog of type T that opens (a modal dialog blocks the test's call).</summary>
+    private static void AnswerWhenOpen<T>(Action<T> answer) where T : Form
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (sender, e) =>
+        {
+            T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            if (dialog != null)
+            {
+                timer.Stop();
+                answer(dialog);
+            }
+        };
+        timer.Start();
+    }
+
+    [Fact]
+    public void NewGameStartHostsTheRoomAndJoinsItsChannelWithThePassword()
+    {
+        string folder = NewFolder();
+        AppState.OfflineMode = false;
+        AppState.pd = true;
+        AppState.GameId = AppState.PrimaryGame;
+        AppState.GameDirectory = folder;
+        AppState.Settings = new IniFile(folder + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            AppState.mc = "127.0.0.1";
+            AppState.pz = ((IPEndPoint)listener.LocalEndpoint).Port;
+            AppState.Connection = new ServerConnection();
+            using (MainForm form = new MainForm())
+            {
+                AppState.MainWindow = form;
+                AppState.CreateGameWindow = new MainForm2();
+                // Signing in at load connects to the stand-in server.
+                form.Show();
+                using (TcpClient server = listener.AcceptTcpClient())
+                {
+                    server.ReceiveTimeout = 5000;
+                    StreamReader reader = new StreamReader(server.GetStream());
+                    AnswerWhenOpen<MainForm2>(dialog =>
+                    {
+                        ((CheckBox)dialog.Controls.Find("chkPassword", true)[0]).Checked = true;
+                        dialog.Controls.Find("txtPassword", true)[0].Text = "secret";
+                        ((Button)dialog.Controls.Find("btnStart", true)[0]).PerformClick();
+                    });
+                    form.NewButton.PerformClick();
+
+                    Assert.StartsWith(StringTable2.GetString(1198064145) + AppState.PrimaryGame + "_Alice_", AppState.ChannelName);
+                    Assert.False(form.NewButton.Visible);
+                    Assert.True(form.ActiveList.Visible);
+                    string join = StringTable2.GetString(1198064019) + AppState.ChannelName + StringTable2.GetString(1198096043) + "secret";
+                    string line;
+                    do
+                    {
+                        line = reader.ReadLine();
+                    } while (line != join);
+                }
+            }
+        }
+        finally
+        {
+            listener.Stop();
+            AppState.MainWindow = null;
         }
     }
 

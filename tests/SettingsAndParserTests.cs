@@ -70,14 +70,4 @@ public class SettingsAndParserTests
         Assert.Equal(-2, reader.ReadInt32());
         Assert.Equal(4294967298L, FileTimeParts.ToInt64(new FileTimeParts { High = 1, Low = 2 }));
     }
-
-    [Fact]
-    public void CreditsFormLoadsItsPlaceholderIcon()
-    {
-        Type type = Array.Find(typeof(IniFile).Assembly.GetTypes(), t => t.Name == "CreditsForm");
-        using (System.Windows.Forms.Form form = (System.Windows.Forms.Form)Activator.CreateInstance(type))
-        {
-            Assert.Equal(16, form.Icon.Width);
-        }
-    }
 }

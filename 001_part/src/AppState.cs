@@ -707,8 +707,10 @@ internal static partial class AppState
         {
             code = StringTable2.GetString(1198094531);
         }
-        string part = slot.Key.Split('_')[2];
-        string id = part.Substring(0, part.Length - 1);
+        // The key is prefix + list mode + separator + id + suffix (SetupForm, the room handler).
+        string separator = StringTable2.GetString(1198094907);
+        string part = slot.Key.Substring(slot.Key.LastIndexOf(separator) + separator.Length);
+        string id = part.Substring(0, part.Length - StringTable2.GetString(1198094860).Length);
         string space = StringTable2.GetString(1198096043);
         Connection.WriteLine(StringTable2.GetString(1198070389) + ChannelName + space + StringTable2.GetString(1198070060) + StringTable2.GetString(1198064626)
             + space + id + space + code + space + StringMapper.ToCultureCode(slot.Category) + space + StringMapper.ToFallbackCode(slot.Value)
@@ -845,6 +847,7 @@ internal static partial class AppState
         if (logWriter != null)
         {
             logWriter.Close();
+            logWriter = null;
         }
     }
 
@@ -896,11 +899,15 @@ internal static partial class AppState
     }
 
     /// <summary>
-    /// Keeps the server connection alive.
+    /// Keeps the server connection alive from sign-in as the connection's one keep-alive thread,
+    /// which each list end replaces; when the list end has started one already, this one ends.
     /// </summary>
     internal static void su()
     {
-        Connection.SendKeepAlive();
+        if (Interlocked.CompareExchange(ref Connection.mainThread, Thread.CurrentThread, null) == null)
+        {
+            Connection.SendKeepAlive();
+        }
     }
 
     /// <summary>

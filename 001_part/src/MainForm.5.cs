@@ -203,7 +203,7 @@ public sealed partial class MainForm : Form
 		{
 		}
 		AppState.Shutdown();
-		AppState.Logger.Write("Exiting SyveRel version " + Messages.Version);
+		AppState.Logger.WriteLine("Exiting SyveRel version " + Messages.Version);
 	}
 
 	public void HandleKeyDown2(object o, KeyEventArgs kea)

@@ -253,6 +253,8 @@ public sealed partial class MainForm : Form
         this.HelpButton.Name = "HelpButton";
         this.HelpButton.Size = new System.Drawing.Size(80, 23);
         this.HelpButton.Text = "About";
+        this.HelpButton.BackColor = System.Drawing.SystemColors.Control;
+        this.HelpButton.ForeColor = System.Drawing.SystemColors.ControlText;
         // ContactButton
         this.ContactButton.Location = new System.Drawing.Point(88, 2);
         this.ContactButton.Name = "ContactButton";
@@ -263,11 +265,15 @@ public sealed partial class MainForm : Form
         this.RefreshButton.Name = "RefreshButton";
         this.RefreshButton.Size = new System.Drawing.Size(80, 23);
         this.RefreshButton.Text = "Sync";
+        this.RefreshButton.BackColor = System.Drawing.SystemColors.Control;
+        this.RefreshButton.ForeColor = System.Drawing.SystemColors.ControlText;
         // CloseButton
         this.CloseButton.Location = new System.Drawing.Point(256, 2);
         this.CloseButton.Name = "CloseButton";
         this.CloseButton.Size = new System.Drawing.Size(80, 23);
         this.CloseButton.Text = "Quit";
+        this.CloseButton.BackColor = System.Drawing.SystemColors.Control;
+        this.CloseButton.ForeColor = System.Drawing.SystemColors.ControlText;
         // CreditLabel
         this.CreditLabel.Location = new System.Drawing.Point(344, 6);
         this.CreditLabel.Name = "CreditLabel";
@@ -1330,6 +1336,8 @@ public sealed partial class MainForm : Form
         this.ScanButton.Name = "ScanButton";
         this.ScanButton.Size = new System.Drawing.Size(50, 23);
         this.ScanButton.Text = "Scan";
+        this.ScanButton.BackColor = System.Drawing.SystemColors.Control;
+        this.ScanButton.ForeColor = System.Drawing.SystemColors.ControlText;
         this.ScanButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
         // ApplyAllButton
         this.ApplyAllButton.Location = new System.Drawing.Point(314, 2);
@@ -1359,8 +1367,9 @@ public sealed partial class MainForm : Form
         // The dialogs and the sync prompt that the window opens from its buttons.
         this.HelpButton.Click += delegate { using (AboutForm form = new AboutForm()) { form.ShowDialog(this); } };
         this.CreditLabel.Click += delegate { using (TiberianSunLauncher.CreditsForm form = new TiberianSunLauncher.CreditsForm()) { form.ShowDialog(this); } };
-        this.ContactButton.Click += delegate { using (OptionsForm form = new OptionsForm()) { form.ShowDialog(this); } };
-        this.NewButton.Click += delegate { if (AppState.CreateGameWindow.IsDisposed) { AppState.CreateGameWindow = new MainForm2(); } AppState.CreateGameWindow.ShowDialog(this); };
+        // The games dialog answers Yes, No or Retry for the first, second or third game.
+        this.ContactButton.Click += delegate { using (OptionsForm form = new OptionsForm()) { System.Windows.Forms.DialogResult answer = form.ShowDialog(this); string game = answer == System.Windows.Forms.DialogResult.Yes ? AppState.PrimaryGame : answer == System.Windows.Forms.DialogResult.No ? AppState.SecondaryGame : answer == System.Windows.Forms.DialogResult.Retry ? AppState.TertiaryGame : null; if (game != null) { this.LoadGame(game); this.ApplyTheme(); } } };
+        this.NewButton.Click += delegate { if (AppState.CreateGameWindow.IsDisposed) { AppState.CreateGameWindow = new MainForm2(); } if (AppState.CreateGameWindow.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) { this.StartNewSession(); AppState.Connection.WriteLine(StringTable2.GetString(1198064019) + AppState.ChannelName + StringTable2.GetString(1198096043) + AppState.lq); } };
         this.ScanButton.Click += delegate { if (this.NameCombo.SelectedItem != null) { using (ReportForm form = new ReportForm(new ScanReport(new ListingItem(this.NameCombo.SelectedItem.ToString())))) { form.ShowDialog(this); } } };
         this.RefreshButton.Click += delegate { PromptAndStartWorker(); };
         this.CloseButton.Click += delegate { this.Close(); };
@@ -1390,7 +1399,6 @@ public sealed partial class MainForm : Form
         this.Controls.Add(this.ItemPanelC);
         this.Controls.Add(this.ItemPanelB);
         this.Name = "MainForm";
-        this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
         this.Text = "Lobby";
         this.Load += new System.EventHandler(this.MainForm_Load);
         this.Resize += new System.EventHandler(this.OnResizeLayout);

@@ -175,6 +175,9 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
         AppState.IRCServerParameters = StringTable2.GetString(1198117552) + selectedGame + StringTable2.GetString(1198096043) + password;
 
+        // The room is joined with the password as its key (MainForm's New game).
+        AppState.lq = password;
+
         AppState.CreateGamePassword = radBasic.Checked;
 
         AppState.CreatedGameName = selectedGame;

@@ -272,6 +272,14 @@ public sealed class ProfileForm : Form
     {
         try
         {
+            // Under Mono a mutex this thread owns outlives Close(), so an earlier OK's is released first.
+            UpdateLauncher.SingleInstanceMutex.ReleaseMutex();
+        }
+        catch
+        {
+        }
+        try
+        {
             // Releases any mutex held for a previous game before claiming one for the current
             // game; failure to close is ignored.
             UpdateLauncher.SingleInstanceMutex.Close();

@@ -230,12 +230,13 @@ internal static class ChatServer
 
     /// <summary>
     /// Sends a channel or private line on: target is the longest room or nick the fields start
-    /// with; the separator after it is dropped when it is TextStart, else it goes as a word.
+    /// with and that TextStart or a ten-digit word follows (so "Player" is not read as
+    /// "Player1"); TextStart is dropped, a ten-digit word goes as a word.
     /// </summary>
     private static void Relay(Client client, string kind, string fields)
     {
         string target = Rooms.Keys.Concat(Clients.Where(c => c.Nick != null).Select(c => c.Nick))
-            .Where(name => fields.StartsWith(name, StringComparison.OrdinalIgnoreCase))
+            .Where(name => fields.StartsWith(name, StringComparison.OrdinalIgnoreCase) && Follows(fields.Substring(name.Length)))
             .OrderByDescending(name => name.Length)
             .FirstOrDefault();
         if (target == null)
@@ -247,7 +248,7 @@ internal static class ChatServer
         {
             body = body.Substring(TextStart.Length);
         }
-        else if (body.Length > 10 && body.Substring(0, 10).All(char.IsDigit))
+        else if (body.Length > 10)
         {
             body = body.Substring(0, 10) + " " + body.Substring(10);
         }
@@ -270,6 +271,11 @@ internal static class ChatServer
             Client other = Clients.First(c => string.Equals(c.Nick, target, StringComparison.OrdinalIgnoreCase));
             other.Send(client.Prefix + " " + kind + " " + other.Nick + (body.Length > 0 ? " " + body : string.Empty));
         }
+    }
+
+    private static bool Follows(string rest)
+    {
+        return rest.Length == 0 || rest.StartsWith(TextStart) || (rest.Length >= 10 && rest.Substring(0, 10).All(char.IsDigit));
     }
 
     /// <summary>Leaving one room: its members (the leaver too) get the part line, the same kind.</summary>
