@@ -29,16 +29,23 @@ public class ChatTests
         AppState.mk = "1198113024";
     }
 
-    [Fact]
-    public void WelcomeSignsInThenJoinsTheLobbyWithItsKey()
+    /// <summary>A loopback listener that the settings of a new connection point at.</summary>
+    internal static TcpListener ListenForTheConnection()
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
+        AppState.mc = "127.0.0.1";
+        AppState.pz = ((IPEndPoint)listener.LocalEndpoint).Port;
+        AppState.Connection = new ServerConnection();
+        return listener;
+    }
+
+    [Fact]
+    public void WelcomeSignsInThenJoinsTheLobbyWithItsKey()
+    {
+        TcpListener listener = ChatTests.ListenForTheConnection();
         try
         {
-            AppState.mc = "127.0.0.1";
-            AppState.pz = ((IPEndPoint)listener.LocalEndpoint).Port;
-            AppState.Connection = new ServerConnection();
             AppState.Connection.ue();
             using (TcpClient server = listener.AcceptTcpClient())
             {

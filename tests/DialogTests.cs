@@ -67,13 +67,9 @@ public class DialogTests
         string level = AppState.MainWindow.ListModeCombo.Items[1].ToString();
         string prefix = StringTable2.GetString(1198094883) + level + StringTable2.GetString(1198094907);
         string suffix = StringTable2.GetString(1198094860);
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
+        TcpListener listener = ChatTests.ListenForTheConnection();
         try
         {
-            AppState.mc = "127.0.0.1";
-            AppState.pz = ((IPEndPoint)listener.LocalEndpoint).Port;
-            AppState.Connection = new ServerConnection();
             AppState.Connection.ue();
             using (TcpClient server = listener.AcceptTcpClient())
             {

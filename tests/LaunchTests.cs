@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -128,7 +129,7 @@ public class LaunchTests : IDisposable
     {
         RecordTypes.LineRecord[] room = MakeRoom(true);
         AppState.IsLocalGame = false;
-        AppState.UseLocalRandom = false;
+        AppState.LanMode = false;
         AppState.PlayerCount = 3;
         AppState.TunnelAddress = "127.0.0.1";
         AppState.TunnelPort = "8080";
@@ -283,6 +284,33 @@ public class LaunchTests : IDisposable
             Assert.Equal(DialogResult.OK, form.DialogResult);
         }
         Assert.Equal("Bob", AppState.Nickname);
+    }
+
+    [Fact]
+    public void LanAddressPickedInTheProfileIsTheOwnAddressTheChatHandlerKeeps()
+    {
+        closer.Stop();
+        AppState.GameId = AppState.PrimaryGame;
+        AppState.OfflineMode = false;
+        AppState.AutoLogin = false;
+        string picked = null;
+        using (ProfileForm form = new ProfileForm())
+        {
+            form.Show();
+            form.Controls["1198127552"].Text = "Lan";
+            MainFormTests.AnswerWhenOpen<SelectionDialog>(dialog =>
+            {
+                picked = dialog.Controls.OfType<ListBox>().Single().SelectedItem.ToString();
+                dialog.AcceptButton.PerformClick();
+            });
+            ((RadioButton)form.Controls["1198127676"]).Checked = true;
+            ((Button)form.Controls["1198127722"]).PerformClick();
+        }
+        Assert.NotNull(picked);
+        // The server tells the address it sees; in LAN mode the picked one is kept.
+        ChatMessageHandler.HandleLine(":stub 1198064249 Lan Lan * * * *@10.9.9.9 10.9.9.9");
+        Assert.Equal(picked, AppState.LocalAddress);
+        AppState.LanMode = false;
     }
 
     private static int FreePort()

@@ -91,7 +91,7 @@ public class MainFormTests
     }
 
     /// <summary>Answers the next dialog of type T that opens (a modal dialog blocks the test's call).</summary>
-    private static void AnswerWhenOpen<T>(Action<T> answer) where T : Form
+    internal static void AnswerWhenOpen<T>(Action<T> answer) where T : Form
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
         timer.Tick += (sender, e) =>
@@ -106,34 +106,44 @@ public class MainFormTests
         timer.Start();
     }
 
+    private static string ReadUntil(StreamReader reader, string start)
+    {
+        string line;
+        do
+        {
+            line = reader.ReadLine();
+        } while (line != null && !line.StartsWith(start));
+        return line;
+    }
+
     [Fact]
     public void NewGameStartHostsTheRoomAndJoinsItsChannelWithThePassword()
     {
         string folder = NewFolder();
         AppState.OfflineMode = false;
+        AppState.IsLocalGame = false;
         AppState.pd = true;
         AppState.GameId = AppState.PrimaryGame;
         AppState.GameDirectory = folder;
         AppState.Settings = new IniFile(folder + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
+        TcpListener listener = ChatTests.ListenForTheConnection();
         try
         {
-            AppState.mc = "127.0.0.1";
-            AppState.pz = ((IPEndPoint)listener.LocalEndpoint).Port;
-            AppState.Connection = new ServerConnection();
             using (MainForm form = new MainForm())
             {
                 AppState.MainWindow = form;
                 AppState.CreateGameWindow = new MainForm2();
                 // Signing in at load connects to the stand-in server.
                 form.Show();
+                form.NameCombo.Items.Add(";map1.map;GAME1;;;2020-01-01;sum");
+                form.NameCombo.SelectedIndex = 0;
                 using (TcpClient server = listener.AcceptTcpClient())
                 {
                     server.ReceiveTimeout = 5000;
                     StreamReader reader = new StreamReader(server.GetStream());
                     AnswerWhenOpen<MainForm2>(dialog =>
                     {
+                        ((RadioButton)dialog.Controls.Find("radBasic", true)[0]).Checked = true;
                         ((CheckBox)dialog.Controls.Find("chkPassword", true)[0]).Checked = true;
                         dialog.Controls.Find("txtPassword", true)[0].Text = "secret";
                         ((Button)dialog.Controls.Find("btnStart", true)[0]).PerformClick();
@@ -144,11 +154,16 @@ public class MainFormTests
                     Assert.False(form.NewButton.Visible);
                     Assert.True(form.ActiveList.Visible);
                     string join = StringTable2.GetString(1198064019) + AppState.ChannelName + StringTable2.GetString(1198096043) + "secret";
-                    string line;
-                    do
-                    {
-                        line = reader.ReadLine();
-                    } while (line != join);
+                    Assert.Equal(join, ReadUntil(reader, join));
+
+                    // The server's member list of the new room: the host marks it as a direct
+                    // game (Basic in the dialog) and sends the room settings, its seed first.
+                    ChatMessageHandler.HandleLine(":stub 1198064163 Alice = " + AppState.ChannelName + " 1198066524Alice!Alice@127.0.0.1");
+                    string mode = StringTable2.GetString(1198067785) + AppState.ChannelName + StringTable2.GetString(1198064140);
+                    string settings = StringTable2.GetString(1198070389) + AppState.ChannelName + StringTable2.GetString(1198124216) + AppState.SessionSeed + StringTable2.GetString(1198096043);
+                    Assert.Equal(mode, ReadUntil(reader, mode));
+                    Assert.NotEmpty(AppState.SessionSeed);
+                    Assert.StartsWith(settings, ReadUntil(reader, settings));
                 }
             }
         }

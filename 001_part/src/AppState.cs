@@ -40,7 +40,6 @@ internal static partial class AppState
     internal static bool OfflineMode;
     internal static bool LanMode;
     internal static bool AutoLogin;
-    internal static int ChosenValue;
     internal static string Nickname;
     internal static string PlayerName;
     internal static Random Rng = new Random();
@@ -54,7 +53,7 @@ internal static partial class AppState
     internal static string HostName;
     internal static string LocalAddress;
     internal static string DownloadUrl;
-    internal static int ProtocolVersion = 1;
+    internal static int ProtocolVersion;
 
     // Game room.
     internal static bool SessionActive;
@@ -64,7 +63,6 @@ internal static partial class AppState
     internal static bool InGame;
     internal static bool IsLocalGame;
     internal static bool SkipExitPrompt;
-    internal static string SessionTitle;
     internal static string SessionSeed;
     internal static string[] CurrentSettings;
     internal static readonly object SettingsLock = new object();
@@ -141,13 +139,11 @@ internal static partial class AppState
     internal static string mp;
     internal static string mr;
     internal static string ms;
-    internal static string mt;
     internal static string mv;
     internal static string my;
     internal static string mz;
     internal static string nc;
     internal static string nf;
-    internal static string nl;
     internal static string nm;
     internal static string nn;
     internal static string ly = string.Empty;
@@ -175,8 +171,6 @@ internal static partial class AppState
     internal static bool om;
     internal static bool oo;
     internal static bool op;
-    internal static bool os;
-    internal static bool ou;
     internal static bool ow;
     internal static bool oz;
     internal static bool pc;
@@ -188,7 +182,6 @@ internal static partial class AppState
     internal static bool pl;
     internal static bool pm;
     internal static bool po;
-    internal static bool pp;
     internal static bool pr;
     internal static bool ps;
     internal static bool pt;

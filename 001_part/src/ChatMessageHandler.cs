@@ -204,7 +204,7 @@ public static partial class ChatMessageHandler
             string replyNick = parts[3];
             if (replyNick == AppState.PlayerName)
             {
-                if (AppState.ou)
+                if (AppState.LanMode)
                 {
                     AppState.LocalAddress = AppState.me;
                 }
@@ -459,7 +459,7 @@ public static partial class ChatMessageHandler
                 }
                 else
                 {
-                    if (AppState.IsLocalGame || AppState.pp)
+                    if (AppState.IsLocalGame || AppState.CreateGamePassword)
                     {
                         AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.ChannelName + StringTable2.GetString(1198064140));
                     }
@@ -728,9 +728,9 @@ public static partial class ChatMessageHandler
 
                                 List<string> options = new List<string>(joinedOptions.Split(separator));
 
-                                if (options.Contains(AppState.mt) && AppState.GameId.StartsWith(AppState.PrimaryGame))
+                                if (options.Contains(AppState.TextColorName) && AppState.GameId.StartsWith(AppState.PrimaryGame))
                                 {
-                                    AppState.MainWindow.LevelCombo.SelectedItem = StringMapper.ResolveFallbackCulture(AppState.mt);
+                                    AppState.MainWindow.LevelCombo.SelectedItem = StringMapper.ResolveFallbackCulture(AppState.TextColorName);
                                 }
                                 else
                                 {

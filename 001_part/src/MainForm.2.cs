@@ -19,7 +19,7 @@ public sealed partial class MainForm : Form
 		// it.
 		return string.Concat(new string[]
 		{
-			AppState.SessionTitle,
+			AppState.SessionSeed,
 			StringTable2.GetString(1198096043),
 			AppState.ProtocolVersion.ToString(),
 			StringTable2.GetString(1198096043),
@@ -106,10 +106,10 @@ public sealed partial class MainForm : Form
 		{
 			AppState.CurrentSettings = settings;
 		}
-		// Incoming arrays carry four leading fields before the title, so every index here is the
-		// BuildSettingsString position plus 4. For example, the title is field 0 there and
+		// Incoming arrays carry four leading fields before the seed, so every index here is the
+		// BuildSettingsString position plus 4. For example, the seed is field 0 there and
 		// settings[4] here; the name key is field 3 there and settings[7] here.
-		AppState.SessionTitle = settings[4];
+		AppState.SessionSeed = settings[4];
 		nameContext.contextName = settings[7];
 		bool flag = false;
 		System.Collections.IEnumerator enumerator = this.NameCombo.Items.GetEnumerator();

@@ -45,10 +45,10 @@ public sealed partial class MainForm : Form
             AppState.SecondDataChecksum = AppState.ComputeChecksum(new string[] { AppState.GameDirectory + secondFile }, null);
             AppState.ExecutableChecksum = AppState.ComputeChecksum(new string[] { AppState.GameDirectory + AppState.ExecutableName }, null);
 
-            // Only when AppState.ou is set, the version recorded for the host (first tag) must
+            // Only when AppState.LanMode is set, the version recorded for the host (first tag) must
             // equal our own recorded version; a name missing from AppState.PlayerRecords leaves its version
             // empty, so two missing names still pass.
-            if (AppState.ou)
+            if (AppState.LanMode)
             {
                 string ownVersion = string.Empty, hostVersion = string.Empty;
                 // AppState.PlayerRecords is locked because other threads also read and write it; the two
@@ -135,10 +135,10 @@ public sealed partial class MainForm : Form
                 }
             }
 
-            // The tag check runs only when AppState.IsLocalGame is set and AppState.ou is not. AppState.qp
+            // The tag check runs only when AppState.IsLocalGame is set and AppState.LanMode is not. AppState.qp
             // is refilled with the recorded version of each tag in entry.Tags, at most one per
             // tag.
-            if (AppState.IsLocalGame == true && AppState.ou == false)
+            if (AppState.IsLocalGame == true && AppState.LanMode == false)
             {
 
                 lock (AppState.qp)

@@ -263,35 +263,35 @@ public sealed partial class MainForm : Form {
         PreviewPanel.Visible = AppState.op;
         SelectedModeName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126294), StringTable2.GetString(1198094423));
         string levelName = SelectedModeName;
-        // Each saved colour-tier name selects one radio button and sets AppState.mt. An unrecognised or
+        // Each saved colour-tier name selects one radio button and sets AppState.TextColorName. An unrecognised or
         // missing name falls back to the first tier, the same as the default.
         if (levelName == StringTable2.GetString(1198094423)) {
             RadioLevel1.Checked = true;
-            AppState.mt = StringTable2.GetString(1198071444);
+            AppState.TextColorName = StringTable2.GetString(1198071444);
         } else if (levelName == StringTable2.GetString(1198094378)) {
             RadioLevel2.Checked = true;
-            AppState.mt = StringTable2.GetString(1198094539);
+            AppState.TextColorName = StringTable2.GetString(1198094539);
         } else if (levelName == StringTable2.GetString(1198094399)) {
             RadioLevel3.Checked = true;
-            AppState.mt = StringTable2.GetString(1198094531);
+            AppState.TextColorName = StringTable2.GetString(1198094531);
         } else if (levelName == StringTable2.GetString(1198094385)) {
             RadioLevel4.Checked = true;
-            AppState.mt = StringTable2.GetString(1198094555);
+            AppState.TextColorName = StringTable2.GetString(1198094555);
         } else if (levelName == StringTable2.GetString(1198094341)) {
             RadioLevel5.Checked = true;
-            AppState.mt = StringTable2.GetString(1198094547);
+            AppState.TextColorName = StringTable2.GetString(1198094547);
         } else if (levelName == StringTable2.GetString(1198126240)) {
             RadioLevel6.Checked = true;
-            AppState.mt = StringTable2.GetString(1198094507);
+            AppState.TextColorName = StringTable2.GetString(1198094507);
         } else if (levelName == StringTable2.GetString(1198094573)) {
             RadioLevel7.Checked = true;
-            AppState.mt = StringTable2.GetString(1198094499);
+            AppState.TextColorName = StringTable2.GetString(1198094499);
         } else if (levelName == StringTable2.GetString(1198094566)) {
             RadioLevel8.Checked = true;
-            AppState.mt = StringTable2.GetString(1198094523);
+            AppState.TextColorName = StringTable2.GetString(1198094523);
         } else {
             RadioLevel1.Checked = true;
-            AppState.mt = StringTable2.GetString(1198071444);
+            AppState.TextColorName = StringTable2.GetString(1198071444);
         }
 
         LoadGame(AppState.GameId);

@@ -341,7 +341,7 @@ public sealed class ProfileForm : Form
         AppState.PlayerName = AppState.Nickname;
         // The chosen item text must parse as an integer or Convert throws here, after settings are
         // already saved.
-        AppState.ChosenValue = Convert.ToInt32(optionComboBox.Items[optionComboBox.SelectedIndex]);
+        AppState.ProtocolVersion = Convert.ToInt32(optionComboBox.Items[optionComboBox.SelectedIndex]);
         DialogResult = DialogResult.OK;
         Close();
     }

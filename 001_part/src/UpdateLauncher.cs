@@ -448,7 +448,7 @@ internal static class UpdateLauncher
         AppState.ol = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114089), false);
         AppState.om = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114103), true);
         AppState.oo = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114077), true);
-        AppState.os = true;
+        AppState.ExtraOptionOne = true;
         AppState.ExtraOptionTwo = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198068840), false);
 
         AppState.ow = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114286), true);
@@ -462,7 +462,7 @@ internal static class UpdateLauncher
 
         AppState.op = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114213), true);
 
-        AppState.mb = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198114231), String.Empty);
+        AppState.mb = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198114231), StringTable2.GetString(1198114182));
 
         AppState.FullScreenWideMode = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114381), false);
         AppState.pf = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114375), false);
@@ -485,7 +485,7 @@ internal static class UpdateLauncher
         AppState.TunnelPort = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114801), StringTable2.GetString(1198114782));
         AppState.FallbackTunnelAddress = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114751), StringTable2.GetString(1198114698));
         AppState.FallbackTunnelPort = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112865), StringTable2.GetString(1198112837));
-        AppState.nl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112810), StringTable2.GetString(1198112782));
+        AppState.MatchesFileName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112810), StringTable2.GetString(1198112782));
         AppState.nm = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113015), StringTable2.GetString(1198112990));
         AppState.nn = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112944), StringTable2.GetString(1198112921));
         AppState.mc = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113138), StringTable2.GetString(1198063641));
