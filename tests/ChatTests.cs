@@ -13,16 +13,13 @@ public class ChatTests
     const string Lobby = "1198064145lobby";
     const string Bob = ":Bob1198064113~Bob1198066524@127.0.0.1";
 
-    static ChatTests()
+    public ChatTests()
     {
-        if (AppState.MainWindow == null)
+        // Other classes' tests may leave no window (or a closed one) behind.
+        if (AppState.MainWindow == null || AppState.MainWindow.IsDisposed)
         {
             AppState.MainWindow = new MainForm();
         }
-    }
-
-    public ChatTests()
-    {
         AppState.PlayerName = "Alice";
         AppState.MainChannel = Lobby;
         AppState.ChannelName = Lobby;
