@@ -37,10 +37,21 @@ public class ChatTests
         return listener;
     }
 
+    /// <summary>The first line from the client that starts with the text (null at its end).</summary>
+    internal static string ReadUntil(StreamReader reader, string start)
+    {
+        string line;
+        do
+        {
+            line = reader.ReadLine();
+        } while (line != null && !line.StartsWith(start));
+        return line;
+    }
+
     [Fact]
     public void WelcomeSignsInThenJoinsTheLobbyWithItsKey()
     {
-        TcpListener listener = ChatTests.ListenForTheConnection();
+        TcpListener listener = ListenForTheConnection();
         try
         {
             AppState.Connection.ue();
@@ -51,12 +62,7 @@ public class ChatTests
                 Assert.Equal("1198063807Alice", reader.ReadLine());
 
                 ChatMessageHandler.HandleLine(":stub 1198064095 Alice hello");
-                string line;
-                do
-                {
-                    line = reader.ReadLine();
-                } while (!line.StartsWith("1198064019"));
-                Assert.Equal("1198064019" + Lobby + "1198096043" + "1198113024", line);
+                Assert.Equal("1198064019" + Lobby + "1198096043" + "1198113024", ReadUntil(reader, "1198064019"));
             }
         }
         finally

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -106,16 +105,6 @@ public class MainFormTests
         timer.Start();
     }
 
-    private static string ReadUntil(StreamReader reader, string start)
-    {
-        string line;
-        do
-        {
-            line = reader.ReadLine();
-        } while (line != null && !line.StartsWith(start));
-        return line;
-    }
-
     [Fact]
     public void NewGameStartHostsTheRoomAndJoinsItsChannelWithThePassword()
     {
@@ -154,16 +143,16 @@ public class MainFormTests
                     Assert.False(form.NewButton.Visible);
                     Assert.True(form.ActiveList.Visible);
                     string join = StringTable2.GetString(1198064019) + AppState.ChannelName + StringTable2.GetString(1198096043) + "secret";
-                    Assert.Equal(join, ReadUntil(reader, join));
+                    Assert.Equal(join, ChatTests.ReadUntil(reader, join));
 
                     // The server's member list of the new room: the host marks it as a direct
                     // game (Basic in the dialog) and sends the room settings, its seed first.
                     ChatMessageHandler.HandleLine(":stub 1198064163 Alice = " + AppState.ChannelName + " 1198066524Alice!Alice@127.0.0.1");
                     string mode = StringTable2.GetString(1198067785) + AppState.ChannelName + StringTable2.GetString(1198064140);
                     string settings = StringTable2.GetString(1198070389) + AppState.ChannelName + StringTable2.GetString(1198124216) + AppState.SessionSeed + StringTable2.GetString(1198096043);
-                    Assert.Equal(mode, ReadUntil(reader, mode));
+                    Assert.Equal(mode, ChatTests.ReadUntil(reader, mode));
                     Assert.NotEmpty(AppState.SessionSeed);
-                    Assert.StartsWith(settings, ReadUntil(reader, settings));
+                    Assert.StartsWith(settings, ChatTests.ReadUntil(reader, settings));
                 }
             }
         }
