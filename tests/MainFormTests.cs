@@ -191,4 +191,21 @@ public class MainFormTests
             Assert.True(e.ItemHeight >= 2 * form.LogList.Font.Height);
         }
     }
+
+    [Fact]
+    public void LeftClickOnALobbyLineListsItsLinkOnceForOpenLinks()
+    {
+        lock (AppState.LinkList)
+            AppState.LinkList.Clear();
+        using (MainForm form = new MainForm())
+        {
+            IntPtr handle = form.Handle;
+            form.LogList.Items.Add("Bob: see http://127.0.0.1:8080/matches.txt now");
+            Point item = form.LogList.GetItemRectangle(0).Location + new Size(2, 2);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, item.X, item.Y, 0);
+            form.HandleItemClick(form.LogList, click);
+            form.HandleItemClick(form.LogList, click);
+        }
+        Assert.Equal(new[] { "http://127.0.0.1:8080/matches.txt" }, AppState.LinkList);
+    }
 }

@@ -600,20 +600,19 @@ internal static partial class AppState
     }
 
     /// <summary>
-    /// Opens the words of a chat line that are web links.
+    /// Lists the words of a chat line that are web links in LinkList, each once, for Open links.
     /// </summary>
     internal static void OpenLinks(string[] words)
     {
-        foreach (string word in words)
+        lock (LinkList)
         {
-            Uri uri;
-            if (Uri.TryCreate(word, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
+            foreach (string word in words)
             {
-                try
+                Uri uri;
+                if (Uri.TryCreate(word, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps) && !LinkList.Contains(word))
                 {
-                    Process.Start(uri.AbsoluteUri);
+                    LinkList.Add(word);
                 }
-                catch { }
             }
         }
     }
