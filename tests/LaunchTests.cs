@@ -216,7 +216,7 @@ public class LaunchTests : IDisposable
     }
 
     [Fact]
-    public void DownloadedZipIsUnpackedIntoItsFolder()
+    public void DownloadedZipIsUnpackedIntoItsFolderAndARefusedOneIsNot()
     {
         int port = FreePort();
         byte[] zip;
@@ -232,9 +232,9 @@ public class LaunchTests : IDisposable
             zip = stream.ToArray();
         }
         string target = dir + "Tools" + Path.DirectorySeparatorChar + "tool.zip";
-        using (HttpListener listener = Serve(port, request => zip))
+        void Download(string name)
         {
-            DownloadForm form = new DownloadForm("http://127.0.0.1:" + port + "/tool.zip", target, true);
+            DownloadForm form = new DownloadForm("http://127.0.0.1:" + port + "/" + name, dir + "Tools" + Path.DirectorySeparatorChar + name, true);
             form.Show();
             DateTime end = DateTime.Now.AddSeconds(20);
             while (!form.IsDisposed && form.Visible && DateTime.Now < end)
@@ -243,8 +243,16 @@ public class LaunchTests : IDisposable
                 Thread.Sleep(20);
             }
         }
+        AppState.AppPath = dir;
+        using (HttpListener listener = Serve(port, request => request.Url.AbsolutePath == "/tool.zip" ? zip : null))
+        {
+            Download("tool.zip");
+            // A download the server refuses is not handed to the unpacking, which would log its failure.
+            Download("missing.zip");
+        }
         Assert.Equal("hello", File.ReadAllText(dir + "Tools" + Path.DirectorySeparatorChar + "tool" + Path.DirectorySeparatorChar + "readme.txt"));
         Assert.False(File.Exists(target));
+        Assert.False(File.Exists(dir + Path.Combine(Messages.DataFolder, Messages.LogsFolder, Messages.ErrorLogFile)));
     }
 
     [Theory]
@@ -322,7 +330,7 @@ public class LaunchTests : IDisposable
         return port;
     }
 
-    /// <summary>A loopback HTTP server that answers every request with the body given.</summary>
+    /// <summary>A loopback HTTP server that answers every request with the body given (404 for null).</summary>
     private static HttpListener Serve(int port, Func<HttpListenerRequest, byte[]> answer)
     {
         HttpListener listener = new HttpListener();
@@ -336,6 +344,12 @@ public class LaunchTests : IDisposable
                 {
                     HttpListenerContext context = listener.GetContext();
                     byte[] body = answer(context.Request);
+                    if (body == null)
+                    {
+                        context.Response.StatusCode = 404;
+                        context.Response.Close();
+                        continue;
+                    }
                     context.Response.Headers.Add("1198017755", body.Length.ToString());
                     context.Response.ContentLength64 = body.Length;
                     context.Response.OutputStream.Write(body, 0, body.Length);

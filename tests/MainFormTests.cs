@@ -208,4 +208,28 @@ public class MainFormTests
         }
         Assert.Equal(new[] { "http://127.0.0.1:8080/matches.txt" }, AppState.LinkList);
     }
+
+    [Fact]
+    public void KeysPressedOnAListAreTypedIntoTheInputBoxAndItsDeleteRemovesOnlyTheSelection()
+    {
+        using (MainForm form = new MainForm())
+        {
+            IntPtr handle = form.Handle;
+            foreach (Keys key in new[] { Keys.A, Keys.D5, Keys.B | Keys.Shift, Keys.NumPad7, Keys.C | Keys.Control })
+            {
+                form.HandleKeyDown2(form.LogList, new KeyEventArgs(key));
+            }
+            Assert.Equal("a5B7", form.Focuser.Text);
+
+            form.Focuser.Text = "hello world";
+            form.Focuser.Select(0, 5);
+            form.Focuser.SelectionFont = new Font(form.Focuser.Font, FontStyle.Bold);
+            form.Focuser.Select(5, 6);
+            form.Focuser.ContextMenu.MenuItems[5].PerformClick();
+            Assert.Equal("hello", form.Focuser.Text);
+            Assert.Equal(5, form.Focuser.SelectionStart);
+            form.Focuser.Select(0, 1);
+            Assert.True(form.Focuser.SelectionFont.Bold);
+        }
+    }
 }

@@ -38,6 +38,30 @@ public class SettingsAndParserTests
     }
 
     [Fact]
+    public void SaveKeepsTheFilesOtherLinesTheNewEncodingAndAFailedWritesValues()
+    {
+        // Loaded with the filter that reads only map blocks, a save still writes back every line.
+        string path = TempFile("; top\n[A]\nx=1\n");
+        IniFile filtered = new IniFile(path, false, ConfigFileFormat.Standard, Encoding.Default, true);
+        filtered.SetString("B", "y", "2");
+        filtered.Save();
+        Assert.Contains("x=1", File.ReadAllText(path));
+
+        // Saved in another encoding, the values read back as they were set.
+        Encoding latin = Encoding.GetEncoding(28591);
+        File.WriteAllText(path, "[A]\nName=J\u00f6rg\n", latin);
+        IniFile ini = new IniFile(path, false, ConfigFileFormat.Standard, latin);
+        ini.SaveAs(path, Encoding.UTF8);
+        Assert.Equal("J\u00f6rg", ini.GetValue("A", "Name", ""));
+
+        // A write that fails is reported, and what was set stays.
+        IniFile lost = new IniFile(Path.Combine(Path.GetTempPath(), "missing" + Guid.NewGuid().ToString("N"), "x.ini"));
+        lost.SetString("A", "x", "1");
+        Assert.Throws<DirectoryNotFoundException>(() => lost.Save());
+        Assert.Equal("1", lost.GetValue("A", "x", ""));
+    }
+
+    [Fact]
     public void Format80LiteralFillAndCopyDecode()
     {
         // Literal "AB", copy the previous 2 bytes twice (relative offset 2, count 4), fill 3 x 'Z', end.

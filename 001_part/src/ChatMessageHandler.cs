@@ -610,10 +610,9 @@ public static partial class ChatMessageHandler
             actionMessage = isAction;
             if (actionMessage)
             {
-                // The first eight characters and the last one of an action body are removed. A
-                // text shorter than nine characters throws here, and nothing in this method
-                // catches it.
-                body = text.Substring(8, text.Length - 9);
+                // The first eight characters and the last one of an action body are removed; a
+                // text shorter than nine characters leaves an empty body.
+                body = text.Length < 9 ? string.Empty : text.Substring(8, text.Length - 9);
                 header = StringTable2.GetString(1198073574) + message.Subject;
             }
             else

@@ -82,6 +82,6 @@ public sealed class ClipboardRichTextBox : System.Windows.Forms.RichTextBox
         Undo();
     }
     private void OnDelete(object sender, EventArgs e) {
-        Text = Text.Remove(SelectionStart, SelectionLength);
+        SelectedText = string.Empty;
     }
 }

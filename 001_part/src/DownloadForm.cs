@@ -102,6 +102,24 @@ public sealed class DownloadForm : Form
 			}
 			return;
 		}
+		// A failed download is reported and its partial file deleted; nothing is extracted.
+		if (e.Error != null)
+		{
+			using (Form owner = new Form())
+			{
+				owner.TopMost = true;
+				MessageBox.Show(owner, Messages.bsi + StringTable2.GetString(1198073593) + e.Error.Message, fileTitle);
+			}
+			try
+			{
+				File.Delete(targetPath);
+			}
+			catch
+			{
+			}
+			Close();
+			return;
+		}
 		if (extractAfterDownload)
 		{
 			Text = Messages.bsm + StringTable2.GetString(1198096043) + fileTitle;
@@ -155,6 +173,7 @@ public sealed class DownloadForm : Form
 		string updaterName = Path.GetFileNameWithoutExtension(Messages.buv);
 		if (fileTitle == packageName)
 		{
+			Exception renameError = null;
 			try
 			{
 				string updaterBase = directory + Path.DirectorySeparatorChar + updaterName + StringTable2.GetString(1198069939);
@@ -165,11 +184,18 @@ public sealed class DownloadForm : Form
 				File.Move(updaterBase + StringTable2.GetString(1198069917), updaterBase + StringTable2.GetString(1198069899));
 				File.Move(directory + Path.DirectorySeparatorChar + Messages.buw, updaterBase + StringTable2.GetString(1198069917));
 			}
-			catch
+			catch (Exception ex)
 			{
+				renameError = ex;
 			}
 			try
 			{
+				// Without the new updater in place nothing is launched: the failure is shown below
+				// and the program stays open.
+				if (renameError != null)
+				{
+					throw renameError;
+				}
 				ProcessStartInfo startInfo = new ProcessStartInfo(directory + Path.DirectorySeparatorChar + Messages.buv);
 				startInfo.WorkingDirectory = directory;
 				startInfo.Arguments = Messages.buz;
@@ -206,6 +232,10 @@ public sealed class DownloadForm : Form
 		if (disposing && components != null)
 		{
 			components.Dispose();
+		}
+		if (disposing)
+		{
+			webClient.Dispose();
 		}
 		base.Dispose(disposing);
 	}

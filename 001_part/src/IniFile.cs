@@ -280,7 +280,7 @@ public sealed class IniFile
             IniSection currentSectionRef = null;
             string[] parsedParts;
 
-            List<string> iniLines = ReadLines(reader);
+            List<string> iniLines = ReadLines(reader, SkipUnknownLines);
 
             for (int i = 0; i < iniLines.Count; i++)
             {
@@ -356,20 +356,20 @@ public sealed class IniFile
     {
         List<string> iniLines;
         StreamReader reader;
-        // Existing lines are re-read from FilePath so the loaded file's comments and layout carry
-        // over. If it can't be opened, reader stays null, ReadLines throws, and the outer catch
-        // starts from an empty list.
+        // Existing lines are re-read from FilePath, in the encoding it was loaded with and all of
+        // them, so the loaded file's comments and layout carry over. If it can't be opened, reader
+        // stays null, ReadLines throws, and the outer catch starts from an empty list.
         try
         {
             reader = null;
             try
             {
-                reader = new StreamReader(FilePath, encoding, false);
+                reader = new StreamReader(FilePath, Encoding, false);
             }
             catch
             {
             }
-            iniLines = ReadLines(reader);
+            iniLines = ReadLines(reader, false);
         }
         catch (Exception)
         {
@@ -504,17 +504,13 @@ public sealed class IniFile
         StreamWriter writer = null;
         try
         {
-            // Overwrites the file. Only IOException is swallowed; other exceptions propagate after
-            // the finally block closes the writer.
+            // Overwrites the file. A failed write propagates after the finally block closes the
+            // writer, so the reload below is skipped and the values in memory are kept.
             writer = new StreamWriter(path, false, encoding);
             foreach (string k in iniLines)
             {
                 writer.WriteLine(k);
             }
-        }
-        catch (IOException)
-        {
-            // Do nothing, just fail to write the file.
         }
         finally
         {
@@ -529,9 +525,10 @@ public sealed class IniFile
             {
             }
         }
-        // Reloading rebuilds Sections from the written file, which also empties DeletedSections
-        // and each section's removed-key list, so they aren't applied twice.
-        Load(path);
+        // Reloading rebuilds Sections from the written file, in the encoding it was written with,
+        // which also empties DeletedSections and each section's removed-key list, so they aren't
+        // applied twice.
+        Load(path, encoding);
     }
 
     /// <summary>
@@ -963,7 +960,7 @@ public sealed class IniFile
     /// <summary>
     /// Reads and returns all lines from a StreamReader instance in the form of a string list.
     /// </summary>
-    protected List<string> ReadLines(StreamReader reader)
+    protected List<string> ReadLines(StreamReader reader, bool skipUnknownLines)
     {
         // The reader is always closed, even if reading fails. A null reader throws here; SaveAs
         // relies on that.
@@ -977,7 +974,7 @@ public sealed class IniFile
                 // lineOk carries across lines: after a ";map", "#define" or "#redefine" line (any
                 // case), every following line is kept until a line starting with '[', which is
                 // dropped too.
-                if (SkipUnknownLines)
+                if (skipUnknownLines)
                 {
                     string loweredData = data.ToLower();
                     if (loweredData.StartsWith(";map"))

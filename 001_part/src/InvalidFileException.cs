@@ -22,6 +22,7 @@ public sealed class InvalidFileException : InvalidIndexException
     }
 
     protected InvalidFileException(SerializationInfo info, StreamingContext context)
+        : base(info, context)
     {
     }
 }

@@ -22,6 +22,7 @@ public class InvalidIndexException : Exception
     }
 
     protected InvalidIndexException(SerializationInfo info, StreamingContext context)
+        : base(info, context)
     {
     }
 }

@@ -350,8 +350,9 @@ public sealed partial class MainForm : Form
     {
         SizeF scale = AutoScaleFactor;
         // Uses the non-short-circuit | so both axes are always read; any scale other than exactly
-        // 1.0 on either axis marks the form as scaled and switches it into SafeMode.
-        if (!(scale.Height == 1.0F) | !(AutoScaleFactor.Width == 1.0F))
+        // 1.0 on either axis marks the form as scaled and switches it into SafeMode. The item
+        // heights are scaled once, on the first resize that finds the form scaled.
+        if (!SafeMode && (!(scale.Height == 1.0F) | !(AutoScaleFactor.Width == 1.0F)))
         {
             // While SafeMode is set, the custom preview and list sizing further down is skipped
             // and the designer layout is left in place.

@@ -499,7 +499,7 @@ public sealed partial class MainForm : Form
         // The order matters: the background is reloaded, then back colours are set, then alpha is
         // applied, because SetControlsAlpha works on the colours just set.
         this.BackColor = formBack; LoadBackgroundImage(AppState.mz);
-        AppState.rh = controlBack; PrimaryColor = borderColor; HighlightPen = new Pen(PrimaryColor);
+        AppState.rh = controlBack; PrimaryColor = borderColor; HighlightPen.Dispose(); HighlightPen = new Pen(PrimaryColor);
         foreach (Control control in
             new Control[] {
                 HiddenPanel, LogList, ActiveList, EntryList, PreviewBox, ResultList, ItemPanel02, ItemPanelA, ItemPanelB, ItemPanelC, ItemPanel01,

@@ -225,11 +225,17 @@ public sealed partial class MainForm : Form
 		}
 		else
 		{
-			// Single-character key names are letters and digits; longer names such as "Space" or
-			// "Return" are not typed.
-			if (kea.KeyData.ToString().Length == 1)
+			// Single-character key names are letters, typed upper case with Shift; digit keys
+			// (D0-D9, NumPad0-9) type their last character. Longer names such as "Space" or
+			// "Return", and keys with Control or Alt, are not typed.
+			string key = kea.KeyCode.ToString();
+			if (!kea.Shift && (kea.KeyCode >= Keys.D0 && kea.KeyCode <= Keys.D9 || kea.KeyCode >= Keys.NumPad0 && kea.KeyCode <= Keys.NumPad9))
 			{
-				Focuser.Text += kea.KeyData.ToString().ToLower();
+				key = key.Substring(key.Length - 1);
+			}
+			if (key.Length == 1 && !kea.Control && !kea.Alt)
+			{
+				Focuser.Text += kea.Shift ? key : key.ToLower();
 				AppState.PlaySound("PressingTextBox");
 			}
 			if (kea.KeyData.ToString() == "Back" && Focuser.Text.Length > 0)

@@ -111,10 +111,10 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
                         RecordTypes.RowRecord stats = new RecordTypes.RowRecord(matchesFile[i].Split(';'));
 
                         // Keeps Tiberian Sun rows where Column7 is at least Column6 + 8. For
-                        // example, 2 and 10 pass, but 3 and 10 do not. If a number does not parse,
-                        // Convert throws, and the outer catch ends the whole scan with no rows
-                        // shown.
-                        if (stats.Column5 != StringTable2.GetString(1198094539) && stats.Column11 == "Tiberian Sun" && System.Convert.ToInt32(stats.Column6) + 8 <= System.Convert.ToInt32(stats.Column7))
+                        // example, 2 and 10 pass, but 3 and 10 do not. A row whose numbers do not
+                        // parse is skipped.
+                        int low, high;
+                        if (stats.Column5 != StringTable2.GetString(1198094539) && stats.Column11 == "Tiberian Sun" && int.TryParse(stats.Column6, out low) && int.TryParse(stats.Column7, out high) && low + 8 <= high)
                         {
                             state.MatchingLines.Add(matchesFile[i]);
                         }

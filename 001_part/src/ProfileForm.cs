@@ -243,14 +243,15 @@ public sealed class ProfileForm : Form
         if (AppState.OfflineMode)
         {
             offlineRadioButton.Checked = true;
-            // Offline mode skips the dialog: OK is clicked programmatically, and the return keeps
-            // AutoLogin from clicking a second time.
-            okButton.PerformClick();
+            // Offline mode skips the dialog: OK's handler runs directly (the button can't be
+            // clicked before the form is visible), and the return keeps AutoLogin from running
+            // it a second time.
+            OkButton_Click(okButton, EventArgs.Empty);
             return;
         }
         if (AppState.AutoLogin)
         {
-            okButton.PerformClick();
+            OkButton_Click(okButton, EventArgs.Empty);
         }
     }
 
@@ -265,7 +266,7 @@ public sealed class ProfileForm : Form
         onlineRadioButton.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198127900), onlineRadioButton.Text);
         lanRadioButton.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198128126), lanRadioButton.Text);
         offlineRadioButton.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198128095), offlineRadioButton.Text);
-        optionComboBox.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198128059), optionComboBox.Text);
+        optionLabel.Text = AppState.Translations.GetValue(section, StringTable2.GetString(1198128059), optionLabel.Text);
     }
 
     private void OkButton_Click(object sender, EventArgs e)
@@ -326,8 +327,10 @@ public sealed class ProfileForm : Form
             AppState.Settings.Save();
             AppState.SaveGameSettings(AppState.GameId);
         }
-        catch
+        catch (Exception ex)
         {
+            // The choices still hold for this session; the player is told they weren't stored.
+            MessageBox.Show(ex.Message, Messages.ErrorTitle);
         }
         AppState.PlaySound(StringTable2.GetString(1198067485));
         AppState.LanMode = lanRadioButton.Checked;

@@ -21,6 +21,7 @@ public sealed partial class UpdateForm : Form
     TimeoutWebClient webClient = new TimeoutWebClient();
     string currentFileName = string.Empty;
     System.Threading.Thread downloadThread;
+    volatile AsyncCompletedEventArgs downloadResult;
 
     public UpdateForm()
 	{
@@ -29,6 +30,7 @@ public sealed partial class UpdateForm : Form
         InitializeComponent();
         webClient.Proxy = null;
         webClient.DownloadProgressChanged += OnDownloadProgressChanged;
+        webClient.DownloadFileCompleted += OnDownloadFileCompleted;
         this.Text = Messages.bwh;
         fileLabel.Text = Messages.bwi;
         totalLabel.Text = Messages.bwg;
@@ -352,6 +354,7 @@ public sealed partial class UpdateForm : Form
 				if (!System.IO.Directory.Exists(file.directory)) {
 					System.IO.Directory.CreateDirectory(file.directory);
 				}
+                downloadResult = null;
                 if (this.IsHandleCreated)
                 {
                     if (copyInvoker == null){
@@ -363,9 +366,14 @@ public sealed partial class UpdateForm : Form
                 {
                     return;
                 }
-				while (webClient.IsBusy)
+				// The wait lasts until the download's end is known; a failed one goes to the catch.
+				while (webClient.IsBusy || downloadResult == null)
 				{
 					System.Threading.Thread.Sleep(50);
+				}
+				if (downloadResult.Error != null)
+				{
+					throw downloadResult.Error;
 				}
 			}
 			catch (Exception e0)
@@ -476,11 +484,31 @@ public sealed partial class UpdateForm : Form
                     catch { }
                 }
                 File.Move(Application.ExecutablePath, AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
-                File.Move(AppState.GameDirectory + Messages.buw, Application.ExecutablePath);
+                try
+                {
+                    File.Move(AppState.GameDirectory + Messages.buw, Application.ExecutablePath);
+                }
+                catch
+                {
+                    // The running executable goes back in place, so a failed swap leaves a program
+                    // that starts.
+                    File.Move(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223), Application.ExecutablePath);
+                    throw;
+                }
             }
-            catch { }
+            catch (Exception e0)
+            {
+                System.Windows.Forms.MessageBox.Show(e0.Message, Messages.ErrorTitle);
+            }
         }
     }
+	/// <summary>
+	/// Keeps how the current file's download ended, for the download thread.
+	/// </summary>
+	private void OnDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+	{
+		downloadResult = e;
+	}
 	/**
 	 * On download progress changed, set progressbar values.
 	 */

@@ -402,8 +402,11 @@ internal static class UpdateLauncher
         try
         {
             // Flag is true when the registry key is missing or cannot be read; it decides whether
-            // the font install is tried.
-            AppState.ns = Registry.CurrentUser.OpenSubKey(StringTable2.GetString(1198113837)) == null;
+            // the font install is tried. The key is only looked at, so it is closed again.
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StringTable2.GetString(1198113837)))
+            {
+                AppState.ns = key == null;
+            }
         }
         catch
         {
@@ -568,9 +571,9 @@ internal static class UpdateLauncher
             catch { }
 
             IniFile i2 = new IniFile(AppState.GameDirectory + StringTable2.GetString(1198113359), false, ConfigFileFormat.dsv, Encoding.Default);
-            int n = i2.GetValue(StringTable2.GetString(1198113375), StringTable2.GetString(1198113363), -1);
-            // A value of 0 is left alone, and so is a missing key; any other value under 60,
-            // including negatives, is raised to 60.
+            int n = i2.GetValue(StringTable2.GetString(1198113375), StringTable2.GetString(1198113363), 0);
+            // A value of 0 is left alone, and so is a missing key (read as 0); any other value
+            // under 60, including negatives, is raised to 60.
             if (n != 0 && n < 60)
             {
                 i2.SetInt(StringTable2.GetString(1198113375), StringTable2.GetString(1198113363), 60);
@@ -671,9 +674,8 @@ internal static class UpdateLauncher
                     Directory.CreateDirectory(tpath);
                 }
 
-                // File.OpenWrite does not truncate, so an older, longer staged file would keep its
-                // trailing bytes; the resource is written over the start of it.
-                using (BinaryWriter writer = new BinaryWriter(File.OpenWrite(tpath + StringTable2.GetString(1198113282))))
+                // File.Create truncates, so an older, longer staged file keeps none of its bytes.
+                using (BinaryWriter writer = new BinaryWriter(File.Create(tpath + StringTable2.GetString(1198113282))))
                 {
                     writer.Write(Resources2.GetBytesResource3());
                     writer.Flush();

@@ -63,6 +63,8 @@ public sealed class WaitForm : Form
 			worker.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
 			worker.Start();
 			progressBar.PerformStep();
+			// The wait sleeps on the window's thread, so the bar is repainted before each sleep.
+			progressBar.Refresh();
 			Thread.Sleep(500);
 		}
 		progressBar.Value = progressBar.Maximum;
