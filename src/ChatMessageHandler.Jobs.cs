@@ -16,12 +16,12 @@ public static partial class ChatMessageHandler
                 using (TimeoutWebClient client = new TimeoutWebClient())
                 {
                     client.Headers.Add(Headers);
-                    client.UploadFile(AppState.nm, Lookup.Value);
+                    client.UploadFile(AppState.nm, MapPath.Value);
                 }
             }
             catch (Exception ex)
             {
-                AppState.LogException(ex, new string[] { Lookup.Value });
+                AppState.LogException(ex, new string[] { MapPath.Value });
             }
         }
     }

@@ -25,10 +25,9 @@ public static partial class ChatMessageHandler
             line = line.Remove(line.Length - 1);
         }
 
-        string rawLine = line;
         char[] separator = new char[1];
         separator[0] = ' ';
-        string[] parts = rawLine.Split(separator);
+        string[] parts = line.Split(separator);
 
         try
         {
@@ -37,14 +36,13 @@ public static partial class ChatMessageHandler
                 // The fourth word, minus its first character, is passed through Helpers.lc. The
                 // first three words are joined back in front of the result, so the rebuilt line
                 // keeps the same prefix, kind and target.
-                string decoded = Helpers.lc((parts[3]).Substring(1, (parts[3]).Length - 1));
+                string decoded = Helpers.lc(parts[3].Substring(1, parts[3].Length - 1));
                 decoded = string.Join(StringTable2.GetString(1198096043), parts, 0, 3) + StringTable2.GetString(1198073562) + decoded;
 
-                string decodedLine = decoded;
                 separator = new char[1];
                 separator[0] = ' ';
 
-                string[] decodedParts = decodedLine.Split(separator);
+                string[] decodedParts = decoded.Split(separator);
 
                 // The decoded text replaces the line only when its fourth word has the expected
                 // start. Otherwise line and parts keep their raw values, and the decoded form is
@@ -58,11 +56,10 @@ public static partial class ChatMessageHandler
 
                     line = decoded;
 
-                    string newLine = line;
                     separator = new char[1];
                     separator[0] = ' ';
 
-                    parts = newLine.Split(separator);
+                    parts = line.Split(separator);
                 }
             }
         }
@@ -78,74 +75,66 @@ public static partial class ChatMessageHandler
         AppState.mg = DateTime.UtcNow.ToString(StringTable2.GetString(1198064096)) + StringTable2.GetString(1198096043) + line;
         string messageKind = parts[1];
 
-        string hostText;
+        string senderHost;
         if (!parts[0].Contains(StringTable2.GetString(1198066524)))
         {
-            hostText = string.Empty;
+            senderHost = string.Empty;
         }
         else
         {
-            string prefixForHost = parts[0];
             separator = new char[1];
             separator[0] = '@';
 
             // The host is the text after the first '@' of the prefix word. It is empty when the
             // prefix has no marker.
-            hostText = prefixForHost.Split(separator)[1];
+            senderHost = parts[0].Split(separator)[1];
         }
 
-        string senderHost = hostText;
-
-        string prefixForNick = parts[0];
         separator = new char[1];
         separator[0] = '@';
 
-        // The nick defaults to everything before '@'. When the prefix carries the marker, the text
+        // The ident defaults to everything before '@'. When the prefix carries the marker, the text
         // after '~' is preferred, or failing that the text after '!', each taken from that first
         // segment.
-        string senderNick = prefixForNick.Split(separator)[0];
+        string senderIdent = parts[0].Split(separator)[0];
         if (parts[0].Contains(StringTable2.GetString(1198066524)))
         {
-            string prefixForUser = parts[0];
             separator = new char[1];
             separator[0] = '@';
-            string userPart = prefixForUser.Split(separator)[0];
+            string userPart = parts[0].Split(separator)[0];
             separator = new char[1];
             separator[0] = '~';
 
             if (userPart.Split(separator).Length > 1)
             {
-                string prefixForTilde = parts[0];
                 separator = new char[1];
                 separator[0] = '@';
 
-                string userForTilde = prefixForTilde.Split(separator)[0];
+                string userForTilde = parts[0].Split(separator)[0];
                 separator = new char[1];
                 separator[0] = '~';
 
-                senderNick = userForTilde.Split(separator)[1];
+                senderIdent = userForTilde.Split(separator)[1];
             }
             else
             {
-                string prefixForBang = parts[0];
                 separator = new char[1];
                 separator[0] = '@';
 
-                string userForBang = prefixForBang.Split(separator)[0];
+                string userForBang = parts[0].Split(separator)[0];
                 separator = new char[1];
                 separator[0] = '!';
 
                 if (userForBang.Split(separator).Length > 1)
                 {
-                    string prefixForBangNick = parts[0];
                     separator = new char[1];
                     separator[0] = '@';
 
-                    string userForBangNick = prefixForBangNick.Split(separator)[0];
+                    string userForBangNick = parts[0].Split(separator)[0];
                     separator = new char[1];
                     separator[0] = '!';
 
-                    senderNick = userForBangNick.Split(separator)[1];
+                    senderIdent = userForBangNick.Split(separator)[1];
                 }
             }
         }
@@ -157,10 +146,7 @@ public static partial class ChatMessageHandler
         string senderName = line.IndexOf(StringTable2.GetString(1198064113)) != -1 && line.IndexOf(StringTable2.GetString(1198064113)) < 20 ? line.Substring(1, line.IndexOf(StringTable2.GetString(1198064113)) - 1) : parts[0];
         string targetName = parts.Length > 2 ? parts[2] : string.Empty;
 
-        // The argument order differs from the field names. Subject receives the sender, Mode the
-        // host, Recipient the target word, and Payload the nick. The code below reads these fields
-        // with that meaning.
-        ParsedMessage message = new ParsedMessage(senderName, messageKind, senderHost, channelName, targetName, senderNick);
+        ParsedMessage message = new ParsedMessage(senderName, messageKind, senderHost, channelName, targetName, senderIdent);
 
         // A leading marker is stripped from the first four words for the two message kinds named
         // here, and from the first six for every other kind. Words further on keep the marker,
@@ -168,7 +154,7 @@ public static partial class ChatMessageHandler
         int prefixLimit = (message.Kind == StringTable2.GetString(1198064073) || message.Kind == StringTable2.GetString(1198064109)) ? 4 : 6;
         for (int partIndex = 0; partIndex < parts.Length; partIndex++)
         {
-            // The check runs after ParsedMessage is built, so Channel, Recipient and the other
+            // The check runs after ParsedMessage is built, so Channel, Target and the other
             // fields keep any marker; only the parts array is changed.
             if (parts[partIndex].StartsWith(StringTable2.GetString(1198070060)) && partIndex < prefixLimit)
             {
@@ -241,8 +227,8 @@ public static partial class ChatMessageHandler
         {
             string listedChannel = parts[3];
             // The lobby channel finishing its listing ends the batched update that began with the
-            // connect sequence. For any other channel, while qt holds fewer than two entries, the
-            // action is stopped instead.
+            // connect sequence. For any other channel, while JoinedChannels holds fewer than two
+            // entries, the action is stopped instead.
             if (listedChannel.ToLower() == AppState.MainChannel.ToLower())
             {
                 AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
@@ -264,47 +250,41 @@ public static partial class ChatMessageHandler
                 // before '!' and the host after the '@' that follows it.
                 for (int nameIndex = 5; nameIndex < parts.Length; nameIndex++)
                 {
-                    string nameEntry = parts[nameIndex];
                     separator = new char[1];
                     separator[0] = '!';
 
-                    string memberName = AppState.GetDisplayName(nameEntry.Split(separator)[0]);
+                    string memberName = AppState.GetDisplayName(parts[nameIndex].Split(separator)[0]);
                     string memberHost = string.Empty;
 
                     try
                     {
-                        string entryForHost = parts[nameIndex];
                         separator = new char[1];
                         separator[0] = '!';
 
-                        string hostValue;
-                        if (entryForHost.Split(separator).Length <= 1)
+                        if (parts[nameIndex].Split(separator).Length <= 1)
                         {
-                            hostValue = string.Empty;
+                            memberHost = string.Empty;
                         }
                         else
                         {
-                            string entryForSplit = parts[nameIndex];
                             separator = new char[1];
                             separator[0] = '!';
 
-                            string afterBang = entryForSplit.Split(separator)[1];
+                            string afterBang = parts[nameIndex].Split(separator)[1];
                             separator = new char[1];
                             separator[0] = '@';
 
                             // Entries with '!' but no '@' throw at index 1. The catch leaves
-                            // memberHost empty, so sq is skipped for them.
-                            hostValue = afterBang.Split(separator)[1];
+                            // memberHost empty, so RecordHost is skipped for them.
+                            memberHost = afterBang.Split(separator)[1];
                         }
-
-                        memberHost = hostValue;
                     }
                     catch { }
 
-                    // One marker prefix puts the name in re, and a longer prefix that starts with
-                    // it puts the name in rf as well. The second marker alone puts the name only
-                    // in rf. Both sets are guarded by Contains, so repeated listings add no
-                    // duplicates.
+                    // One marker prefix puts the name in MarkListOne, and a longer prefix that
+                    // starts with it puts the name in MarkListTwo as well. The second marker alone
+                    // puts the name only in MarkListTwo. Both sets are guarded by Contains, so
+                    // repeated listings add no duplicates.
                     if (parts[nameIndex].StartsWith(StringTable2.GetString(1198066524)))
                     {
                         lock (AppState.MarkListOne)
@@ -342,23 +322,21 @@ public static partial class ChatMessageHandler
                         AppState.RecordHost(memberName, memberHost);
                     }
 
-                    SortedListBox resultList = AppState.MainWindow.ResultList;
-                    string entryForAdd = parts[nameIndex];
                     separator = new char[1];
                     separator[0] = '!';
 
                     // The visible list adds the raw entry before '!', with its marker kept. The
-                    // sets above hold the name that dqr returns, which is why removals below try
-                    // every prefixed form.
-                    resultList.AddSorted(entryForAdd.Split(separator)[0]);
+                    // sets above hold the name that GetDisplayName returns, which is why removals
+                    // below try every prefixed form.
+                    AppState.MainWindow.ResultList.AddSorted(parts[nameIndex].Split(separator)[0]);
                 }
             }
             else
             {
                 lock (AppState.JoinedChannels)
                 {
-                    // For a non-lobby channel, the channel itself is recorded in qt, followed by
-                    // each marked member.
+                    // For a non-lobby channel, the channel itself is recorded in JoinedChannels,
+                    // followed by each marked member.
                     AppState.JoinedChannels.Add(message.Channel);
                 }
 
@@ -368,12 +346,10 @@ public static partial class ChatMessageHandler
                     {
                         lock (AppState.JoinedChannels)
                         {
-                            List<string> pendingList = AppState.JoinedChannels;
-                            string memberEntry = parts[memberIndex];
                             separator = new char[1];
                             separator[0] = '!';
 
-                            pendingList.Add(AppState.GetDisplayName(memberEntry.Split(separator)[0]));
+                            AppState.JoinedChannels.Add(AppState.GetDisplayName(parts[memberIndex].Split(separator)[0]));
                         }
                     }
                 }
@@ -390,8 +366,8 @@ public static partial class ChatMessageHandler
                 }
 
                 string hostLevel = AppState.MainWindow.LevelCombo.SelectedItem == null ? Messages.RandomText : AppState.MainWindow.LevelCombo.SelectedItem.ToString();
-                // The value from sp for the channel is appended to lp before lp is sent. lp grows
-                // on every such reply and is never reset in this handler.
+                // The value from GetChannelKey for the channel is appended to lp before lp is sent.
+                // lp grows on every such reply and is never reset in this handler.
                 AppState.lp += AppState.GetChannelKey(message.Channel);
                 AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + message.Channel + AppState.lp);
                 AppState.SaveComboState(AppState.PlayerName, AppState.MainWindow.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(hostLevel), AppState.MainWindow.FormatCombo.SelectedIndex.ToString(), AppState.MainWindow.ColumnCombo.SelectedIndex.ToString());
@@ -410,11 +386,10 @@ public static partial class ChatMessageHandler
 
                 for (int playerIndex = 5; playerIndex < parts.Length; playerIndex++)
                 {
-                    string playerEntry = parts[playerIndex];
                     separator = new char[1];
                     separator[0] = '!';
 
-                    string playerName = AppState.GetDisplayName(playerEntry.Split(separator)[0]);
+                    string playerName = AppState.GetDisplayName(parts[playerIndex].Split(separator)[0]);
                     if (playerName != AppState.PlayerName)
                     {
                         lock (AppState.Participants)
@@ -475,9 +450,9 @@ public static partial class ChatMessageHandler
             string text = string.Join(StringTable2.GetString(1198096043), parts, 3, parts.Length - 3);
             // The reply branches below apply only to messages whose recipient lacks the marker
             // prefix, so the same text sent to a channel gets no reply.
-            if (!message.Recipient.StartsWith(StringTable2.GetString(1198064145)))
+            if (!message.Target.StartsWith(StringTable2.GetString(1198064145)))
             {
-                if (message.Mode == StringTable2.GetString(1198064361))
+                if (message.SenderHost == StringTable2.GetString(1198064361))
                 {
                     if (text == StringTable2.GetString(1198064376))
                     {
@@ -506,7 +481,7 @@ public static partial class ChatMessageHandler
                         return;
                     }
                 }
-                else if (message.Mode == Messages.bwa && text == StringTable2.GetString(1198064324))
+                else if (message.SenderHost == Messages.ServicesHost && text == StringTable2.GetString(1198064324))
                 {
                     try
                     {
@@ -519,7 +494,7 @@ public static partial class ChatMessageHandler
                             // sends no reply and still returns.
                             var picked = new byte[4] { hash[1], hash[6], hash[8], hash[14] };
                             string reply = BitConverter.ToString(picked).Replace(StringTable2.GetString(1198069178), string.Empty).ToLower();
-                            AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + message.Subject + StringTable2.GetString(1198073562) + reply);
+                            AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + message.Sender + StringTable2.GetString(1198073562) + reply);
                         }
                     }
                     catch { }
@@ -528,19 +503,17 @@ public static partial class ChatMessageHandler
                 }
             }
 
-            string lineForCount = line;
             separator = new char[1];
             separator[0] = ':';
 
             // Fewer than two ':' in the line means no third ':' segment exists, so this branch and
             // the action test below both read segment 2 only after this count has been checked.
-            if (lineForCount.Split(separator).Length - 1 > 1)
+            if (line.Split(separator).Length - 1 > 1)
             {
-                string lineForSegment = line;
                 separator = new char[1];
                 separator[0] = ':';
 
-                if (lineForSegment.Split(separator)[2].StartsWith(StringTable2.GetString(1198064342)))
+                if (line.Split(separator)[2].StartsWith(StringTable2.GetString(1198064342)))
                 {
                     string gameCode = parts.Length > 8 ? parts[8] : Messages.bqx;
                     string gameName = Messages.bqx;
@@ -570,12 +543,12 @@ public static partial class ChatMessageHandler
 
                     if (AppState.oj)
                     {
-                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpx, message.Subject) + StringTable2.GetString(1198067915) + gameName + StringTable2.GetString(1198067825), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpx, message.Sender) + StringTable2.GetString(1198067915) + gameName + StringTable2.GetString(1198067825), false);
                     }
 
                     // Both paths return, so a message of this kind never reaches the chat display.
-                    // The extra dqj only happens on an exact match with the current mode.
-                    if (lineForSegment.Split(separator)[2] == StringTable2.GetString(1198064342) + AppState.GameId + StringTable2.GetString(1198064310))
+                    // The extra PlaySound only happens on an exact match with the current mode.
+                    if (line.Split(separator)[2] == StringTable2.GetString(1198064342) + AppState.GameId + StringTable2.GetString(1198064310))
                     {
                         AppState.PlaySound(StringTable2.GetString(1198067501));
                         return;
@@ -585,76 +558,72 @@ public static partial class ChatMessageHandler
                 }
             }
 
-            string lineForAction = line;
             separator = new char[1];
             separator[0] = ':';
 
             bool isAction;
-            if (lineForAction.Split(separator).Length - 1 > 1)
+            if (line.Split(separator).Length - 1 > 1)
             {
-                string lineForActionSegment = line;
                 separator = new char[1];
                 separator[0] = ':';
 
-                isAction = lineForActionSegment.Split(separator)[2].StartsWith(StringTable2.GetString(1198064260));
+                isAction = line.Split(separator)[2].StartsWith(StringTable2.GetString(1198064260));
             }
             else
             {
                 isAction = false;
             }
 
-            bool actionMessage;
             string body;
             string header;
 
-            actionMessage = isAction;
-            if (actionMessage)
+            if (isAction)
             {
                 // The first eight characters and the last one of an action body are removed; a
                 // text shorter than nine characters leaves an empty body.
                 body = text.Length < 9 ? string.Empty : text.Substring(8, text.Length - 9);
-                header = StringTable2.GetString(1198073574) + message.Subject;
+                header = StringTable2.GetString(1198073574) + message.Sender;
             }
             else
             {
                 body = text;
-                header = StringTable2.GetString(1198094883) + message.Subject + StringTable2.GetString(1198094860);
+                header = StringTable2.GetString(1198094883) + message.Sender + StringTable2.GetString(1198094860);
 
                 // A suffix is appended to channel text that lacks the marker, so every channel
                 // line ends with it.
-                if (message.Recipient.StartsWith(StringTable2.GetString(1198064145)) && !body.Contains(StringTable2.GetString(1198066548)))
+                if (message.Target.StartsWith(StringTable2.GetString(1198064145)) && !body.Contains(StringTable2.GetString(1198066548)))
                 {
                     body = body + StringTable2.GetString(1198064282);
                 }
             }
 
             // Private messages go to a per-sender window. Lobby text goes to LogList, and other
-            // channel text goes to ActiveList and sq. All are skipped when dqp returns true for
-            // the sender's host.
-            if (!message.Recipient.StartsWith(StringTable2.GetString(1198064145)))
+            // channel text goes to ActiveList and WriteLog. All are skipped when IsIgnored returns
+            // true for the sender's host.
+            if (!message.Target.StartsWith(StringTable2.GetString(1198064145)))
             {
-                if (!AppState.IsIgnored(message.Mode))
+                if (!AppState.IsIgnored(message.SenderHost))
                 {
-                    WindowManager.PostMessage(message.Subject, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false, message.Mode);
+                    WindowManager.PostMessage(message.Sender, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false, message.SenderHost);
                     return;
                 }
             }
             else
             {
-                if (message.Recipient.ToLower() == AppState.MainChannel.ToLower())
+                if (message.Target.ToLower() == AppState.MainChannel.ToLower())
                 {
-                    if (!AppState.IsIgnored(message.Mode))
+                    if (!AppState.IsIgnored(message.SenderHost))
                     {
                         AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
                     }
                 }
-                else if (!AppState.IsIgnored(message.Mode))
+                else if (!AppState.IsIgnored(message.SenderHost))
                 {
                     AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
                     AppState.WriteLog(header + StringTable2.GetString(1198096043) + Encoder.hx(body));
                 }
 
-                if (!AppState.IsIgnored(message.Mode))
+                if (!AppState.IsIgnored(message.SenderHost))
                 {
                     // The notification differs when the text mentions the local nick, compared
                     // case-insensitively.
@@ -678,9 +647,9 @@ public static partial class ChatMessageHandler
 
             if (ctcpCommand.StartsWith(StringTable2.GetString(1198064495)))
             {
-                // Commands of this kind are accepted only for the current game channel ml.
+                // Commands of this kind are accepted only for the current game channel ChannelName.
                 // Anything sent to another recipient is ignored.
-                if (message.Recipient.ToLower() != AppState.ChannelName.ToLower())
+                if (message.Target.ToLower() != AppState.ChannelName.ToLower())
                 {
                     return;
                 }
@@ -689,23 +658,23 @@ public static partial class ChatMessageHandler
                 {
                     if (ctcpCommand == StringTable2.GetString(1198064481))
                     {
-                        // Most commands below are honoured only when dqt returns true for the
+                        // Most commands below are honoured only when IsHost returns true for the
                         // sender and the channel. The ones that skip this check are the sync
-                        // command at 811 and the readiness handler at 979.
-                        if (AppState.IsHost(message.Subject, message.Recipient))
+                        // command and the readiness handler further down.
+                        if (AppState.IsHost(message.Sender, message.Target))
                         {
-                            AppState.MainWindow.UpdateTypeItems(parts[8], message.Subject);
+                            AppState.MainWindow.UpdateTypeItems(parts[8], message.Sender);
                             AppState.MainWindow.ApplySettings(parts);
                             // Indices 6, 8, 21 and 22 are read without a length check. A short
                             // line throws into the catch below, which logs the error and may stop
                             // the action.
-                            AppState.SaveComboState(message.Subject, parts[6], parts[8], parts[21], parts[22]);
-                            AppState.MainWindow.RefreshChannelState(message.Recipient);
+                            AppState.SaveComboState(message.Sender, parts[6], parts[8], parts[21], parts[22]);
+                            AppState.MainWindow.RefreshChannelState(message.Target);
                         }
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064496))
                     {
-                        if (AppState.IsHost(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Sender, message.Target))
                         {
                             string resetNick = parts[4];
                             if (resetNick == AppState.PlayerName)
@@ -716,7 +685,7 @@ public static partial class ChatMessageHandler
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064449))
                     {
-                        if (AppState.IsHost(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Sender, message.Target))
                         {
                             string optionNick = parts[4];
                             if (optionNick == AppState.PlayerName)
@@ -733,11 +702,11 @@ public static partial class ChatMessageHandler
                                 }
                                 else
                                 {
-                                    // When mt is not offered, or the current mode does not start
-                                    // with lz, one of the offered options is picked at random.
-                                    // Next's upper bound is exclusive, so every index is valid. An
-                                    // empty option list cannot occur because Split always returns
-                                    // at least one item.
+                                    // When TextColorName is not offered, or the current mode does
+                                    // not start with PrimaryGame, one of the offered options is
+                                    // picked at random. Next's upper bound is exclusive, so every
+                                    // index is valid. An empty option list cannot occur because
+                                    // Split always returns at least one item.
                                     AppState.MainWindow.LevelCombo.SelectedItem = StringMapper.ResolveFallbackCulture(options[AppState.Rng.Next(0, options.Count)]);
                                 }
                             }
@@ -758,9 +727,9 @@ public static partial class ChatMessageHandler
                             excluded = AppState.qx.Contains(mapHash);
                         }
 
-                        // A map is sent only when dqt holds for the local user, and the hash is
+                        // A map is sent only when IsHost holds for the local user, and the hash is
                         // neither in qv nor in qx.
-                        if (AppState.IsHost(AppState.PlayerName, message.Recipient) && !known && !excluded)
+                        if (AppState.IsHost(AppState.PlayerName, message.Target) && !known && !excluded)
                         {
                             NameResult result = new NameResult();
                             result.Value = string.Empty;
@@ -768,8 +737,8 @@ public static partial class ChatMessageHandler
 
                             if (AppState.GameId.StartsWith(AppState.PrimaryGame))
                             {
-                                // mapList stays null when ls matches none of the three keys. The
-                                // foreach then throws into the catch below.
+                                // mapList stays null when GameId matches none of the three keys.
+                                // The foreach then throws into the catch below.
                                 mapList = AppState.qo;
                             }
                             else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
@@ -785,26 +754,23 @@ public static partial class ChatMessageHandler
                             {
                                 foreach (string mapEntry in mapList)
                                 {
-                                    string mapEntryForHash = mapEntry;
                                     separator = new char[1];
                                     separator[0] = ';';
 
                                     // Map entries are ';'-separated. Field 6 is the hash, and
-                                    // fields 0 and 1 are the folder and file, joined after rk to
-                                    // form the path.
-                                    string entryHash = mapEntryForHash.Split(separator)[6];
+                                    // fields 0 and 1 are the folder and file, joined after
+                                    // GameDirectory to form the path.
+                                    string entryHash = mapEntry.Split(separator)[6];
                                     if (entryHash == mapHash)
                                     {
-                                        string mapEntryForFolder = mapEntry;
                                         separator = new char[1];
                                         separator[0] = ';';
 
-                                        string folder = mapEntryForFolder.Split(separator)[0];
-                                        string mapEntryForFile = mapEntry;
+                                        string folder = mapEntry.Split(separator)[0];
                                         separator = new char[1];
                                         separator[0] = ';';
 
-                                        string file = mapEntryForFile.Split(separator)[1];
+                                        string file = mapEntry.Split(separator)[1];
                                         result.Value = AppState.GameDirectory + folder + file;
                                         break;
                                     }
@@ -816,7 +782,7 @@ public static partial class ChatMessageHandler
                             if (result.Value != string.Empty)
                             {
                                 RequestJob job = new RequestJob();
-                                job.Lookup = result;
+                                job.MapPath = result;
 
                                 string gameKey = string.Empty;
 
@@ -844,12 +810,10 @@ public static partial class ChatMessageHandler
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064440))
                     {
-                        ThreadStart fetchStart = null;
-
                         FetchJob fetchJob = new FetchJob();
                         fetchJob.Name = parts[4];
 
-                        if (AppState.IsHost(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Sender, message.Target))
                         {
                             bool present = false;
                             List<string> lookupList = null;
@@ -871,11 +835,10 @@ public static partial class ChatMessageHandler
                             {
                                 foreach (string lookupEntry in lookupList)
                                 {
-                                    string lookupEntryForHash = lookupEntry;
                                     separator = new char[1];
                                     separator[0] = ';';
 
-                                    string lookupHash = lookupEntryForHash.Split(separator)[6];
+                                    string lookupHash = lookupEntry.Split(separator)[6];
                                     if (lookupHash == fetchJob.Name)
                                     {
                                         present = true;
@@ -884,9 +847,9 @@ public static partial class ChatMessageHandler
                                 }
                             }
 
-                            // The fetch starts only when no local entry carries this hash and it
-                            // is not already in qw. This keeps a second request for the same name
-                            // from starting a second thread.
+                            // The fetch starts only when no local entry carries this hash and it is
+                            // not already in RequestedMaps. This keeps a second request for the
+                            // same name from starting a second thread.
                             bool pendingFetch = false;
 
                             lock (AppState.RequestedMaps)
@@ -896,12 +859,7 @@ public static partial class ChatMessageHandler
 
                             if (!present && !pendingFetch)
                             {
-                                if (fetchStart == null)
-                                {
-                                    fetchStart = new ThreadStart(fetchJob.Run);
-                                }
-
-                                Thread fetchThread = new Thread(fetchStart);
+                                Thread fetchThread = new Thread(new ThreadStart(fetchJob.Run));
                                 fetchThread.IsBackground = true;
                                 // The fetch thread runs under a fixed culture, so formatting
                                 // inside it does not depend on the user's locale.
@@ -913,28 +871,26 @@ public static partial class ChatMessageHandler
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064390))
                     {
-                        AppState.MainWindow.UpdateTypeItems(parts[5], message.Subject);
-                        AppState.SaveComboState(message.Subject, parts[4], parts[5], parts[6], parts[7]);
-                        AppState.MainWindow.RefreshChannelState(message.Recipient);
+                        AppState.MainWindow.UpdateTypeItems(parts[5], message.Sender);
+                        AppState.SaveComboState(message.Sender, parts[4], parts[5], parts[6], parts[7]);
+                        AppState.MainWindow.RefreshChannelState(message.Target);
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064401))
                     {
-                        // The launch is accepted only from the sender dqt names for this channel,
-                        // and only while pa is clear and pu is set.
-                        if (AppState.IsHost(message.Subject, message.Recipient) && !AppState.InGame && AppState.InLobby)
+                        // The launch is accepted only from the sender IsHost names for this
+                        // channel, and only while InGame is clear and InLobby is set.
+                        if (AppState.IsHost(message.Sender, message.Target) && !AppState.InGame && AppState.InLobby)
                         {
-                            string addressForHost = parts[4];
                             separator = new char[1];
                             separator[0] = ':';
 
                             // Word 4 is "host:port". A value without ':' throws at index 1 into
                             // the catch below.
-                            AppState.TunnelAddress = addressForHost.Split(separator)[0];
-                            string addressForPort = parts[4];
+                            AppState.TunnelAddress = parts[4].Split(separator)[0];
                             separator = new char[1];
                             separator[0] = ':';
 
-                            AppState.TunnelPort = addressForPort.Split(separator)[1];
+                            AppState.TunnelPort = parts[4].Split(separator)[1];
                             RecordTypes.LineRecord[] others = new RecordTypes.LineRecord[7];
 
                             int position = 5;
@@ -985,28 +941,25 @@ public static partial class ChatMessageHandler
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064610))
                     {
-                        if (AppState.IsHost(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Sender, message.Target))
                         {
                             string removedId = parts[4];
                             lock (AppState.ExtraPlayers)
                             {
                                 for (int slotIndex = 0; slotIndex < AppState.ExtraPlayers.Count; slotIndex++)
                                 {
-                                    string slotKey = AppState.ExtraPlayers[slotIndex].Key;
                                     separator = new char[1];
                                     separator[0] = '_';
 
                                     // Slot keys are '_'-separated. The id is the third field
                                     // without its last character, so "a_b_12x" gives "12". An
                                     // empty third field makes Substring throw.
-                                    string slotPart = slotKey.Split(separator)[2];
-                                    int slotStart = 0;
+                                    string slotPart = AppState.ExtraPlayers[slotIndex].Key.Split(separator)[2];
 
-                                    string slotKeyForLength = AppState.ExtraPlayers[slotIndex].Key;
                                     separator = new char[1];
                                     separator[0] = '_';
 
-                                    string slotId = slotPart.Substring(slotStart, slotKeyForLength.Split(separator)[2].Length - 1);
+                                    string slotId = slotPart.Substring(0, AppState.ExtraPlayers[slotIndex].Key.Split(separator)[2].Length - 1);
 
                                     if (slotId == removedId)
                                     {
@@ -1031,12 +984,12 @@ public static partial class ChatMessageHandler
                                 }
                             }
 
-                            AppState.MainWindow.RefreshChannelState(message.Recipient);
+                            AppState.MainWindow.RefreshChannelState(message.Target);
                         }
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064626))
                     {
-                        if (AppState.IsHost(message.Subject, message.Recipient))
+                        if (AppState.IsHost(message.Sender, message.Target))
                         {
                             string addedId = parts[4];
                             bool exists = false;
@@ -1044,20 +997,17 @@ public static partial class ChatMessageHandler
                             {
                                 for (int existingIndex = 0; existingIndex < AppState.ExtraPlayers.Count; existingIndex++)
                                 {
-                                    string existingKey = AppState.ExtraPlayers[existingIndex].Key;
                                     separator = new char[1];
                                     separator[0] = '_';
 
-                                    string existingPart = existingKey.Split(separator)[2];
-                                    int existingStart = 0;
+                                    string existingPart = AppState.ExtraPlayers[existingIndex].Key.Split(separator)[2];
 
-                                    string existingKeyForLength = AppState.ExtraPlayers[existingIndex].Key;
                                     separator = new char[1];
                                     separator[0] = '_';
 
                                     // The id is extracted the same way as in the removal branch.
                                     // An id already present is not added twice.
-                                    string existingId = existingPart.Substring(existingStart, existingKeyForLength.Split(separator)[2].Length - 1);
+                                    string existingId = existingPart.Substring(0, AppState.ExtraPlayers[existingIndex].Key.Split(separator)[2].Length - 1);
 
                                     if (existingId == addedId)
                                     {
@@ -1101,36 +1051,36 @@ public static partial class ChatMessageHandler
                                 AppState.MainWindow.RebuildShortcutButtons();
                             }
 
-                            AppState.MainWindow.RefreshChannelState(message.Recipient);
+                            AppState.MainWindow.RefreshChannelState(message.Target);
                         }
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064578))
                     {
-                        if (AppState.MainWindow.ValueBox05.Text == message.Subject)
+                        if (AppState.MainWindow.ValueBox05.Text == message.Sender)
                         {
                             AppState.MainWindow.PreviewBox7.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.MainWindow.ValueBox10.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox10.Text == message.Sender)
                         {
                             AppState.MainWindow.PreviewBox6.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.MainWindow.ValueBox15.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox15.Text == message.Sender)
                         {
                             AppState.MainWindow.PreviewBox5.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.MainWindow.ValueBox20.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox20.Text == message.Sender)
                         {
                             AppState.MainWindow.PreviewBox4.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.MainWindow.ValueBox25.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox25.Text == message.Sender)
                         {
                             AppState.MainWindow.PreviewBox3.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.MainWindow.ValueBox30.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox30.Text == message.Sender)
                         {
                             AppState.MainWindow.PreviewBox2.Image = Resources2.GetBitmapResource20();
                         }
-                        else if (AppState.MainWindow.ValueBox35.Text == message.Subject)
+                        else if (AppState.MainWindow.ValueBox35.Text == message.Sender)
                         {
                             AppState.MainWindow.PreviewBox1.Image = Resources2.GetBitmapResource20();
                         }
@@ -1152,13 +1102,13 @@ public static partial class ChatMessageHandler
 
                         lock (AppState.sa)
                         {
-                            if (AppState.sa.ContainsKey(message.Subject))
+                            if (AppState.sa.ContainsKey(message.Sender))
                             {
-                                AppState.sa[message.Subject] = clientVersion;
+                                AppState.sa[message.Sender] = clientVersion;
                             }
                             else
                             {
-                                AppState.sa.Add(message.Subject, clientVersion);
+                                AppState.sa.Add(message.Sender, clientVersion);
                             }
                         }
 
@@ -1169,7 +1119,7 @@ public static partial class ChatMessageHandler
                             // would fill a second slot and count twice in qb.
                             for (int readyIndex = 0; readyIndex < AppState.Slots.Length; readyIndex++)
                             {
-                                if (AppState.Slots[readyIndex].Key == message.Subject)
+                                if (AppState.Slots[readyIndex].Key == message.Sender)
                                 {
                                     lock (AppState.qs)
                                     {
@@ -1194,7 +1144,7 @@ public static partial class ChatMessageHandler
                             {
                                 if (AppState.Slots[freeIndex].Key == null)
                                 {
-                                    AppState.Slots[freeIndex].Key = message.Subject;
+                                    AppState.Slots[freeIndex].Key = message.Sender;
                                     AppState.Slots[freeIndex].Category = slotCategory;
                                     AppState.Slots[freeIndex].Value = slotValue;
                                     AppState.Slots[freeIndex].Note = slotNote;
@@ -1216,41 +1166,39 @@ public static partial class ChatMessageHandler
                             }
                         }
 
-                        if (AppState.IsHost(AppState.PlayerName, message.Recipient))
+                        if (AppState.IsHost(AppState.PlayerName, message.Target))
                         {
                             lock (AppState.qu)
                             {
                                 foreach (string readyEntry in AppState.qu)
                                 {
-                                    string readyEntryForValue = readyEntry;
                                     separator = new char[1];
                                     separator[0] = ' ';
 
-                                    string readyValue = readyEntryForValue.Split(separator)[1];
-                                    string readyEntryForName = readyEntry;
+                                    string readyValue = readyEntry.Split(separator)[1];
                                     separator = new char[1];
                                     separator[0] = ' ';
 
-                                    string readyName = readyEntryForName.Split(separator)[0];
+                                    string readyName = readyEntry.Split(separator)[0];
                                     // Another player who is already ready with the same value
                                     // causes qu to be reset and this sender to be kicked from the
                                     // channel, and nothing further is processed.
-                                    if (readyValue == slotValue && readyName != message.Subject)
+                                    if (readyValue == slotValue && readyName != message.Sender)
                                     {
                                         AppState.qu.Clear();
-                                        AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + message.Subject + StringTable2.GetString(1198064545), false);
-                                        AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + message.Recipient + StringTable2.GetString(1198128221) + message.Subject);
-                                        AppState.MainWindow.RefreshChannelState(message.Recipient);
-                                        AppState.MainWindow.SaveSelection(message.Recipient);
+                                        AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + message.Sender + StringTable2.GetString(1198064545), false);
+                                        AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + message.Target + StringTable2.GetString(1198128221) + message.Sender);
+                                        AppState.MainWindow.RefreshChannelState(message.Target);
+                                        AppState.MainWindow.SaveSelection(message.Target);
                                         return;
                                     }
                                 }
 
-                                AppState.qu.Add(message.Subject + StringTable2.GetString(1198096043) + slotValue);
+                                AppState.qu.Add(message.Sender + StringTable2.GetString(1198096043) + slotValue);
                             }
 
-                            // Once the ready count reaches qa, the host can continue. The button
-                            // is shown only outside the lobby channel.
+                            // Once the ready count reaches PlayerCount, the host can continue. The
+                            // button is shown only outside the lobby channel.
                             if (AppState.qb >= AppState.PlayerCount)
                             {
                                 if (AppState.HostName.ToLower() != AppState.MainChannel.ToLower())
@@ -1284,11 +1232,11 @@ public static partial class ChatMessageHandler
                                 readyGame = AppState.TertiaryGame;
                             }
 
-                            if (AppState.IsHost(message.Subject, message.Recipient))
+                            if (AppState.IsHost(message.Sender, message.Target))
                             {
-                                // For any game except ma, the last mode index triggers the Save
-                                // and Browse clicks automatically. Otherwise the logging path runs
-                                // instead.
+                                // For any game except SecondaryGame, the last mode index triggers
+                                // the Save and Browse clicks automatically. Otherwise the logging
+                                // path runs instead.
                                 if (readyGame != AppState.SecondaryGame && AppState.MainWindow.ModeCombo.SelectedIndex == AppState.MainWindow.ModeCombo.Items.Count - 1)
                                 {
                                     if (AppState.MainWindow.SaveButton.Visible)
@@ -1312,14 +1260,13 @@ public static partial class ChatMessageHandler
                         }
                     }
                 }
-                catch (Exception caught)
+                catch (Exception error)
                 {
-                    Exception error = caught;
                     // The exception is reported together with a fixed tag. The action stops only
-                    // when the failed command came from the sender dqt names for this channel.
+                    // when the failed command came from the sender IsHost names for this channel.
                     AppState.LogException(error, new string[] { StringTable2.GetString(1198128175) });
 
-                    if (AppState.IsHost(message.Subject, message.Recipient))
+                    if (AppState.IsHost(message.Sender, message.Target))
                     {
                         AppState.MainWindow.OnStopClicked(null, null);
                     }
@@ -1327,14 +1274,14 @@ public static partial class ChatMessageHandler
             }
             else
             {
-                // This condition mirrors the sender check at 142 with a shorter limit of 15.
+                // This condition mirrors the sender check above with a shorter limit of 15.
                 if (line.IndexOf(StringTable2.GetString(1198064113)) != -1 && line.IndexOf(StringTable2.GetString(1198064113)) < 15)
                 {
-                    if (!message.Recipient.StartsWith(StringTable2.GetString(1198064145)) || (message.Recipient.StartsWith(StringTable2.GetString(1198064145)) && message.Mode == Messages.bwa))
+                    if (!message.Target.StartsWith(StringTable2.GetString(1198064145)) || (message.Target.StartsWith(StringTable2.GetString(1198064145)) && message.SenderHost == Messages.ServicesHost))
                     {
-                        if (!AppState.IsIgnored(message.Mode))
+                        if (!AppState.IsIgnored(message.SenderHost))
                         {
-                            WindowManager.PostMessage(message.Subject, StringTable2.GetString(1198094883) + message.Subject + StringTable2.GetString(1198071396) + Encoder.hx(privateText), false, message.Mode);
+                            WindowManager.PostMessage(message.Sender, StringTable2.GetString(1198094883) + message.Sender + StringTable2.GetString(1198071396) + Encoder.hx(privateText), false, message.SenderHost);
                         }
 
                         return;
@@ -1343,10 +1290,10 @@ public static partial class ChatMessageHandler
 
                 // Private text from a sender whose name starts with the marker is dropped.
                 // Everything else is logged in both lists.
-                if (!message.Subject.StartsWith(StringTable2.GetString(1198070060)))
+                if (!message.Sender.StartsWith(StringTable2.GetString(1198070060)))
                 {
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + message.Subject + StringTable2.GetString(1198096043) + privateText, false);
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + message.Subject + StringTable2.GetString(1198096043) + privateText, false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + message.Sender + StringTable2.GetString(1198096043) + privateText, false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + message.Sender + StringTable2.GetString(1198096043) + privateText, false);
                     AppState.PlaySound(StringTable2.GetString(1198067563));
                     return;
                 }
@@ -1356,9 +1303,9 @@ public static partial class ChatMessageHandler
         {
             string partedChannel = parts[2];
 
-            // When the sender dqt names leaves, the action stops unless pa is set. Other leavers
-            // are removed with dqs and the view is refreshed.
-            if (AppState.IsHost(message.Subject, partedChannel) && message.Subject != AppState.PlayerName)
+            // When the sender IsHost names leaves, the action stops unless InGame is set. Other
+            // leavers are removed with RemovePlayer and the view is refreshed.
+            if (AppState.IsHost(message.Sender, partedChannel) && message.Sender != AppState.PlayerName)
             {
                 if (!AppState.InGame)
                 {
@@ -1367,8 +1314,8 @@ public static partial class ChatMessageHandler
             }
             else if (partedChannel.ToLower() != AppState.MainChannel.ToLower())
             {
-                AppState.RemovePlayer(message.Subject);
-                if (!AppState.InGame && message.Subject != AppState.PlayerName)
+                AppState.RemovePlayer(message.Sender);
+                if (!AppState.InGame && message.Sender != AppState.PlayerName)
                 {
                     if (AppState.IsHost(AppState.PlayerName, partedChannel))
                     {
@@ -1385,7 +1332,7 @@ public static partial class ChatMessageHandler
             {
                 if (AppState.ol)
                 {
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Subject), false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Sender), false);
                 }
 
                 // The scroll position is saved before the removal and restored after it, so
@@ -1397,21 +1344,21 @@ public static partial class ChatMessageHandler
                 {
                     // Only the first stored form of the name is removed, whether plain or with one
                     // of three prefixes. The quit handler instead removes every form.
-                    if (AppState.MainWindow.ResultList.Items.Contains(message.Subject))
+                    if (AppState.MainWindow.ResultList.Items.Contains(message.Sender))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(message.Subject);
+                        AppState.MainWindow.ResultList.Items.Remove(message.Sender);
                     }
-                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
+                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Sender))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
+                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Sender);
                     }
-                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
+                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Sender))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
+                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Sender);
                     }
-                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
+                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Sender))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
+                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Sender);
                     }
                 }
                 catch { }
@@ -1427,27 +1374,27 @@ public static partial class ChatMessageHandler
 
                 lock (AppState.MarkListOne)
                 {
-                    if (AppState.MarkListOne.Contains(message.Subject))
+                    if (AppState.MarkListOne.Contains(message.Sender))
                     {
-                        AppState.MarkListOne.Remove(message.Subject);
+                        AppState.MarkListOne.Remove(message.Sender);
                     }
                 }
 
-                // A leaving user is also removed from re, rd and rf, so no stale mark is applied
-                // if the name joins again.
+                // A leaving user is also removed from MarkListOne, MarkListThree and MarkListTwo,
+                // so no stale mark is applied if the name joins again.
                 lock (AppState.MarkListThree)
                 {
-                    if (AppState.MarkListThree.Contains(message.Subject))
+                    if (AppState.MarkListThree.Contains(message.Sender))
                     {
-                        AppState.MarkListThree.Remove(message.Subject);
+                        AppState.MarkListThree.Remove(message.Sender);
                     }
                 }
 
                 lock (AppState.MarkListTwo)
                 {
-                    if (AppState.MarkListTwo.Contains(message.Subject))
+                    if (AppState.MarkListTwo.Contains(message.Sender))
                     {
-                        AppState.MarkListTwo.Remove(message.Subject);
+                        AppState.MarkListTwo.Remove(message.Sender);
                     }
                 }
             }
@@ -1459,19 +1406,19 @@ public static partial class ChatMessageHandler
         {
             string joinChannel = parts[2];
 
-            if (message.Subject != AppState.PlayerName)
+            if (message.Sender != AppState.PlayerName)
             {
                 if (joinChannel.ToLower() == AppState.MainChannel.ToLower())
                 {
                     if (parts[0].Contains(StringTable2.GetString(1198066524)))
                     {
-                        AppState.RecordHost(message.Subject, message.Mode);
+                        AppState.RecordHost(message.Sender, message.SenderHost);
                     }
 
                     int joinTop = AppState.MainWindow.ResultList.TopIndex;
                     AppState.MainWindow.ResultList.BeginUpdate();
 
-                    AppState.MainWindow.ResultList.AddSorted(message.Subject);
+                    AppState.MainWindow.ResultList.AddSorted(message.Sender);
 
                     try
                     {
@@ -1483,7 +1430,7 @@ public static partial class ChatMessageHandler
 
                     try
                     {
-                        Helpers.ky(message.Payload, message.Subject);
+                        Helpers.ky(message.SenderIdent, message.Sender);
                     }
                     catch { }
 
@@ -1492,11 +1439,11 @@ public static partial class ChatMessageHandler
                         string joinLocation = string.Empty;
                         try
                         {
-                            joinLocation = Helpers.ky(message.Payload, 3);
+                            joinLocation = Helpers.ky(message.SenderIdent, 3);
                         }
                         catch { }
 
-                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.GetString(1198067915) + joinLocation + StringTable2.GetString(1198067825), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Sender) + StringTable2.GetString(1198067915) + joinLocation + StringTable2.GetString(1198067825), false);
                     }
 
                     AppState.PlaySound(StringTable2.GetString(1198067494));
@@ -1504,11 +1451,11 @@ public static partial class ChatMessageHandler
                 }
                 else
                 {
-                    // A joiner in a game channel is added to the roster under the name dqr
-                    // returns.
+                    // A joiner in a game channel is added to the roster under the name
+                    // GetDisplayName returns.
                     lock (AppState.Participants)
                     {
-                        AppState.Participants.Add(new RecordTypes.LineRecord(AppState.GetDisplayName(message.Subject), Messages.RandomText, Messages.RandomText, Messages.RandomText, Messages.RandomText));
+                        AppState.Participants.Add(new RecordTypes.LineRecord(AppState.GetDisplayName(message.Sender), Messages.RandomText, Messages.RandomText, Messages.RandomText, Messages.RandomText));
                     }
 
                     AppState.MainWindow.RebuildShortcutButtons();
@@ -1532,9 +1479,9 @@ public static partial class ChatMessageHandler
                         {
                             if (levelIndex != AppState.MainWindow.LevelCombo.SelectedIndex && levelItems[levelIndex].ToString() != Messages.RandomText)
                             {
-                                // Every level other than the selected one and btz is collected,
-                                // each with a leading separator. That separator is stripped before
-                                // the levels are sent to the new joiner.
+                                // Every level other than the selected one and RandomText is
+                                // collected, each with a leading separator. That separator is
+                                // stripped before the levels are sent to the new joiner.
                                 otherLevels = otherLevels + StringTable2.GetString(1198096043) + StringMapper.ToFallbackCode(levelItems[levelIndex].ToString());
                             }
                         }
@@ -1542,7 +1489,7 @@ public static partial class ChatMessageHandler
                         if (otherLevels.Length > 0)
                         {
                             otherLevels = otherLevels.Substring(1, otherLevels.Length - 1);
-                            AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + joinChannel + StringTable2.GetString(1198128135) + message.Subject + StringTable2.GetString(1198096043) + otherLevels);
+                            AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + joinChannel + StringTable2.GetString(1198128135) + message.Sender + StringTable2.GetString(1198096043) + otherLevels);
                         }
 
                         AppState.PlaySound(StringTable2.GetString(1198067515));
@@ -1555,8 +1502,9 @@ public static partial class ChatMessageHandler
                         AppState.MainWindow.RefreshChannelState(joinChannel);
                     }
 
-                    // When the joiner's host equals md and no is set, the action stops.
-                    if (message.Mode == AppState.LocalAddress && AppState.IsLocalGame)
+                    // When the joiner's host equals LocalAddress and IsLocalGame is set, the action
+                    // stops.
+                    if (message.SenderHost == AppState.LocalAddress && AppState.IsLocalGame)
                     {
                         AppState.PlaySound(StringTable2.GetString(1198096087));
                         AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198128364), false);
@@ -1567,7 +1515,7 @@ public static partial class ChatMessageHandler
 
                     try
                     {
-                        playerLocation = Helpers.ky(message.Payload, 3);
+                        playerLocation = Helpers.ky(message.SenderIdent, 3);
                     }
                     catch { }
 
@@ -1578,7 +1526,7 @@ public static partial class ChatMessageHandler
                         {
                             for (int pairIndex = 0; pairIndex < AppState.PlayerRecords.Count; pairIndex++)
                             {
-                                if (AppState.PlayerRecords[pairIndex].Name == message.Subject)
+                                if (AppState.PlayerRecords[pairIndex].Name == message.Sender)
                                 {
                                     playerHash = AppState.PlayerRecords[pairIndex].Hash;
                                     break;
@@ -1588,16 +1536,16 @@ public static partial class ChatMessageHandler
                     }
                     catch { }
 
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Subject) + StringTable2.GetString(1198067915) + playerLocation + StringTable2.GetString(1198128629) + playerHash + StringTable2.GetString(1198070028), false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Sender) + StringTable2.GetString(1198067915) + playerLocation + StringTable2.GetString(1198128629) + playerHash + StringTable2.GetString(1198070028), false);
                 }
             }
         }
         else if (message.Kind == StringTable2.GetString(1198128591))
         {
-            // Roster cleanup is skipped while ml holds the fixed default value.
+            // Roster cleanup is skipped while ChannelName holds the fixed default value.
             if (AppState.ChannelName != StringTable2.GetString(1198071366))
             {
-                if (AppState.IsHost(message.Subject, AppState.ChannelName) && message.Subject != AppState.PlayerName && !AppState.InGame)
+                if (AppState.IsHost(message.Sender, AppState.ChannelName) && message.Sender != AppState.PlayerName && !AppState.InGame)
                 {
                     AppState.MainWindow.OnStopClicked(null, null);
                 }
@@ -1606,7 +1554,7 @@ public static partial class ChatMessageHandler
                 {
                     for (int quitIndex = 0; quitIndex < AppState.Participants.Count; quitIndex++)
                     {
-                        if (AppState.Participants[quitIndex].Key == message.Subject)
+                        if (AppState.Participants[quitIndex].Key == message.Sender)
                         {
                             if (AppState.IsHost(AppState.PlayerName, AppState.ChannelName))
                             {
@@ -1624,7 +1572,7 @@ public static partial class ChatMessageHandler
                     }
                 }
 
-                AppState.RemovePlayer(message.Subject);
+                AppState.RemovePlayer(message.Sender);
             }
 
             // A reason is shown only when word 2 does not start with the default marker. The
@@ -1632,31 +1580,31 @@ public static partial class ChatMessageHandler
             string quitReason = !parts[2].StartsWith(StringTable2.GetString(1198071172)) ? (StringTable2.GetString(1198067915) + string.Join(StringTable2.GetString(1198096043), parts, 2, parts.Length - 2) + StringTable2.GetString(1198067825)) : string.Empty;
             if (AppState.ol)
             {
-                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Subject) + quitReason, false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Sender) + quitReason, false);
             }
 
             int quitTop = AppState.MainWindow.ResultList.TopIndex;
             AppState.MainWindow.ResultList.BeginUpdate();
             try
             {
-                if (AppState.MainWindow.ResultList.Items.Contains(message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(message.Sender);
                 }
 
-                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Sender);
                 }
 
-                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Sender);
                 }
 
-                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Sender);
                 }
             }
             catch { }
@@ -1674,25 +1622,25 @@ public static partial class ChatMessageHandler
 
             lock (AppState.MarkListOne)
             {
-                if (AppState.MarkListOne.Contains(message.Subject))
+                if (AppState.MarkListOne.Contains(message.Sender))
                 {
-                    AppState.MarkListOne.Remove(message.Subject);
+                    AppState.MarkListOne.Remove(message.Sender);
                 }
             }
 
             lock (AppState.MarkListThree)
             {
-                if (AppState.MarkListThree.Contains(message.Subject))
+                if (AppState.MarkListThree.Contains(message.Sender))
                 {
-                    AppState.MarkListThree.Remove(message.Subject);
+                    AppState.MarkListThree.Remove(message.Sender);
                 }
             }
 
             lock (AppState.MarkListTwo)
             {
-                if (AppState.MarkListTwo.Contains(message.Subject))
+                if (AppState.MarkListTwo.Contains(message.Sender))
                 {
-                    AppState.MarkListTwo.Remove(message.Subject);
+                    AppState.MarkListTwo.Remove(message.Sender);
                 }
             }
         }
@@ -1735,7 +1683,8 @@ public static partial class ChatMessageHandler
             {
                 if (dialog.ShowDialog(AppState.MainWindow) == DialogResult.OK)
                 {
-                    // The channel's sp value is appended to lq only when the dialog returns OK.
+                    // The channel's GetChannelKey value is appended to lq only when the dialog
+                    // returns OK.
                     AppState.lq += AppState.GetChannelKey(inviteChannel);
                     AppState.MainWindow.NavigateTo(inviteChannel, null);
                 }
@@ -1747,11 +1696,11 @@ public static partial class ChatMessageHandler
         {
             string newNick = parts[2];
 
-            AppState.RecordHost(newNick, message.Mode);
+            AppState.RecordHost(newNick, message.SenderHost);
 
-            // The local nick follows a rename of the local user, so later checks against mu match
-            // the new name.
-            if (message.Subject == AppState.PlayerName)
+            // The local nick follows a rename of the local user, so later checks against PlayerName
+            // match the new name.
+            if (message.Sender == AppState.PlayerName)
             {
                 AppState.PlayerName = newNick;
             }
@@ -1760,7 +1709,7 @@ public static partial class ChatMessageHandler
             {
                 for (int renameIndex = 0; renameIndex < AppState.Participants.Count; renameIndex++)
                 {
-                    if (AppState.Participants[renameIndex].Key == message.Subject)
+                    if (AppState.Participants[renameIndex].Key == message.Sender)
                     {
                         // The roster entry is replaced with fresh default fields. Only the first
                         // match is renamed.
@@ -1775,24 +1724,24 @@ public static partial class ChatMessageHandler
             AppState.MainWindow.ResultList.BeginUpdate();
             try
             {
-                if (AppState.MainWindow.ResultList.Items.Contains(message.Subject))
+                if (AppState.MainWindow.ResultList.Items.Contains(message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(message.Sender);
                     AppState.MainWindow.ResultList.AddSorted(newNick);
                 }
-                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Subject))
+                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Sender);
                     AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198066524) + newNick);
                 }
-                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Subject))
+                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Sender);
                     AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198067229) + newNick);
                 }
-                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Subject))
+                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Subject);
+                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Sender);
                     AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198064181) + newNick);
                 }
             }
@@ -1810,9 +1759,9 @@ public static partial class ChatMessageHandler
 
             lock (AppState.MarkListOne)
             {
-                if (AppState.MarkListOne.Contains(message.Subject))
+                if (AppState.MarkListOne.Contains(message.Sender))
                 {
-                    AppState.MarkListOne.Remove(message.Subject);
+                    AppState.MarkListOne.Remove(message.Sender);
                     // Each set is renamed only when it held the old name, so no mark is added for
                     // unmarked users.
                     AppState.MarkListOne.Add(newNick);
@@ -1821,24 +1770,24 @@ public static partial class ChatMessageHandler
 
             lock (AppState.MarkListThree)
             {
-                if (AppState.MarkListThree.Contains(message.Subject))
+                if (AppState.MarkListThree.Contains(message.Sender))
                 {
-                    AppState.MarkListThree.Remove(message.Subject);
+                    AppState.MarkListThree.Remove(message.Sender);
                     AppState.MarkListThree.Add(newNick);
                 }
             }
 
             lock (AppState.MarkListTwo)
             {
-                if (AppState.MarkListTwo.Contains(message.Subject))
+                if (AppState.MarkListTwo.Contains(message.Sender))
                 {
-                    AppState.MarkListTwo.Remove(message.Subject);
+                    AppState.MarkListTwo.Remove(message.Sender);
                     AppState.MarkListTwo.Add(newNick);
                 }
             }
 
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.brf, message.Subject, newNick), false);
-            WindowManager.RenameWindow(message.Subject, newNick);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.brf, message.Sender, newNick), false);
+            WindowManager.RenameWindow(message.Sender, newNick);
         }
         else if (message.Kind == StringTable2.GetString(1198128749))
         {
@@ -1860,7 +1809,7 @@ public static partial class ChatMessageHandler
                 AppState.RemovePlayer(kickedNick);
                 AppState.Reload();
 
-                // The action stops when the local user, or the user dqt names, is kicked.
+                // The action stops when the local user, or the user IsHost names, is kicked.
                 if (kickedNick == AppState.PlayerName || AppState.IsHost(kickedNick, kickChannel))
                 {
                     AppState.MainWindow.OnStopClicked(null, null);
@@ -1889,7 +1838,7 @@ public static partial class ChatMessageHandler
                 }
                 catch { }
 
-                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqi, message.Subject, kickedNick), false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqi, message.Sender, kickedNick), false);
                 AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
                 lock (AppState.MarkListOne)
@@ -1935,11 +1884,11 @@ public static partial class ChatMessageHandler
 
                 if (modeChannel.ToLower() != AppState.MainChannel.ToLower())
                 {
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Sender, modeTarget), false);
 
                     if (modeTarget == AppState.PlayerName)
                     {
-                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Subject, modeTarget), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Sender, modeTarget), false);
                     }
                 }
             }
@@ -2045,7 +1994,7 @@ public static partial class ChatMessageHandler
         {
             string whisperText = string.Join(StringTable2.GetString(1198096043), parts, 4, parts.Length - 4);
             string whisperSender = parts[3];
-            string whisperLine = StringTable2.GetString(1198073574) + string.Format(Messages.bqk, whisperSender) + StringTable2.GetString(1198096043) + Encoder.hx(whisperText.Replace(StringTable2.GetString(1198069137), Messages.bqm));
+            string whisperLine = StringTable2.GetString(1198073574) + string.Format(Messages.bqk, whisperSender) + StringTable2.GetString(1198096043) + Encoder.hx(whisperText.Replace(StringTable2.GetString(1198069137), Messages.WhisperMarkerReplacement));
 
             WindowManager.PostMessage(whisperSender, whisperLine, true, StringTable2.GetString(1198071423));
             AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, whisperLine, false);
@@ -2119,9 +2068,10 @@ public static partial class ChatMessageHandler
             {
                 string topicMode = topic.Split(';')[1];
 
-                // When AppState.pd is set, only listings whose mode equals AppState.GameId are kept.
-                // When it is clear, each of the three mode keys is kept only while its own flag is
-                // set: lz with np, na with pn, ma with nq.
+                // When AppState.pd is set, only listings whose mode equals AppState.GameId are
+                // kept. When it is clear, each of the three mode keys is kept only while its own
+                // flag is set: PrimaryGame with HasGameOne, TertiaryGame with HasGameThree,
+                // SecondaryGame with HasGameTwo.
                 if ((AppState.pd && topicMode == AppState.GameId) || (!AppState.pd && topicMode == AppState.PrimaryGame && AppState.HasGameOne)
                     || (!AppState.pd && topicMode == AppState.TertiaryGame && AppState.HasGameThree) || (!AppState.pd && topicMode == AppState.SecondaryGame && AppState.HasGameTwo))
                 {
@@ -2244,19 +2194,18 @@ public static partial class ChatMessageHandler
             }
 
             string whoisHost = parts[4].Replace(StringTable2.GetString(1198066508), string.Empty);
-            string formattedAddress;
+            string whoisAddress;
             if (parts[5].Length <= 3)
             {
-                formattedAddress = parts[5];
+                whoisAddress = parts[5];
             }
             else
             {
                 // For addresses longer than three characters, the last dotted part is replaced by
                 // a suffix.
-                formattedAddress = string.Join(StringTable2.GetString(1198069939), parts[5].Split(new Char[] { '.' }), 0, parts[5].Split(new Char[] { '.' }).Length - 1) + StringTable2.GetString(1198128874);
+                whoisAddress = string.Join(StringTable2.GetString(1198069939), parts[5].Split(new Char[] { '.' }), 0, parts[5].Split(new Char[] { '.' }).Length - 1) + StringTable2.GetString(1198128874);
             }
 
-            string whoisAddress = formattedAddress;
             string whoisInfo = string.Join(StringTable2.GetString(1198096043), parts, 7, parts.Length - 7).Replace(StringTable2.GetString(1198070060), string.Empty);
             string whoisHash = Messages.bqx;
             string whoisTime = Messages.bqx;
@@ -2396,25 +2345,22 @@ public static partial class ChatMessageHandler
 
             for (int userIndex = 3; userIndex < parts.Length; userIndex++)
             {
-                string userEntry = parts[userIndex];
                 separator = new char[1];
                 separator[0] = '@';
                 // Only entries containing '@' are read. The name is the text before '=', and the
                 // address is the text after the first '@'. Entries without '@' are skipped.
-                if (userEntry.Split(separator).Length > 1)
+                if (parts[userIndex].Split(separator).Length > 1)
                 {
-                    string userEntryForName = parts[userIndex];
                     separator = new char[1];
                     separator[0] = '=';
-                    string userName = userEntryForName.Split(separator)[0];
-                    string userEntryForAddress = parts[userIndex];
+                    string userName = parts[userIndex].Split(separator)[0];
                     separator = new char[1];
                     separator[0] = '@';
-                    string userAddress = userEntryForAddress.Split(separator)[1];
+                    string userAddress = parts[userIndex].Split(separator)[1];
 
                     // When the name holds the marker string, the marker is stripped and the bare
-                    // name is recorded in rd. sq then receives the stripped name, so both lookups
-                    // use the same key.
+                    // name is recorded in MarkListThree. RecordHost then receives the stripped
+                    // name, so both lookups use the same key.
                     if (userName.Contains(StringTable2.GetString(1198071847)))
                     {
                         userName = userName.Replace(StringTable2.GetString(1198071847), string.Empty);
@@ -2440,8 +2386,8 @@ public static partial class ChatMessageHandler
         }
         else if (parts[0] == StringTable2.GetString(1198128986))
         {
-            // A match on either word shows the line in a top-most box and sets oq before the
-            // application exits. Anything else is only logged.
+            // A match on either word shows the line in a top-most box and sets SkipExitPrompt
+            // before the application exits. Anything else is only logged.
             if (parts[1].ToLower() == StringTable2.GetString(1198128942) || (parts.Length > 4 && parts[4].ToLower() == StringTable2.GetString(1198128957)))
             {
                 AppState.sz();
@@ -2475,7 +2421,7 @@ public static partial class ChatMessageHandler
 
     private sealed partial class RequestJob
     {
-        public NameResult Lookup;
+        public NameResult MapPath;
         public NameValueCollection Headers;
     }
 
@@ -2485,26 +2431,25 @@ public static partial class ChatMessageHandler
     }
 
     /// <summary>
-    /// Fields are assigned by position in the constructor. See 145 for which value lands in which
-    /// field.
+    /// Fields are assigned by position in the constructor.
     /// </summary>
     private struct ParsedMessage
     {
-        public string Subject;
+        public string Sender;
         public string Kind;
-        public string Mode;
+        public string SenderHost;
         public string Channel;
-        public string Recipient;
-        public string Payload;
+        public string Target;
+        public string SenderIdent;
 
-        public ParsedMessage(string subject, string kind, string mode, string channel, string recipient, string payload)
+        public ParsedMessage(string sender, string kind, string senderHost, string channel, string target, string senderIdent)
         {
-            Subject = subject;
+            Sender = sender;
             Kind = kind;
-            Mode = mode;
+            SenderHost = senderHost;
             Channel = channel;
-            Recipient = recipient;
-            Payload = payload;
+            Target = target;
+            SenderIdent = senderIdent;
         }
     }
 }

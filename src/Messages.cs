@@ -194,9 +194,9 @@ internal static partial class Messages
     /// <summary>This program's version, compared with a host's.</summary>
     public static readonly string Version = "1.0";
     /// <summary>Sender host whose lines to a channel count as private lines.</summary>
-    public static readonly string bwa = "services";
+    public static readonly string ServicesHost = "services";
     /// <summary>Replaces the marker in a whispered line.</summary>
-    public static readonly string bqm = " ";
+    public static readonly string WhisperMarkerReplacement = " ";
 
     // Command-line switches.
     /// <summary>Start offline.</summary>

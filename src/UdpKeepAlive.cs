@@ -21,7 +21,7 @@ public sealed partial class UdpKeepAlive {
 		timer = new System.Timers.Timer(30000.0);
 		timer.AutoReset = true;
 		timer.Enabled = false;
-		timer.Elapsed += new ElapsedEventHandler(hb);
+		timer.Elapsed += new ElapsedEventHandler(CloseWhenIdle);
 	}
 
 	/// <summary>
@@ -65,7 +65,7 @@ public sealed partial class UdpKeepAlive {
 			try {
 				data = client.Receive(ref remote);
 			} catch {
-				// The socket was closed by hb.
+				// The socket was closed by CloseWhenIdle.
 				return;
 			}
 			if (data.Length < 4) {
@@ -94,7 +94,7 @@ public sealed partial class UdpKeepAlive {
 	/// <summary>
 	/// Closes the relay once no player has sent anything for two timer periods.
 	/// </summary>
-	private void hb(object sender, ElapsedEventArgs e) {
+	private void CloseWhenIdle(object sender, ElapsedEventArgs e) {
 		lock (syncRoot) {
 			if (!isRunning || DateTime.UtcNow.Ticks - lastActivity < TimeSpan.FromMilliseconds(timer.Interval * 2).Ticks) {
 				return;
