@@ -10,10 +10,10 @@ public sealed partial class MainForm : Form
 {
 	public string BuildSettingsString()
 	{
-		// When no level is selected, the random text is encoded in its place.
-		string text = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
+		// When no colour is selected, the random text is encoded in its place.
+		string colorName = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
 		// The fallback is also split on ';' below, so it must contain at least seven parts.
-		string text2 = (this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.GetString(1198124202);
+		string mapEntry = (this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.GetString(1198124202);
 		// Field order is a wire contract with ApplySettings, which reads each field at its
 		// position here plus 4. Adding, removing or reordering a field shifts every field after
 		// it.
@@ -25,12 +25,12 @@ public sealed partial class MainForm : Form
 			StringTable2.GetString(1198096043),
 			this.ModeCombo.SelectedIndex.ToString(),
 			StringTable2.GetString(1198096043),
-			text2.Split(new char[]
+			mapEntry.Split(new char[]
 			{
 				';'
 			})[6],
 			StringTable2.GetString(1198096043),
-			StringMapper.ToFallbackCode(text),
+			StringMapper.ToFallbackCode(colorName),
 			StringTable2.GetString(1198096043),
 			this.AutoSaveCheck.Checked.ToString(),
 			StringTable2.GetString(1198096043),
@@ -60,7 +60,7 @@ public sealed partial class MainForm : Form
 			StringTable2.GetString(1198096043),
 			this.ColumnCombo.SelectedIndex.ToString(),
 			StringTable2.GetString(1198096043),
-			this.CurrentLevelKey,
+			this.LastColorCode,
 			StringTable2.GetString(1198096043),
 			this.CategoryCombo.SelectedIndex.ToString(),
 			StringTable2.GetString(1198096043),
@@ -101,8 +101,7 @@ public sealed partial class MainForm : Form
 		MainForm.NameContext nameContext = new MainForm.NameContext();
 		// CurrentSettings is read elsewhere under SettingsLock, so the array swap happens under
 		// the same lock.
-		object obj = AppState.SettingsLock;
-		lock (obj)
+		lock (AppState.SettingsLock)
 		{
 			AppState.CurrentSettings = settings;
 		}
@@ -111,23 +110,23 @@ public sealed partial class MainForm : Form
 		// settings[4] here; the name key is field 3 there and settings[7] here.
 		AppState.SessionSeed = settings[4];
 		nameContext.contextName = settings[7];
-		bool flag = false;
+		bool found = false;
 		System.Collections.IEnumerator enumerator = this.NameCombo.Items.GetEnumerator();
 		try
 		{
 			while (enumerator.MoveNext())
 			{
-				object obj2 = enumerator.Current;
+				object item = enumerator.Current;
 				// Items must hold at least seven ';'-separated parts or this throws
 				// IndexOutOfRangeException. Part [6] is the key compared with settings[7].
-				string text2 = obj2.ToString().Split(new char[]
+				string key = item.ToString().Split(new char[]
 				{
 					';'
 				})[6];
-				if (text2 == nameContext.contextName)
+				if (key == nameContext.contextName)
 				{
-					this.NameCombo.SelectedItem = obj2;
-					flag = true;
+					this.NameCombo.SelectedItem = item;
+					found = true;
 					break;
 				}
 			}
@@ -142,20 +141,18 @@ public sealed partial class MainForm : Form
 		}
 		// No local item matches the name. It is requested at most once per name, because
 		// RequestedMaps remembers every name already asked for.
-		if (!flag)
+		if (!found)
 		{
-			bool flag2 = false;
-			List<string> obj3 = AppState.RequestedMaps;
-			lock (obj3)
+			bool alreadyRequested = false;
+			lock (AppState.RequestedMaps)
 			{
 				// The Contains check and the later Add take the lock separately, so two callers
 				// can both pass this check before either one adds the name.
-				flag2 = AppState.RequestedMaps.Contains(nameContext.contextName);
+				alreadyRequested = AppState.RequestedMaps.Contains(nameContext.contextName);
 			}
-			if (nameContext.contextName != StringTable2.GetString(1198095434) && !flag2)
+			if (nameContext.contextName != StringTable2.GetString(1198095434) && !alreadyRequested)
 			{
-				List<string> obj4 = AppState.RequestedMaps;
-				lock (obj4)
+				lock (AppState.RequestedMaps)
 				{
 					AppState.RequestedMaps.Add(nameContext.contextName);
 				}
@@ -184,8 +181,8 @@ public sealed partial class MainForm : Form
 		this.CheckSix.Checked = Convert.ToBoolean(settings[15].Replace(StringTable2.GetString(1198094539), StringTable2.GetString(1198068789)).Replace(StringTable2.GetString(1198071444), StringTable2.GetString(1198068750)));
 		this.PathTextBox.Text = settings[16];
 		// Convert.ToInt32 throws on non-numeric text. Setting SelectedIndex to a value outside
-		// -1..Count-1 throws ArgumentOutOfRangeException. Indices 21 to 23 (format, column, level
-		// key) are not applied in this method.
+		// -1..Count-1 throws ArgumentOutOfRangeException. Indices 21 to 23 (format, column, colour
+		// code) are not applied in this method.
 		this.SizeCombo.SelectedIndex = System.Convert.ToInt32(settings[17]);
 		this.ExtraText.Text = settings[18];
 		this.ScaleCombo.SelectedIndex = System.Convert.ToInt32(settings[19]);
@@ -314,7 +311,7 @@ public sealed partial class MainForm : Form
 		}
 		if (sender != null)
 		{
-			if (!(sender is TextBox) && (!(sender is ComboBox) || (ComboBox)sender != this.NameCombo))
+			if (!(sender is TextBox) && (!(sender is ComboBox) || sender != this.NameCombo))
 			{
 				// Moves focus off buttons and combos after a change. Text boxes and the name combo
 				// keep focus so typing is not interrupted.
@@ -333,7 +330,7 @@ public sealed partial class MainForm : Form
 					this.ExtraText.Text = StringTable2.GetString(1198071444);
 				}
 			}
-			if (sender is ComboBox && (ComboBox)sender == this.NameCombo)
+			if (sender is ComboBox && sender == this.NameCombo)
 			{
 				MainForm.ThumbnailJob job = new MainForm.ThumbnailJob();
 				job.uploadOwner = this;
@@ -357,50 +354,50 @@ public sealed partial class MainForm : Form
 						// Only one preview worker runs at a time. The previous worker is stopped
 						// before a new one is started, so a slow earlier render cannot overwrite a
 						// newer one.
-						if (this.WorkerThread != null)
+						if (this.PreviewThread != null)
 						{
-							this.WorkerThread.Abort();
+							this.PreviewThread.Abort();
 						}
-						this.WorkerThread = new Thread(job.RenderPreview);
-						this.WorkerThread.IsBackground = true;
-						this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
-						this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
-						this.WorkerThread.Start();
+						this.PreviewThread = new Thread(job.RenderPreview);
+						this.PreviewThread.IsBackground = true;
+						this.PreviewThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+						this.PreviewThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
+						this.PreviewThread.Start();
 					}
 				}
 				else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 				{
 					if (AppState.PreviewEnabledTwo && File.Exists(job.uploadPath))
 					{
-						if (this.WorkerThread != null)
+						if (this.PreviewThread != null)
 						{
-							this.WorkerThread.Abort();
+							this.PreviewThread.Abort();
 						}
-						this.WorkerThread = new Thread(job.LoadPreview);
-						this.WorkerThread.IsBackground = true;
-						this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
-						this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
-						this.WorkerThread.Start();
+						this.PreviewThread = new Thread(job.LoadPreview);
+						this.PreviewThread.IsBackground = true;
+						this.PreviewThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+						this.PreviewThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
+						this.PreviewThread.Start();
 					}
 				}
 				else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && File.Exists(job.uploadPath))
 				{
-					if (this.WorkerThread != null)
+					if (this.PreviewThread != null)
 					{
-						this.WorkerThread.Abort();
+						this.PreviewThread.Abort();
 					}
-					this.WorkerThread = new Thread(job.ExtractThumbnail);
-					this.WorkerThread.IsBackground = true;
-					this.WorkerThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
-					this.WorkerThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
-					this.WorkerThread.Start();
+					this.PreviewThread = new Thread(job.ExtractThumbnail);
+					this.PreviewThread.IsBackground = true;
+					this.PreviewThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
+					this.PreviewThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));
+					this.PreviewThread.Start();
 				}
 			}
 		}
-		string levelName = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
+		string colorName = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
 		// Saves this user's choice of mode, level, format and column whether or not this user is
 		// the host.
-		AppState.SaveComboState(AppState.PlayerName, this.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(levelName), this.FormatCombo.SelectedIndex.ToString(), this.ColumnCombo.SelectedIndex.ToString());
+		AppState.SaveComboState(AppState.PlayerName, this.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(colorName), this.FormatCombo.SelectedIndex.ToString(), this.ColumnCombo.SelectedIndex.ToString());
 		this.RefreshChannelState(AppState.HostName);
 		// The host always sends the full settings. Others send only when one of the four tracked
 		// values differs from the last one sent, which avoids repeated identical messages.
@@ -411,11 +408,11 @@ public sealed partial class MainForm : Form
 		}
 		// LastSnapshot is updated only after a send, so a failed comparison always reflects the
 		// last values actually sent.
-		if (this.LastSnapshot.recordFirst != this.ModeCombo.SelectedIndex.ToString() || this.LastSnapshot.recordSecond != StringMapper.ToFallbackCode(levelName) || this.LastSnapshot.recordThird != this.FormatCombo.SelectedIndex.ToString() || this.LastSnapshot.recordFourth != this.ColumnCombo.SelectedIndex.ToString())
+		if (this.LastSnapshot.recordFirst != this.ModeCombo.SelectedIndex.ToString() || this.LastSnapshot.recordSecond != StringMapper.ToFallbackCode(colorName) || this.LastSnapshot.recordThird != this.FormatCombo.SelectedIndex.ToString() || this.LastSnapshot.recordFourth != this.ColumnCombo.SelectedIndex.ToString())
 		{
 			this.SaveSelection(AppState.HostName);
 			this.LastSnapshot.recordFirst = this.ModeCombo.SelectedIndex.ToString();
-			this.LastSnapshot.recordSecond = StringMapper.ToFallbackCode(levelName);
+			this.LastSnapshot.recordSecond = StringMapper.ToFallbackCode(colorName);
 			this.LastSnapshot.recordThird = this.FormatCombo.SelectedIndex.ToString();
 			this.LastSnapshot.recordFourth = this.ColumnCombo.SelectedIndex.ToString();
 		}
@@ -431,7 +428,7 @@ public sealed partial class MainForm : Form
 		{
 			return;
 		}
-		string text = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
+		string colorName = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
 		// When the local user owns the channel, the full settings string goes out. Everyone else
 		// sends only mode, level, format, column and the level key.
 		if (AppState.IsHost(AppState.PlayerName, channel))
@@ -441,34 +438,34 @@ public sealed partial class MainForm : Form
 		else if (channel != StringTable2.GetString(1198071366))
 		{
 			ServerConnection connection = AppState.Connection;
-			string[] array = new string[12];
-			array[0] = StringTable2.GetString(1198070389);
-			array[1] = channel;
-			array[2] = StringTable2.GetString(1198124164);
-			array[3] = this.ModeCombo.SelectedIndex.ToString();
-			array[4] = StringTable2.GetString(1198096043);
-			array[5] = StringMapper.ToFallbackCode(text);
-			array[6] = StringTable2.GetString(1198096043);
-			array[7] = this.FormatCombo.SelectedIndex.ToString();
-			array[8] = StringTable2.GetString(1198096043);
-			array[9] = this.ColumnCombo.SelectedIndex.ToString();
-			array[10] = StringTable2.GetString(1198096043);
-			// This is the key from before this call, because CurrentLevelKey is updated only
-			// afterwards on line 390. The message therefore pairs the new level with the previous
-			// key.
-			array[11] = this.CurrentLevelKey;
-			connection.WriteLine(string.Concat(array));
+			string[] parts = new string[12];
+			parts[0] = StringTable2.GetString(1198070389);
+			parts[1] = channel;
+			parts[2] = StringTable2.GetString(1198124164);
+			parts[3] = this.ModeCombo.SelectedIndex.ToString();
+			parts[4] = StringTable2.GetString(1198096043);
+			parts[5] = StringMapper.ToFallbackCode(colorName);
+			parts[6] = StringTable2.GetString(1198096043);
+			parts[7] = this.FormatCombo.SelectedIndex.ToString();
+			parts[8] = StringTable2.GetString(1198096043);
+			parts[9] = this.ColumnCombo.SelectedIndex.ToString();
+			parts[10] = StringTable2.GetString(1198096043);
+			// This is the colour code from before this call, because LastColorCode is updated
+			// only afterwards, at the end of this method. The message therefore pairs the new
+			// colour with the previous code.
+			parts[11] = this.LastColorCode;
+			connection.WriteLine(string.Concat(parts));
 		}
 		// The key is updated even when nothing was sent, such as for the excluded channel name on
 		// the line above.
-		this.CurrentLevelKey = StringMapper.ToFallbackCode(text);
+		this.LastColorCode = StringMapper.ToFallbackCode(colorName);
 	}
 
 	/// <summary>
 	/// Owner-draw handler. The name is drawn after a left icon that is inset by its width plus 1
 	/// px, and marker icons are stacked leftward from 16 px inside the right edge.
 	/// </summary>
-	public void DrawComboItem(object sender, DrawItemEventArgs e)
+	public void DrawUserListItem(object sender, DrawItemEventArgs e)
 	{
 		ListBox listBox = (ListBox)sender;
 		// Draw events can arrive for -1 or for a stale index after the list shrinks. These are
@@ -481,28 +478,27 @@ public sealed partial class MainForm : Form
 		{
 			return;
 		}
-		string text = AppState.GetDisplayName(listBox.Items[e.Index].ToString());
+		string name = AppState.GetDisplayName(listBox.Items[e.Index].ToString());
 		// This is the default icon key used when the name has no player record.
-		string text2 = StringTable2.GetString(1198064933);
+		string iconKey = StringTable2.GetString(1198064933);
 		Font font = new Font(e.Font, e.Font.Style);
-		string text3 = string.Empty;
-		List<RecordTypes.PairRecord> records = AppState.PlayerRecords;
+		string version = string.Empty;
 		// PlayerRecords is shared with other threads, so the lookup happens under its lock.
-		lock (records)
+		lock (AppState.PlayerRecords)
 		{
 			foreach (RecordTypes.PairRecord record in AppState.PlayerRecords)
 			{
-				if (record.Name == text)
+				if (record.Name == name)
 				{
-					text3 = record.Version;
-					text2 = record.Url;
+					version = record.Version;
+					iconKey = record.Url;
 					break;
 				}
 			}
 		}
 		// Outdated entries are drawn struck through. If the font cannot be created, the plain
 		// style is used.
-		if (AppState.IsOutdated(text3))
+		if (AppState.IsOutdated(version))
 		{
 			try
 			{
@@ -516,7 +512,7 @@ public sealed partial class MainForm : Form
 				font = new Font(e.Font, e.Font.Style);
 			}
 		}
-		Bitmap icon = AppState.GetIcon(text2);
+		Bitmap icon = AppState.GetIcon(iconKey);
 		Rectangle layoutRectangle = default(Rectangle);
 		// For example, a 16 px icon puts the text at X+17 and narrows the text width by 17.
 		layoutRectangle.X = e.Bounds.X + (icon.Width + 1);
@@ -525,48 +521,45 @@ public sealed partial class MainForm : Form
 		layoutRectangle.Height = e.Bounds.Height;
 		if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 		{
-			SolidBrush solidBrush = new SolidBrush(Color.FromArgb(64, 0, 0));
-			e.Graphics.FillRectangle(solidBrush, e.Bounds);
-			solidBrush.Dispose();
+			SolidBrush selectionBrush = new SolidBrush(Color.FromArgb(64, 0, 0));
+			e.Graphics.FillRectangle(selectionBrush, e.Bounds);
+			selectionBrush.Dispose();
 		}
-		SolidBrush solidBrush2 = new SolidBrush(e.ForeColor);
-		e.Graphics.DrawString(text, font, solidBrush2, layoutRectangle);
-		solidBrush2.Dispose();
+		SolidBrush textBrush = new SolidBrush(e.ForeColor);
+		e.Graphics.DrawString(name, font, textBrush, layoutRectangle);
+		textBrush.Dispose();
 		font.Dispose();
 		// The icon's height is clipped to the row, so a tall icon never draws outside the row's
 		// bounds.
 		e.Graphics.DrawImageUnscaledAndClipped(icon, new Rectangle(new Point(e.Bounds.Left, e.Bounds.Top + 2), new Size(icon.Width, (e.Bounds.Height > icon.Height) ? icon.Height : e.Bounds.Height)));
 		// Offset from the right edge. It grows by each drawn marker's width so that markers never
 		// overlap.
-		int num = 16;
-		List<string> markListOne = AppState.MarkListOne;
-		lock (markListOne)
+		int markerOffset = 16;
+		lock (AppState.MarkListOne)
 		{
-			if (AppState.MarkListOne.Contains(text))
+			if (AppState.MarkListOne.Contains(name))
 			{
-				Bitmap image = Resources2.GetBitmapResource2();
-				e.Graphics.DrawImageUnscaledAndClipped(image, new Rectangle(new Point(e.Bounds.Right - num, e.Bounds.Top), new Size(image.Width, (e.Bounds.Height > image.Height) ? image.Height : e.Bounds.Height)));
-				num += image.Width;
+				Bitmap marker = Resources2.GetBitmapResource2();
+				e.Graphics.DrawImageUnscaledAndClipped(marker, new Rectangle(new Point(e.Bounds.Right - markerOffset, e.Bounds.Top), new Size(marker.Width, (e.Bounds.Height > marker.Height) ? marker.Height : e.Bounds.Height)));
+				markerOffset += marker.Width;
 			}
 		}
-		List<string> markListTwo = AppState.MarkListTwo;
-		lock (markListTwo)
+		lock (AppState.MarkListTwo)
 		{
-			if (AppState.MarkListTwo.Contains(text))
+			if (AppState.MarkListTwo.Contains(name))
 			{
-				Bitmap image2 = Resources2.GetBitmapResource4();
-				e.Graphics.DrawImageUnscaledAndClipped(image2, new Rectangle(new Point(e.Bounds.Right - num, e.Bounds.Top), new Size(image2.Width, (e.Bounds.Height > image2.Height) ? image2.Height : e.Bounds.Height)));
-				num += image2.Width;
+				Bitmap marker = Resources2.GetBitmapResource4();
+				e.Graphics.DrawImageUnscaledAndClipped(marker, new Rectangle(new Point(e.Bounds.Right - markerOffset, e.Bounds.Top), new Size(marker.Width, (e.Bounds.Height > marker.Height) ? marker.Height : e.Bounds.Height)));
+				markerOffset += marker.Width;
 			}
 		}
-		List<string> markListThree = AppState.MarkListThree;
-		lock (markListThree)
+		lock (AppState.MarkListThree)
 		{
-			if (AppState.MarkListThree.Contains(text))
+			if (AppState.MarkListThree.Contains(name))
 			{
-				Bitmap image3 = Resources2.GetBitmapResource5();
-				e.Graphics.DrawImageUnscaledAndClipped(image3, new Rectangle(new Point(e.Bounds.Right - num, e.Bounds.Top), new Size(image3.Width, (e.Bounds.Height > image3.Height) ? image3.Height : e.Bounds.Height)));
-				num += image3.Width;
+				Bitmap marker = Resources2.GetBitmapResource5();
+				e.Graphics.DrawImageUnscaledAndClipped(marker, new Rectangle(new Point(e.Bounds.Right - markerOffset, e.Bounds.Top), new Size(marker.Width, (e.Bounds.Height > marker.Height) ? marker.Height : e.Bounds.Height)));
+				markerOffset += marker.Width;
 			}
 		}
 	}
@@ -575,7 +568,7 @@ public sealed partial class MainForm : Form
 	/// Draws one entry with its flags. Bit 4 strikes the text through. Bit 1 and bit 64 each add an
 	/// icon, and a marker is shown when bit 8 is clear.
 	/// </summary>
-	public void DrawListItemIcons(object sender, DrawItemEventArgs e)
+	public void DrawRoomListItem(object sender, DrawItemEventArgs e)
 	{
 		ListBox listBox = (ListBox)sender;
 		if (e.Index == -1 || e.Index >= listBox.Items.Count || listBox.Items[e.Index] == null)
@@ -591,9 +584,9 @@ public sealed partial class MainForm : Form
 		RecordTypes.ConfigEntry entry = new RecordTypes.ConfigEntry(listBox.Items[e.Index].ToString());
 		if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 		{
-			SolidBrush solidBrush = new SolidBrush(Color.FromArgb(64, 0, 0));
-			e.Graphics.FillRectangle(solidBrush, e.Bounds);
-			solidBrush.Dispose();
+			SolidBrush selectionBrush = new SolidBrush(Color.FromArgb(64, 0, 0));
+			e.Graphics.FillRectangle(selectionBrush, e.Bounds);
+			selectionBrush.Dispose();
 		}
 		if ((entry.Count & 4) != 0)
 		{
@@ -607,76 +600,76 @@ public sealed partial class MainForm : Form
 				font = new Font(e.Font, e.Font.Style);
 			}
 		}
-		SolidBrush solidBrush2 = new SolidBrush(e.ForeColor);
+		SolidBrush textBrush = new SolidBrush(e.ForeColor);
 		try
 		{
 			// A drawing failure is logged instead of propagated, so one bad entry does not break
 			// painting of the whole list.
-			e.Graphics.DrawString(entry.Owner + StringTable2.GetString(1198096043) + entry.Argument + StringTable2.GetString(1198067221) + entry.Date, font, solidBrush2, e.Bounds);
+			e.Graphics.DrawString(entry.Owner + StringTable2.GetString(1198096043) + entry.Argument + StringTable2.GetString(1198067221) + entry.Date, font, textBrush, e.Bounds);
 		}
-		catch (System.Exception value)
+		catch (System.Exception ex)
 		{
-			AppState.LogException(value, new string[]
+			AppState.LogException(ex, new string[]
 			{
 				StringTable2.GetString(1198124176),
 				StringTable2.GetString(1198124408)
 			});
 		}
-		solidBrush2.Dispose();
+		textBrush.Dispose();
 		font.Dispose();
 		// Counts the installed games. The per-game icon appears only when more than one is
 		// present, because with a single game it adds no information.
-		int num = 0;
+		int gameCount = 0;
 		if (AppState.HasGameOne)
 		{
-			num++;
+			gameCount++;
 		}
 		if (AppState.HasGameTwo)
 		{
-			num++;
+			gameCount++;
 		}
 		if (AppState.HasGameThree)
 		{
-			num++;
+			gameCount++;
 		}
 		// Icons are stacked leftward starting 16 px from the right edge. For example, after one 16
 		// px icon the next starts 32 px in.
-		int num2 = 16;
-		if (entry.Path == AppState.PrimaryGame && num > 1)
+		int iconOffset = 16;
+		if (entry.Path == AppState.PrimaryGame && gameCount > 1)
 		{
-			Bitmap image = Resources2.GetBitmapResource8();
-			e.Graphics.DrawImageUnscaledAndClipped(image, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image.Width, (e.Bounds.Height > image.Height) ? image.Height : e.Bounds.Height)));
-			num2 += image.Width;
+			Bitmap icon = Resources2.GetBitmapResource8();
+			e.Graphics.DrawImageUnscaledAndClipped(icon, new Rectangle(new Point(e.Bounds.Right - iconOffset, e.Bounds.Top), new Size(icon.Width, (e.Bounds.Height > icon.Height) ? icon.Height : e.Bounds.Height)));
+			iconOffset += icon.Width;
 		}
-		else if (entry.Path == AppState.SecondaryGame && num > 1)
+		else if (entry.Path == AppState.SecondaryGame && gameCount > 1)
 		{
-			Bitmap image2 = Resources2.GetBitmapResource18();
-			e.Graphics.DrawImageUnscaledAndClipped(image2, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image2.Width, (e.Bounds.Height > image2.Height) ? image2.Height : e.Bounds.Height)));
-			num2 += image2.Width;
+			Bitmap icon = Resources2.GetBitmapResource18();
+			e.Graphics.DrawImageUnscaledAndClipped(icon, new Rectangle(new Point(e.Bounds.Right - iconOffset, e.Bounds.Top), new Size(icon.Width, (e.Bounds.Height > icon.Height) ? icon.Height : e.Bounds.Height)));
+			iconOffset += icon.Width;
 		}
-		else if (entry.Path == AppState.TertiaryGame && num > 1)
+		else if (entry.Path == AppState.TertiaryGame && gameCount > 1)
 		{
-			Bitmap image3 = Resources2.GetBitmapResource19();
-			e.Graphics.DrawImageUnscaledAndClipped(image3, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image3.Width, (e.Bounds.Height > image3.Height) ? image3.Height : e.Bounds.Height)));
-			num2 += image3.Width;
+			Bitmap icon = Resources2.GetBitmapResource19();
+			e.Graphics.DrawImageUnscaledAndClipped(icon, new Rectangle(new Point(e.Bounds.Right - iconOffset, e.Bounds.Top), new Size(icon.Width, (e.Bounds.Height > icon.Height) ? icon.Height : e.Bounds.Height)));
+			iconOffset += icon.Width;
 		}
 		if ((entry.Count & 1) != 0)
 		{
-			Bitmap image4 = Resources2.GetBitmapResource1();
-			e.Graphics.DrawImageUnscaledAndClipped(image4, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image4.Width, (e.Bounds.Height > image4.Height) ? image4.Height : e.Bounds.Height)));
-			num2 += image4.Width;
+			Bitmap icon = Resources2.GetBitmapResource1();
+			e.Graphics.DrawImageUnscaledAndClipped(icon, new Rectangle(new Point(e.Bounds.Right - iconOffset, e.Bounds.Top), new Size(icon.Width, (e.Bounds.Height > icon.Height) ? icon.Height : e.Bounds.Height)));
+			iconOffset += icon.Width;
 		}
 		if ((entry.Count & 8) == 0)
 		{
-			Bitmap image5 = Resources2.GetBitmapResource7();
-			e.Graphics.DrawImageUnscaledAndClipped(image5, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image5.Width, (e.Bounds.Height > image5.Height) ? image5.Height : e.Bounds.Height)));
-			num2 += image5.Width;
+			Bitmap icon = Resources2.GetBitmapResource7();
+			e.Graphics.DrawImageUnscaledAndClipped(icon, new Rectangle(new Point(e.Bounds.Right - iconOffset, e.Bounds.Top), new Size(icon.Width, (e.Bounds.Height > icon.Height) ? icon.Height : e.Bounds.Height)));
+			iconOffset += icon.Width;
 		}
 		if ((entry.Count & 64) != 0)
 		{
-			Bitmap image6 = Resources2.GetBitmapResource17();
-			e.Graphics.DrawImageUnscaledAndClipped(image6, new Rectangle(new Point(e.Bounds.Right - num2, e.Bounds.Top), new Size(image6.Width, (e.Bounds.Height > image6.Height) ? image6.Height : e.Bounds.Height)));
-			num2 += image6.Width;
+			Bitmap icon = Resources2.GetBitmapResource17();
+			e.Graphics.DrawImageUnscaledAndClipped(icon, new Rectangle(new Point(e.Bounds.Right - iconOffset, e.Bounds.Top), new Size(icon.Width, (e.Bounds.Height > icon.Height) ? icon.Height : e.Bounds.Height)));
+			iconOffset += icon.Width;
 		}
 	}
 }

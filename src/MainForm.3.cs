@@ -7,14 +7,15 @@ using System.Windows.Forms;
 
 public sealed partial class MainForm : Form
 {
-    public void DrawComboItem2(object sender, DrawItemEventArgs e)
+    public void DrawColorComboItem(object sender, DrawItemEventArgs e)
     {
         ComboBox combo = (ComboBox)sender;
         if (e.Index == -1 || e.Index >= combo.Items.Count || combo.Items[e.Index] == null)
             return;
         string text = combo.Items[e.Index].ToString();
-        // The colours default to the form's fields. A matching ls prefix replaces some of them:
-        // the ma branch sets only colours 1 to 6, and the na branch sets all eight.
+        // The colours default to the form's fields. A matching AppState.GameId prefix replaces
+        // some of them: the SecondaryGame branch sets only colours 1 to 6, and the TertiaryGame
+        // branch sets all eight.
         Color color1 = BaseColor, color2 = AlertColor, color3 = InfoColor, color4 = SuccessColor, color5 = TierColorOrange, color6 = HighlightColor, color7 = MutedColor, color8 = FallbackColor;
         if (AppState.GameId.StartsWith(AppState.SecondaryGame))
         {
@@ -36,8 +37,8 @@ public sealed partial class MainForm : Form
             color7 = Color.FromArgb(136, 16, 240);
             color8 = Color.FromArgb(240, 64, 200);
         }
-        // Single-character text and the btz entry are drawn plainly, using ValueBox02's text
-        // colour.
+        // Single-character text and the Messages.RandomText entry are drawn plainly, using
+        // ValueBox02's text colour.
         if (text.Length > 1 && text != Messages.RandomText)
         {
             SolidBrush backBrush = null;
@@ -93,10 +94,10 @@ public sealed partial class MainForm : Form
             // summary. Only the first word of Category is used.
             text = StringTable2.GetString(1198070020) + item.Category.Split(' ')[0] + StringTable2.GetString(1198124120) + item.Comment + StringTable2.GetString(1198071426) + item.Author + StringTable2.GetString(1198096043) + item.Created;
         }
-        SolidBrush backBrush = new SolidBrush(((ComboBox)sender).BackColor);
+        SolidBrush backBrush = new SolidBrush(combo.BackColor);
         e.Graphics.FillRectangle(backBrush, e.Bounds);
         backBrush.Dispose();
-        SolidBrush textBrush = new SolidBrush(((ComboBox)sender).ForeColor);
+        SolidBrush textBrush = new SolidBrush(combo.ForeColor);
         e.Graphics.DrawString(text, e.Font, textBrush, e.Bounds);
         textBrush.Dispose();
     }
@@ -104,8 +105,8 @@ public sealed partial class MainForm : Form
     {
         TextBox box = (TextBox)sender;
         string text = box.Text;
-        // Must keep the same rules and colour tables as DrawComboItem2, so a text box looks the
-        // same as its combo entry.
+        // Must keep the same rules and colour tables as DrawColorComboItem, so a text box looks
+        // the same as its combo entry.
         if (text.Length > 1 && text != Messages.RandomText)
         {
             Color color1 = BaseColor, color2 = AlertColor, color3 = InfoColor, color4 = SuccessColor, color5 = TierColorOrange, color6 = HighlightColor, color7 = MutedColor, color8 = FallbackColor;
@@ -348,11 +349,10 @@ public sealed partial class MainForm : Form
     }
     public void OnResizeLayout(object sender, EventArgs e)
     {
-        SizeF scale = AutoScaleFactor;
         // Uses the non-short-circuit | so both axes are always read; any scale other than exactly
         // 1.0 on either axis marks the form as scaled and switches it into SafeMode. The item
         // heights are scaled once, on the first resize that finds the form scaled.
-        if (!SafeMode && (!(scale.Height == 1.0F) | !(AutoScaleFactor.Width == 1.0F)))
+        if (!SafeMode && (!(AutoScaleFactor.Height == 1.0F) | !(AutoScaleFactor.Width == 1.0F)))
         {
             // While SafeMode is set, the custom preview and list sizing further down is skipped
             // and the designer layout is left in place.
@@ -375,35 +375,33 @@ public sealed partial class MainForm : Form
         // list or combo.
         Focuser.Select();
         {
-            Size clientSize = ClientSize;
             // A zero client width means the window is minimised or not yet shown, so layout is
             // skipped entirely.
-            if (clientSize.Width == 0)
+            if (ClientSize.Width == 0)
                 return;
             // The first call only records the size. Later calls whose size matches the stored one
             // just reload the two lists and return, without reloading the background or moving
             // controls.
-            if (EmptySize.Width == 0)
-                EmptySize = new Size(ClientSize.Width, ClientSize.Height);
+            if (LastClientSize.Width == 0)
+                LastClientSize = new Size(ClientSize.Width, ClientSize.Height);
             else
             {
-                if (EmptySize == ClientSize)
+                if (LastClientSize == ClientSize)
                 {
                     LogList.ReloadItems();
                     ActiveList.ReloadItems();
                     return;
                 }
-                EmptySize = new Size(ClientSize.Width, ClientSize.Height);
+                LastClientSize = new Size(ClientSize.Width, ClientSize.Height);
             }
             // The background is reloaded only when the client size has really changed or on the
             // first call.
             LoadBackgroundImage(AppState.mz);
             if (!SafeMode)
             {
-                Size listSize = ActiveList.ClientSize;
                 // The preview is kept square, its side capped at 256 and otherwise matching the
                 // list's client height.
-                if (listSize.Height < 256)
+                if (ActiveList.ClientSize.Height < 256)
                 {
                     PreviewBox.Width = ActiveList.ClientSize.Height;
                     PreviewBox.Height = ActiveList.ClientSize.Height;
@@ -414,10 +412,9 @@ public sealed partial class MainForm : Form
                     PreviewBox.Height = 256;
                 }
                 {
-                    Size wideSize = ClientSize;
                     // When the window is wider than 1277, the preview moves up beside ItemPanel02
                     // and the list spans nearly the full width, leaving a 20 pixel margin.
-                    if (wideSize.Width > 1277)
+                    if (ClientSize.Width > 1277)
                     {
                         PreviewBox.Location = new Point(PreviewBox.Location.X, ItemPanel02.Location.Y);
                         PreviewBox.Width = 256;
@@ -426,11 +423,10 @@ public sealed partial class MainForm : Form
                     }
                     else
                     {
-                        Size narrowSize = ClientSize;
                         // When the width is between 284 and 1277, the list gives up 282 pixels for
                         // the preview column. At 283 or less, widths are left untouched so they
                         // never go negative.
-                        if (narrowSize.Width > 283)
+                        if (ClientSize.Width > 283)
                         {
                             PreviewBox.Location = new Point(PreviewBox.Location.X, ActiveList.Location.Y);
                             ActiveList.Width = ClientSize.Width - 282;
@@ -463,7 +459,8 @@ public sealed partial class MainForm : Form
             AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
-        // On the ma variant, starting needs at least two entries in rx.
+        // On the SecondaryGame variant, starting needs at least two entries in
+        // AppState.Participants.
         if (AppState.GameId.StartsWith(AppState.SecondaryGame) && AppState.Participants.Count < 2)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
@@ -490,8 +487,9 @@ public sealed partial class MainForm : Form
                 {
                     if (MessageBox.Show(owner, Messages.bxn, Messages.bxo, MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        // When the button shows bxo, confirming only continues when mi equals ml,
-                        // ignoring case. Declining always stops.
+                        // When the button shows bxo, confirming only continues when
+                        // AppState.HostName equals AppState.ChannelName, ignoring case. Declining
+                        // always stops.
                         if (AppState.HostName.ToLower() != AppState.ChannelName.ToLower())
                             return;
                     }
@@ -514,12 +512,13 @@ public sealed partial class MainForm : Form
             AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsv, false);
             return;
         }
-        // With nothing in qt, the method returns silently with no message.
+        // With nothing in AppState.JoinedChannels, the method returns silently with no message.
         if (AppState.JoinedChannels.Count < 1)
             return;
         AppState.PlaySound(StringTable2.GetString(1198096064));
-        // qa is taken before branching and is compared to qb, which is set to 1 below. ApplyButton
-        // is shown only when exactly one of rx is not in ry.
+        // AppState.PlayerCount is taken before branching and is compared to AppState.qb, which is
+        // set to 1 below. ApplyButton is shown only when exactly one of AppState.Participants is
+        // not in AppState.ExtraPlayers.
         AppState.PlayerCount = AppState.Participants.Count - AppState.ExtraPlayers.Count;
         if (AppState.IsHost(AppState.PlayerName, AppState.HostName))
         {
@@ -550,8 +549,9 @@ public sealed partial class MainForm : Form
         }
         else if (NameCombo.SelectedIndex == -1)
         {
-            // When the dqt check fails and no name is selected, the last received settings in rr
-            // are applied under the rt lock, and nothing is sent.
+            // When the AppState.IsHost check fails and no name is selected, the last received
+            // settings in AppState.CurrentSettings are applied under the AppState.SettingsLock
+            // lock, and nothing is sent.
             lock (AppState.SettingsLock)
             {
                 if (AppState.CurrentSettings != null)
@@ -570,13 +570,15 @@ public sealed partial class MainForm : Form
         BrowseButton.Visible = false;
         FirstRun = false;
         AutoStartCheck.Checked = true;
-        // Selecting the last mode index (qf) means random. A mode is then drawn from 0 to qf - 1.
+        // Selecting the last mode index (AppState.SideCount) means random. A mode is then drawn
+        // from 0 to AppState.SideCount - 1.
         AppState.SideIndex = ModeCombo.SelectedIndex != AppState.SideCount ? ModeCombo.SelectedIndex : AppState.Rng.Next(0, AppState.SideCount);
-        string level = LevelCombo.SelectedItem == null ? Messages.RandomText : LevelCombo.SelectedItem.ToString();
-        // A level that maps to qe means random. A value in 0 to qe - 1 is redrawn until it is not
-        // listed in qs. If all of those values are in qs, this loops forever.
-        if (StringMapper.ToFallbackCode(level) != AppState.qe.ToString())
-            AppState.ColorIndex = Convert.ToInt32(StringMapper.ToFallbackCode(level));
+        string colorName = LevelCombo.SelectedItem == null ? Messages.RandomText : LevelCombo.SelectedItem.ToString();
+        // A colour that maps to AppState.qe means random. A value in 0 to AppState.qe - 1 is
+        // redrawn until it is not listed in AppState.qs. If all of those values are in
+        // AppState.qs, this loops forever.
+        if (StringMapper.ToFallbackCode(colorName) != AppState.qe.ToString())
+            AppState.ColorIndex = Convert.ToInt32(StringMapper.ToFallbackCode(colorName));
         else
         {
             AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
@@ -601,7 +603,7 @@ public sealed partial class MainForm : Form
             {
             }
         }
-        // Stores this player's settings under mu, overwriting any earlier entry.
+        // Stores this player's settings under AppState.PlayerName, overwriting any earlier entry.
         lock (AppState.sa)
         {
             if (AppState.sa.ContainsKey(AppState.PlayerName))
@@ -610,10 +612,10 @@ public sealed partial class MainForm : Form
                 AppState.sa.Add(AppState.PlayerName, settings);
         }
         AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198124307) + AppState.PlayerName + StringTable2.GetString(1198096043) + AppState.SideIndex + StringTable2.GetString(1198096043) + AppState.ColorIndex + StringTable2.GetString(1198096043) + (AppState.IsLocalGame ? AppState.LocalAddress : StringTable2.GetString(1198070180)) + StringTable2.GetString(1198096043) + AppState.LocalGameId + StringTable2.GetString(1198096043) + FormatCombo.SelectedIndex + StringTable2.GetString(1198096043) + ColumnCombo.SelectedIndex + StringTable2.GetString(1198096043) + settings);
-        // pu is set only after the start line has been written.
+        // AppState.InLobby is set only after the start line has been written.
         AppState.InLobby = true;
     }
-    public void OnPlayClick(object sender, EventArgs e)
+    public void OnLaunchClick(object sender, EventArgs e)
     {
         Focuser.Select();
         if (!AppState.SessionActive)
@@ -623,7 +625,7 @@ public sealed partial class MainForm : Form
             AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
-        // Launching needs the file mo under rk to exist.
+        // Launching needs the file AppState.ExecutableName under AppState.GameDirectory to exist.
         if (!File.Exists(AppState.GameDirectory + AppState.ExecutableName))
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
@@ -636,8 +638,8 @@ public sealed partial class MainForm : Form
             AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsw, false);
             return;
         }
-        // With fewer than two in rx on the lz or na variants, the user must confirm before
-        // continuing.
+        // With fewer than two in AppState.Participants on the PrimaryGame or TertiaryGame
+        // variants, the user must confirm before continuing.
         if (AppState.GameId.StartsWith(AppState.PrimaryGame) || AppState.GameId.StartsWith(AppState.TertiaryGame))
         {
             if (AppState.Participants.Count < 2)
@@ -650,15 +652,16 @@ public sealed partial class MainForm : Form
             }
         }
         AppState.PlaySound(StringTable2.GetString(1198096064));
-        // When ov is set, mode and level are drawn here using the same rules as OnRunClick.
+        // When AppState.OfflineMode is set, mode and level are drawn here using the same rules as
+        // OnRunClick.
         if (!AppState.OfflineMode)
             ApplyButton.Visible = false;
         else
         {
             AppState.SideIndex = ModeCombo.SelectedIndex != AppState.SideCount ? ModeCombo.SelectedIndex : AppState.Rng.Next(0, AppState.SideCount);
-            string level = LevelCombo.SelectedItem == null ? Messages.RandomText : LevelCombo.SelectedItem.ToString();
-            if (StringMapper.ToFallbackCode(level) != AppState.qe.ToString())
-                AppState.ColorIndex = Convert.ToInt32(StringMapper.ToFallbackCode(level));
+            string colorName = LevelCombo.SelectedItem == null ? Messages.RandomText : LevelCombo.SelectedItem.ToString();
+            if (StringMapper.ToFallbackCode(colorName) != AppState.qe.ToString())
+                AppState.ColorIndex = Convert.ToInt32(StringMapper.ToFallbackCode(colorName));
             else
             {
                 AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
@@ -669,8 +672,8 @@ public sealed partial class MainForm : Form
                 }
             }
         }
-        // Copies rv into a fixed seven-slot array under its lock. CopyTo throws if rv holds more
-        // than seven.
+        // Copies AppState.Slots into a fixed seven-slot array under its lock. CopyTo throws if
+        // AppState.Slots holds more than seven.
         RecordTypes.LineRecord[] records = new RecordTypes.LineRecord[7];
         lock (AppState.Slots)
         {
@@ -678,7 +681,7 @@ public sealed partial class MainForm : Form
         }
         GameLauncher.UpdateAndLaunch(records);
     }
-    public void ShowItemDetails(object sender, MouseEventArgs e)
+    public void ShowRoomDetails(object sender, MouseEventArgs e)
     {
         if (!AppState.SessionActive)
             return;
@@ -693,7 +696,7 @@ public sealed partial class MainForm : Form
         RecordTypes.ConfigEntry entry = new RecordTypes.ConfigEntry(line);
         AppendLine(LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqo, entry.Owner) + StringTable2.GetString(1198073593) + string.Join(StringTable2.GetString(1198096043), entry.Tags) + StringTable2.GetString(1198128861) + ModeLabel2.Text + StringTable2.GetString(1198096043) + entry.Flags, false);
     }
-    public void OpenSelectedEntry(object sender, MouseEventArgs e)
+    public void OpenPrivateChat(object sender, MouseEventArgs e)
     {
         if (!AppState.SessionActive)
         {
@@ -706,11 +709,7 @@ public sealed partial class MainForm : Form
         int index = list.IndexFromPoint(e.Location);
         if (index == -1 || index >= list.Items.Count || list.Items[index] == null)
             return;
-        string name;
-        {
-            string line = list.Items[index].ToString();
-            name = AppState.GetDisplayName(line.Split(' ')[0]);
-        }
+        string name = AppState.GetDisplayName(list.Items[index].ToString().Split(' ')[0]);
         if (name.Length < 1)
             return;
         // Does nothing for the player's own name.
@@ -718,7 +717,7 @@ public sealed partial class MainForm : Form
             return;
         WindowManager.ShowOrRestore(name);
     }
-    public void OnHistoryClick(object sender, EventArgs e)
+    public void OnJoinClick(object sender, EventArgs e)
     {
         Focuser.Select();
         if (!AppState.SessionActive)
@@ -738,18 +737,15 @@ public sealed partial class MainForm : Form
         // Errors while navigating are swallowed, so a malformed entry does nothing.
         try
         {
-            string line = EntryList.Items[EntryList.SelectedIndex].ToString(), name;
-            {
-                string source = line;
-                name = source.Split(' ')[0];
-            }
+            string line = EntryList.Items[EntryList.SelectedIndex].ToString();
+            string name = line.Split(' ')[0];
             NavigateTo(name, line);
         }
         catch
         {
         }
     }
-    public void OpenListEntry(object sender, MouseEventArgs e)
+    public void JoinClickedRoom(object sender, MouseEventArgs e)
     {
         if (!AppState.SessionActive)
         {
@@ -772,13 +768,9 @@ public sealed partial class MainForm : Form
         string line = list.Items[index].ToString();
         if (line.Length < 1)
             return;
-        string name = line;
-        {
-            string source = name;
-            // The first space-separated word of the line is taken as the target name. The full
-            // line is passed along with it.
-            name = source.Split(' ')[0];
-        }
+        // The first space-separated word of the line is taken as the target name. The full line is
+        // passed along with it.
+        string name = line.Split(' ')[0];
         NavigateTo(name, line);
     }
 }

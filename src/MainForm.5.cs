@@ -67,8 +67,8 @@ public sealed partial class MainForm : Form
 
 	public void DrawPanelBorders(object o, PaintEventArgs pea)
 	{
-		Panel[] array = new Panel[4] { ItemPanel03, ItemPanel04, ItemPanel05, ItemPanel06 };
-		foreach (Panel p in array)
+		Panel[] panels = new Panel[4] { ItemPanel03, ItemPanel04, ItemPanel05, ItemPanel06 };
+		foreach (Panel p in panels)
 		{
 			if (p.Visible)
 			{
@@ -79,7 +79,7 @@ public sealed partial class MainForm : Form
 		{
 			pea.Graphics.DrawRectangle(HighlightPen, ItemPanel07.Location.X - 3, ItemPanel07.Location.Y - 3, ItemPanel07.Width + 3, ItemPanel07.Height + 5);
 		}
-		TextBox[] array2 = new TextBox[28]
+		TextBox[] textBoxes = new TextBox[28]
 		{
 			ValueBox01,
 			ValueBox02,
@@ -110,19 +110,19 @@ public sealed partial class MainForm : Form
 			ValueBox32,
 			ValueBox31
 		};
-		foreach (TextBox textBox in array2)
+		foreach (TextBox textBox in textBoxes)
 		{
 			if (textBox.Visible)
 			{
 				pea.Graphics.DrawRectangle(HighlightPen, textBox.Location.X - 5, textBox.Location.Y - 1, textBox.Width + 5, textBox.Height + 1);
 			}
 		}
-		TextBox[] array3 = new TextBox[7] { ValueBox03, ValueBox08, ValueBox13, ValueBox18, ValueBox23, ValueBox28, ValueBox33 };
-		foreach (TextBox textBox2 in array3)
+		TextBox[] middleBoxes = new TextBox[7] { ValueBox03, ValueBox08, ValueBox13, ValueBox18, ValueBox23, ValueBox28, ValueBox33 };
+		foreach (TextBox textBox in middleBoxes)
 		{
-			if (textBox2.Visible)
+			if (textBox.Visible)
 			{
-				pea.Graphics.DrawRectangle(HighlightPen, textBox2.Location.X - 1, textBox2.Location.Y - 1, textBox2.Width + 1, textBox2.Height + 1);
+				pea.Graphics.DrawRectangle(HighlightPen, textBox.Location.X - 1, textBox.Location.Y - 1, textBox.Width + 1, textBox.Height + 1);
 			}
 		}
 	}
@@ -325,21 +325,20 @@ public sealed partial class MainForm : Form
 		}
 		else if (lb == LogList)
 		{
-			int num = wNew;
-			Point point = new Point(lb.Bounds.X + num + 6, ResultList.Location.Y);
+			Point rightListLocation = new Point(lb.Bounds.X + wNew + 6, ResultList.Location.Y);
 			// The right list fills what is left of the client width: form width minus both frame
 			// borders and a 10-pixel margin, measured from its new left edge. Example: a 1000-wide
 			// form with 4-pixel borders and the right list starting at 600 leaves 1000 - 8 - 10 -
 			// 600 = 382.
-			int num2 = Width - SystemInformation.FrameBorderSize.Width * 2 - 10 - point.X;
+			int rightWidth = Width - SystemInformation.FrameBorderSize.Width * 2 - 10 - rightListLocation.X;
 			// Either list falling under 100 pixels rejects the whole move, so no control changes.
-			if (num2 < 100 || num < 100)
+			if (rightWidth < 100 || wNew < 100)
 			{
 				return;
 			}
-			lb.Width = num;
-			ResultList.Location = point;
-			ResultList.Width = num2;
+			lb.Width = wNew;
+			ResultList.Location = rightListLocation;
+			ResultList.Width = rightWidth;
 		}
 		// The middle list is reloaded after any resize attempt, including a rejected one, so its
 		// items are redrawn for the current width.
@@ -361,16 +360,16 @@ public sealed partial class MainForm : Form
 		}
 		else
 		{
-			int num = listBox.IndexFromPoint(mea.X, mea.Y);
+			int index = listBox.IndexFromPoint(mea.X, mea.Y);
 			// IndexFromPoint returns -1 below the last item, and an item can be null, so both
 			// cases are skipped.
-			if (num >= listBox.Items.Count || num == -1 || listBox.Items[num] == null)
+			if (index >= listBox.Items.Count || index == -1 || listBox.Items[index] == null)
 			{
 				return;
 			}
 			// Formatting is stripped and the text lowered before the extension check, so image or
 			// page names match regardless of case or markup.
-			string text = AppState.StripFormatting(listBox.Items[num].ToString().ToLower());
+			string text = AppState.StripFormatting(listBox.Items[index].ToString().ToLower());
 			if (text.Contains(".gif") || text.Contains(".png") || text.Contains(".jpg") || text.Contains(".htm"))
 			{
 				if (listBox.Cursor != Cursors.Hand && !IsDirty)
@@ -483,12 +482,12 @@ public sealed partial class MainForm : Form
 		SortedListBox listBox = (SortedListBox)o;
 		// The log for today is built from the data and logs folders, a prefix and today's date, so
 		// only the current day's file opens.
-		string text = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.LogsFolder) + Path.DirectorySeparatorChar + AppState.LogPrefix + DateTime.Now.ToString(StringTable2.GetString(1198124115)) + ".txt";
-		if (File.Exists(text))
+		string logPath = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.LogsFolder) + Path.DirectorySeparatorChar + AppState.LogPrefix + DateTime.Now.ToString(StringTable2.GetString(1198124115)) + ".txt";
+		if (File.Exists(logPath))
 		{
 			try
 			{
-				Process.Start(text);
+				Process.Start(logPath);
 			}
 			catch (Exception ex)
 			{
@@ -497,7 +496,7 @@ public sealed partial class MainForm : Form
 		}
 	}
 
-	public void OnReloadClick(object o, EventArgs eevA)
+	public void OnReloadClick(object o, EventArgs ea)
 	{
 		if (AppState.IsHost(AppState.PlayerName, AppState.ChannelName))
 		{
@@ -563,7 +562,7 @@ public sealed partial class MainForm : Form
 			return;
 		}
 		ListingItem item = new ListingItem(AppState.MainWindow.NameCombo.SelectedItem.ToString());
-		string text = AppState.GameDirectory + item.FolderPath + item.FileName;
+		string filePath = AppState.GameDirectory + item.FolderPath + item.FileName;
 		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
 			if (!File.Exists(AppState.GameDirectory + "MIX.NET"))
@@ -571,16 +570,16 @@ public sealed partial class MainForm : Form
 				new DownloadForm(AppState.DownloadUrl + "MIX.NET", AppState.GameDirectory + "MIX.NET", true).Show();
 				return;
 			}
-			string fileName = Path.GetFileName(text);
+			string fileName = Path.GetFileName(filePath);
 			// Names longer than 20 characters are copied to a temporary folder under an 8-digit
 			// random name before being handed to the archive tool.
-			string text2 = AppState.GameDirectory + "SyveRelMixTempFolder" + Path.DirectorySeparatorChar;
-			string path = text2 + new Random().Next(10000000, 99999999) + ".mix";
+			string tempFolder = AppState.GameDirectory + "SyveRelMixTempFolder" + Path.DirectorySeparatorChar;
+			string tempCopy = tempFolder + new Random().Next(10000000, 99999999) + ".mix";
 			try
 			{
 				// The temp folder is cleared first, so each run leaves only the latest copy; a
 				// failed delete is ignored.
-				Directory.Delete(text2, recursive: true);
+				Directory.Delete(tempFolder, recursive: true);
 			}
 			catch
 			{
@@ -589,17 +588,17 @@ public sealed partial class MainForm : Form
 			{
 				if (fileName.Length > 20)
 				{
-					if (!Directory.Exists(text2))
+					if (!Directory.Exists(tempFolder))
 					{
-						Directory.CreateDirectory(text2);
+						Directory.CreateDirectory(tempFolder);
 					}
-					File.Copy(text, path);
-					text = path;
+					File.Copy(filePath, tempCopy);
+					filePath = tempCopy;
 				}
 				ProcessStartInfo processStartInfo = new ProcessStartInfo();
 				processStartInfo.FileName = AppState.GameDirectory + "MIX.NET";
 				processStartInfo.WorkingDirectory = AppState.GameDirectory;
-				processStartInfo.Arguments = "\"" + text + "\"";
+				processStartInfo.Arguments = "\"" + filePath + "\"";
 				Process.Start(processStartInfo);
 			}
 			catch (Exception ex)
@@ -607,9 +606,9 @@ public sealed partial class MainForm : Form
 				AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, "[code]" + ex.Message, false);
 			}
 		}
-		else if (File.Exists(text))
+		else if (File.Exists(filePath))
 		{
-			FileViewerForm viewer = new FileViewerForm(text);
+			FileViewerForm viewer = new FileViewerForm(filePath);
 			viewer.Show();
 		}
 	}
@@ -623,21 +622,20 @@ public sealed partial class MainForm : Form
 		string itemName = AppState.GameDirectory + NameCombo.SelectedItem.ToString().Split(';')[0] + NameCombo.SelectedItem.ToString().Split(';')[1];
 		if (File.Exists(itemName))
 		{
-			string path = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.MixToolFolder + Path.DirectorySeparatorChar;
-			string path2 = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.MapEditorFolder + Path.DirectorySeparatorChar;
-			string path3 = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.ScenarioToolFolder + Path.DirectorySeparatorChar;
-			string directoryName = path2;
+			string mixToolFolder = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.MixToolFolder + Path.DirectorySeparatorChar;
+			string mapEditorFolder = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.MapEditorFolder + Path.DirectorySeparatorChar;
+			string scenarioToolFolder = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.ScenarioToolFolder + Path.DirectorySeparatorChar;
 			// Each game key has its own tool; when the tool is missing the user may download it
 			// instead, and nothing is launched.
 			if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 			{
-				if (!File.Exists(path + Messages.MixToolExe))
+				if (!File.Exists(mixToolFolder + Messages.MixToolExe))
 				{
-					using Form form = new Form
+					using Form owner = new Form
 					{
 						TopMost = true
 					};
-					if (MessageBox.Show(form, string.Format(Messages.MissingToolFormat, Messages.MissingToolArg), Messages.MissingToolTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
+					if (MessageBox.Show(owner, string.Format(Messages.MissingToolFormat, Messages.MissingToolArg), Messages.MissingToolTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
 					{
 						new DownloadForm(AppState.DownloadUrl + "XCC_Retro.exe", AppState.AppPath + "XCC_Retro.exe", true).Show();
 					}
@@ -646,31 +644,31 @@ public sealed partial class MainForm : Form
 				{
 					try
 					{
-						ProcessStartInfo processStartInfo = new ProcessStartInfo(path + Messages.MixToolExe);
-						processStartInfo.WorkingDirectory = path;
+						ProcessStartInfo processStartInfo = new ProcessStartInfo(mixToolFolder + Messages.MixToolExe);
+						processStartInfo.WorkingDirectory = mixToolFolder;
 						processStartInfo.Arguments = "\"" + itemName + "\"";
 						Process.Start(processStartInfo);
 					}
 					catch (Exception ex)
 					{
-						using Form form2 = new Form
+						using Form owner = new Form
 						{
 							TopMost = true
 						};
-						MessageBox.Show(form2, ex.Message, Messages.ErrorTitle);
+						MessageBox.Show(owner, ex.Message, Messages.ErrorTitle);
 					}
 				}
 				return;
 			}
 			if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 			{
-				if (!File.Exists(directoryName + Messages.MapEditorExe))
+				if (!File.Exists(mapEditorFolder + Messages.MapEditorExe))
 				{
-					using Form form3 = new Form
+					using Form owner = new Form
 					{
 						TopMost = true
 					};
-					if (MessageBox.Show(form3, string.Format(Messages.MissingToolFormat, Messages.MissingToolArg), Messages.MissingToolTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
+					if (MessageBox.Show(owner, string.Format(Messages.MissingToolFormat, Messages.MissingToolArg), Messages.MissingToolTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
 					{
 						new DownloadForm(AppState.DownloadUrl + "FinalSun.exe", AppState.AppPath + "FinalSun.exe", true).Show();
 					}
@@ -679,32 +677,32 @@ public sealed partial class MainForm : Form
 				{
 					try
 					{
-						ProcessStartInfo processStartInfo = new ProcessStartInfo(directoryName + Messages.MapEditorExe);
-						processStartInfo.WorkingDirectory = directoryName;
+						ProcessStartInfo processStartInfo = new ProcessStartInfo(mapEditorFolder + Messages.MapEditorExe);
+						processStartInfo.WorkingDirectory = mapEditorFolder;
 						processStartInfo.Arguments = "\"" + itemName + "\"";
 						Process.Start(processStartInfo);
 					}
-					catch (Exception ex2)
+					catch (Exception ex)
 					{
-						using Form form4 = new Form
+						using Form owner = new Form
 						{
 							TopMost = true
 						};
-						MessageBox.Show(form4, ex2.Message, Messages.ErrorTitle);
+						MessageBox.Show(owner, ex.Message, Messages.ErrorTitle);
 					}
 				}
 				return;
 			}
 			if (AppState.GameId.StartsWith(AppState.TertiaryGame))
 			{
-				if (!File.Exists(path3 + Messages.ScenarioToolExe))
+				if (!File.Exists(scenarioToolFolder + Messages.ScenarioToolExe))
 				{
-					using (Form form5 = new Form
+					using (Form owner = new Form
 					{
 						TopMost = true
 					})
 					{
-						if (MessageBox.Show(form5, string.Format(Messages.MissingToolFormat, Messages.MissingToolArg), Messages.MissingToolTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
+						if (MessageBox.Show(owner, string.Format(Messages.MissingToolFormat, Messages.MissingToolArg), Messages.MissingToolTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
 							new DownloadForm(AppState.DownloadUrl + "SunUngulateWWIIStarter.exe", AppState.AppPath + "SunUngulateWWIIStarter.exe", true).Show();
 						}
@@ -731,42 +729,41 @@ public sealed partial class MainForm : Form
 		string directoryName = Path.GetDirectoryName(path);
 		// Old .ini files next to the item are removed first so the tool's fresh output is the only
 		// one left; a locked file is skipped.
-		string[] files = Directory.GetFiles(directoryName, "*.ini");
-		foreach (string text in files)
+		foreach (string iniFile in Directory.GetFiles(directoryName, "*.ini"))
 		{
 			try
 			{
-				File.Delete(text);
+				File.Delete(iniFile);
 			}
 			catch
 			{
 			}
 		}
-		string text2 = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.ScenarioToolFolder + Path.DirectorySeparatorChar;
-		string path2 = Path.GetFileNameWithoutExtension(Path.GetFileName(path)) + ".mpj";
-		string text3 = AppState.GameDirectory;
+		string toolFolder = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.ScenarioToolFolder + Path.DirectorySeparatorChar;
+		string projectFileName = Path.GetFileNameWithoutExtension(Path.GetFileName(path)) + ".mpj";
+		string gameFolder = AppState.GameDirectory;
 		// A trailing backslash is removed from the scenario folder, since inside a quoted argument
 		// it would escape the closing quote.
-		if (text3.EndsWith("\\"))
+		if (gameFolder.EndsWith("\\"))
 		{
-			text3 = text3.Substring(0, text3.Length - 1);
+			gameFolder = gameFolder.Substring(0, gameFolder.Length - 1);
 		}
 		try
 		{
-			ProcessStartInfo processStartInfo = new ProcessStartInfo(text2 + Messages.ScenarioToolExe);
-			processStartInfo.WorkingDirectory = text2;
-			processStartInfo.Arguments = "\"" + path + "\" \"" + text3 + "\" \"" + path2 + "\"";
+			ProcessStartInfo processStartInfo = new ProcessStartInfo(toolFolder + Messages.ScenarioToolExe);
+			processStartInfo.WorkingDirectory = toolFolder;
+			processStartInfo.Arguments = "\"" + path + "\" \"" + gameFolder + "\" \"" + projectFileName + "\"";
 			// The output is opened only after the tool exits, so the file exists by then.
 			Process.Start(processStartInfo).WaitForExit();
-			Process.Start(directoryName + Path.DirectorySeparatorChar + path2 + StringTable2.GetString(1198123240));
+			Process.Start(directoryName + Path.DirectorySeparatorChar + projectFileName + StringTable2.GetString(1198123240));
 		}
 		catch (Exception ex)
 		{
-			using Form form = new Form
+			using Form owner = new Form
 			{
 				TopMost = true
 			};
-			MessageBox.Show(form, ex.Message, Messages.ErrorTitle);
+			MessageBox.Show(owner, ex.Message, Messages.ErrorTitle);
 		}
 	}
 
@@ -801,13 +798,10 @@ public sealed partial class MainForm : Form
 		ResetSessionState();
 		string firstFile = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile1 : Messages.AlternateDataFile1;
 		string secondFile = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile2 : Messages.AlternateDataFile2;
-		string[] paths = new string[1] { AppState.GameDirectory + firstFile };
 		// Checksums are taken from the two game files for this game kind and from the mod file.
-		AppState.FirstDataChecksum = AppState.ComputeChecksum(paths, null);
-		string[] paths2 = new string[1] { AppState.GameDirectory + secondFile };
-		AppState.SecondDataChecksum = AppState.ComputeChecksum(paths2, null);
-		string[] paths3 = new string[1] { AppState.GameDirectory + AppState.ExecutableName };
-		AppState.ExecutableChecksum = AppState.ComputeChecksum(paths3, null);
+		AppState.FirstDataChecksum = AppState.ComputeChecksum(new string[1] { AppState.GameDirectory + firstFile }, null);
+		AppState.SecondDataChecksum = AppState.ComputeChecksum(new string[1] { AppState.GameDirectory + secondFile }, null);
+		AppState.ExecutableChecksum = AppState.ComputeChecksum(new string[1] { AppState.GameDirectory + AppState.ExecutableName }, null);
 		AutoStartCheck.Visible = false;
 		PopulateTypeList();
 		// These fixed indexes are the default room settings; each combo must hold at least that

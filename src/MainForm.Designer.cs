@@ -15,9 +15,9 @@ public sealed partial class MainForm : Form
         this.ClearButton2 = new System.Windows.Forms.Button();
         this.SaveButton = new System.Windows.Forms.Button();
         this.ClearButton = new System.Windows.Forms.Button();
-        this.HelpButton = new System.Windows.Forms.Button();
+        this.AboutButton = new System.Windows.Forms.Button();
         this.ContactButton = new System.Windows.Forms.Button();
-        this.RefreshButton = new System.Windows.Forms.Button();
+        this.SyncButton = new System.Windows.Forms.Button();
         this.CloseButton = new System.Windows.Forms.Button();
         this.CreditLabel = new System.Windows.Forms.Label();
         this.CopyButton = new System.Windows.Forms.Button();
@@ -181,9 +181,9 @@ public sealed partial class MainForm : Form
         this.ItemPanelA.Location = new System.Drawing.Point(10, 6);
         this.ItemPanelA.Name = "ItemPanelA";
         this.ItemPanelA.Size = new System.Drawing.Size(996, 28);
-        this.ItemPanelA.Controls.Add(this.HelpButton);
+        this.ItemPanelA.Controls.Add(this.AboutButton);
         this.ItemPanelA.Controls.Add(this.ContactButton);
-        this.ItemPanelA.Controls.Add(this.RefreshButton);
+        this.ItemPanelA.Controls.Add(this.SyncButton);
         this.ItemPanelA.Controls.Add(this.CloseButton);
         this.ItemPanelA.Controls.Add(this.CreditLabel);
         this.ItemPanelA.Controls.Add(this.CopyButton);
@@ -202,7 +202,7 @@ public sealed partial class MainForm : Form
         this.LoadButton.Size = new System.Drawing.Size(90, 23);
         this.LoadButton.Text = "Join";
         this.LoadButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-        this.LoadButton.Click += new System.EventHandler(this.OnHistoryClick);
+        this.LoadButton.Click += new System.EventHandler(this.OnJoinClick);
         // LogButton
         this.LogButton.Location = new System.Drawing.Point(202, 618);
         this.LogButton.Name = "LogButton";
@@ -248,25 +248,27 @@ public sealed partial class MainForm : Form
         this.ClearButton.Text = "Clear";
         this.ClearButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
         this.ClearButton.Visible = false;
-        // HelpButton
-        this.HelpButton.Location = new System.Drawing.Point(4, 2);
-        this.HelpButton.Name = "HelpButton";
-        this.HelpButton.Size = new System.Drawing.Size(80, 23);
-        this.HelpButton.Text = "About";
-        this.HelpButton.BackColor = System.Drawing.SystemColors.Control;
-        this.HelpButton.ForeColor = System.Drawing.SystemColors.ControlText;
+        // AboutButton
+        this.AboutButton.Location = new System.Drawing.Point(4, 2);
+        // The language file keys this control's text on its Name, so the Name stays.
+        this.AboutButton.Name = "HelpButton";
+        this.AboutButton.Size = new System.Drawing.Size(80, 23);
+        this.AboutButton.Text = "About";
+        this.AboutButton.BackColor = System.Drawing.SystemColors.Control;
+        this.AboutButton.ForeColor = System.Drawing.SystemColors.ControlText;
         // ContactButton
         this.ContactButton.Location = new System.Drawing.Point(88, 2);
         this.ContactButton.Name = "ContactButton";
         this.ContactButton.Size = new System.Drawing.Size(80, 23);
         this.ContactButton.Text = "Game";
-        // RefreshButton
-        this.RefreshButton.Location = new System.Drawing.Point(172, 2);
-        this.RefreshButton.Name = "RefreshButton";
-        this.RefreshButton.Size = new System.Drawing.Size(80, 23);
-        this.RefreshButton.Text = "Sync";
-        this.RefreshButton.BackColor = System.Drawing.SystemColors.Control;
-        this.RefreshButton.ForeColor = System.Drawing.SystemColors.ControlText;
+        // SyncButton
+        this.SyncButton.Location = new System.Drawing.Point(172, 2);
+        // The language file keys this control's text on its Name, so the Name stays.
+        this.SyncButton.Name = "RefreshButton";
+        this.SyncButton.Size = new System.Drawing.Size(80, 23);
+        this.SyncButton.Text = "Sync";
+        this.SyncButton.BackColor = System.Drawing.SystemColors.Control;
+        this.SyncButton.ForeColor = System.Drawing.SystemColors.ControlText;
         // CloseButton
         this.CloseButton.Location = new System.Drawing.Point(256, 2);
         this.CloseButton.Name = "CloseButton";
@@ -310,10 +312,10 @@ public sealed partial class MainForm : Form
         this.EntryList.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
         this.EntryList.IntegralHeight = false;
         this.EntryList.FormattingEnabled = true;
-        this.EntryList.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.DrawListItemIcons);
+        this.EntryList.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.DrawRoomListItem);
         this.EntryList.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.MeasureItemHeight);
-        this.EntryList.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ShowItemDetails);
-        this.EntryList.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.OpenListEntry);
+        this.EntryList.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ShowRoomDetails);
+        this.EntryList.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.JoinClickedRoom);
         this.EntryList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnListMouseDown);
         this.EntryList.MouseMove += new System.Windows.Forms.MouseEventHandler(this.OnListBoxMouseMove);
         this.EntryList.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnSplitterMouseUp);
@@ -341,9 +343,9 @@ public sealed partial class MainForm : Form
         this.ResultList.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
         this.ResultList.IntegralHeight = false;
         this.ResultList.FormattingEnabled = true;
-        this.ResultList.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.DrawComboItem);
+        this.ResultList.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.DrawUserListItem);
         this.ResultList.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.MeasureItemHeight);
-        this.ResultList.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.OpenSelectedEntry);
+        this.ResultList.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.OpenPrivateChat);
         this.ResultList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnListMouseDown);
         this.ResultList.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnSplitterMouseUp);
         this.ResultList.MouseEnter += new System.EventHandler(this.OnListBoxEnter);
@@ -896,7 +898,7 @@ public sealed partial class MainForm : Form
         this.LevelCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
         this.LevelCombo.FormattingEnabled = true;
         this.LevelCombo.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-        this.LevelCombo.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.DrawComboItem2);
+        this.LevelCombo.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.DrawColorComboItem);
         this.LevelCombo.SelectedIndexChanged += new System.EventHandler(this.OnSelectionChanged);
         // HeightLabel
         this.HeightLabel.Location = new System.Drawing.Point(8, 83);
@@ -1307,7 +1309,7 @@ public sealed partial class MainForm : Form
         this.ApplyButton.Text = "Launch";
         this.ApplyButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
         this.ApplyButton.Visible = false;
-        this.ApplyButton.Click += new System.EventHandler(this.OnPlayClick);
+        this.ApplyButton.Click += new System.EventHandler(this.OnLaunchClick);
         // ApplyButton2
         this.ApplyButton2.Location = new System.Drawing.Point(106, 2);
         this.ApplyButton2.Name = "ApplyButton2";
@@ -1365,13 +1367,13 @@ public sealed partial class MainForm : Form
         this.TitleFontDialog.ShowColor = true;
         this.TitleFontDialog.Apply += new System.EventHandler(this.OnThirdFontClick);
         // The dialogs and the sync prompt that the window opens from its buttons.
-        this.HelpButton.Click += delegate { using (AboutForm form = new AboutForm()) { form.ShowDialog(this); } };
+        this.AboutButton.Click += delegate { using (AboutForm form = new AboutForm()) { form.ShowDialog(this); } };
         this.CreditLabel.Click += delegate { using (TiberianSunLauncher.CreditsForm form = new TiberianSunLauncher.CreditsForm()) { form.ShowDialog(this); } };
         // The games dialog answers Yes, No or Retry for the first, second or third game.
         this.ContactButton.Click += delegate { using (OptionsForm form = new OptionsForm()) { System.Windows.Forms.DialogResult answer = form.ShowDialog(this); string game = answer == System.Windows.Forms.DialogResult.Yes ? AppState.PrimaryGame : answer == System.Windows.Forms.DialogResult.No ? AppState.SecondaryGame : answer == System.Windows.Forms.DialogResult.Retry ? AppState.TertiaryGame : null; if (game != null) { this.LoadGame(game); this.ApplyTheme(); } } };
         this.NewButton.Click += delegate { if (AppState.CreateGameWindow.IsDisposed) { AppState.CreateGameWindow = new MainForm2(); } if (AppState.CreateGameWindow.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) { this.StartNewSession(); AppState.Connection.WriteLine(StringTable2.GetString(1198064019) + AppState.ChannelName + StringTable2.GetString(1198096043) + AppState.lq); } };
         this.ScanButton.Click += delegate { if (this.NameCombo.SelectedItem != null) { using (ReportForm form = new ReportForm(new ScanReport(new ListingItem(this.NameCombo.SelectedItem.ToString())))) { form.ShowDialog(this); } } };
-        this.RefreshButton.Click += delegate { PromptAndStartWorker(); };
+        this.SyncButton.Click += delegate { PromptAndStartWorker(); };
         this.CloseButton.Click += delegate { this.Close(); };
         // MainForm
         this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);

@@ -15,9 +15,9 @@ public sealed partial class MainForm : Form {
     public bool IsDirty;
     public bool IsCancelled;
     public bool SafeMode;
-    public string CurrentLevelKey;
+    public string LastColorCode;
     public string SelectedModeName;
-    public Thread WorkerThread;
+    public Thread PreviewThread;
 
     public List<string> PendingKeys = new List<string>();
     public List<string> ErrorLines = new List<string>();
@@ -33,7 +33,7 @@ public sealed partial class MainForm : Form {
     public Color MutedColor = Color.FromArgb(0x44, 0x90, 0x7c);
     public Color FallbackColor = Color.FromArgb(0x70, 0x2c, 0x24);
     public Color DisabledColor = Color.Olive;
-    public Size EmptySize = new Size();
+    public Size LastClientSize = new Size();
     private IContainer components;
     public SortedListBox LogList;
     public ClipboardRichTextBox Focuser;
@@ -126,8 +126,8 @@ public sealed partial class MainForm : Form {
     public Button PasteButton;
     public Button UndoButton;
     public Button RedoButton;
-    public Button RefreshButton;
-    public Button HelpButton;
+    public Button SyncButton;
+    public Button AboutButton;
     public SafePanel ItemPanel01;
     public SafePanel ItemPanel02;
     public SafePanel ItemPanel03;
@@ -219,8 +219,7 @@ public sealed partial class MainForm : Form {
             // Only the client height is set, to 0x283 = 643 pixels, and the designer width is
             // kept.
             if (AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126142), 0) == 0) {
-                Size size = this.ClientSize;
-                ClientSize = new Size(size.Width, 0x283);
+                ClientSize = new Size(ClientSize.Width, 0x283);
             } else {
                 savedWidth = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126091), Width);
                 savedHeight = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126142), Height);
@@ -262,31 +261,31 @@ public sealed partial class MainForm : Form {
 
         PreviewPanel.Visible = AppState.op;
         SelectedModeName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126294), StringTable2.GetString(1198094423));
-        string levelName = SelectedModeName;
+        string colorName = SelectedModeName;
         // Each saved colour-tier name selects one radio button and sets AppState.TextColorName. An unrecognised or
         // missing name falls back to the first tier, the same as the default.
-        if (levelName == StringTable2.GetString(1198094423)) {
+        if (colorName == StringTable2.GetString(1198094423)) {
             RadioLevel1.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198071444);
-        } else if (levelName == StringTable2.GetString(1198094378)) {
+        } else if (colorName == StringTable2.GetString(1198094378)) {
             RadioLevel2.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094539);
-        } else if (levelName == StringTable2.GetString(1198094399)) {
+        } else if (colorName == StringTable2.GetString(1198094399)) {
             RadioLevel3.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094531);
-        } else if (levelName == StringTable2.GetString(1198094385)) {
+        } else if (colorName == StringTable2.GetString(1198094385)) {
             RadioLevel4.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094555);
-        } else if (levelName == StringTable2.GetString(1198094341)) {
+        } else if (colorName == StringTable2.GetString(1198094341)) {
             RadioLevel5.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094547);
-        } else if (levelName == StringTable2.GetString(1198126240)) {
+        } else if (colorName == StringTable2.GetString(1198126240)) {
             RadioLevel6.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094507);
-        } else if (levelName == StringTable2.GetString(1198094573)) {
+        } else if (colorName == StringTable2.GetString(1198094573)) {
             RadioLevel7.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094499);
-        } else if (levelName == StringTable2.GetString(1198094566)) {
+        } else if (colorName == StringTable2.GetString(1198094566)) {
             RadioLevel8.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094523);
         } else {
@@ -342,11 +341,10 @@ public sealed partial class MainForm : Form {
             AppendLine(LogList, StringTable2.GetString(1198126214) + Messages.bxf, false);
             // The message box gets a topmost owner so it appears above other windows. The using
             // block disposes that owner afterwards.
-            Form form = new Form();
-            form.TopMost = true;
-            using (Form form2 = form) {
+            using (Form owner = new Form()) {
+                owner.TopMost = true;
                 if (AppState.ps) {
-                    MessageBox.Show(form2, Messages.bxf);
+                    MessageBox.Show(owner, Messages.bxf);
                 }
             }
         }
@@ -549,7 +547,7 @@ public sealed partial class MainForm : Form {
             LevelCombo.SelectedIndex = LevelCombo.Items.Count - 1;
         }
 
-        CurrentLevelKey = AppState.qe.ToString();
+        LastColorCode = AppState.qe.ToString();
         Messages.bxs(AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
         // Localisation runs again because the lists were just refilled with untranslated items.
         LocalizeControls();
@@ -574,33 +572,33 @@ public sealed partial class MainForm : Form {
         // Any out-of-range index read from the settings file throws from the SelectedIndex setter.
         // The whole remaining block is then skipped and the catch restores the fixed defaults.
         try {
-            string text = string.Empty;
+            string section = string.Empty;
             if (AppState.GameId.StartsWith(AppState.PrimaryGame)) {
-                text = AppState.PrimaryGame;
+                section = AppState.PrimaryGame;
             } else if (AppState.GameId.StartsWith(AppState.SecondaryGame)) {
-                text = AppState.SecondaryGame;
+                section = AppState.SecondaryGame;
             } else if (AppState.GameId.StartsWith(AppState.TertiaryGame)) {
-                text = AppState.TertiaryGame;
+                section = AppState.TertiaryGame;
             }
 
-            string item = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), Messages.bwo);
+            string savedProfile = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), Messages.bwo);
             // A stored profile is only selected if it is still in the list. Otherwise the first
             // entry is selected.
-            if (ProfileCombo.Items.Contains(item)) {
-                ProfileCombo.SelectedItem = item;
+            if (ProfileCombo.Items.Contains(savedProfile)) {
+                ProfileCombo.SelectedItem = savedProfile;
             } else {
                 ProfileCombo.SelectedIndex = 0;
             }
 
-            string text2 = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067751), string.Empty);
-            if (text2.Length > 0) {
+            string savedMapKey = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198067751), string.Empty);
+            if (savedMapKey.Length > 0) {
                 for (int i = 0; i < NameCombo.Items.Count; i++) {
-                    string text3 = NameCombo.Items[i].ToString();
+                    string mapEntry = NameCombo.Items[i].ToString();
                     // Each name entry must have at least seven ';'-separated fields. A shorter
                     // entry makes [6] throw, and control jumps to the catch block below. The
                     // checkboxes already set keep their values and the rest fall back to defaults.
-                    string field = text3.Split(new char[] { ';' })[6];
-                    if (text2 == field) {
+                    string field = mapEntry.Split(new char[] { ';' })[6];
+                    if (savedMapKey == field) {
                         NameCombo.SelectedItem = NameCombo.Items[i];
                         break;
                     }
@@ -613,38 +611,38 @@ public sealed partial class MainForm : Form {
                 NameCombo.SelectedIndex = 0;
             }
 
-            ListModeCombo.SelectedIndex = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067765), 2);
-            BackupCheck.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070428), false);
-            ArchiveCheck.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070638), false);
-            CheckEleven.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070646), false);
-            CheckTen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070598), false);
-            CheckNine.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070609), false);
-            CheckEight.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070562), false);
-            CheckFourteen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070528), false);
-            CheckSixteen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070759), false);
-            CheckFifteen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070771), false);
-            CheckNineteen.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070745), false);
-            CheckTwentyOne.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067718), false);
+            ListModeCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198067765), 2);
+            BackupCheck.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070428), false);
+            ArchiveCheck.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070638), false);
+            CheckEleven.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070646), false);
+            CheckTen.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070598), false);
+            CheckNine.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070609), false);
+            CheckEight.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070562), false);
+            CheckFourteen.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070528), false);
+            CheckSixteen.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070759), false);
+            CheckFifteen.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070771), false);
+            CheckNineteen.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070745), false);
+            CheckTwentyOne.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198067718), false);
             // This box is always cleared on load, whatever the settings file holds.
             CheckEighteen.Checked = false;
-            CheckTwenty.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070668), false);
-            CheckFive.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070446), false);
-            CheckSix.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198068773), false);
-            CheckFour.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070466), false);
-            AutoSaveCheck.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198069099), true);
-            CheckOne.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070519), true);
-            CheckTwo.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198068884), false);
-            CheckThree.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070504), false);
-            CheckSeven.Checked = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198067945), true);
-            CategoryCombo.SelectedIndex = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198068821), 6);
+            CheckTwenty.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070668), false);
+            CheckFive.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070446), false);
+            CheckSix.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198068773), false);
+            CheckFour.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070466), false);
+            AutoSaveCheck.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198069099), true);
+            CheckOne.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070519), true);
+            CheckTwo.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198068884), false);
+            CheckThree.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070504), false);
+            CheckSeven.Checked = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198067945), true);
+            CategoryCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198068821), 6);
             // The scale is never restored from the file and always starts at the first entry.
             ScaleCombo.SelectedIndex = 0;
-            SizeCombo.SelectedIndex = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070296), defaultSize);
-            ExtraText.Text = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198069196), StringTable2.GetString(1198126355));
-            PathTextBox.Text = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), StringTable2.GetString(1198071444));
+            SizeCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070296), defaultSize);
+            ExtraText.Text = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198069196), StringTable2.GetString(1198126355));
+            PathTextBox.Text = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), StringTable2.GetString(1198071444));
             // The mode is applied last. If this read throws, everything above it has already been
             // applied and the catch only resets the combos and text boxes.
-            ModeCombo.SelectedIndex = AppState.Settings.GetValue(text + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0);
+            ModeCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0);
         } catch {
             ListModeCombo.SelectedIndex = 2;
             CategoryCombo.SelectedIndex = 6;

@@ -247,9 +247,9 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         else
         {
             ClientSize = new System.Drawing.Size(ClientSize.Width, (int)(326 * currentScaleFactor.Height));
-            lstSavedGames.Visible = true; ;
-            lblGameChatSoft.Visible = true; ;
-            chkGameChatChoose.Visible = true; ;
+            lstSavedGames.Visible = true;
+            lblGameChatSoft.Visible = true;
+            chkGameChatChoose.Visible = true;
             // The list is reset to a single entry for the hosting method, so index 0 always exists
             // when the fetch starts.
             lstSavedGames.Items.Clear();
@@ -266,45 +266,43 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         }
     }
 
-    private void lstSearch_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
+    private void lstSavedGames_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
     {
-        System.Windows.Forms.ListBox lb = (System.Windows.Forms.ListBox)sender;
+        System.Windows.Forms.ListBox listBox = (System.Windows.Forms.ListBox)sender;
 
         // Owner-draw can be asked for index -1 or a stale index while items change, so those
         // requests draw nothing.
-        if(e.Index == -1 || e.Index >= lb.Items.Count || lb.Items[e.Index] == null)
+        if(e.Index == -1 || e.Index >= listBox.Items.Count || listBox.Items[e.Index] == null)
         {
             return;
         }
 
         e.DrawBackground();
 
-        string gameStatsString = lb.Items[e.Index].ToString();
+        RecordTypes.RowRecord stats = new RecordTypes.RowRecord(listBox.Items[e.Index].ToString().Split(';'));
 
-        RecordTypes.RowRecord stats = new RecordTypes.RowRecord(gameStatsString.Split(';'));
-
-        string endOfGameString = stats.Column3;
+        string thumbnailName = stats.Column3;
 
         string bottomLine = stats.Column6 + StringTable2.GetString(1198067221) + stats.Column7 + StringTable2.GetString(1198071426) + stats.Column4 + StringTable2.GetString(1198071426) + stats.Column12.Split('.')[0] + StringTable2.GetString(1198117508);
 
-        System.Drawing.Bitmap bitmap = AppState.GetThumbnail(endOfGameString);
+        System.Drawing.Bitmap bitmap = AppState.GetThumbnail(thumbnailName);
 
-        System.Drawing.Rectangle r = new System.Drawing.Rectangle();
+        System.Drawing.Rectangle textBounds = new System.Drawing.Rectangle();
 
         // Text starts one pixel to the right of the thumbnail's width.
-        r.X = e.Bounds.X + (bitmap.Width + 1);
+        textBounds.X = e.Bounds.X + (bitmap.Width + 1);
 
-        r.Y = e.Bounds.Y;
+        textBounds.Y = e.Bounds.Y;
 
-        r.Width = e.Bounds.Width;
+        textBounds.Width = e.Bounds.Width;
 
-        r.Height = e.Bounds.Height;
+        textBounds.Height = e.Bounds.Height;
 
-        System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(e.ForeColor);
+        System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(e.ForeColor);
 
-        e.Graphics.DrawString(bottomLine, e.Font, b, r);
+        e.Graphics.DrawString(bottomLine, e.Font, brush, textBounds);
 
-        b.Dispose();
+        brush.Dispose();
 
         // The thumbnail is drawn at its own width, one pixel down, and its height is clipped to
         // the item height.
@@ -348,26 +346,24 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
     private void CreateTunnelForm_Resize(object sender, System.EventArgs e)
     {
-        System.Drawing.SizeF factor = this.AutoScaleFactor;
-
         // The factor is stored only when it differs from 1, so a later unscaled resize keeps the
         // last real scaling.
-        if (factor.Height != 1f || this.AutoScaleFactor.Width != 1f)
+        if (this.AutoScaleFactor.Height != 1f || this.AutoScaleFactor.Width != 1f)
         {
             currentScaleFactor = this.AutoScaleFactor;
         }
     }
 
-    private void lblPublicDomainLink_Click(object sender, System.EventArgs e)
+    private void lblGameChatSoft_Click(object sender, System.EventArgs e)
     {
         try
         {
             System.Diagnostics.Process.Start(AppState.GameLink);
         }
-        catch (System.Exception ee)
+        catch (System.Exception ex)
         {
             using (System.Windows.Forms.Form topMost = new System.Windows.Forms.Form { TopMost = true })
-                System.Windows.Forms.MessageBox.Show(topMost, ee.Message);
+                System.Windows.Forms.MessageBox.Show(topMost, ex.Message);
         }
     }
 
@@ -375,25 +371,23 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
     {
         if (chkGameChatChoose.Checked)
         {
-            System.Collections.Generic.List<string> sl = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> toRemove = new System.Collections.Generic.List<string>();
 
             for (int i = 0; i < lstSavedGames.Items.Count; i++)
             {
                 RecordTypes.RowRecord stats = new RecordTypes.RowRecord(lstSavedGames.Items[i].ToString().Split(';'));
-                string qtext = string.Format(Messages.CancelGameChatWith, stats.Column4);
-
-                using (ProgressDialog dlg = new ProgressDialog(qtext, stats.Column1.Split(':')[0], AppState.GameChatDelay, 1))
+                using (ProgressDialog dlg = new ProgressDialog(string.Format(Messages.CancelGameChatWith, stats.Column4), stats.Column1.Split(':')[0], AppState.GameChatDelay, 1))
                 {
                     // Any answer other than Yes marks the entry for removal. Removal happens after
                     // the loop so the indexes stay valid while iterating.
                     if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.Yes)
                     {
-                        sl.Add(lstSavedGames.Items[i].ToString());
+                        toRemove.Add(lstSavedGames.Items[i].ToString());
                     }
                 }
             }
 
-            foreach (string s in sl)
+            foreach (string s in toRemove)
             {
                 lstSavedGames.Items.Remove(s);
             }
@@ -498,7 +492,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         // 
         // btnStart
         // 
-        this.btnStart.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.btnStart.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
         this.btnStart.DialogResult = System.Windows.Forms.DialogResult.OK;
         this.btnStart.Location = new System.Drawing.Point(205, 291);
         this.btnStart.Name = "btnStart";
@@ -510,7 +504,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         // 
         // btnCancel
         // 
-        this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+        this.btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
         this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         this.btnCancel.Location = new System.Drawing.Point(12, 291);
         this.btnCancel.Name = "btnCancel";
@@ -636,7 +630,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         this.lstSavedGames.Name = "lstSavedGames";
         this.lstSavedGames.Size = new System.Drawing.Size(268, 108);
         this.lstSavedGames.TabIndex = 13;
-        this.lstSavedGames.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.lstSearch_DrawItem);
+        this.lstSavedGames.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.lstSavedGames_DrawItem);
         // 
         // txtCustomGameName
         // 
@@ -669,7 +663,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         this.lblGameChatSoft.Size = new System.Drawing.Size(139, 13);
         this.lblGameChatSoft.TabIndex = 17;
         this.lblGameChatSoft.Text = "Get game and chat software";
-        this.lblGameChatSoft.Click += new System.EventHandler(this.lblPublicDomainLink_Click);
+        this.lblGameChatSoft.Click += new System.EventHandler(this.lblGameChatSoft_Click);
         // 
         // chkGameChatChoose
         // 

@@ -22,10 +22,10 @@ public sealed class SafePanel : Panel {
 				base.OnPaintBackground(e);
 			} catch (Exception inner) {
 				AppState.LogException(inner, new string[] { StringTable2.GetString(1198019518), this.Width.ToString(), this.Height.ToString() });
-				Form msgbox = new Form();
-				msgbox.TopMost = true;
-				using (msgbox) {
-					MessageBox.Show(msgbox, inner.Message);
+				Form owner = new Form();
+				owner.TopMost = true;
+				using (owner) {
+					MessageBox.Show(owner, inner.Message);
 				}
 				AppState.SkipExitPrompt = true;
 				Application.Restart();
@@ -46,10 +46,10 @@ public sealed class SafePanel : Panel {
 				base.WndProc(ref m);
 			} catch (Win32Exception inner) {
 				AppState.LogException(inner, new string[] { StringTable2.GetString(1198019482), this.Width.ToString(), this.Height.ToString() });
-				Form msgbox = new Form();
-				msgbox.TopMost = true;
-				using (msgbox) {
-					MessageBox.Show(msgbox, inner.Message);
+				Form owner = new Form();
+				owner.TopMost = true;
+				using (owner) {
+					MessageBox.Show(owner, inner.Message);
 				}
 				AppState.SkipExitPrompt = true;
 				Application.Restart();

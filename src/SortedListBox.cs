@@ -24,10 +24,10 @@ public sealed class SortedListBox : ListBox {
 				base.OnPaintBackground(e);
 			} catch (Exception ex) {
 				AppState.LogException(ex, new string[] { StringTable2.GetString(1198019337), this.Width.ToString(), this.Height.ToString() });
-				Form msgbox = new Form();
-				msgbox.TopMost = true;
-				using (msgbox) {
-					MessageBox.Show(msgbox, ex.Message);
+				Form owner = new Form();
+				owner.TopMost = true;
+				using (owner) {
+					MessageBox.Show(owner, ex.Message);
 				}
 				AppState.SkipExitPrompt = true;
 				Application.Restart();
@@ -51,10 +51,10 @@ public sealed class SortedListBox : ListBox {
 			}
 		} catch (AccessViolationException ex) {
 			AppState.LogException(ex, new string[] { StringTable2.GetString(1198019355), this.Width.ToString(), this.Height.ToString() });
-			Form msgbox = new Form();
-			msgbox.TopMost = true;
-			using (msgbox) {
-				MessageBox.Show(msgbox, ex.Message);
+			Form owner = new Form();
+			owner.TopMost = true;
+			using (owner) {
+				MessageBox.Show(owner, ex.Message);
 			}
 			AppState.SkipExitPrompt = true;
 			Application.Restart();
@@ -123,10 +123,10 @@ public sealed class SortedListBox : ListBox {
 				base.WndProc(ref m);
 			} catch (Win32Exception inner) {
 				AppState.LogException(inner, new string[] { StringTable2.GetString(1198019520), this.Width.ToString(), this.Height.ToString() });
-				Form msgbox = new Form();
-				msgbox.TopMost = true;
-				using (msgbox) {
-					MessageBox.Show(msgbox, inner.Message);
+				Form owner = new Form();
+				owner.TopMost = true;
+				using (owner) {
+					MessageBox.Show(owner, inner.Message);
 				}
 				AppState.SkipExitPrompt = true;
 				Application.Restart();
