@@ -26,7 +26,7 @@ public static class GameLauncher
 		// else uses the values that reach them through their own records.
 		if (!AppState.IsLocalGame && AppState.IsHost(AppState.PlayerName, AppState.HostName) && AppState.PlayerCount > 1)
 		{
-			string[] array = null;
+			string[] seeds = null;
 			if (AppState.UseLocalRandom)
 			{
 				// This value serves as both the generator's upper bound and the port recorded for
@@ -36,13 +36,13 @@ public static class GameLauncher
 				// Asks for PlayerCount values. The loop after the seed fetch treats element 0 as
 				// the game id and elements 1..n-1 as the other players' values, so the count must
 				// equal the number of players including the host.
-				List<short> list = udpKeepAlive.NextValues(AppState.PlayerCount);
+				List<short> values = udpKeepAlive.NextValues(AppState.PlayerCount);
 				AppState.TunnelAddress = AppState.LocalAddress;
 				AppState.TunnelPort = maximumValue.ToString();
-				array = new string[list.Count];
-				for (int i = 0; i < list.Count; i++)
+				seeds = new string[values.Count];
+				for (int i = 0; i < values.Count; i++)
 				{
-					array[i] = list[i].ToString();
+					seeds[i] = values[i].ToString();
 				}
 			}
 			else
@@ -61,7 +61,7 @@ public static class GameLauncher
 								// Two substrings are stripped before splitting on commas; a reply
 								// holding only commas yields empty entries, and Convert.ToInt32 on
 								// an empty first entry throws outside any handler.
-								array = streamReader.ReadToEnd().Replace(StringTable2.GetString(1198070028), string.Empty).Replace(StringTable2.GetString(1198070020), string.Empty).Split(new char[] { ',' });
+								seeds = streamReader.ReadToEnd().Replace(StringTable2.GetString(1198070028), string.Empty).Replace(StringTable2.GetString(1198070020), string.Empty).Split(new char[] { ',' });
 							}
 						}
 					}
@@ -73,13 +73,13 @@ public static class GameLauncher
 					Thread.Sleep(1000);
 					try
 					{
-						using (TimeoutWebClient client2 = new TimeoutWebClient())
+						using (TimeoutWebClient client = new TimeoutWebClient())
 						{
-							using (Stream stream2 = client2.OpenRead(url))
+							using (Stream stream = client.OpenRead(url))
 							{
-								using (StreamReader streamReader2 = new StreamReader(stream2))
+								using (StreamReader streamReader = new StreamReader(stream))
 								{
-									array = streamReader2.ReadToEnd().Replace(StringTable2.GetString(1198070028), string.Empty).Replace(StringTable2.GetString(1198070020), string.Empty).Split(new char[] { ',' });
+									seeds = streamReader.ReadToEnd().Replace(StringTable2.GetString(1198070028), string.Empty).Replace(StringTable2.GetString(1198070020), string.Empty).Split(new char[] { ',' });
 								}
 							}
 						}
@@ -99,13 +99,13 @@ public static class GameLauncher
 						url = StringTable2.GetString(1198070110) + AppState.TunnelAddress + StringTable2.GetString(1198070060) + AppState.TunnelPort + StringTable2.GetString(1198070052) + AppState.PlayerCount;
 						try
 						{
-							using (TimeoutWebClient client3 = new TimeoutWebClient())
+							using (TimeoutWebClient client = new TimeoutWebClient())
 							{
-								using (Stream stream3 = client3.OpenRead(url))
+								using (Stream stream = client.OpenRead(url))
 								{
-									using (StreamReader streamReader3 = new StreamReader(stream3))
+									using (StreamReader streamReader = new StreamReader(stream))
 									{
-										array = streamReader3.ReadToEnd().Replace(StringTable2.GetString(1198070028), string.Empty).Replace(StringTable2.GetString(1198070020), string.Empty).Split(new char[] { ',' });
+										seeds = streamReader.ReadToEnd().Replace(StringTable2.GetString(1198070028), string.Empty).Replace(StringTable2.GetString(1198070020), string.Empty).Split(new char[] { ',' });
 									}
 								}
 							}
@@ -123,12 +123,12 @@ public static class GameLauncher
 					}
 				}
 			}
-			// array[0] must parse as an integer, or this throws. The loop also assumes gameOptions
-			// has at least array.Length - 1 filled entries. For example, a reply of "17,a,b" gives
+			// seeds[0] must parse as an integer, or this throws. The loop also assumes gameOptions
+			// has at least seeds.Length - 1 filled entries. For example, a reply of "17,a,b" gives
 			// game id 17 and sets the first two filled records.
-			AppState.ServerGameId = Convert.ToInt32(array[0]);
+			AppState.ServerGameId = Convert.ToInt32(seeds[0]);
 			int slot = 0;
-			for (int j = 1; j < array.Length; j++)
+			for (int j = 1; j < seeds.Length; j++)
 			{
 				// Empty slots take no value, so each player keeps the next number in order.
 				while (gameOptions[slot].Key == null)
@@ -136,7 +136,7 @@ public static class GameLauncher
 					slot++;
 				}
 				gameOptions[slot].Note = StringTable2.GetString(1198070180);
-				gameOptions[slot++].Remark = array[j];
+				gameOptions[slot++].Remark = seeds[j];
 			}
 		}
 		try
@@ -149,17 +149,17 @@ public static class GameLauncher
 				File.Delete(AppState.GameDirectory + Messages.SpawnIniFile);
 			}
 		}
-		catch (Exception ex2)
+		catch (Exception ex)
 		{
 			// The game directory is stripped from the message before it is sent to the channel, so
 			// local paths are not broadcast.
-			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex2.Message.Replace(AppState.GameDirectory, string.Empty));
+			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex.Message.Replace(AppState.GameDirectory, string.Empty));
 			AppState.MainWindow.OnStopClicked(null, null);
 			AppState.PlaySound(StringTable2.GetString(1198096087));
-			using (Form form3 = new Form())
+			using (Form form = new Form())
 			{
-				form3.TopMost = true;
-				MessageBox.Show(form3, ex2.Message);
+				form.TopMost = true;
+				MessageBox.Show(form, ex.Message);
 			}
 			return;
 		}
@@ -167,7 +167,7 @@ public static class GameLauncher
 		{
 			// Only the host sends the full option summary: its own fields first, then one group
 			// per filled record, all in the same seven-field format.
-			string text = AppState.TunnelAddress + StringTable2.GetString(1198070060) + AppState.TunnelPort + string.Format(StringTable2.GetString(1198070168), new object[]
+			string summary = AppState.TunnelAddress + StringTable2.GetString(1198070060) + AppState.TunnelPort + string.Format(StringTable2.GetString(1198070168), new object[]
 			{
 				AppState.PlayerName,
 				AppState.SideIndex,
@@ -181,7 +181,7 @@ public static class GameLauncher
 			{
 				if (gameOptions[k].Key != null)
 				{
-					text += string.Format(StringTable2.GetString(1198070168), new object[]
+					summary += string.Format(StringTable2.GetString(1198070168), new object[]
 					{
 						gameOptions[k].Key,
 						gameOptions[k].Category,
@@ -193,22 +193,22 @@ public static class GameLauncher
 					});
 				}
 			}
-			AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198070347) + text);
+			AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198070347) + summary);
 		}
 		// Chooses the section name used for per-player values of extra players; it depends on
 		// which game family is running.
-		string text2 = AppState.GameId.StartsWith(AppState.PrimaryGame) ? StringTable2.GetString(1198070307) : StringTable2.GetString(1198070353);
+		string extraValueSection = AppState.GameId.StartsWith(AppState.PrimaryGame) ? StringTable2.GetString(1198070307) : StringTable2.GetString(1198070353);
 		IniFile iniFile = new IniFile(AppState.GameDirectory + Messages.SpawnIniFile, false, ConfigFileFormat.Ini, Encoding.Default);
 		iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198070284), AppState.PlayerName);
 		// Key names default to the primary game's spelling. The secondary branch overrides them,
 		// and later shared writes use these variables, so the assignments must come before those
 		// writes.
-		string text3 = StringTable2.GetString(1198070273);
-		string text4 = StringTable2.GetString(1198070296);
-		string text5 = StringTable2.GetString(1198070504);
-		string text6 = StringTable2.GetString(1198070519);
-		string text7 = StringTable2.GetString(1198070466);
-		string text8 = StringTable2.GetString(1198070446);
+		string addressKey = StringTable2.GetString(1198070273);
+		string sizeKey = StringTable2.GetString(1198070296);
+		string checkThreeKey = StringTable2.GetString(1198070504);
+		string checkOneKey = StringTable2.GetString(1198070519);
+		string checkFourKey = StringTable2.GetString(1198070466);
+		string checkFiveKey = StringTable2.GetString(1198070446);
 		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
 			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Messages.MapFileName);
@@ -243,43 +243,43 @@ public static class GameLauncher
 			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198070684), AppState.ExtraOptionOne);
 			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198068840), AppState.ExtraOptionTwo);
 			iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198068812), true);
-			int num = 0;
+			int level = 0;
 			// Inverts the combo index: index 0 writes 6 and index 6 writes 0. Any other index
 			// leaves 0.
 			switch (AppState.MainWindow.CategoryCombo.SelectedIndex)
 			{
 			case 0:
-				num = 6;
+				level = 6;
 				break;
 			case 1:
-				num = 5;
+				level = 5;
 				break;
 			case 2:
-				num = 4;
+				level = 4;
 				break;
 			case 3:
-				num = 3;
+				level = 3;
 				break;
 			case 4:
-				num = 2;
+				level = 2;
 				break;
 			case 5:
-				num = 1;
+				level = 1;
 				break;
 			case 6:
-				num = 0;
+				level = 0;
 				break;
 			}
 			// A single-player host, or the ForceNonZeroLevel flag, raises a resulting 0 to 1.
 			// Other levels are left as they are.
 			if ((AppState.IsHost(AppState.PlayerName, AppState.HostName) && AppState.PlayerCount == 1) || AppState.ForceNonZeroLevel)
 			{
-				if (num == 0)
+				if (level == 0)
 				{
-					num = 1;
+					level = 1;
 				}
 			}
-			iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), num);
+			iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), level);
 			// The boolean's ToString form is rewritten through two replacements instead of being
 			// written with SetBooleanValue, so this key gets a different textual encoding from the
 			// keys above.
@@ -291,12 +291,12 @@ public static class GameLauncher
 		}
 		else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 		{
-			text3 = StringTable2.GetString(1198068974);
-			text4 = StringTable2.GetString(1198068988);
-			text5 = StringTable2.GetString(1198068943);
-			text6 = StringTable2.GetString(1198095524);
-			text7 = StringTable2.GetString(1198070504);
-			text8 = StringTable2.GetString(1198070428);
+			addressKey = StringTable2.GetString(1198068974);
+			sizeKey = StringTable2.GetString(1198068988);
+			checkThreeKey = StringTable2.GetString(1198068943);
+			checkOneKey = StringTable2.GetString(1198095524);
+			checkFourKey = StringTable2.GetString(1198070504);
+			checkFiveKey = StringTable2.GetString(1198070428);
 			iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex);
 			// The secondary game takes the map name without its extension and also receives the
 			// player count.
@@ -325,40 +325,40 @@ public static class GameLauncher
 				iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198070411), AppState.SideIndex);
 			}
 			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198070458), Messages.MapFileName);
-			int num2 = 0;
+			int level = 0;
 			// Same inverted mapping and minimum-level rule as in the primary branch.
 			switch (AppState.MainWindow.CategoryCombo.SelectedIndex)
 			{
 			case 0:
-				num2 = 6;
+				level = 6;
 				break;
 			case 1:
-				num2 = 5;
+				level = 5;
 				break;
 			case 2:
-				num2 = 4;
+				level = 4;
 				break;
 			case 3:
-				num2 = 3;
+				level = 3;
 				break;
 			case 4:
-				num2 = 2;
+				level = 2;
 				break;
 			case 5:
-				num2 = 1;
+				level = 1;
 				break;
 			case 6:
-				num2 = 0;
+				level = 0;
 				break;
 			}
 			if ((AppState.IsHost(AppState.PlayerName, AppState.HostName) && AppState.PlayerCount == 1) || AppState.ForceNonZeroLevel)
 			{
-				if (num2 == 0)
+				if (level == 0)
 				{
-					num2 = 1;
+					level = 1;
 				}
 			}
-			iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), num2);
+			iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198068821), level);
 		}
 		iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198069010), AppState.ColorIndex);
 		iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198069222), AppState.IsLocalGame ? AppState.LocalGameId : AppState.ServerGameId);
@@ -366,7 +366,7 @@ public static class GameLauncher
 		iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069196), AppState.MainWindow.ExtraText.Text);
 		iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
 		// The combo index is written one-based.
-		iniFile.SetInt(StringTable2.GetString(1198071094), text4, AppState.MainWindow.SizeCombo.SelectedIndex + 1);
+		iniFile.SetInt(StringTable2.GetString(1198071094), sizeKey, AppState.MainWindow.SizeCombo.SelectedIndex + 1);
 		iniFile.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198069202), AppState.IsHost(AppState.PlayerName, AppState.HostName));
 		iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069159), AppState.Nickname.Replace(StringTable2.GetString(1198069178), string.Empty));
 		// The tertiary branch already wrote these keys as booleans, so they are written here only
@@ -375,59 +375,59 @@ public static class GameLauncher
 		{
 			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
 			iniFile.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
-			iniFile.SetString(StringTable2.GetString(1198071094), text5, AppState.MainWindow.CheckThree.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
-			iniFile.SetString(StringTable2.GetString(1198071094), text6, AppState.MainWindow.CheckOne.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
-			iniFile.SetString(StringTable2.GetString(1198071094), text8, AppState.MainWindow.CheckFive.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
-			iniFile.SetString(StringTable2.GetString(1198071094), text7, AppState.MainWindow.CheckFour.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), checkThreeKey, AppState.MainWindow.CheckThree.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), checkOneKey, AppState.MainWindow.CheckOne.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), checkFiveKey, AppState.MainWindow.CheckFive.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
+			iniFile.SetString(StringTable2.GetString(1198071094), checkFourKey, AppState.MainWindow.CheckFour.Checked.ToString().Replace(StringTable2.GetString(1198068789), StringTable2.GetString(1198094539)).Replace(StringTable2.GetString(1198068750), StringTable2.GetString(1198071444)));
 		}
 		if (!AppState.IsLocalGame)
 		{
 			// Written only for networked games. With local random values, a fixed address replaces
 			// the tunnel address.
-			iniFile.SetString(StringTable2.GetString(1198069170), text3, AppState.UseLocalRandom ? StringTable2.GetString(1198069121) : AppState.TunnelAddress);
+			iniFile.SetString(StringTable2.GetString(1198069170), addressKey, AppState.UseLocalRandom ? StringTable2.GetString(1198069121) : AppState.TunnelAddress);
 			iniFile.SetString(StringTable2.GetString(1198069170), StringTable2.GetString(1198069222), AppState.TunnelPort);
 		}
-		// text10 keeps the initial value so the code can later detect whether any player name was
+		// initialNames keeps the initial value so the code can later detect whether any player name was
 		// appended.
-		string text9 = StringTable2.GetString(1198069137);
-		string text10 = text9;
+		string playerNames = StringTable2.GetString(1198069137);
+		string initialNames = playerNames;
 		// The four entries are alliance groups, each a space-separated list of members. Their
 		// values start as null, and the first += turns null into an empty string plus the appended
 		// text.
-		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		dictionary.Add(StringTable2.GetString(1198069373), null);
-		dictionary.Add(StringTable2.GetString(1198069365), null);
-		dictionary.Add(StringTable2.GetString(1198069325), null);
-		dictionary.Add(StringTable2.GetString(1198069317), null);
-		int num3 = 1;
-		int num4 = AppState.ColorIndex;
+		Dictionary<string, string> alliances = new Dictionary<string, string>();
+		alliances.Add(StringTable2.GetString(1198069373), null);
+		alliances.Add(StringTable2.GetString(1198069365), null);
+		alliances.Add(StringTable2.GetString(1198069325), null);
+		alliances.Add(StringTable2.GetString(1198069317), null);
+		int participantCount = 1;
+		int localColor = AppState.ColorIndex;
 		// Slot entries take the form "who start". Index 0 belongs to the local player and index
 		// l+1 to record l; extra players fill the first free index. With eight entries, at most
 		// eight assignments can be kept.
-		string[] array2 = new string[8];
+		string[] startPositions = new string[8];
 		// Combo indexes 8 and 4 mean that no start position and no group were chosen,
 		// respectively.
 		if (AppState.MainWindow.FormatCombo.SelectedIndex != 8)
 		{
-			array2[0] = num4.ToString() + StringTable2.GetString(1198096043) + AppState.MainWindow.FormatCombo.SelectedIndex.ToString();
+			startPositions[0] = localColor.ToString() + StringTable2.GetString(1198096043) + AppState.MainWindow.FormatCombo.SelectedIndex.ToString();
 		}
 		if (AppState.MainWindow.ColumnCombo.SelectedIndex != 4)
 		{
 			if (AppState.MainWindow.ColumnCombo.SelectedIndex == 0)
 			{
-				dictionary[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198096043) + num4.ToString();
+				alliances[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198096043) + localColor.ToString();
 			}
 			else if (AppState.MainWindow.ColumnCombo.SelectedIndex == 1)
 			{
-				dictionary[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198096043) + num4.ToString();
+				alliances[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198096043) + localColor.ToString();
 			}
 			else if (AppState.MainWindow.ColumnCombo.SelectedIndex == 2)
 			{
-				dictionary[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198096043) + num4.ToString();
+				alliances[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198096043) + localColor.ToString();
 			}
 			else if (AppState.MainWindow.ColumnCombo.SelectedIndex == 3)
 			{
-				dictionary[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198096043) + num4.ToString();
+				alliances[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198096043) + localColor.ToString();
 			}
 		}
 		for (int l = 0; l < gameOptions.Length; l++)
@@ -440,24 +440,24 @@ public static class GameLauncher
 				if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 				{
 					// Category must be numeric here, or Convert.ToInt32 throws.
-					int num5 = Convert.ToInt32(gameOptions[l].Category);
-					if (num5 == AppState.SideCount + 1)
+					int side = Convert.ToInt32(gameOptions[l].Category);
+					if (side == AppState.SideCount + 1)
 					{
 						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), 0);
 					}
-					else if (num5 > 5)
+					else if (side > 5)
 					{
-						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), num5 - 6);
+						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), side - 6);
 					}
 					else
 					{
-						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), num5 + 2);
+						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), side + 2);
 					}
 				}
 				else
 				{
-					int num6 = Convert.ToInt32(gameOptions[l].Category);
-					if (num6 == AppState.SideCount + 1)
+					int side = Convert.ToInt32(gameOptions[l].Category);
+					if (side == AppState.SideCount + 1)
 					{
 						iniFile.SetInt(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198070411), 0);
 					}
@@ -467,13 +467,13 @@ public static class GameLauncher
 					}
 				}
 				iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198069010), gameOptions[l].Value);
-				iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1), text3, gameOptions[l].Note);
+				iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1), addressKey, gameOptions[l].Note);
 				iniFile.SetString(StringTable2.GetString(1198069341) + (l + 1), StringTable2.GetString(1198069222), gameOptions[l].Remark);
-				// text9 collects the names of the other players to announce once the game starts.
-				text9 = text9 + StringTable2.GetString(1198096043) + gameOptions[l].Key;
+				// playerNames collects the names of the other players to announce once the game starts.
+				playerNames = playerNames + StringTable2.GetString(1198096043) + gameOptions[l].Key;
 				if (gameOptions[l].Detail != StringTable2.GetString(1198094515))
 				{
-					array2[l + 1] = gameOptions[l].Value + StringTable2.GetString(1198096043) + gameOptions[l].Detail;
+					startPositions[l + 1] = gameOptions[l].Value + StringTable2.GetString(1198096043) + gameOptions[l].Detail;
 				}
 				if (gameOptions[l].Owner != StringTable2.GetString(1198094547))
 				{
@@ -482,39 +482,39 @@ public static class GameLauncher
 					{
 						if (owner == StringTable2.GetString(1198071444))
 						{
-							dictionary[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
+							alliances[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
 						}
 						else if (owner == StringTable2.GetString(1198094539))
 						{
-							dictionary[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
+							alliances[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
 						}
 						else if (owner == StringTable2.GetString(1198094531))
 						{
-							dictionary[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
+							alliances[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
 						}
 						else if (owner == StringTable2.GetString(1198094555))
 						{
-							dictionary[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
+							alliances[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198096043) + gameOptions[l].Value;
 						}
 					}
 				}
-				num3++;
+				participantCount++;
 			}
 		}
-		int num7 = 0;
+		int extraPlayerCount = 0;
 		lock (AppState.ExtraPlayers)
 		{
 			foreach (RecordTypes.LineRecord player in AppState.ExtraPlayers)
 			{
 				// Extra players are appended only while fewer than eight total participants are
-				// counted, so extras beyond that are silently dropped. num3 continues numbering
+				// counted, so extras beyond that are silently dropped. participantCount continues numbering
 				// after the human players.
-				if (num3 >= 8)
+				if (participantCount >= 8)
 				{
 					break;
 				}
-				num3++;
-				num7++;
+				participantCount++;
+				extraPlayerCount++;
 				int value;
 				// The type value comes from the prefix of the player's key: first list entry gives
 				// 2, second gives 1, anything else gives 0.
@@ -530,38 +530,38 @@ public static class GameLauncher
 				{
 					value = 0;
 				}
-				iniFile.SetInt(StringTable2.GetString(1198069329), StringTable2.GetString(1198069308) + num3.ToString(), value);
+				iniFile.SetInt(StringTable2.GetString(1198069329), StringTable2.GetString(1198069308) + participantCount.ToString(), value);
 				if (player.Category != Messages.RandomText)
 				{
 					// The primary game applies the same +2 / -6 shift as for human players, but
 					// without the SideCount + 1 case.
-					int num8 = Convert.ToInt32(StringMapper.ToCultureCode(player.Category));
+					int side = Convert.ToInt32(StringMapper.ToCultureCode(player.Category));
 					if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 					{
-						if (num8 > 5)
+						if (side > 5)
 						{
-							num8 -= 6;
+							side -= 6;
 						}
 						else
 						{
-							num8 += 2;
+							side += 2;
 						}
 					}
-					iniFile.SetInt(StringTable2.GetString(1198069296), StringTable2.GetString(1198069308) + num3.ToString(), num8);
+					iniFile.SetInt(StringTable2.GetString(1198069296), StringTable2.GetString(1198069308) + participantCount.ToString(), side);
 				}
 				if (player.Value != Messages.RandomText)
 				{
-					iniFile.SetString(text2, StringTable2.GetString(1198069308) + num3.ToString(), StringMapper.ToFallbackCode(player.Value));
+					iniFile.SetString(extraValueSection, StringTable2.GetString(1198069308) + participantCount.ToString(), StringMapper.ToFallbackCode(player.Value));
 				}
 				if (player.Detail != Messages.RandomText)
 				{
 					// The stored slot is one-based and is written zero-based.
-					int num9 = Convert.ToInt32(player.Detail) - 1;
-					for (int m = 0; m < array2.Length; m++)
+					int start = Convert.ToInt32(player.Detail) - 1;
+					for (int m = 0; m < startPositions.Length; m++)
 					{
-						if (array2[m] == null)
+						if (startPositions[m] == null)
 						{
-							array2[m] = StringTable2.GetString(1198069308) + num3.ToString() + StringTable2.GetString(1198096043) + num9.ToString();
+							startPositions[m] = StringTable2.GetString(1198069308) + participantCount.ToString() + StringTable2.GetString(1198096043) + start.ToString();
 							break;
 						}
 					}
@@ -571,95 +571,95 @@ public static class GameLauncher
 				{
 					if (owner == StringTable2.GetString(1198094488))
 					{
-						dictionary[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198069279) + num3.ToString();
+						alliances[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198069279) + participantCount.ToString();
 					}
 					else if (owner == StringTable2.GetString(1198094480))
 					{
-						dictionary[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198069279) + num3.ToString();
+						alliances[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198069279) + participantCount.ToString();
 					}
 					else if (owner == StringTable2.GetString(1198094696))
 					{
-						dictionary[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198069279) + num3.ToString();
+						alliances[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198069279) + participantCount.ToString();
 					}
 					else if (owner == StringTable2.GetString(1198094688))
 					{
-						dictionary[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198069279) + num3.ToString();
+						alliances[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198069279) + participantCount.ToString();
 					}
 				}
 			}
 		}
-		iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198069266), num7);
-		int num10 = 1;
+		iniFile.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198069266), extraPlayerCount);
+		int participantNumber = 1;
 		// Renumbers color-based identifiers into consecutive participant numbers. Only colors in
 		// use, whether the local color or a record's Value, get a number, so for example colors 0,
 		// 3 and 5 become 1, 2 and 3.
-		for (int n = 0; n < 8; n++)
+		for (int color = 0; color < 8; color++)
 		{
-			bool flag = false;
-			for (int num11 = 0; num11 < gameOptions.Length; num11++)
+			bool usedByRecord = false;
+			for (int recordIndex = 0; recordIndex < gameOptions.Length; recordIndex++)
 			{
-				if (gameOptions[num11].Value == n.ToString())
+				if (gameOptions[recordIndex].Value == color.ToString())
 				{
-					flag = true;
+					usedByRecord = true;
 					break;
 				}
 			}
-			if (AppState.ColorIndex == n || flag)
+			if (AppState.ColorIndex == color || usedByRecord)
 			{
-				for (int num12 = 0; num12 < array2.Length; num12++)
+				for (int entryIndex = 0; entryIndex < startPositions.Length; entryIndex++)
 				{
-					if (array2[num12] != null && !array2[num12].StartsWith(StringTable2.GetString(1198069308)))
+					if (startPositions[entryIndex] != null && !startPositions[entryIndex].StartsWith(StringTable2.GetString(1198069308)))
 					{
 						// Entries already using the extra-player prefix are skipped, because their
 						// numbers are final. The Replace acts on the whole first token, so a color
 						// digit that appears elsewhere in that token would also be changed.
-						array2[num12] = array2[num12].Split(' ')[0].Replace(n.ToString(), StringTable2.GetString(1198069308) + num10.ToString()) + StringTable2.GetString(1198096043) + array2[num12].Split(' ')[1];
+						startPositions[entryIndex] = startPositions[entryIndex].Split(' ')[0].Replace(color.ToString(), StringTable2.GetString(1198069308) + participantNumber.ToString()) + StringTable2.GetString(1198096043) + startPositions[entryIndex].Split(' ')[1];
 					}
 				}
-				if (dictionary[StringTable2.GetString(1198069373)] != null)
+				if (alliances[StringTable2.GetString(1198069373)] != null)
 				{
 					// Replacing the separator plus the digit also matches the start of a longer
 					// number. This is safe only because colors are the single digits 0 through 7.
-					dictionary[StringTable2.GetString(1198069373)] = dictionary[StringTable2.GetString(1198069373)].Replace(StringTable2.GetString(1198096043) + n.ToString(), StringTable2.GetString(1198069279) + num10.ToString());
+					alliances[StringTable2.GetString(1198069373)] = alliances[StringTable2.GetString(1198069373)].Replace(StringTable2.GetString(1198096043) + color.ToString(), StringTable2.GetString(1198069279) + participantNumber.ToString());
 				}
-				if (dictionary[StringTable2.GetString(1198069365)] != null)
+				if (alliances[StringTable2.GetString(1198069365)] != null)
 				{
-					dictionary[StringTable2.GetString(1198069365)] = dictionary[StringTable2.GetString(1198069365)].Replace(StringTable2.GetString(1198096043) + n.ToString(), StringTable2.GetString(1198069279) + num10.ToString());
+					alliances[StringTable2.GetString(1198069365)] = alliances[StringTable2.GetString(1198069365)].Replace(StringTable2.GetString(1198096043) + color.ToString(), StringTable2.GetString(1198069279) + participantNumber.ToString());
 				}
-				if (dictionary[StringTable2.GetString(1198069325)] != null)
+				if (alliances[StringTable2.GetString(1198069325)] != null)
 				{
-					dictionary[StringTable2.GetString(1198069325)] = dictionary[StringTable2.GetString(1198069325)].Replace(StringTable2.GetString(1198096043) + n.ToString(), StringTable2.GetString(1198069279) + num10.ToString());
+					alliances[StringTable2.GetString(1198069325)] = alliances[StringTable2.GetString(1198069325)].Replace(StringTable2.GetString(1198096043) + color.ToString(), StringTable2.GetString(1198069279) + participantNumber.ToString());
 				}
-				if (dictionary[StringTable2.GetString(1198069317)] != null)
+				if (alliances[StringTable2.GetString(1198069317)] != null)
 				{
-					dictionary[StringTable2.GetString(1198069317)] = dictionary[StringTable2.GetString(1198069317)].Replace(StringTable2.GetString(1198096043) + n.ToString(), StringTable2.GetString(1198069279) + num10.ToString());
+					alliances[StringTable2.GetString(1198069317)] = alliances[StringTable2.GetString(1198069317)].Replace(StringTable2.GetString(1198096043) + color.ToString(), StringTable2.GetString(1198069279) + participantNumber.ToString());
 				}
 				// Marks the participant with this color in an extra section when side 9 is chosen,
 				// or side 3 in the tertiary game. Records matching the same rule are marked in the
 				// loop below.
-				if (AppState.SideIndex == 9 && AppState.ColorIndex == n)
+				if (AppState.SideIndex == 9 && AppState.ColorIndex == color)
 				{
-					iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+					iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + participantNumber.ToString(), StringTable2.GetString(1198069452));
 				}
-				else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && AppState.SideIndex == 3 && AppState.ColorIndex == n)
+				else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && AppState.SideIndex == 3 && AppState.ColorIndex == color)
 				{
-					iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+					iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + participantNumber.ToString(), StringTable2.GetString(1198069452));
 				}
-				for (int num13 = 0; num13 < gameOptions.Length; num13++)
+				for (int recordIndex = 0; recordIndex < gameOptions.Length; recordIndex++)
 				{
-					if (gameOptions[num13].Category == StringTable2.GetString(1198071660) && gameOptions[num13].Value == n.ToString())
+					if (gameOptions[recordIndex].Category == StringTable2.GetString(1198071660) && gameOptions[recordIndex].Value == color.ToString())
 					{
-						iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+						iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + participantNumber.ToString(), StringTable2.GetString(1198069452));
 					}
-					else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && gameOptions[num13].Category == StringTable2.GetString(1198094555) && gameOptions[num13].Value == n.ToString())
+					else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && gameOptions[recordIndex].Category == StringTable2.GetString(1198094555) && gameOptions[recordIndex].Value == color.ToString())
 					{
-						iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + num10.ToString(), StringTable2.GetString(1198069452));
+						iniFile.SetString(StringTable2.GetString(1198069474), StringTable2.GetString(1198069308) + participantNumber.ToString(), StringTable2.GetString(1198069452));
 					}
 				}
-				num10++;
+				participantNumber++;
 			}
 		}
-		string[] array3 = new string[]
+		string[] keySuffixes = new string[]
 		{
 			string.Empty,
 			StringTable2.GetString(1198069446),
@@ -672,13 +672,13 @@ public static class GameLauncher
 		};
 		// Only groups with at least two members, meaning more than two tokens after the leading
 		// separator, produce entries. Each member gets a numbered key for every other member.
-		// array3 supplies the key suffixes and array4 tracks how many keys each member already
+		// keySuffixes supplies the key suffixes and keyCounts tracks how many keys each member already
 		// has, so it can hold at most seven partners.
-		foreach (KeyValuePair<string, string> keyValuePair in dictionary)
+		foreach (KeyValuePair<string, string> group in alliances)
 		{
-			if (keyValuePair.Value != null && keyValuePair.Value.Split(' ').Length > 2)
+			if (group.Value != null && group.Value.Split(' ').Length > 2)
 			{
-				int[] array4 = new int[]
+				int[] keyCounts = new int[]
 				{
 					1,
 					1,
@@ -690,14 +690,14 @@ public static class GameLauncher
 					1,
 					1
 				};
-				for (int num14 = 1; num14 < keyValuePair.Value.Split(' ').Length; num14++)
+				for (int partnerIndex = 1; partnerIndex < group.Value.Split(' ').Length; partnerIndex++)
 				{
-					for (int num15 = 1; num15 < 9; num15++)
+					for (int memberIndex = 1; memberIndex < 9; memberIndex++)
 					{
-						if (keyValuePair.Value.Split(' ').Length > num15 && keyValuePair.Value.Split(' ')[num15] != keyValuePair.Value.Split(' ')[num14])
+						if (group.Value.Split(' ').Length > memberIndex && group.Value.Split(' ')[memberIndex] != group.Value.Split(' ')[partnerIndex])
 						{
-							iniFile.SetString(keyValuePair.Value.Split(' ')[num15] + StringTable2.GetString(1198069402), StringTable2.GetString(1198069605) + array3[array4[num15]], StringMapper.ToDisplayName(keyValuePair.Value.Split(' ')[num14]));
-							array4[num15]++;
+							iniFile.SetString(group.Value.Split(' ')[memberIndex] + StringTable2.GetString(1198069402), StringTable2.GetString(1198069605) + keySuffixes[keyCounts[memberIndex]], StringMapper.ToDisplayName(group.Value.Split(' ')[partnerIndex]));
+							keyCounts[memberIndex]++;
 						}
 					}
 				}
@@ -707,22 +707,22 @@ public static class GameLauncher
 		// them.
 		if (!AppState.MainWindow.CheckSeven.Checked || AppState.GameId.StartsWith(AppState.TertiaryGame))
 		{
-			for (int num16 = 0; num16 < array2.Length; num16++)
+			for (int positionIndex = 0; positionIndex < startPositions.Length; positionIndex++)
 			{
-				if (array2[num16] != null)
+				if (startPositions[positionIndex] != null)
 				{
-					iniFile.SetString(StringTable2.GetString(1198069621), array2[num16].Split(' ')[0], array2[num16].Split(' ')[1]);
+					iniFile.SetString(StringTable2.GetString(1198069621), startPositions[positionIndex].Split(' ')[0], startPositions[positionIndex].Split(' ')[1]);
 				}
 			}
 		}
-		string text11 = string.Empty;
+		string systemDetails = string.Empty;
 		try
 		{
 			// Errors while collecting system details are ignored, and an empty string is written
 			// in their place.
-			OperatingSystem oSVersion = Environment.OSVersion;
-			text11 = oSVersion.VersionString;
-			text11 = text11 + StringTable2.GetString(1198069568) + oSVersion.Version.Revision.ToString();
+			OperatingSystem os = Environment.OSVersion;
+			systemDetails = os.VersionString;
+			systemDetails = systemDetails + StringTable2.GetString(1198069568) + os.Version.Revision.ToString();
 		}
 		catch
 		{
@@ -731,7 +731,7 @@ public static class GameLauncher
 		{
 			iniFile.SetString(StringTable2.GetString(1198069586), StringTable2.GetString(1198069542), AppState.ExecutableChecksum);
 			iniFile.SetString(StringTable2.GetString(1198069586), StringTable2.GetString(1198069556), File.GetLastWriteTimeUtc(AppState.GameDirectory + AppState.ExecutableName).ToString(StringTable2.GetString(1198071930)));
-			iniFile.SetString(StringTable2.GetString(1198069586), StringTable2.GetString(1198069533), text11);
+			iniFile.SetString(StringTable2.GetString(1198069586), StringTable2.GetString(1198069533), systemDetails);
 		}
 		catch
 		{
@@ -741,14 +741,14 @@ public static class GameLauncher
 			// A write failure stops the launch, and the partial state is reported to the channel.
 			iniFile.Save();
 		}
-		catch (Exception ex3)
+		catch (Exception ex)
 		{
-			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex3.Message.Replace(AppState.GameDirectory, string.Empty));
+			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex.Message.Replace(AppState.GameDirectory, string.Empty));
 			AppState.PlaySound(StringTable2.GetString(1198096087));
-			using (Form form5 = new Form())
+			using (Form form = new Form())
 			{
-				form5.TopMost = true;
-				MessageBox.Show(form5, ex3.Message);
+				form.TopMost = true;
+				MessageBox.Show(form, ex.Message);
 			}
 			AppState.MainWindow.OnStopClicked(null, null);
 			return;
@@ -762,7 +762,7 @@ public static class GameLauncher
 		ListingItem listingItem = new ListingItem(AppState.MainWindow.NameCombo.SelectedItem.ToString());
 		// The selected map path is built from the listing entry; its final three characters are
 		// swapped to find a companion file.
-		string text12 = AppState.GameDirectory + listingItem.FolderPath + listingItem.FileName;
+		string mapPath = AppState.GameDirectory + listingItem.FolderPath + listingItem.FileName;
 		try
 		{
 			// Old map files are deleted before copying, because File.Copy without overwrite throws
@@ -775,50 +775,50 @@ public static class GameLauncher
 			{
 				File.Delete(AppState.GameDirectory + Messages.MapExtraFileName);
 			}
-			File.Copy(text12, AppState.GameDirectory + Messages.MapFileName);
-			string path = text12.Substring(0, text12.Length - 3) + StringTable2.GetString(1198095642);
+			File.Copy(mapPath, AppState.GameDirectory + Messages.MapFileName);
+			string path = mapPath.Substring(0, mapPath.Length - 3) + StringTable2.GetString(1198095642);
 			if (File.Exists(path))
 			{
 				File.Copy(path, AppState.GameDirectory + Messages.MapExtraFileName);
 			}
 		}
-		catch (Exception ex4)
+		catch (Exception ex)
 		{
-			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex4.Message.Replace(AppState.GameDirectory, string.Empty));
+			AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex.Message.Replace(AppState.GameDirectory, string.Empty));
 			AppState.PlaySound(StringTable2.GetString(1198096087));
-			using (Form form7 = new Form())
+			using (Form form = new Form())
 			{
-				form7.TopMost = true;
-				MessageBox.Show(form7, ex4.Message);
+				form.TopMost = true;
+				MessageBox.Show(form, ex.Message);
 			}
 			AppState.MainWindow.OnStopClicked(null, null);
 			return;
 		}
-		string path2 = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile1 : Messages.AlternateDataFile1;
-		string path3 = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile2 : Messages.AlternateDataFile2;
+		string firstDataFile = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile1 : Messages.AlternateDataFile1;
+		string secondDataFile = AppState.GameId.StartsWith(AppState.PrimaryGame) ? Messages.PrimaryDataFile2 : Messages.AlternateDataFile2;
 		// All four checksums must match the values recorded earlier. The map checksum covers the
 		// map together with its companion file. Any mismatch closes the whole application instead
 		// of launching.
 		if (AppState.ComputeChecksum(new string[]
 		{
-			AppState.GameDirectory + path2
+			AppState.GameDirectory + firstDataFile
 		}, null) != AppState.FirstDataChecksum || AppState.ComputeChecksum(new string[]
 		{
-			AppState.GameDirectory + path3
+			AppState.GameDirectory + secondDataFile
 		}, null) != AppState.SecondDataChecksum || AppState.ComputeChecksum(new string[]
 		{
 			AppState.GameDirectory + AppState.ExecutableName
 		}, null) != AppState.ExecutableChecksum || AppState.ComputeChecksum(new string[]
 		{
-			text12,
-			text12.Substring(0, text12.Length - 3) + StringTable2.GetString(1198095642)
+			mapPath,
+			mapPath.Substring(0, mapPath.Length - 3) + StringTable2.GetString(1198095642)
 		}, null) != listingItem.Checksum)
 		{
 			AppState.PlaySound(StringTable2.GetString(1198096087));
-			using (Form form9 = new Form())
+			using (Form form = new Form())
 			{
-				form9.TopMost = true;
-				MessageBox.Show(form9, Messages.ModifiedFilesText, Messages.ModifiedFilesCaption);
+				form.TopMost = true;
+				MessageBox.Show(form, Messages.ModifiedFilesText, Messages.ModifiedFilesCaption);
 			}
 			AppState.SkipExitPrompt = true;
 			Application.Exit();
@@ -850,19 +850,19 @@ public static class GameLauncher
 			AppState.MainWindow.WindowState = FormWindowState.Minimized;
 			if (AppState.GameId.StartsWith(AppState.TertiaryGame))
 			{
-				string text13 = AppState.GameDirectory + StringTable2.GetString(1198069704);
-				string text14 = AppState.GameDirectory + StringTable2.GetString(1198069722);
+				string sourceFile = AppState.GameDirectory + StringTable2.GetString(1198069704);
+				string targetFile = AppState.GameDirectory + StringTable2.GetString(1198069722);
 				try
 				{
-					if (File.Exists(text13))
+					if (File.Exists(sourceFile))
 					{
-						if (File.Exists(text14))
+						if (File.Exists(targetFile))
 						{
-							File.Delete(text14);
+							File.Delete(targetFile);
 						}
 						// The tertiary game moves one file over another, deleting the target first
 						// because File.Move fails when the destination exists.
-						File.Move(text13, text14);
+						File.Move(sourceFile, targetFile);
 					}
 				}
 				catch
@@ -880,50 +880,50 @@ public static class GameLauncher
 					AppState.GameProcessIds.Add(Process.Start(startInfo).Id);
 				}
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
-				AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198069680) + ex5.Message + StringTable2.GetString(1198096043) + AppState.GameDirectory + AppState.ExecutableName + StringTable2.GetString(1198069660), false);
+				AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198069680) + ex.Message + StringTable2.GetString(1198096043) + AppState.GameDirectory + AppState.ExecutableName + StringTable2.GetString(1198069660), false);
 				// A failed start is retried once after one second. A second failure stops the
 				// lobby without changing the in-game state.
 				Thread.Sleep(1000);
 				try
 				{
-					ProcessStartInfo startInfo2 = new ProcessStartInfo(AppState.GameDirectory + AppState.ExecutableName);
-					startInfo2.WorkingDirectory = AppState.GameDirectory;
-					startInfo2.Arguments = StringTable2.GetString(1198069693);
+					ProcessStartInfo startInfo = new ProcessStartInfo(AppState.GameDirectory + AppState.ExecutableName);
+					startInfo.WorkingDirectory = AppState.GameDirectory;
+					startInfo.Arguments = StringTable2.GetString(1198069693);
 					lock (AppState.GameProcessIds)
 					{
-						AppState.GameProcessIds.Add(Process.Start(startInfo2).Id);
+						AppState.GameProcessIds.Add(Process.Start(startInfo).Id);
 					}
 				}
-				catch (Exception ex6)
+				catch (Exception retryEx)
 				{
-					AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + ex6.Message.Replace(AppState.GameDirectory, string.Empty) + StringTable2.GetString(1198096043) + AppState.ExecutableName);
+					AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070202) + retryEx.Message.Replace(AppState.GameDirectory, string.Empty) + StringTable2.GetString(1198096043) + AppState.ExecutableName);
 					AppState.MainWindow.OnStopClicked(null, null);
 					return;
 				}
 			}
 			// If no other player names were appended, a fixed text is announced instead.
-			if (text10 == text9)
+			if (initialNames == playerNames)
 			{
-				text9 = StringTable2.GetString(1198069650);
+				playerNames = StringTable2.GetString(1198069650);
 			}
-			AppState.Connection.WriteLine(StringTable2.GetString(1198067811) + text9 + StringTable2.GetString(1198067825));
+			AppState.Connection.WriteLine(StringTable2.GetString(1198067811) + playerNames + StringTable2.GetString(1198067825));
 			AppState.InLobby = false;
 			AppState.InGame = true;
 			AppState.MainWindow.Focuser.Clear();
-			string text15 = string.Empty;
+			string gameFamily = string.Empty;
 			if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 			{
-				text15 = AppState.PrimaryGame;
+				gameFamily = AppState.PrimaryGame;
 			}
 			else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 			{
-				text15 = AppState.SecondaryGame;
+				gameFamily = AppState.SecondaryGame;
 			}
 			else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
 			{
-				text15 = AppState.TertiaryGame;
+				gameFamily = AppState.TertiaryGame;
 			}
 			if (AppState.IsHost(AppState.PlayerName, AppState.HostName))
 			{
@@ -934,37 +934,37 @@ public static class GameLauncher
 				// Only the host saves its chosen options under a section named after the game
 				// family. Every player saves the mode index. If GameId matches no family, the
 				// section name has no family prefix.
-				AppState.Settings.SetString(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067751), listingItem.Checksum);
-				AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067765), AppState.MainWindow.ListModeCombo.SelectedIndex);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070428), AppState.MainWindow.BackupCheck.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070638), AppState.MainWindow.ArchiveCheck.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070646), AppState.MainWindow.CheckEleven.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070598), AppState.MainWindow.CheckTen.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070609), AppState.MainWindow.CheckNine.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070562), AppState.MainWindow.CheckEight.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070528), AppState.MainWindow.CheckFourteen.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070759), AppState.MainWindow.CheckSixteen.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070771), AppState.MainWindow.CheckFifteen.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070745), AppState.MainWindow.CheckNineteen.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070695), AppState.MainWindow.CheckEighteen.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067718), AppState.MainWindow.CheckTwentyOne.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070668), AppState.MainWindow.CheckTwenty.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070446), AppState.MainWindow.CheckFive.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068773), AppState.MainWindow.CheckSix.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070466), AppState.MainWindow.CheckFour.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070519), AppState.MainWindow.CheckOne.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070504), AppState.MainWindow.CheckThree.Checked);
-				AppState.Settings.SetBool(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067945), AppState.MainWindow.CheckSeven.Checked);
-				AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198068821), AppState.MainWindow.CategoryCombo.SelectedIndex);
-				AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069266), AppState.MainWindow.ScaleCombo.SelectedIndex);
-				AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070296), AppState.MainWindow.SizeCombo.SelectedIndex);
-				AppState.Settings.SetString(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069196), AppState.MainWindow.ExtraText.Text);
-				AppState.Settings.SetString(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
-				AppState.Settings.SetString(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), AppState.MainWindow.ProfileCombo.SelectedItem.ToString());
+				AppState.Settings.SetString(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198067751), listingItem.Checksum);
+				AppState.Settings.SetInt(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198067765), AppState.MainWindow.ListModeCombo.SelectedIndex);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070428), AppState.MainWindow.BackupCheck.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070638), AppState.MainWindow.ArchiveCheck.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070646), AppState.MainWindow.CheckEleven.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070598), AppState.MainWindow.CheckTen.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070609), AppState.MainWindow.CheckNine.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070562), AppState.MainWindow.CheckEight.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070528), AppState.MainWindow.CheckFourteen.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070759), AppState.MainWindow.CheckSixteen.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070771), AppState.MainWindow.CheckFifteen.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070745), AppState.MainWindow.CheckNineteen.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070695), AppState.MainWindow.CheckEighteen.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198067718), AppState.MainWindow.CheckTwentyOne.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070668), AppState.MainWindow.CheckTwenty.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070446), AppState.MainWindow.CheckFive.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198068773), AppState.MainWindow.CheckSix.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070466), AppState.MainWindow.CheckFour.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198069099), AppState.MainWindow.AutoSaveCheck.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070519), AppState.MainWindow.CheckOne.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198068884), AppState.MainWindow.CheckTwo.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070504), AppState.MainWindow.CheckThree.Checked);
+				AppState.Settings.SetBool(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198067945), AppState.MainWindow.CheckSeven.Checked);
+				AppState.Settings.SetInt(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198068821), AppState.MainWindow.CategoryCombo.SelectedIndex);
+				AppState.Settings.SetInt(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198069266), AppState.MainWindow.ScaleCombo.SelectedIndex);
+				AppState.Settings.SetInt(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070296), AppState.MainWindow.SizeCombo.SelectedIndex);
+				AppState.Settings.SetString(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198069196), AppState.MainWindow.ExtraText.Text);
+				AppState.Settings.SetString(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
+				AppState.Settings.SetString(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), AppState.MainWindow.ProfileCombo.SelectedItem.ToString());
 			}
-			AppState.Settings.SetInt(text15 + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), AppState.MainWindow.ModeCombo.SelectedIndex);
+			AppState.Settings.SetInt(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), AppState.MainWindow.ModeCombo.SelectedIndex);
 			try
 			{
 				// Errors while saving settings are ignored so they cannot block a game that has

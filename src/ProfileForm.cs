@@ -360,8 +360,7 @@ public sealed class ProfileForm : Form
         {
             List<string> addresses = new List<string>();
             // Only IPv4 addresses are offered; with none, the choice reverts to online mode.
-            IPAddress[] hostAddresses = Dns.GetHostAddresses(Dns.GetHostName());
-            foreach (IPAddress address in hostAddresses)
+            foreach (IPAddress address in Dns.GetHostAddresses(Dns.GetHostName()))
             {
                 if (address.AddressFamily == AddressFamily.InterNetwork)
                 {

@@ -69,7 +69,7 @@ public sealed partial class UpdateForm : Form
             if (this.IsHandleCreated)
             {
                 if (mirrorInvoker == null) {
-                    mirrorInvoker = new System.Windows.Forms.MethodInvoker(mirrorContext.cta);
+                    mirrorInvoker = new System.Windows.Forms.MethodInvoker(mirrorContext.ShowMirror);
                 }
                 this.Invoke(mirrorInvoker);
             }
@@ -141,24 +141,24 @@ public sealed partial class UpdateForm : Form
 		foreach (UpdateForm.RemoteFileInfo file in fileInfos)
 		{
 		    itemContext.item = file;
-			bool add = false;
+			bool inLocalList = false;
 			// Check if file is in list.
-			foreach (UpdateForm.RemoteFileInfo lFile in files)
+			foreach (UpdateForm.RemoteFileInfo localFile in files)
 			{
 				// Check if name is the same
-				if (file.name == lFile.name)
+				if (file.name == localFile.name)
 				{
 					// Check if the file has changed
-					if (file.checksum != lFile.checksum)
+					if (file.checksum != localFile.checksum)
 					{
 					    if (this.IsHandleCreated)
 					    {
 					        if (changedInvoker == null){
-                                changedInvoker = new System.Windows.Forms.MethodInvoker(itemContext.csl);
+                                changedInvoker = new System.Windows.Forms.MethodInvoker(itemContext.ShowChangedFile);
                             }
 					        this.Invoke(changedInvoker);
 					    }
-					    if (!TryDownloadFile(file.extraFiles, file.path, file.version, file.isRequired, file.mirrors))
+					    if (!TryDownloadFile(file.mirrors, file.path, file.fileName, file.isArchive, file.targets))
 						{
 						    if (this.IsHandleCreated)
 						    {
@@ -170,21 +170,21 @@ public sealed partial class UpdateForm : Form
 						    return;
 						}
 					}
-					add = true;
+					inLocalList = true;
 					break;
 				}
 			}
 			// File is new, download it
-			if (!add)
+			if (!inLocalList)
 			{
 			    if (this.IsHandleCreated)
 			    {
 			        if (newInvoker == null){
-                        newInvoker = new System.Windows.Forms.MethodInvoker(itemContext.csm);
+                        newInvoker = new System.Windows.Forms.MethodInvoker(itemContext.ShowNewFile);
                     }
 			        this.Invoke(newInvoker);
 			    }
-				if (!TryDownloadFile(file.extraFiles, file.path, file.version, file.isRequired, file.mirrors))
+				if (!TryDownloadFile(file.mirrors, file.path, file.fileName, file.isArchive, file.targets))
 				{
 				    if (this.IsHandleCreated)
 				    {
@@ -217,15 +217,15 @@ public sealed partial class UpdateForm : Form
 	 * If it is active, add it to a temporary list that will
 	 * be used to download the actual package.
 	 */ 
-	public bool TryDownloadFile(System.Collections.Generic.List<string> url, string directory, string fileName, bool isZip, System.Collections.Generic.List<string> targets)
+	public bool TryDownloadFile(System.Collections.Generic.List<string> mirrors, string directory, string fileName, bool isZip, System.Collections.Generic.List<string> targets)
 	{
-		bool flag = false;
+		bool mirrorFound = false;
 		if (!StaysInsideBase(directory, fileName))
 		{
 			System.Windows.Forms.MessageBox.Show(Messages.bwj, Messages.ErrorTitle);
 			return false;
 		}
-		foreach (string mirror in url)
+		foreach (string mirror in mirrors)
 		{
 			WebRequest webRequest = WebRequest.Create(mirror + fileName);
             webRequest.Method = StringTable2.GetString(1198017734);
@@ -310,17 +310,17 @@ public sealed partial class UpdateForm : Form
                                 pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.GameDirectory + directory, fileName, isZip, length));
 							}
 						}
-						flag = true;
+						mirrorFound = true;
 						break; // For for-loop
 					}
 				}
 			} catch {} // Just try the next mirror
 		}
-		if (!flag)
+		if (!mirrorFound)
 		{
 			System.Windows.Forms.MessageBox.Show(Messages.bwj, Messages.ErrorTitle);
 		}
-		return flag;
+		return mirrorFound;
 	}
 	/**
 	 * Download mod package.
@@ -358,7 +358,7 @@ public sealed partial class UpdateForm : Form
                 if (this.IsHandleCreated)
                 {
                     if (copyInvoker == null){
-                            copyInvoker = new System.Windows.Forms.MethodInvoker(copyContext.csp);
+                            copyInvoker = new System.Windows.Forms.MethodInvoker(copyContext.StartDownload);
                         }
                     this.Invoke(copyInvoker);
                 }
@@ -401,12 +401,12 @@ public sealed partial class UpdateForm : Form
 		foreach (UpdateForm.PendingFile file in pendingFiles)
 		{
 		    deleteContext.file = file;
-			if (file.replaceExisting)
+			if (file.isArchive)
 			{
 			    if (this.IsHandleCreated)
 			    {
 			        if (deleteInvoker == null) {
-                        deleteInvoker = new System.Windows.Forms.MethodInvoker(deleteContext.css);
+                        deleteInvoker = new System.Windows.Forms.MethodInvoker(deleteContext.ShowExtracting);
                     }
 			        this.Invoke(deleteInvoker);
 			    }
@@ -516,17 +516,17 @@ public sealed partial class UpdateForm : Form
 	{
 		try
 		{
-			string titleText = Messages.bwf + StringTable2.GetString(1198096043);
-			titleText += (Convert.ToDouble(e.BytesReceived) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
-			titleText += StringTable2.GetString(1198069779);
-			titleText += (Convert.ToDouble(e.TotalBytesToReceive) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
-			titleText += StringTable2.GetString(1198069990);
-			titleText += StringTable2.GetString(1198070011) + e.ProgressPercentage.ToString() + StringTable2.GetString(1198070003);
-			titleText += (Convert.ToDouble(e.BytesReceived) / 1024.0 / stopwatch.Elapsed.TotalSeconds).ToString(StringTable2.GetString(1198071444)) + StringTable2.GetString(1198017668);
-			titleText += StringTable2.GetString(1198070011) + currentFileName + StringTable2.GetString(1198067825);
-			if (fileLabel.Text != titleText)
+			string fileText = Messages.bwf + StringTable2.GetString(1198096043);
+			fileText += (Convert.ToDouble(e.BytesReceived) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
+			fileText += StringTable2.GetString(1198069779);
+			fileText += (Convert.ToDouble(e.TotalBytesToReceive) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
+			fileText += StringTable2.GetString(1198069990);
+			fileText += StringTable2.GetString(1198070011) + e.ProgressPercentage.ToString() + StringTable2.GetString(1198070003);
+			fileText += (Convert.ToDouble(e.BytesReceived) / 1024.0 / stopwatch.Elapsed.TotalSeconds).ToString(StringTable2.GetString(1198071444)) + StringTable2.GetString(1198017668);
+			fileText += StringTable2.GetString(1198070011) + currentFileName + StringTable2.GetString(1198067825);
+			if (fileLabel.Text != fileText)
 			{
-                fileLabel.Text = titleText;
+                fileLabel.Text = fileText;
 			}
             if (fileProgressBar.Value != e.ProgressPercentage)
             {
@@ -536,21 +536,21 @@ public sealed partial class UpdateForm : Form
 			{
 				int totalProgress = Convert.ToInt32(e.BytesReceived) + completedSize;
 				int totalPercent = Convert.ToInt32(Convert.ToDouble(totalProgress) / totalSize * 100.0);
-				string titleText0 = Messages.bwg + StringTable2.GetString(1198096043);
-				titleText0 += (Convert.ToDouble(totalProgress) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
-				titleText0 += StringTable2.GetString(1198069779);
-				titleText0 += (Convert.ToDouble(totalSize) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
-				titleText0 += StringTable2.GetString(1198069990);
-				titleText0 += StringTable2.GetString(1198070011) + totalPercent.ToString() + StringTable2.GetString(1198017691);
+				string totalText = Messages.bwg + StringTable2.GetString(1198096043);
+				totalText += (Convert.ToDouble(totalProgress) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
+				totalText += StringTable2.GetString(1198069779);
+				totalText += (Convert.ToDouble(totalSize) / 1024.0 / 1024.0).ToString(StringTable2.GetString(1198069790));
+				totalText += StringTable2.GetString(1198069990);
+				totalText += StringTable2.GetString(1198070011) + totalPercent.ToString() + StringTable2.GetString(1198017691);
 				if (totalPercent <= 100)
 				{
 					if (totalProgressBar.Value != totalPercent)
 					{
                         totalProgressBar.Value = totalPercent;
 					}
-					if (totalLabel.Text != titleText0)
+					if (totalLabel.Text != totalText)
 					{
-                        totalLabel.Text = titleText0;
+                        totalLabel.Text = totalText;
 					}
 				}
 			}
@@ -689,15 +689,15 @@ public sealed partial class UpdateForm : Form
         public UpdateForm owner;
 
         /// <summary>Shows the changed file being checked.</summary>
-        public void csl()
+        public void ShowChangedFile()
         {
-            owner.fileLabel.Text = Messages.bwf + StringTable2.GetString(1198096043) + item.version;
+            owner.fileLabel.Text = Messages.bwf + StringTable2.GetString(1198096043) + item.fileName;
         }
 
         /// <summary>Shows the new file being checked.</summary>
-        public void csm()
+        public void ShowNewFile()
         {
-            owner.fileLabel.Text = Messages.bwf + StringTable2.GetString(1198096043) + item.version;
+            owner.fileLabel.Text = Messages.bwf + StringTable2.GetString(1198096043) + item.fileName;
         }
     }
     private sealed partial class FileCopyContext
@@ -706,7 +706,7 @@ public sealed partial class UpdateForm : Form
         public UpdateForm owner;
 
         /// <summary>Starts the file's download on the UI thread.</summary>
-        public void csp()
+        public void StartDownload()
         {
             owner.webClient.DownloadFileAsync(new Uri(file.url), file.directory + file.fileName);
         }
@@ -717,7 +717,7 @@ public sealed partial class UpdateForm : Form
         public UpdateForm owner;
 
         /// <summary>Shows the archive being extracted.</summary>
-        public void css()
+        public void ShowExtracting()
         {
             owner.fileLabel.Text = Messages.bsm + StringTable2.GetString(1198096043) + file.fileName;
         }
@@ -727,7 +727,7 @@ public sealed partial class UpdateForm : Form
         public string url;
         public string directory;
         public string fileName;
-        public bool replaceExisting;
+        public bool isArchive;
         public int size;
 
         public PendingFile(string url, string localPath, string filePath, bool isZip, int filesize)
@@ -735,7 +735,7 @@ public sealed partial class UpdateForm : Form
             this.url = url;
             directory = localPath;
             fileName = filePath;
-            replaceExisting = isZip;
+            isArchive = isZip;
             size = filesize;
         }
     }
@@ -745,30 +745,30 @@ public sealed partial class UpdateForm : Form
         public UpdateForm owner;
 
         /// <summary>Shows the mirror being asked.</summary>
-        public void cta()
+        public void ShowMirror()
         {
             owner.fileLabel.Text = Messages.bwi + StringTable2.GetString(1198096043) + currentMirror;
         }
     }
     private struct RemoteFileInfo
     {
-        public string name, version, path, checksum;
+        public string name, fileName, path, checksum;
+        public System.Collections.Generic.List<string> targets;
+        public bool isArchive;
         public System.Collections.Generic.List<string> mirrors;
-        public bool isRequired;
-        public System.Collections.Generic.List<string> extraFiles;
 
         public RemoteFileInfo(string[] split)
         {
             name = split[0];
-            version = split[1];
+            fileName = split[1];
             path = split[2];
             checksum = split[3];
-            mirrors = new System.Collections.Generic.List<string>(split[4].Split(';'));
-            isRequired = split[5] == StringTable2.GetString(1198094539) ? true : false;
-            extraFiles = new System.Collections.Generic.List<string>();
+            targets = new System.Collections.Generic.List<string>(split[4].Split(';'));
+            isArchive = split[5] == StringTable2.GetString(1198094539) ? true : false;
+            mirrors = new System.Collections.Generic.List<string>();
             for (int i = 6; i < split.Length; i++)
             {
-                extraFiles.Add(split[i]);
+                mirrors.Add(split[i]);
             }
         }
     }

@@ -52,7 +52,7 @@ internal static class UpdateLauncher
         catch { }
         AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
 
-        ProcessStartInfo arr;
+        ProcessStartInfo startInfo;
 
         try
         {
@@ -67,21 +67,21 @@ internal static class UpdateLauncher
         {
             MessageBox.Show(ex.Message + Environment.NewLine + StringTable2.GetString(1198115081), StringTable2.GetString(1198096087));
 
-            arr = new ProcessStartInfo();
-            arr.UseShellExecute = true;
-            arr.WorkingDirectory = Path.GetDirectoryName(Application.ExecutablePath);
-            arr.FileName = Application.ExecutablePath;
+            startInfo = new ProcessStartInfo();
+            startInfo.UseShellExecute = true;
+            startInfo.WorkingDirectory = Path.GetDirectoryName(Application.ExecutablePath);
+            startInfo.FileName = Application.ExecutablePath;
             if (args != null && args.Length > 0)
-                arr.Arguments = String.Join(StringTable2.GetString(1198096043), args);
-            arr.Verb = StringTable2.GetString(1198115203);
+                startInfo.Arguments = String.Join(StringTable2.GetString(1198096043), args);
+            startInfo.Verb = StringTable2.GetString(1198115203);
 
             try
             {
-                Process.Start(arr);
+                Process.Start(startInfo);
             }
-            catch (Exception ex2)
+            catch (Exception startException)
             {
-                MessageBox.Show(ex2.Message);
+                MessageBox.Show(startException.Message);
             }
             return;
         }
@@ -134,26 +134,26 @@ internal static class UpdateLauncher
             Thread.Sleep(100);
         }
 
-        string str1;
+        string gameSetting;
 
-        AppState.pd = (str1 = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115432), String.Empty)).Length > 0;
+        AppState.pd = (gameSetting = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115432), String.Empty)).Length > 0;
 
         if (AppState.pd)
         {
             // Semicolons and spaces are replaced before the prefix check, so only sanitized values
             // are compared against the three game prefixes.
-            str1 = str1.Replace(';', ':').Replace(' ', '_');
+            gameSetting = gameSetting.Replace(';', ':').Replace(' ', '_');
 
             // The value must be at least 3 characters and begin with one of the three game
             // prefixes; anything else stops startup with a message.
-            if (str1.Length < 3 || (!str1.StartsWith(AppState.PrimaryGame) && !str1.StartsWith(AppState.TertiaryGame) && !str1.StartsWith(AppState.SecondaryGame)))
+            if (gameSetting.Length < 3 || (!gameSetting.StartsWith(AppState.PrimaryGame) && !gameSetting.StartsWith(AppState.TertiaryGame) && !gameSetting.StartsWith(AppState.SecondaryGame)))
             {
                 MessageBox.Show(StringTable2.GetString(1198115447), StringTable2.GetString(1198096087));
                 return;
             }
 
             // Truncated to at most 8 characters, e.g. a 12-character value keeps its first 8.
-            AppState.GameId = str1.Length > 8 ? str1.Substring(0, 8) : str1;
+            AppState.GameId = gameSetting.Length > 8 ? gameSetting.Substring(0, 8) : gameSetting;
             AppState.my = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115548), AppState.GameId);
             AppState.po = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115499), false);
         }
@@ -267,12 +267,12 @@ internal static class UpdateLauncher
 
         if (!skipUpdateCheck)
         {
-            using (UpdateForm frmFirstTimeClient = new UpdateForm())
+            using (UpdateForm updateForm = new UpdateForm())
             {
                 // OK means an update was applied: unless this is an update-only run, the program
                 // relaunches itself with the skip-update argument and exits. Ignore continues in
                 // this process; any other result exits.
-                if (frmFirstTimeClient.ShowDialog() == DialogResult.OK)
+                if (updateForm.ShowDialog() == DialogResult.OK)
                 {
                     if (!updateOnly)
                     {
@@ -291,7 +291,7 @@ internal static class UpdateLauncher
                 }
 
                 // Only Ignore lets startup continue past the update dialog.
-                if (frmFirstTimeClient.DialogResult != DialogResult.Ignore)
+                if (updateForm.DialogResult != DialogResult.Ignore)
                     return;
             }
         }
@@ -317,9 +317,9 @@ internal static class UpdateLauncher
             catch { }
         }
 
-        using (ProfileForm frmFirstTimeServer = new ProfileForm())
+        using (ProfileForm profileForm = new ProfileForm())
         {
-            if (frmFirstTimeServer.ShowDialog() != DialogResult.OK)
+            if (profileForm.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
@@ -344,40 +344,40 @@ internal static class UpdateLauncher
         // the culture changes.
         if (AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), String.Empty) == String.Empty)
         {
-            string str1 = String.Empty;
+            string cultureLanguage = String.Empty;
 
             try
             {
-                str1 = Thread.CurrentThread.CurrentCulture.ToString().Split('-')[0];
+                cultureLanguage = Thread.CurrentThread.CurrentCulture.ToString().Split('-')[0];
             }
             catch { }
 
-            string str2 = String.Empty;
+            string languageName = String.Empty;
 
-            if (str1 == StringTable2.GetString(1198115808))
-                str2 = StringTable2.GetString(1198115768);
-            else if (str1 == StringTable2.GetString(1198115835))
-                str2 = StringTable2.GetString(1198115726);
-            else if (str1 == StringTable2.GetString(1198115826))
-                str2 = StringTable2.GetString(1198115740);
-            else if (str1 == StringTable2.GetString(1198115781))
-                str2 = StringTable2.GetString(1198115730);
-            else if (str1 == StringTable2.GetString(1198115804))
-                str2 = StringTable2.GetString(1198113889);
-            else if (str1 == StringTable2.GetString(1198115799))
-                str2 = StringTable2.GetString(1198113910);
-            else if (str1 == StringTable2.GetString(1198115758))
-                str2 = StringTable2.GetString(1198113866);
-            else if (str1 == StringTable2.GetString(1198115745))
-                str2 = StringTable2.GetString(1198113886);
+            if (cultureLanguage == StringTable2.GetString(1198115808))
+                languageName = StringTable2.GetString(1198115768);
+            else if (cultureLanguage == StringTable2.GetString(1198115835))
+                languageName = StringTable2.GetString(1198115726);
+            else if (cultureLanguage == StringTable2.GetString(1198115826))
+                languageName = StringTable2.GetString(1198115740);
+            else if (cultureLanguage == StringTable2.GetString(1198115781))
+                languageName = StringTable2.GetString(1198115730);
+            else if (cultureLanguage == StringTable2.GetString(1198115804))
+                languageName = StringTable2.GetString(1198113889);
+            else if (cultureLanguage == StringTable2.GetString(1198115799))
+                languageName = StringTable2.GetString(1198113910);
+            else if (cultureLanguage == StringTable2.GetString(1198115758))
+                languageName = StringTable2.GetString(1198113866);
+            else if (cultureLanguage == StringTable2.GetString(1198115745))
+                languageName = StringTable2.GetString(1198113886);
 
             // Cultures with no mapping fall back to the default language file.
-            if (str2 == String.Empty)
+            if (languageName == String.Empty)
             {
-                str2 = StringTable2.GetString(1198126407);
+                languageName = StringTable2.GetString(1198126407);
             }
 
-            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), str2);
+            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), languageName);
 
             try
             {
@@ -492,7 +492,7 @@ internal static class UpdateLauncher
         AppState.nm = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113015), StringTable2.GetString(1198112990));
         AppState.nn = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112944), StringTable2.GetString(1198112921));
         AppState.mc = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113138), StringTable2.GetString(1198063641));
-        string k=AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113089), StringTable2.GetString(1198113065));
+        string mainChannelName=AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113089), StringTable2.GetString(1198113065));
         string str1 = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113087), StringTable2.GetString(1198113024));
         AppState.qg = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113041), 190);
         // Out of range 0..255 resets to 190.
@@ -501,9 +501,9 @@ internal static class UpdateLauncher
 
         AppState.pz = 6667;
 
-        // The game id is appended to k only when the game was forced by setting and the related
+        // The game id is appended to mainChannelName only when the game was forced by setting and the related
         // option is on.
-        AppState.MainChannel = AppState.pd && AppState.po ? k + StringTable2.GetString(1198069178) + AppState.GameId : k;
+        AppState.MainChannel = AppState.pd && AppState.po ? mainChannelName + StringTable2.GetString(1198069178) + AppState.GameId : mainChannelName;
         AppState.mk = str1;
         AppState.mp = StringTable2.GetString(1198094539);
         AppState.LocalGameId = 8054;
@@ -515,18 +515,17 @@ internal static class UpdateLauncher
 
         try
         {
-            string str2 = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
+            string timePattern = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
 
             // A short time pattern that begins with the given text gets its first character
             // doubled, e.g. "h:mm" becomes "hh:mm". The trial format throws for an invalid
             // pattern, in which case AppState.nf stays as it was.
-            if (str2.StartsWith(StringTable2.GetString(1198113275)))
-                str2 = str2[0] + str2;
+            if (timePattern.StartsWith(StringTable2.GetString(1198113275)))
+                timePattern = timePattern[0] + timePattern;
 
-            DateTime date1 = DateTime.Now;
-            date1.ToString(str2);
+            DateTime.Now.ToString(timePattern);
 
-            AppState.nf = str2;
+            AppState.nf = timePattern;
         }
         catch { }
 
@@ -595,27 +594,27 @@ internal static class UpdateLauncher
         // the program folder when it has no path of its own.
         if (AppState.HasGameOne || (AppState.pd && AppState.GameId.StartsWith(AppState.PrimaryGame)))
         {
-            string str = AppState.HasGameOne ? AppState.PrimaryGamePath : AppState.GameDirectory;
+            string gamePath = AppState.HasGameOne ? AppState.PrimaryGamePath : AppState.GameDirectory;
 
-            AppState.LoadMapList(str, AppState.PrimaryGame);
+            AppState.LoadMapList(gamePath, AppState.PrimaryGame);
 
-            MapRenderer.LoadAssets(str + Path.Combine(Messages.DataFolder, Messages.buh) + Path.DirectorySeparatorChar);
+            MapRenderer.LoadAssets(gamePath + Path.Combine(Messages.DataFolder, Messages.buh) + Path.DirectorySeparatorChar);
         }
 
         if (AppState.HasGameTwo || (AppState.pd && AppState.GameId.StartsWith(AppState.SecondaryGame)))
         {
-            string str = AppState.HasGameTwo ? AppState.SecondaryGamePath : AppState.GameDirectory;
+            string gamePath = AppState.HasGameTwo ? AppState.SecondaryGamePath : AppState.GameDirectory;
 
-            AppState.LoadMapList(str, AppState.SecondaryGame);
+            AppState.LoadMapList(gamePath, AppState.SecondaryGame);
 
-            MapLoader.dqa(str + Path.Combine(Messages.DataFolder, Messages.buh) + Path.DirectorySeparatorChar);
+            MapLoader.dqa(gamePath + Path.Combine(Messages.DataFolder, Messages.buh) + Path.DirectorySeparatorChar);
         }
 
         if (AppState.HasGameThree || (AppState.pd && AppState.GameId.StartsWith(AppState.TertiaryGame)))
         {
-            string str = AppState.HasGameThree ? AppState.TertiaryGamePath : AppState.GameDirectory;
+            string gamePath = AppState.HasGameThree ? AppState.TertiaryGamePath : AppState.GameDirectory;
 
-            AppState.LoadMapList(str, AppState.TertiaryGame);
+            AppState.LoadMapList(gamePath, AppState.TertiaryGame);
         }
 
         string fileName = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar + Messages.bvz;
@@ -661,21 +660,21 @@ internal static class UpdateLauncher
         }
 
         string path = pathBuilder.ToString();
-        string url1 = path + System.IO.Path.DirectorySeparatorChar + StringTable2.GetString(1198113318);
-        string url2 = path + System.IO.Path.DirectorySeparatorChar + StringTable2.GetString(1198113328);
+        string fontPath = path + System.IO.Path.DirectorySeparatorChar + StringTable2.GetString(1198113318);
+        string fontResourcePath = path + System.IO.Path.DirectorySeparatorChar + StringTable2.GetString(1198113328);
 
-        if (!File.Exists(url1))
+        if (!File.Exists(fontPath))
         {
             try
             {
-                string tpath = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar;
-                if (!Directory.Exists(tpath))
+                string stagingFolder = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar;
+                if (!Directory.Exists(stagingFolder))
                 {
-                    Directory.CreateDirectory(tpath);
+                    Directory.CreateDirectory(stagingFolder);
                 }
 
                 // File.Create truncates, so an older, longer staged file keeps none of its bytes.
-                using (BinaryWriter writer = new BinaryWriter(File.Create(tpath + StringTable2.GetString(1198113282))))
+                using (BinaryWriter writer = new BinaryWriter(File.Create(stagingFolder + StringTable2.GetString(1198113282))))
                 {
                     writer.Write(Resources2.GetBytesResource3());
                     writer.Flush();
@@ -684,22 +683,22 @@ internal static class UpdateLauncher
                 // The font is staged in the settings subfolder first and then handed to
                 // AppState.InstallFile with the Fonts folder as target; the staged copy is deleted on
                 // either outcome.
-                if (AppState.InstallFile(tpath + StringTable2.GetString(1198113282), path, false))
+                if (AppState.InstallFile(stagingFolder + StringTable2.GetString(1198113282), path, false))
                 {
-                    // Builds the font resource file at url2 from the font now at url1, and
+                    // Builds the font resource file at fontResourcePath from the font now at fontPath, and
                     // AddFontResource then registers it for this session; the registry value makes
                     // the font survive a reboot.
-                    CreateScalableFontResource(0, url2, url1, "");
-                    AddFontResource(url2);
+                    CreateScalableFontResource(0, fontResourcePath, fontPath, "");
+                    AddFontResource(fontResourcePath);
                     Microsoft.Win32.Registry.SetValue(StringTable2.GetString(1198113517), StringTable2.GetString(1198113441), StringTable2.GetString(1198113318), Microsoft.Win32.RegistryValueKind.String);
                     // 0xFFFF is HWND_BROADCAST and 0x1D is WM_FONTCHANGE, so every top-level
                     // window hears that the font table changed.
                     SendMessage(new System.IntPtr(0xFFFF), 0x1D, new System.IntPtr(0), new System.IntPtr(0)); // Notifies the system of a change.
-                    File.Delete(tpath + StringTable2.GetString(1198113282));
+                    File.Delete(stagingFolder + StringTable2.GetString(1198113282));
 
                     // Success is judged only by the font file being present in the Fonts folder
                     // after the copy, not by the return values of the GDI calls.
-                    if (File.Exists(url1))
+                    if (File.Exists(fontPath))
                     {
                         return true;
                     }
@@ -710,7 +709,7 @@ internal static class UpdateLauncher
                 }
                 else
                 {
-                    File.Delete(tpath + StringTable2.GetString(1198113282));
+                    File.Delete(stagingFolder + StringTable2.GetString(1198113282));
                 }
             }
             catch { }
