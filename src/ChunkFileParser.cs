@@ -15,7 +15,7 @@ internal sealed class ChunkFileParser{public BinaryChunkReader reader;public int
 /// how many further bytes are consumed, so every branch must read exactly its record's length or
 /// every later tag is read out of alignment. The reader is disposed even when parsing throws.
 /// </summary>
-public void ParseFile(string path){BinaryReader binaryReader=new BinaryReader((Stream)File.Open(path,FileMode.Open,FileAccess.Read));try{reader=new BinaryChunkReader(binaryReader);int position=0;fileLength=(int)reader.GetStream().Length;if(fileLength<4){throw new InvalidFileException();}
+public void ParseFile(string path){BinaryReader binaryReader=new BinaryReader(File.Open(path,FileMode.Open,FileAccess.Read));try{reader=new BinaryChunkReader(binaryReader);int position=0;fileLength=(int)reader.GetStream().Length;if(fileLength<4){throw new InvalidFileException();}
 // Two header values are read after the length check. The loop stops when position reaches
 // fileLength, but only the tag and the branch that does its own reading add to position; the rest
 // count into bytesRead. Checks on Contains come before checks on exact equality, and the order
@@ -70,46 +70,46 @@ else if(tag==StringTable2.GetString(1198011168)){SkipInt();timestampHigh=ReadUIn
 else if(tag==StringTable2.GetString(1198011189)){SkipInt();rowCount=ReadByteAsInt();}
 else if(tag==StringTable2.GetString(1198011150)){tagLabel=ReadShortString();}
 else if(tag==StringTable2.GetString(1198128591)){ReadByteIntoSlot();}
-else if(tag==StringTable2.GetString(1198011139)){ReadTimestamp();}}}finally{((IDisposable)binaryReader).Dispose();}}
+else if(tag==StringTable2.GetString(1198011139)){ReadTimestamp();}}}finally{binaryReader.Dispose();}}
 public void PrintSummary(){System.Console.WriteLine(StringTable2.GetString(1198011156),fileLength);System.Console.WriteLine(StringTable2.GetString(1198011363),formatVersion);System.Console.WriteLine(StringTable2.GetString(1198011338),frameCount);System.Console.WriteLine(StringTable2.GetString(1198011349),startFrame);System.Console.WriteLine(StringTable2.GetString(1198011298),endFrame);System.Console.WriteLine(StringTable2.GetString(1198011270),loopCount);System.Console.WriteLine(StringTable2.GetString(1198009469),keyCount);System.Console.WriteLine(StringTable2.GetString(1198009408),boneCount);System.Console.WriteLine(StringTable2.GetString(1198009380),alphaMode);System.Console.WriteLine(StringTable2.GetString(1198009359),blendMode);System.Console.WriteLine(StringTable2.GetString(1198009360),colorMode);System.Console.WriteLine(StringTable2.GetString(1198009594),textureCount);System.Console.WriteLine(StringTable2.GetString(1198009560),wrapMode);System.Console.WriteLine(StringTable2.GetString(1198009506),filterMode);System.Console.WriteLine(StringTable2.GetString(1198009483),cullMode);System.Console.WriteLine(StringTable2.GetString(1198009709),shadeMode);System.Console.WriteLine(StringTable2.GetString(1198009723),titleText);System.Console.WriteLine(StringTable2.GetString(1198009671),authorText);System.Console.WriteLine(StringTable2.GetString(1198009644),commentText);System.Console.WriteLine(StringTable2.GetString(1198009653),sourceText);System.Console.WriteLine(StringTable2.GetString(1198009604),widthHint);System.Console.WriteLine(StringTable2.GetString(1198009833),heightHint);System.Console.WriteLine(StringTable2.GetString(1198009840),depthHint);System.Console.WriteLine(StringTable2.GetString(1198009822),levelCount);System.Console.WriteLine(StringTable2.GetString(1198009767),sampleCount);System.Console.WriteLine(StringTable2.GetString(1198009737),timestampLow);System.Console.WriteLine(StringTable2.GetString(1198009744),timestampHigh);System.Console.WriteLine(StringTable2.GetString(1198009976),rowCount);System.Console.WriteLine(StringTable2.GetString(1198009926),tagLabel);System.Console.WriteLine(StringTable2.GetString(1198009938),CreatedAt.ToString());PrintIntValues(sizedIntValues,StringTable2.GetString(1198009870));PrintIntValues(indexedIntValues,StringTable2.GetString(1198010083));PrintIntValues(byteValues,StringTable2.GetString(1198010076));PrintIntValues(indexedByteValues,StringTable2.GetString(1198010042));PrintStringValues(codeStrings,StringTable2.GetString(1198010005));PrintStringValues(shortStrings,StringTable2.GetString(1198010229));}
 /// <summary>
 /// Uses the slot of the most recent code string, so that record must come before this tag; if none
 /// came first, lastStringSlot is -1 and the index -2 throws.
 /// </summary>
-public void ReadByteIntoSlot(){SkipInt();int slot=lastStringSlot;byteValues[slot-1]=ReadByteAsInt();}
+public void ReadByteIntoSlot(){SkipInt();byteValues[lastStringSlot-1]=ReadByteAsInt();}
 /// <summary>
 /// Builds a 64-bit Windows FILETIME from two 32-bit reads and takes it as UTC.
 /// </summary>
-public void ReadTimestamp(){SkipInt();long fileTime=FileTimeParts.ToInt64(new FileTimeParts(){Low=ReadUInt32(),High=ReadUInt32()});CreatedAt=new DateTime?(DateTime.FromFileTimeUtc(fileTime));}
+public void ReadTimestamp(){SkipInt();CreatedAt=DateTime.FromFileTimeUtc(FileTimeParts.ToInt64(new FileTimeParts(){Low=ReadUInt32(),High=ReadUInt32()}));}
 public void ReadIndexedByte(string tag){int index=ParseIndex(tag);SkipInt();indexedByteValues[index-1]=ReadByteAsInt();}
 public void ReadIndexedInt(string tag){int index=ParseIndex(tag);SkipInt();indexedIntValues[index-1]=ReadInt32();}
 /// <summary>
 /// The four bytes after the tag are read and thrown away before the fixed-size record. This applies
 /// in each of the Read...Into methods below.
 /// </summary>
-public void ReadHeaderInto(string tag){int index=ParseIndex(tag);ReadInt32();RecordHeader header=ReadRecordHeader();headerRecords[index-1]=header;}
-public void ReadChunkInfoInto(string tag,ref ChunkInfo[]target){int index=ParseIndex(tag);ReadInt32();ChunkInfo item=ReadChunkInfo();target[index-1]=item;}
-public void ReadGroupInfoInto(string tag,ref GroupInfo[]target){int index=ParseIndex(tag);ReadInt32();GroupInfo item=ReadGroupInfo();target[index-1]=item;}
-public void ReadSectionInfoInto(string tag,ref SectionInfo[]target){int index=ParseIndex(tag);ReadInt32();SectionInfo item=ReadSectionInfo();target[index-1]=item;}
-public void ReadTableBlockInto(string tag,ref TableBlock[]target){int index=ParseIndex(tag);ReadInt32();TableBlock item=ReadTableBlock();target[index-1]=item;}
-public void ReadNodeInfoInto(string tag,ref NodeInfo[]target){int index=ParseIndex(tag);ReadInt32();NodeInfo item=ReadNodeInfo();target[index-1]=item;}
+public void ReadHeaderInto(string tag){int index=ParseIndex(tag);ReadInt32();headerRecords[index-1]=ReadRecordHeader();}
+public void ReadChunkInfoInto(string tag,ref ChunkInfo[]target){int index=ParseIndex(tag);ReadInt32();target[index-1]=ReadChunkInfo();}
+public void ReadGroupInfoInto(string tag,ref GroupInfo[]target){int index=ParseIndex(tag);ReadInt32();target[index-1]=ReadGroupInfo();}
+public void ReadSectionInfoInto(string tag,ref SectionInfo[]target){int index=ParseIndex(tag);ReadInt32();target[index-1]=ReadSectionInfo();}
+public void ReadTableBlockInto(string tag,ref TableBlock[]target){int index=ParseIndex(tag);ReadInt32();target[index-1]=ReadTableBlock();}
+public void ReadNodeInfoInto(string tag,ref NodeInfo[]target){int index=ParseIndex(tag);ReadInt32();target[index-1]=ReadNodeInfo();}
 /// <summary>
 /// The length is taken from the last of the four length bytes, minus one. The text is then padded
 /// up to a multiple of four: a length of 5 reads 3 padding bytes, and a length of 8 reads none.
 /// </summary>
-public string ReadPaddedString(){byte[]lengthBytes=reader.ReadBytes(4);int length=lengthBytes[3]-1;byte[]textBytes=reader.ReadBytes(length);string text=System.Text.Encoding.Default.GetString(textBytes);int padding=4-length%4;if(padding==4){padding=0;}
+public string ReadPaddedString(){int length=reader.ReadBytes(4)[3]-1;string text=System.Text.Encoding.Default.GetString(reader.ReadBytes(length));int padding=4-length%4;if(padding==4){padding=0;}
 reader.ReadBytes(padding);bytesRead+=padding+4+length;return text;}
 /// <summary>
 /// Reads three text bytes plus one skipped byte after the length word.
 /// </summary>
-public string ReadShortString(){SkipInt();byte[]textBytes=reader.ReadBytes(3);reader.ReadBytes(1);bytesRead+=4;string text=System.Text.Encoding.Default.GetString(textBytes);return text;}
+public string ReadShortString(){SkipInt();byte[]textBytes=reader.ReadBytes(3);reader.ReadBytes(1);bytesRead+=4;return System.Text.Encoding.Default.GetString(textBytes);}
 public int ReadInt32(){bytesRead+=4;return reader.ReadInt32();}
 public uint ReadUInt32(){bytesRead+=4;return reader.ReadUInt32();}
 /// <summary>
 /// Uses only the first byte of a four-byte field; the remaining three are skipped to keep
 /// alignment.
 /// </summary>
-public int ReadByteAsInt(){bytesRead+=4;byte[]valueBytes=reader.ReadReversedBytes(1);int value=valueBytes[0];reader.ReadReversedBytes(3);return value;}
+public int ReadByteAsInt(){bytesRead+=4;int value=reader.ReadReversedBytes(1)[0];reader.ReadReversedBytes(3);return value;}
 public void SkipInt(){ReadInt32();}
 /// <summary>
 /// Any value other than the two recognised words leaves the result -2, kept apart from -1 which
@@ -137,7 +137,7 @@ public void SetSizedInt(string tag,int value){int index=ParseIndex(tag);sizedInt
 /// The slot number is the fourth character of the tag and must be 1 to 8; a non-digit parses as 0
 /// and is rejected, and tags shorter than four characters throw IndexOutOfRangeException.
 /// </summary>
-public int ParseIndex(string tag){int index=-1;string digit=new string(tag[3],1);Int32.TryParse(digit,out index);if(index<1||index>8){throw new InvalidIndexException(StringTable2.GetString(1198010197));}
+public int ParseIndex(string tag){int index=-1;Int32.TryParse(new string(tag[3],1),out index);if(index<1||index>8){throw new InvalidIndexException(StringTable2.GetString(1198010197));}
 return index;}
 /// <summary>
 /// Slots still at -1 were never set and are not printed; numbering is 1-based and counts skipped
@@ -153,7 +153,7 @@ number++;}}}
 /// </summary>
 internal sealed class ByteCursor{private readonly byte[]data;private int position;public ByteCursor(byte[]source){data=source;}
 public bool IsAtEnd(){return position>=data.Length;}
-public byte ReadByte(){byte[]buffer=data;int current;position=(current=position)+1;return buffer[current];}
+public byte ReadByte(){return data[position++];}
 /// <summary>
 /// Little-endian: bytes 0x34 0x12 give 0x1234.
 /// </summary>

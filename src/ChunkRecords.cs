@@ -1,4 +1,4 @@
-// The records that ChunkFileParser (syverel_original.cs) fills: public int fields in the order read.
+// The records that ChunkFileParser fills: public int fields in the order read.
 
 internal struct RecordHeader
 {

@@ -9,7 +9,6 @@ public struct FileTimeParts
     public static long ToInt64(FileTimeParts parts)
     {
         // Low is unsigned, so it isn't sign-extended. Example: High 1, Low 2 gives 4294967298.
-        long value = ((long)parts.High << 32) + parts.Low;
-        return value;
+        return ((long)parts.High << 32) + parts.Low;
     }
 }

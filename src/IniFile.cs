@@ -489,9 +489,9 @@ public sealed class IniFile
         if (path == null)
         {
             Content = string.Empty;
-            foreach (string str in iniLines)
+            foreach (string line in iniLines)
             {
-                Content = Content + str + "\r\n";
+                Content = Content + line + "\r\n";
             }
 
             byte[] byteArray = encoding.GetBytes(Content);
@@ -507,9 +507,9 @@ public sealed class IniFile
             // Overwrites the file. A failed write propagates after the finally block closes the
             // writer, so the reload below is skipped and the values in memory are kept.
             writer = new StreamWriter(path, false, encoding);
-            foreach (string k in iniLines)
+            foreach (string line in iniLines)
             {
-                writer.WriteLine(k);
+                writer.WriteLine(line);
             }
         }
         finally

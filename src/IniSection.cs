@@ -119,8 +119,7 @@ public sealed class IniSection
                 // space. Example: "60 ; fps" gives 60. Non-numbers and values outside int range
                 // report not found and return defaultValue.
                 iniValue = SplitAtSeparator(iniValue)[0];
-                int value = int.Parse(iniValue);
-                return value;
+                return int.Parse(iniValue);
             }
             catch
             {
@@ -176,8 +175,7 @@ public sealed class IniSection
             {
                 iniValue = SplitAtSeparator(iniValue)[0];
                 // An empty value before the comment throws here and yields defaultValue.
-                char value = iniValue[0];
-                return value;
+                return iniValue[0];
             }
             catch
             {
@@ -345,20 +343,20 @@ public sealed class IniSection
         int index;
         // Splits at the earlier of ';' and '#'. Example: "1 # a ; b" gives "1 " and "# a ; b".
         // Without either, the comment is empty.
-        int index1 = iniValue.IndexOf(';');
-        int index2 = iniValue.IndexOf("#");
+        int semicolonIndex = iniValue.IndexOf(';');
+        int hashIndex = iniValue.IndexOf("#");
         string[] valueArray = new string[2];
-        if (index1 >= 0 && index2 >= 0)
+        if (semicolonIndex >= 0 && hashIndex >= 0)
         {
-            index = Math.Min(index1, index2); // In case both a number sign and a semicolon are found, pick the one that comes first.
+            index = Math.Min(semicolonIndex, hashIndex); // In case both a number sign and a semicolon are found, pick the one that comes first.
         }
-        else if (index1 >= 0)
+        else if (semicolonIndex >= 0)
         {
-            index = index1;
+            index = semicolonIndex;
         }
         else
         {
-            index = index2;
+            index = hashIndex;
         }
 
         if (index > -1)

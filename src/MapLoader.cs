@@ -16,11 +16,11 @@ internal sealed partial class MapLoader
 
         public int TileFlags;
 
-        public string Label;
+        public string TerrainObject;
 
-        public string Description;
+        public string GroundKind;
 
-        public bool IsHighlighted;
+        public bool HasPlayerStart;
      }
 
     private struct MapObject
@@ -29,28 +29,28 @@ internal sealed partial class MapLoader
 
         public int PosY;
 
-        public int Kind;
+        public int Number;
     }
 
     private MapTile[,] tiles = new MapTile[64, 64];
 
     private List<MapObject> objects = new List<MapObject>();
 
-    private int firstValue = -1;
+    private int mapHeight = -1;
 
-    private int secondValue = -1;
+    private int mapWidth = -1;
 
-    private int thirdValue = -1;
+    private int mapX = -1;
 
-    private int fourthValue = -1;
+    private int mapY = -1;
 
-    private Color color1;
+    private Color clearColor;
 
-    private Color color2;
+    private Color rockColor;
 
-    private Color color3;
+    private Color roadColor;
 
-    private Color color4;
+    private Color treeColor;
 
     private Color color5;
 
@@ -60,7 +60,7 @@ internal sealed partial class MapLoader
 
     private Color color8;
 
-    private Color color9;
+    private Color startColor;
 
     /// <summary>
     /// Constructor.
@@ -71,24 +71,24 @@ internal sealed partial class MapLoader
         mapIni = new IniFile(iniPath);
 
         // All four values default to -1 when the key is absent, matching the field initialisers.
-        firstValue = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095459), -1);
-        secondValue = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095478), -1);
-        thirdValue = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095434), -1);
-        fourthValue = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095426), -1);
+        mapHeight = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095459), -1);
+        mapWidth = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095478), -1);
+        mapX = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095434), -1);
+        mapY = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095426), -1);
 
         string colorSection = mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095450), StringTable2.GetString(1198095400)).ToLower();
 
         // colorIni is static and read here without a check, so it must be assigned before any
         // MapLoader is built.
-        color1 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095416), StringTable2.GetString(1198095372)));
-        color2 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095391), StringTable2.GetString(1198095376)));
-        color3 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095587), StringTable2.GetString(1198095607)));
-        color4 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095552), StringTable2.GetString(1198095573)));
-        color5 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095524), StringTable2.GetString(1198095541)));
-        color6 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095495), StringTable2.GetString(1198095515)));
-        color9 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095723), StringTable2.GetString(1198095733)));
-        color7 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095686), StringTable2.GetString(1198095699)));
-        color8 = gr(colorIni.GetValue(colorSection, StringTable2.GetString(1198095679), StringTable2.GetString(1198095624)));
+        clearColor = ParseColor(colorIni.GetValue(colorSection, StringTable2.GetString(1198095416), StringTable2.GetString(1198095372)));
+        rockColor = ParseColor(colorIni.GetValue(colorSection, StringTable2.GetString(1198095391), StringTable2.GetString(1198095376)));
+        roadColor = ParseColor(colorIni.GetValue(colorSection, StringTable2.GetString(1198095587), StringTable2.GetString(1198095607)));
+        treeColor = ParseColor(colorIni.GetValue(colorSection, StringTable2.GetString(1198095552), StringTable2.GetString(1198095573)));
+        color5 = ParseColor(colorIni.GetValue(colorSection, StringTable2.GetString(1198095524), StringTable2.GetString(1198095541)));
+        color6 = ParseColor(colorIni.GetValue(colorSection, StringTable2.GetString(1198095495), StringTable2.GetString(1198095515)));
+        startColor = ParseColor(colorIni.GetValue(colorSection, StringTable2.GetString(1198095723), StringTable2.GetString(1198095733)));
+        color7 = ParseColor(colorIni.GetValue(colorSection, StringTable2.GetString(1198095686), StringTable2.GetString(1198095699)));
+        color8 = ParseColor(colorIni.GetValue(colorSection, StringTable2.GetString(1198095679), StringTable2.GetString(1198095624)));
 
         // The data file path swaps the last three characters of the INI path, so the INI path must
         // end in a three-letter extension, or Substring throws for paths shorter than three
@@ -112,21 +112,20 @@ internal sealed partial class MapLoader
 
         // These three calls run after the raw bytes are parsed and before the grid is filled, so
         // any change they make to tileData shows up in the grid.
-        gr();
-        gs(tileData);
-        gr(tileData);
+        ReadPlayerStarts();
+        ReadTerrainObjects(tileData);
+        ReadGroundKinds(tileData);
 
         for (int y = 0; y < 64; y++)
         for (int x = 0; x < 64; x++)
         {
             // The flat array is row-major: cell (x 3, y 2) comes from index 2 * 64 + 3 = 131, yet
             // the grid is stored as [x, y].
-            int index = y * 64 + x;
-            tiles[x, y] = tileData[index];
+            tiles[x, y] = tileData[y * 64 + x];
 
-            if (gr(x, y))
+            if (IsPlayerStart(x, y))
             {
-                tiles[x, y].IsHighlighted = true;
+                tiles[x, y].HasPlayerStart = true;
             }
         }
     }
@@ -149,7 +148,7 @@ internal sealed partial class MapLoader
         for (int y = 0; y < 64; y++)
         for (int x = 0; x < 64; x++)
         {
-            if (x < thirdValue || x >= thirdValue + secondValue || y < fourthValue || y >= fourthValue + firstValue)
+            if (x < mapX || x >= mapX + mapWidth || y < mapY || y >= mapY + mapHeight)
             {
                 continue;
             }
@@ -157,10 +156,10 @@ internal sealed partial class MapLoader
             // A player start comes first, then a terrain object in the tree colour, then the
             // ground kind.
             MapTile tile = tiles[x, y];
-            Color color = color9;
-            if (!tile.IsHighlighted)
+            Color color = startColor;
+            if (!tile.HasPlayerStart)
             {
-                color = tile.Label != null ? color4 : GetKindColor(tile.Description);
+                color = tile.TerrainObject != null ? treeColor : GetKindColor(tile.GroundKind);
             }
             bitmap.SetPixel(x, y, color);
         }
@@ -177,7 +176,7 @@ internal sealed partial class MapLoader
     /// <summary>
     /// Reads the player starts, waypoints 0 to 7, as objects on the 64 by 64 grid.
     /// </summary>
-    private void gr()
+    private void ReadPlayerStarts()
     {
         Dictionary<string, string> waypoints = mapIni.GetSection(StringTable2.GetString(1198095867));
         if (waypoints == null)
@@ -197,7 +196,7 @@ internal sealed partial class MapLoader
             MapObject start = new MapObject();
             start.PosX = cell % 64;
             start.PosY = cell / 64;
-            start.Kind = number;
+            start.Number = number;
             objects.Add(start);
         }
     }
@@ -205,7 +204,7 @@ internal sealed partial class MapLoader
     /// <summary>
     /// Puts each terrain object's name on its cell.
     /// </summary>
-    private void gs(MapTile[] tileData)
+    private void ReadTerrainObjects(MapTile[] tileData)
     {
         Dictionary<string, string> terrain = mapIni.GetSection(StringTable2.GetString(1198095833));
         if (terrain == null)
@@ -221,7 +220,7 @@ internal sealed partial class MapLoader
                 continue;
             }
 
-            tileData[cell].Label = entry.Value;
+            tileData[cell].TerrainObject = entry.Value;
         }
     }
 
@@ -229,18 +228,18 @@ internal sealed partial class MapLoader
     /// Names each cell's ground kind: the colour file has a section per tile id keyed by the tile
     /// flags; a missing entry is clear ground.
     /// </summary>
-    private void gr(MapTile[] tileData)
+    private void ReadGroundKinds(MapTile[] tileData)
     {
         for (int i = 0; i < tileData.Length; i++)
         {
-            tileData[i].Description = colorIni.GetValue(tileData[i].TileId.ToString(), tileData[i].TileFlags.ToString(), StringTable2.GetString(1198095416));
+            tileData[i].GroundKind = colorIni.GetValue(tileData[i].TileId.ToString(), tileData[i].TileFlags.ToString(), StringTable2.GetString(1198095416));
         }
     }
 
     /// <summary>
     /// True when a player start lies on the cell.
     /// </summary>
-    private bool gr(int x, int y)
+    private bool IsPlayerStart(int x, int y)
     {
         foreach (MapObject start in objects)
         {
@@ -255,7 +254,7 @@ internal sealed partial class MapLoader
     /// <summary>
     /// Reads a colour written as red, green and blue separated by commas.
     /// </summary>
-    private Color gr(string text)
+    private Color ParseColor(string text)
     {
         string[] parts = text.Split(',');
         return Color.FromArgb(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]));
@@ -265,15 +264,15 @@ internal sealed partial class MapLoader
     {
         if (kind == StringTable2.GetString(1198095391))
         {
-            return color2;
+            return rockColor;
         }
         if (kind == StringTable2.GetString(1198095587))
         {
-            return color3;
+            return roadColor;
         }
         if (kind == StringTable2.GetString(1198095552))
         {
-            return color4;
+            return treeColor;
         }
         if (kind == StringTable2.GetString(1198095524))
         {
@@ -291,6 +290,6 @@ internal sealed partial class MapLoader
         {
             return color8;
         }
-        return color1;
+        return clearColor;
     }
 }

@@ -18,76 +18,76 @@ internal sealed class MapRenderer
 		this.LoadColors();
 		// The map is a fixed 128 by 128 grid stored row-major, so cell index = row * 128 + column;
 		// row 2, column 5 is cell 261.
-		Tile[] array = new Tile[16384];
-		MemoryStream input = this.ReadPackedSection(StringTable2.GetString(1198010324));
+		Tile[] cells = new Tile[16384];
+		MemoryStream tileData = this.ReadPackedSection(StringTable2.GetString(1198010324));
 		// GetBuffer returns the whole backing array, which may be longer than the written data;
 		// the cursor can therefore see trailing zero bytes.
-		ByteCursor cursor = new ByteCursor(input.GetBuffer());
-		int num = 0;
+		ByteCursor cursor = new ByteCursor(tileData.GetBuffer());
+		int cellIndex = 0;
 		while (!cursor.IsAtEnd())
 		{
-			array[num].TileIndex = cursor.ReadUInt16();
-			num++;
-			if (num == 16384)
+			cells[cellIndex].TileIndex = cursor.ReadUInt16();
+			cellIndex++;
+			if (cellIndex == 16384)
 			{
 				break;
 			}
 		}
 		// Tile numbers come first as 16-bit values for all 16384 cells, then one sub-tile byte per
 		// cell follows in the same stream, so this loop must run after the first.
-		num = 0;
+		cellIndex = 0;
 		while (!cursor.IsAtEnd())
 		{
-			array[num].SubTileIndex = cursor.ReadByte();
-			num++;
-			if (num == 16384)
+			cells[cellIndex].SubTileIndex = cursor.ReadByte();
+			cellIndex++;
+			if (cellIndex == 16384)
 			{
 				break;
 			}
 		}
-		MemoryStream input2 = this.ReadPackedSection(StringTable2.GetString(1198010282));
-		ByteCursor cursor2 = new ByteCursor(input2.GetBuffer());
-		num = 0;
-		while (!cursor2.IsAtEnd())
+		MemoryStream overlayData = this.ReadPackedSection(StringTable2.GetString(1198010282));
+		ByteCursor overlayCursor = new ByteCursor(overlayData.GetBuffer());
+		cellIndex = 0;
+		while (!overlayCursor.IsAtEnd())
 		{
-			array[num].OverlayIndex = cursor2.ReadByte();
-			num++;
-			if (num == 16384)
+			cells[cellIndex].OverlayIndex = overlayCursor.ReadByte();
+			cellIndex++;
+			if (cellIndex == 16384)
 			{
 				break;
 			}
 		}
-		Dictionary<string, string> dictionary = this.mapIni.GetSection(StringTable2.GetString(1198095867));
-		if (dictionary != null)
+		Dictionary<string, string> waypoints = this.mapIni.GetSection(StringTable2.GetString(1198095867));
+		if (waypoints != null)
 		{
-			foreach (KeyValuePair<string, string> keyValuePair in dictionary)
+			foreach (KeyValuePair<string, string> waypointEntry in waypoints)
 			{
-				int waypoint = int.Parse(keyValuePair.Key);
-				int num2 = int.Parse(keyValuePair.Value);
-				if (num2 < 0 || num2 >= array.Length)
+				int waypoint = int.Parse(waypointEntry.Key);
+				int waypointCell = int.Parse(waypointEntry.Value);
+				if (waypointCell < 0 || waypointCell >= cells.Length)
 				{
 					continue;
 				}
 				// Waypoint is stored plus one so that zero means no waypoint; waypoint 0 becomes
 				// 1, and waypoints past 254 keep their own number instead of wrapping.
-				array[num2].Waypoint = waypoint + 1;
+				cells[waypointCell].Waypoint = waypoint + 1;
 			}
 		}
-		Dictionary<string, string> dictionary2 = this.mapIni.GetSection(StringTable2.GetString(1198095833));
-		if (dictionary2 != null)
+		Dictionary<string, string> terrain = this.mapIni.GetSection(StringTable2.GetString(1198095833));
+		if (terrain != null)
 		{
-			using (Dictionary<string, string>.Enumerator enumerator2 = dictionary2.GetEnumerator())
+			using (Dictionary<string, string>.Enumerator enumerator = terrain.GetEnumerator())
 			{
-				while (enumerator2.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					KeyValuePair<string, string> keyValuePair2 = enumerator2.Current;
-					int key = int.Parse(keyValuePair2.Key);
-					string value = keyValuePair2.Value;
-					if (key < 0 || key >= array.Length)
+					KeyValuePair<string, string> terrainEntry = enumerator.Current;
+					int terrainCell = int.Parse(terrainEntry.Key);
+					string value = terrainEntry.Value;
+					if (terrainCell < 0 || terrainCell >= cells.Length)
 					{
 						continue;
 					}
-					array[key].Terrain = value;
+					cells[terrainCell].Terrain = value;
 				}
 			}
 		}
@@ -95,16 +95,16 @@ internal sealed class MapRenderer
 		{
 			for (int column = 0; column < 128; column++)
 			{
-				int num3 = row * 128 + column;
-				this.tiles[column, row] = array[num3];
-				int num4 = array[num3].Waypoint - 1;
+				int cell = row * 128 + column;
+				this.tiles[column, row] = cells[cell];
+				int waypointNumber = cells[cell].Waypoint - 1;
 				// Only waypoints 0 to 7 are player starts; each fills the marker slot of the same
 				// number, and a later cell with the same waypoint overwrites an earlier one.
-				if (num4 >= 0 && num4 < 8)
+				if (waypointNumber >= 0 && waypointNumber < 8)
 				{
-					this.startMarkers[num4].IsSet = true;
-					this.startMarkers[num4].Row = row;
-					this.startMarkers[num4].Column = column;
+					this.startMarkers[waypointNumber].IsSet = true;
+					this.startMarkers[waypointNumber].Row = row;
+					this.startMarkers[waypointNumber].Column = column;
 				}
 			}
 		}
@@ -143,29 +143,29 @@ internal sealed class MapRenderer
 
 	private void SelectTheater()
 	{
-		string text = this.mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095450), StringTable2.GetString(1198095400));
-		text = text.ToUpper();
-		if (text == StringTable2.GetString(1198008412))
+		string theater = this.mapIni.GetValue(StringTable2.GetString(1198095465), StringTable2.GetString(1198095450), StringTable2.GetString(1198095400));
+		theater = theater.ToUpper();
+		if (theater == StringTable2.GetString(1198008412))
 		{
 			this.theaterIni = MapRenderer.theater1Ini;
 			return;
 		}
-		if (text == StringTable2.GetString(1198008364))
+		if (theater == StringTable2.GetString(1198008364))
 		{
 			this.theaterIni = MapRenderer.theater2Ini;
 			return;
 		}
-		if (text == StringTable2.GetString(1198008353))
+		if (theater == StringTable2.GetString(1198008353))
 		{
 			this.theaterIni = MapRenderer.theater5Ini;
 			return;
 		}
-		if (text == StringTable2.GetString(1198008374))
+		if (theater == StringTable2.GetString(1198008374))
 		{
 			this.theaterIni = MapRenderer.theater3Ini;
 			return;
 		}
-		if (text == StringTable2.GetString(1198008325))
+		if (theater == StringTable2.GetString(1198008325))
 		{
 			this.theaterIni = MapRenderer.theater4Ini;
 			return;
@@ -176,20 +176,20 @@ internal sealed class MapRenderer
 
 	private void LoadColors()
 	{
-		Dictionary<string, string> dictionary = this.theaterIni.GetSection(StringTable2.GetString(1198095833));
-		foreach (KeyValuePair<string, string> keyValuePair in dictionary)
+		Dictionary<string, string> kinds = this.theaterIni.GetSection(StringTable2.GetString(1198095833));
+		foreach (KeyValuePair<string, string> entry in kinds)
 		{
 			// Colours are read as comma-separated red, green and blue; fewer than three parts or
 			// non-numbers make int.Parse or indexing throw.
-			string text = this.theaterIni.GetValue(keyValuePair.Value, StringTable2.GetString(1198069010), StringTable2.GetString(1198008344));
-			string[] array = text.Split(new char[]
+			string text = this.theaterIni.GetValue(entry.Value, StringTable2.GetString(1198069010), StringTable2.GetString(1198008344));
+			string[] parts = text.Split(new char[]
 			{
 				','
 			});
-			int red = int.Parse(array[0]);
-			int green = int.Parse(array[1]);
-			int blue = int.Parse(array[2]);
-			this.kindColors[(int)this.ParseKind(keyValuePair.Value)] = Color.FromArgb(red, green, blue);
+			int red = int.Parse(parts[0]);
+			int green = int.Parse(parts[1]);
+			int blue = int.Parse(parts[2]);
+			this.kindColors[(int)this.ParseKind(entry.Value)] = Color.FromArgb(red, green, blue);
 		}
 	}
 
@@ -230,8 +230,7 @@ internal sealed class MapRenderer
 					}
 					else if (tile.OverlayIndex == 255)
 					{
-						TileKind kind = this.GetTemplateKind((int)tile.TileIndex, (int)tile.SubTileIndex);
-						color = this.GetColor(kind);
+						color = this.GetColor(this.GetTemplateKind(tile.TileIndex, tile.SubTileIndex));
 					}
 					else
 					{
@@ -306,16 +305,15 @@ internal sealed class MapRenderer
 
 	private MemoryStream ReadPackedSection(string section)
 	{
-		Dictionary<string, string> dictionary = this.mapIni.GetSection(section);
+		Dictionary<string, string> entries = this.mapIni.GetSection(section);
 		StringBuilder stringBuilder = new StringBuilder();
-		foreach (KeyValuePair<string, string> keyValuePair in dictionary)
+		foreach (KeyValuePair<string, string> entry in entries)
 		{
-			stringBuilder.Append(keyValuePair.Value);
+			stringBuilder.Append(entry.Value);
 		}
-		string s = stringBuilder.ToString();
-		byte[] buffer = Convert.FromBase64String(s);
-		List<byte[]> list = new List<byte[]>();
-		BinaryReader binaryReader = new BinaryReader(new MemoryStream(buffer));
+		byte[] packed = Convert.FromBase64String(stringBuilder.ToString());
+		List<byte[]> blocks = new List<byte[]>();
+		BinaryReader binaryReader = new BinaryReader(new MemoryStream(packed));
 		try
 		{
 			for (;;)
@@ -323,27 +321,27 @@ internal sealed class MapRenderer
 				// The top three bits of each chunk header are masked off, leaving the compressed
 				// length; a length past the end of the data is clamped so the last chunk reads
 				// only what remains.
-				uint num = binaryReader.ReadUInt32() & 3758096383U;
+				uint length = binaryReader.ReadUInt32() & 3758096383U;
 				long remaining = binaryReader.BaseStream.Length - binaryReader.BaseStream.Position;
-				if (num > remaining)
+				if (length > remaining)
 				{
-					num = (uint)remaining;
+					length = (uint)remaining;
 				}
 				// Every chunk is assumed to unpack into one fixed 8192-byte block, so the joined
 				// stream is always a whole number of such blocks.
-				byte[] array = new byte[8192];
-				byte[] src = binaryReader.ReadBytes((int)num);
-				Lz77Decoder.Decompress(src, array);
-				list.Add(array);
+				byte[] unpacked = new byte[8192];
+				byte[] chunk = binaryReader.ReadBytes((int)length);
+				Lz77Decoder.Decompress(chunk, unpacked);
+				blocks.Add(unpacked);
 			}
 		}
 		catch (EndOfStreamException)
 		{
 		}
 		MemoryStream memoryStream = new MemoryStream();
-		foreach (byte[] buffer2 in list)
+		foreach (byte[] block in blocks)
 		{
-			memoryStream.Write(buffer2, 0, buffer2.Length);
+			memoryStream.Write(block, 0, block.Length);
 		}
 		memoryStream.Position = 0L;
 		return memoryStream;

@@ -44,9 +44,9 @@ public sealed class BuildInfo {
 	{
 		for (int i = 0; i < text.Length - 9; i++) {
 			if (Char.IsWhiteSpace(text[i])) {
-				string txt = text.Substring(i + 1, 8);
+				string dateText = text.Substring(i + 1, 8);
 				try {
-                    return DateTime.ParseExact(txt, StringTable2.GetString(1198018018), null);
+                    return DateTime.ParseExact(dateText, StringTable2.GetString(1198018018), null);
 				} catch (Exception e) {
 				    System.Console.Write(e.Message);
 				    break;

@@ -6,7 +6,7 @@ public static partial class StringTable
     /// Fills the tables from the program's hidden resource. Its data is not in the project, so the
     /// tables start empty and every lookup answers null.
     /// </summary>
-    private static void dho()
+    private static void FillTables()
     {
         tables = new Hashtable();
     }

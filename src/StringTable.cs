@@ -13,7 +13,7 @@ public static partial class StringTable
         // Loaded lazily on first call.
         if (tables == null)
         {
-            dho();
+            FillTables();
         }
 
         if (key == null || key == StringTable2.GetString(1198066368))
