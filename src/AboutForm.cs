@@ -6,7 +6,7 @@ public sealed partial class AboutForm : Form {
         FormBorderStyle = FormBorderStyle.FixedSingle;
         Icon = Resources2.GetIconResource();
 
-        hu();
+        InitializeComponent();
 
         // The title comes from the settings file with the current Text as fallback and is used as
         // a format string, so a value with stray braces makes string.Format throw.
@@ -24,7 +24,7 @@ public sealed partial class AboutForm : Form {
         base.Dispose(disposing);
     }
 
-    private void hu()
+    private void InitializeComponent()
     {
         button1 = new System.Windows.Forms.Button();
         richTextBox1 = new System.Windows.Forms.RichTextBox();

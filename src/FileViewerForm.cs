@@ -9,35 +9,35 @@ using System.Windows.Forms;
 /// box instead of thrown.
 /// </summary>
 public sealed class FileViewerForm : Form {
-	public FileViewerForm(string s) {
+	public FileViewerForm(string path) {
 		Icon = Resources2.GetIconResource();
 		InitializeComponent();
 		// Stays on top only in the two full-screen modes, so it is not hidden behind the game
 		// window.
 		TopMost = (AppState.FullScreenWindowedMode || AppState.FullScreenWideMode);
 		try {
-			Text = Path.GetFileName(s);
-			helpBox.Text = File.ReadAllText(s);
+			Text = Path.GetFileName(path);
+			contentBox.Text = File.ReadAllText(path);
 		} catch(Exception e) {
-			helpBox.Text = Messages.ErrorTitle
+			contentBox.Text = Messages.ErrorTitle
 				+ StringTable2.GetString(1198073593)
-				+ string.Format(Messages.FileReadError, s)
+				+ string.Format(Messages.FileReadError, path)
 				+ Environment.NewLine + e.Message;
 		}
 	}
 	void LinkClicked(object sender, LinkClickedEventArgs e) {
 		try {
 			Process.Start(e.LinkText);
-		} catch (Exception exe) {
+		} catch (Exception error) {
 			AppState.PlaySound(StringTable2.GetString(1198096087));
 			// A throwaway top-most owner keeps the message box in front of a top-most viewer; it
 			// is disposed once the box closes.
-			Form msgbox = new Form();
-			msgbox.TopMost = true;
-			using (msgbox) {
+			Form topMost = new Form();
+			topMost.TopMost = true;
+			using (topMost) {
 				MessageBox.Show(
-					msgbox,
-					exe.Message + StringTable2.GetString(1198096043) + e.LinkText,
+					topMost,
+					error.Message + StringTable2.GetString(1198096043) + e.LinkText,
 					Messages.ErrorTitle
 					);
 			}
@@ -58,36 +58,36 @@ public sealed class FileViewerForm : Form {
 	}
 
 	private void InitializeComponent() {
-		this.helpBox = new RichTextBox();
+		this.contentBox = new RichTextBox();
 		this.SuspendLayout();
 		// 
-		// helpBox
+		// contentBox
 		// 
-		this.helpBox.Dock = DockStyle.Fill;
-		this.helpBox.Font = new System.Drawing.Font(StringTable2.GetString(1198123741), 12F,
+		this.contentBox.Dock = DockStyle.Fill;
+		this.contentBox.Font = new System.Drawing.Font(StringTable2.GetString(1198123741), 12F,
                                                     System.Drawing.FontStyle.Regular,
                                                     GraphicsUnit.Point,
                                                     ((byte)(0)));
-		this.helpBox.Location = new System.Drawing.Point(0, 0);
-		this.helpBox.Name = StringTable2.GetString(1198095928);
-		this.helpBox.ReadOnly = true;
-		this.helpBox.Size = new System.Drawing.Size(663, 391);
-		this.helpBox.TabIndex = 0;
-		this.helpBox.Text = "";
-		this.helpBox.LinkClicked += new LinkClickedEventHandler(this.LinkClicked);
-		this.helpBox.TextChanged += new EventHandler(this.OnTextChanged);
-		this.helpBox.Resize += new EventHandler(this.OnResized);
+		this.contentBox.Location = new System.Drawing.Point(0, 0);
+		this.contentBox.Name = StringTable2.GetString(1198095928);
+		this.contentBox.ReadOnly = true;
+		this.contentBox.Size = new System.Drawing.Size(663, 391);
+		this.contentBox.TabIndex = 0;
+		this.contentBox.Text = "";
+		this.contentBox.LinkClicked += new LinkClickedEventHandler(this.LinkClicked);
+		this.contentBox.TextChanged += new EventHandler(this.OnTextChanged);
+		this.contentBox.Resize += new EventHandler(this.OnResized);
 		// 
 		// FileViewerForm
 		// 
 		this.AutoScaleDimensions = new SizeF(6F, 13F);
 		this.AutoScaleMode = AutoScaleMode.Font;
 		this.ClientSize = new Size(663, 391);
-		this.Controls.Add(this.helpBox);
+		this.Controls.Add(this.contentBox);
 		this.Name = StringTable2.GetString(1198019391);
 		this.StartPosition = FormStartPosition.CenterScreen;
 		this.Text = StringTable2.GetString(1198096592);
 		this.ResumeLayout(false);
 	}
-	System.Windows.Forms.RichTextBox helpBox;
+	System.Windows.Forms.RichTextBox contentBox;
 }

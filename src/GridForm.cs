@@ -10,23 +10,23 @@ using System.Windows.Forms;
 public sealed partial class GridForm : Form
 {
     private IContainer components;
-    private Button ys;
-    private DataGridView yt;
-    private DataGridViewTextBoxColumn yu;
-    private DataGridViewTextBoxColumn yv;
-    private DataGridViewTextBoxColumn yw;
-    private DataGridViewTextBoxColumn yx;
-    private DataGridViewTextBoxColumn yy;
-    private DataGridViewTextBoxColumn yz;
-    private DataGridViewTextBoxColumn za;
-    private DataGridViewTextBoxColumn zb;
+    private Button closeButton;
+    private DataGridView resultsGrid;
+    private DataGridViewTextBoxColumn column1;
+    private DataGridViewTextBoxColumn column2;
+    private DataGridViewTextBoxColumn column3;
+    private DataGridViewTextBoxColumn column4;
+    private DataGridViewTextBoxColumn column5;
+    private DataGridViewTextBoxColumn column6;
+    private DataGridViewTextBoxColumn column7;
+    private DataGridViewTextBoxColumn column8;
     private CheckBox zc;
-    private Button zd;
+    private Button reloadButton;
 
     public GridForm()
     {
         this.Icon = Resources2.GetIconResource();
-        aul();
+        InitializeComponent();
     }
 
     protected override void Dispose(bool disposing)
@@ -42,9 +42,9 @@ public sealed partial class GridForm : Form
     /// Fills the grid from the results file: each line is one row, its first ';' field the row
     /// header and the next fields the cells of the columns in order.
     /// </summary>
-    private void auj(object sender, EventArgs e)
+    private void LoadResults(object sender, EventArgs e)
     {
-        yt.Rows.Clear();
+        resultsGrid.Rows.Clear();
         foreach (string line in File.ReadAllLines(AppState.GameDirectory + StringTable2.GetString(1198073504)))
         {
             if (line.Length < 1)
@@ -52,16 +52,16 @@ public sealed partial class GridForm : Form
                 continue;
             }
             string[] fields = line.Split(';');
-            DataGridViewRow row = yt.Rows[yt.Rows.Add()];
+            DataGridViewRow row = resultsGrid.Rows[resultsGrid.Rows.Add()];
             row.HeaderCell.Value = fields[0];
-            for (int i = 1; i < fields.Length && i <= yt.Columns.Count; i++)
+            for (int i = 1; i < fields.Length && i <= resultsGrid.Columns.Count; i++)
             {
                 row.Cells[i - 1].Value = fields[i];
             }
         }
     }
 
-    private void auk(object sender, EventArgs e)
+    private void OnCloseClick(object sender, EventArgs e)
     {
         Close();
     }
@@ -69,66 +69,66 @@ public sealed partial class GridForm : Form
     /// <summary>
     /// Focusing the grid on hover lets the mouse wheel scroll it without a click.
     /// </summary>
-    private void aum(object sender, EventArgs e)
+    private void OnGridMouseEnter(object sender, EventArgs e)
     {
-        yt.Select();
+        resultsGrid.Select();
     }
 
-    private void aul()
+    private void InitializeComponent()
     {
         DataGridViewCellStyle rowHeaderStyle = new DataGridViewCellStyle();
-        ys = new Button();
-        yt = new DataGridView();
-        yu = new DataGridViewTextBoxColumn();
-        yv = new DataGridViewTextBoxColumn();
-        yw = new DataGridViewTextBoxColumn();
-        yx = new DataGridViewTextBoxColumn();
-        yy = new DataGridViewTextBoxColumn();
-        yz = new DataGridViewTextBoxColumn();
-        za = new DataGridViewTextBoxColumn();
-        zb = new DataGridViewTextBoxColumn();
+        closeButton = new Button();
+        resultsGrid = new DataGridView();
+        column1 = new DataGridViewTextBoxColumn();
+        column2 = new DataGridViewTextBoxColumn();
+        column3 = new DataGridViewTextBoxColumn();
+        column4 = new DataGridViewTextBoxColumn();
+        column5 = new DataGridViewTextBoxColumn();
+        column6 = new DataGridViewTextBoxColumn();
+        column7 = new DataGridViewTextBoxColumn();
+        column8 = new DataGridViewTextBoxColumn();
         zc = new CheckBox();
-        zd = new Button();
-        ((ISupportInitialize)yt).BeginInit();
+        reloadButton = new Button();
+        ((ISupportInitialize)resultsGrid).BeginInit();
         this.SuspendLayout();
 
         // Anchoring to the bottom and right keeps this button in the lower-right corner as the
         // window is resized. It stays 6 px right of the second button, which ends at 727 + 104 =
         // 831.
-        ys.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+        closeButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         // When the form is shown with ShowDialog, clicking this button closes it and returns OK,
         // with no extra handler code needed.
-        ys.DialogResult = DialogResult.OK;
-        ys.Location = new Point(837, 509);
-        ys.Name = StringTable2.GetString(1198111241);
-        ys.Size = new Size(75, 23);
-        ys.TabIndex = 1;
-        ys.Text = StringTable2.GetString(1198095905);
-        ys.UseVisualStyleBackColor = true;
-        ys.Click += new EventHandler(this.auk);
+        closeButton.DialogResult = DialogResult.OK;
+        closeButton.Location = new Point(837, 509);
+        closeButton.Name = StringTable2.GetString(1198111241);
+        closeButton.Size = new Size(75, 23);
+        closeButton.TabIndex = 1;
+        closeButton.Text = StringTable2.GetString(1198095905);
+        closeButton.UseVisualStyleBackColor = true;
+        closeButton.Click += new EventHandler(this.OnCloseClick);
 
         // With all four edges anchored, the grid grows and shrinks with the window.
-        yt.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+        resultsGrid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         // Row heights fit only the rows on screen, and row header text is ignored when sizing,
         // which keeps long lists cheap to lay out.
-        yt.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.DisplayedCellsExceptHeaders;
-        yt.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-        DataGridViewColumnCollection gridColumns = yt.Columns;
+        resultsGrid.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.DisplayedCellsExceptHeaders;
+        resultsGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+        DataGridViewColumnCollection gridColumns = resultsGrid.Columns;
         // The array order sets the column display order left to right, so reordering it moves the
         // columns.
         DataGridViewColumn[] columnArray = new DataGridViewColumn[8];
-        columnArray[0] = yu;
-        columnArray[1] = yv;
-        columnArray[2] = yw;
-        columnArray[3] = yx;
-        columnArray[4] = yy;
-        columnArray[5] = yz;
-        columnArray[6] = za;
-        columnArray[7] = zb;
+        columnArray[0] = column1;
+        columnArray[1] = column2;
+        columnArray[2] = column3;
+        columnArray[3] = column4;
+        columnArray[4] = column5;
+        columnArray[5] = column6;
+        columnArray[6] = column7;
+        columnArray[7] = column8;
         gridColumns.AddRange(columnArray);
-        yt.Location = new Point(3, 12);
-        yt.Name = StringTable2.GetString(1198111262);
-        yt.ReadOnly = true;
+        resultsGrid.Location = new Point(3, 12);
+        resultsGrid.Name = StringTable2.GetString(1198111262);
+        resultsGrid.ReadOnly = true;
         rowHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
         rowHeaderStyle.BackColor = SystemColors.Control;
         rowHeaderStyle.Font = new Font(StringTable2.GetString(1198096030), 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
@@ -136,58 +136,58 @@ public sealed partial class GridForm : Form
         rowHeaderStyle.SelectionBackColor = SystemColors.Highlight;
         rowHeaderStyle.SelectionForeColor = SystemColors.HighlightText;
         rowHeaderStyle.WrapMode = DataGridViewTriState.False;
-        yt.RowHeadersDefaultCellStyle = rowHeaderStyle;
+        resultsGrid.RowHeadersDefaultCellStyle = rowHeaderStyle;
         // The fixed 150 px header plus the columns (96 × 5 + 95 × 3 = 765) totals 915 px. This
         // fits the 917 px grid without a horizontal scrollbar at default scaling.
-        yt.RowHeadersWidth = 150;
+        resultsGrid.RowHeadersWidth = 150;
         // Users cannot drag the row header width, so the 150 px width is kept.
-        yt.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing;
-        yt.SelectionMode = DataGridViewSelectionMode.CellSelect;
-        yt.Size = new Size(917, 486);
-        yt.TabIndex = 2;
-        yt.MouseEnter += new EventHandler(this.aum);
+        resultsGrid.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing;
+        resultsGrid.SelectionMode = DataGridViewSelectionMode.CellSelect;
+        resultsGrid.Size = new Size(917, 486);
+        resultsGrid.TabIndex = 2;
+        resultsGrid.MouseEnter += new EventHandler(this.OnGridMouseEnter);
 
-        yu.HeaderText = StringTable2.GetString(1198111466);
+        column1.HeaderText = StringTable2.GetString(1198111466);
         // Each column's Name matches its header text, so code can look a column up by that same
         // value.
-        yu.Name = StringTable2.GetString(1198111466);
-        yu.ReadOnly = true;
-        yu.Width = 96;
+        column1.Name = StringTable2.GetString(1198111466);
+        column1.ReadOnly = true;
+        column1.Width = 96;
 
-        yv.HeaderText = StringTable2.GetString(1198111480);
-        yv.Name = StringTable2.GetString(1198111480);
-        yv.ReadOnly = true;
-        yv.Width = 95;
+        column2.HeaderText = StringTable2.GetString(1198111480);
+        column2.Name = StringTable2.GetString(1198111480);
+        column2.ReadOnly = true;
+        column2.Width = 95;
 
-        yw.HeaderText = StringTable2.GetString(1198111438);
-        yw.Name = StringTable2.GetString(1198111438);
-        yw.ReadOnly = true;
-        yw.Width = 96;
+        column3.HeaderText = StringTable2.GetString(1198111438);
+        column3.Name = StringTable2.GetString(1198111438);
+        column3.ReadOnly = true;
+        column3.Width = 96;
 
-        yx.HeaderText = StringTable2.GetString(1198111452);
-        yx.Name = StringTable2.GetString(1198111452);
-        yx.ReadOnly = true;
-        yx.Width = 96;
+        column4.HeaderText = StringTable2.GetString(1198111452);
+        column4.Name = StringTable2.GetString(1198111452);
+        column4.ReadOnly = true;
+        column4.Width = 96;
 
-        yy.HeaderText = StringTable2.GetString(1198111442);
-        yy.Name = StringTable2.GetString(1198111442);
-        yy.ReadOnly = true;
-        yy.Width = 95;
+        column5.HeaderText = StringTable2.GetString(1198111442);
+        column5.Name = StringTable2.GetString(1198111442);
+        column5.ReadOnly = true;
+        column5.Width = 95;
 
-        yz.HeaderText = StringTable2.GetString(1198111392);
-        yz.Name = StringTable2.GetString(1198111392);
-        yz.ReadOnly = true;
-        yz.Width = 96;
+        column6.HeaderText = StringTable2.GetString(1198111392);
+        column6.Name = StringTable2.GetString(1198111392);
+        column6.ReadOnly = true;
+        column6.Width = 96;
 
-        za.HeaderText = StringTable2.GetString(1198111414);
-        za.Name = StringTable2.GetString(1198111414);
-        za.ReadOnly = true;
-        za.Width = 95;
+        column7.HeaderText = StringTable2.GetString(1198111414);
+        column7.Name = StringTable2.GetString(1198111414);
+        column7.ReadOnly = true;
+        column7.Width = 95;
 
-        zb.HeaderText = StringTable2.GetString(1198111364);
-        zb.Name = StringTable2.GetString(1198111364);
-        zb.ReadOnly = true;
-        zb.Width = 96;
+        column8.HeaderText = StringTable2.GetString(1198111364);
+        column8.Name = StringTable2.GetString(1198111364);
+        column8.ReadOnly = true;
+        column8.Width = 96;
 
         zc.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         zc.AutoSize = true;
@@ -198,15 +198,15 @@ public sealed partial class GridForm : Form
         zc.Text = StringTable2.GetString(1198111609);
         zc.UseVisualStyleBackColor = true;
 
-        zd.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        zd.Location = new Point(727, 509);
-        zd.Name = StringTable2.GetString(1198111573);
-        zd.Size = new Size(104, 23);
-        zd.TabIndex = 4;
-        zd.Text = StringTable2.GetString(1198111549);
-        zd.UseVisualStyleBackColor = true;
+        reloadButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+        reloadButton.Location = new Point(727, 509);
+        reloadButton.Name = StringTable2.GetString(1198111573);
+        reloadButton.Size = new Size(104, 23);
+        reloadButton.TabIndex = 4;
+        reloadButton.Text = StringTable2.GetString(1198111549);
+        reloadButton.UseVisualStyleBackColor = true;
         // Reads the results file again into the grid.
-        zd.Click += new EventHandler(this.auj);
+        reloadButton.Click += new EventHandler(this.LoadResults);
 
         // All sizes and positions here are in units of a 6×13 font. At other fonts or DPI the form
         // scales them proportionally.
@@ -215,15 +215,15 @@ public sealed partial class GridForm : Form
         this.ClientSize = new Size(924, 544);
         // Controls added later sit lower in the z-order, so the grid is drawn beneath both buttons
         // and the checkbox where they overlap.
-        this.Controls.Add(zd);
+        this.Controls.Add(reloadButton);
         this.Controls.Add(zc);
-        this.Controls.Add(yt);
-        this.Controls.Add(ys);
+        this.Controls.Add(resultsGrid);
+        this.Controls.Add(closeButton);
         this.Name = StringTable2.GetString(1198111502);
         this.StartPosition = FormStartPosition.CenterScreen;
         this.Text = StringTable2.GetString(1198111510);
-        this.Load += new EventHandler(this.auj);
-        ((ISupportInitialize)yt).EndInit();
+        this.Load += new EventHandler(this.LoadResults);
+        ((ISupportInitialize)resultsGrid).EndInit();
         // Layout is resumed without an immediate pass, and the following PerformLayout then
         // applies all the changes above in a single pass.
         this.ResumeLayout(false);

@@ -5,10 +5,10 @@ public sealed partial class OptionsForm : Form {
         FormBorderStyle = FormBorderStyle.FixedSingle;
         Icon = Resources2.GetIconResource();
 
-        ic();
+        InitializeComponent();
 
-        // The title is read from settings after ic() runs, so the designer-set Text serves as the
-        // fallback.
+        // The title is read from settings after InitializeComponent() runs, so the designer-set
+        // Text serves as the fallback.
         Text = AppState.Translations.GetValue(StringTable2.GetString(1198095989), StringTable2.GetString(1198073337), Text);
 
         // Each button's enabled state mirrors one application flag, read once when the form is
@@ -32,7 +32,7 @@ public sealed partial class OptionsForm : Form {
     /// One button per game; each closes the dialog with its own result (first game Yes, second
     /// No, third Retry) so the caller can tell the choice.
     /// </summary>
-    private void ic()
+    private void InitializeComponent()
     {
         button1 = new System.Windows.Forms.Button();
         button2 = new System.Windows.Forms.Button();

@@ -45,7 +45,7 @@ public sealed class ProgressDialog : Form
     /// Runs on Shown, so the window is visible before the blocking samples; setting DialogResult
     /// then Close ends ShowDialog with Yes or No.
     /// </summary>
-    void InitializeComponent(object sender, EventArgs eventArgs)
+    void SamplePings(object sender, EventArgs eventArgs)
     {
         int max = 0;
         int min = 999;
@@ -159,7 +159,7 @@ public sealed class ProgressDialog : Form
         this.Text = StringTable2.GetString(1198116268);
         this.TopMost = true;
 
-        this.Shown += InitializeComponent;
+        this.Shown += SamplePings;
 
         this.ResumeLayout(false);
     }

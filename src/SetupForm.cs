@@ -9,9 +9,9 @@ public sealed partial class SetupForm : Form
         this.FormBorderStyle = FormBorderStyle.FixedSingle;
         this.Icon = Resources2.GetIconResource();
 
-        hp();
+        InitializeComponent();
         // When the prefix matches, the first combo box gets exactly three fixed items, replacing
-        // whatever hp() put in it.
+        // whatever InitializeComponent() put in it.
         if (AppState.GameId.StartsWith(AppState.TertiaryGame))
         {
             comboBox1.Items.Clear();
@@ -19,7 +19,7 @@ public sealed partial class SetupForm : Form
             comboBox1.Items.Add(Messages.btk);
             comboBox1.Items.Add(Messages.RandomText);
         }
-        hq();
+        FillCombos();
 
         // Each default picks an item counted from the end, so every box must hold at least one
         // item (comboBox2 at least two) or setting SelectedIndex throws.
@@ -53,7 +53,7 @@ public sealed partial class SetupForm : Form
     /// <summary>
     /// Creates the controls and fills comboBox1 with the sides of the game.
     /// </summary>
-    private void hp()
+    private void InitializeComponent()
     {
         button1 = new System.Windows.Forms.Button();
         button2 = new System.Windows.Forms.Button();
@@ -122,7 +122,7 @@ public sealed partial class SetupForm : Form
     /// Fills the level (the main window's list modes), colour, start and team combos; each ends
     /// with Random.
     /// </summary>
-    private void hq()
+    private void FillCombos()
     {
         foreach (object level in AppState.MainWindow.ListModeCombo.Items)
         {

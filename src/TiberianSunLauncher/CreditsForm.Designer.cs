@@ -94,7 +94,7 @@ namespace TiberianSunLauncher
 			// 
 			// btn_OK
 			// 
-			this.btn_OK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.btn_OK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
 			this.btn_OK.CausesValidation = false;
 			this.btn_OK.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btn_OK.FlatStyle = System.Windows.Forms.FlatStyle.System;
