@@ -128,86 +128,86 @@ internal static partial class AppState
     internal static string LogPrefix = string.Empty;
 
     // Values read from the settings file (UpdateLauncher.LoadSettings) and chat state.
-    internal static string lp = string.Empty;
-    internal static string lq = string.Empty;
-    internal static string lr;
+    internal static string RoomModeKeys = string.Empty;
+    internal static string RoomPassword = string.Empty;
+    internal static string LanguageName;
     internal static string mb;
-    internal static string mc;
-    internal static string me;
-    internal static string mg;
-    internal static string mk;
+    internal static string ChatServerHost;
+    internal static string SelectedLanAddress;
+    internal static string LastReceivedLine;
+    internal static string MainChannelKey;
     internal static string mp;
-    internal static string mr;
-    internal static string ms;
+    internal static string PrimaryExecutableName;
+    internal static string SecondaryExecutableName;
     internal static string mv;
-    internal static string my;
-    internal static string mz;
-    internal static string nc;
-    internal static string nf;
-    internal static string nm;
-    internal static string nn;
+    internal static string ForcedGameName;
+    internal static string BackgroundImagePath;
+    internal static string TertiaryExecutableName;
+    internal static string TimeFormat;
+    internal static string MapUploadUrl;
+    internal static string MapDownloadUrl;
     internal static string ly = string.Empty;
-    internal static bool nr;
-    internal static bool ns;
-    internal static bool nt;
+    internal static bool FilterControlChars;
+    internal static bool RegistryKeyMissing;
+    internal static bool LoginSoundEnabled;
     internal static bool nu;
-    internal static bool nv;
+    internal static bool JoinSoundEnabled;
     internal static bool nw;
     internal static bool nx;
-    internal static bool ny;
-    internal static bool nz;
-    internal static bool oa;
+    internal static bool MessageSoundEnabled;
+    internal static bool LeaveSoundEnabled;
+    internal static bool KickSoundEnabled;
     internal static bool ob;
     internal static bool oc;
     internal static bool od;
-    internal static bool oe;
-    internal static bool of;
+    internal static bool ErrorSoundEnabled;
+    internal static bool MentionSoundEnabled;
     internal static bool og;
     internal static bool oh;
-    internal static bool oi;
-    internal static bool oj;
-    internal static bool ok;
-    internal static bool ol;
+    internal static bool OtherSoundsEnabled;
+    internal static bool ShowHostingMessages;
+    internal static bool ShowJoinMessages;
+    internal static bool ShowLeaveMessages;
     internal static bool om;
     internal static bool oo;
-    internal static bool op;
+    internal static bool ColoringEnabled;
     internal static bool ow;
     internal static bool oz;
-    internal static bool pc;
-    internal static bool pd;
+    internal static bool JoinedAsGuest;
+    internal static bool GameForced;
     internal static bool pf;
     internal static bool ph;
-    internal static bool pi;
+    internal static bool AlwaysOnTop;
     internal static bool pj;
     internal static bool pl;
-    internal static bool pm;
-    internal static bool po;
+    internal static bool BackgroundImageEnabled;
+    internal static bool UseForcedGameChannel;
     internal static bool pr;
-    internal static bool ps;
+    internal static bool SettingsFileMissing;
     internal static bool pt;
-    internal static int pv = -1;
-    internal static int px = 300;
-    internal static int pz = 6667;
-    internal static int qb;
-    internal static int qe;
-    internal static int qg = 190;
-    internal static Color rh;
-    internal static Color ri;
-    internal static Font rj;
-    internal static Thread rz;
-    internal static readonly object sg = new object();
-    internal static List<string> qn = new List<string>();
-    internal static List<string> qo = new List<string>();
-    internal static List<string> rb = new List<string>();
-    internal static List<string> qy = new List<string>();
-    internal static List<string> qz = new List<string>();
-    internal static List<string> ra = new List<string>();
-    internal static List<string> qp = new List<string>();
-    internal static List<string> qr = new List<string>();
-    internal static List<string> qs = new List<string>();
+    internal static int ConfirmedOptionsPage = -1;
+    internal static int ListRefreshSeconds = 300;
+    internal static int ChatServerPort = 6667;
+    internal static int ReadyCount;
+    internal static int RandomColorIndex;
+    internal static int ControlsAlpha = 190;
+    internal static Color ControlBackColor;
+    internal static Color ListFontColor;
+    internal static Font ListFont;
+    internal static Thread ListRefreshThread;
+    internal static readonly object MapListLock = new object();
+    internal static List<string> SecondaryMapList = new List<string>();
+    internal static List<string> PrimaryMapList = new List<string>();
+    internal static List<string> TertiaryMapList = new List<string>();
+    internal static List<string> PrimaryProfiles = new List<string>();
+    internal static List<string> SecondaryProfiles = new List<string>();
+    internal static List<string> TertiaryProfiles = new List<string>();
+    internal static List<string> VersionsToCheck = new List<string>();
+    internal static List<string> RoomListings = new List<string>();
+    internal static List<string> TakenColors = new List<string>();
     internal static List<string> qu = new List<string>();
-    internal static List<string> qv = new List<string>();
-    internal static List<string> qx = new List<string>();
+    internal static List<string> KnownMapHashes = new List<string>();
+    internal static List<string> ExcludedMapHashes = new List<string>();
     internal static List<string> sb = new List<string>();
     internal static Dictionary<string, string> sa = new Dictionary<string, string>();
 
@@ -318,21 +318,21 @@ internal static partial class AppState
     private static bool IsSoundEnabled(string name)
     {
         if (name == StringTable2.GetString(1198096064)) return ob;
-        if (name == StringTable2.GetString(1198067348)) return of;
-        if (name == StringTable2.GetString(1198067563)) return ny;
+        if (name == StringTable2.GetString(1198067348)) return MentionSoundEnabled;
+        if (name == StringTable2.GetString(1198067563)) return MessageSoundEnabled;
         if (name == StringTable2.GetString(1198067580)) return od;
         if (name == StringTable2.GetString(1198067532)) return oc;
         if (name == StringTable2.GetString(1198067545)) return nw;
-        if (name == StringTable2.GetString(1198096087)) return oe;
+        if (name == StringTable2.GetString(1198096087)) return ErrorSoundEnabled;
         if (name == StringTable2.GetString(1198067501)) return nx;
-        if (name == StringTable2.GetString(1198067494)) return nv;
+        if (name == StringTable2.GetString(1198067494)) return JoinSoundEnabled;
         if (name == StringTable2.GetString(1198067515)) return oh;
-        if (name == StringTable2.GetString(1198067464)) return oa;
-        if (name == StringTable2.GetString(1198067485)) return nt;
-        if (name == StringTable2.GetString(1198067473)) return nz;
+        if (name == StringTable2.GetString(1198067464)) return KickSoundEnabled;
+        if (name == StringTable2.GetString(1198067485)) return LoginSoundEnabled;
+        if (name == StringTable2.GetString(1198067473)) return LeaveSoundEnabled;
         if (name == StringTable2.GetString(1198067690)) return og;
         if (name == StringTable2.GetString(1198067704)) return nu;
-        return oi;
+        return OtherSoundsEnabled;
     }
 
     /// <summary>
@@ -368,7 +368,7 @@ internal static partial class AppState
         return name;
     }
 
-    // The colour codes a chat line may carry after the colour marker (see MainForm.DrawGrayedItem).
+    // The colour codes a chat line may carry after the colour marker (see MainForm.DrawChatLine).
     private static readonly string[] ColorCodes = new string[]
     {
         StringTable2.GetString(1198066368), StringTable2.GetString(1198066395), StringTable2.GetString(1198066386),
@@ -624,7 +624,7 @@ internal static partial class AppState
     /// </summary>
     internal static void LoadMapList(string directory, string gameKey)
     {
-        List<string> list = gameKey == PrimaryGame ? qo : gameKey == SecondaryGame ? qn : rb;
+        List<string> list = gameKey == PrimaryGame ? PrimaryMapList : gameKey == SecondaryGame ? SecondaryMapList : TertiaryMapList;
         List<string> lines = new List<string>();
         try
         {
@@ -646,7 +646,7 @@ internal static partial class AppState
         {
             LogException(ex, new string[] { directory });
         }
-        lock (sg)
+        lock (MapListLock)
         {
             list.Clear();
             list.AddRange(lines);
@@ -665,7 +665,7 @@ internal static partial class AppState
         }
         try
         {
-            File.Copy(GameDirectory + Messages.bux, AppPath + Messages.bux, true);
+            File.Copy(GameDirectory + Messages.SettingsFile, AppPath + Messages.SettingsFile, true);
         }
         catch { }
     }
@@ -736,9 +736,9 @@ internal static partial class AppState
             {
                 if (Slots[i].Key == nick)
                 {
-                    lock (qs)
+                    lock (TakenColors)
                     {
-                        qs.Remove(Slots[i].Value);
+                        TakenColors.Remove(Slots[i].Value);
                     }
                     Array.Clear(Slots, i, 1);
                 }
@@ -781,14 +781,14 @@ internal static partial class AppState
     }
 
     /// <summary>
-    /// Join check worker: drops from qp every recorded version that matches the program's own,
+    /// Join check worker: drops from VersionsToCheck every recorded version that matches the program's own,
     /// so what is left after the wait is the players with another version.
     /// </summary>
     internal static void VerifyVersions()
     {
-        lock (qp)
+        lock (VersionsToCheck)
         {
-            qp.RemoveAll(version => !IsOutdated(version));
+            VersionsToCheck.RemoveAll(version => !IsOutdated(version));
         }
     }
 
@@ -807,7 +807,7 @@ internal static partial class AppState
     {
         try
         {
-            Process.Start(Application.ExecutablePath, Messages.bva);
+            Process.Start(Application.ExecutablePath, Messages.UpdateOnlySwitch);
         }
         catch (Exception ex)
         {
@@ -822,9 +822,9 @@ internal static partial class AppState
     {
         try
         {
-            if (rz != null)
+            if (ListRefreshThread != null)
             {
-                rz.Abort();
+                ListRefreshThread.Abort();
             }
         }
         catch { }
@@ -832,7 +832,7 @@ internal static partial class AppState
         {
             if (!OfflineMode)
             {
-                Connection.ue(Messages.Version);
+                Connection.Disconnect(Messages.Version);
             }
         }
         catch { }
@@ -846,7 +846,7 @@ internal static partial class AppState
     /// <summary>
     /// Ends the game processes started by the launcher.
     /// </summary>
-    internal static void sz()
+    internal static void KillGameProcesses()
     {
         lock (GameProcessIds)
         {
@@ -865,20 +865,20 @@ internal static partial class AppState
     /// <summary>
     /// Ends the primary game: the started processes and any process of its executable.
     /// </summary>
-    internal static void sr()
+    internal static void KillPrimaryGame()
     {
-        sz();
-        IsProcessRunning(Path.GetFileNameWithoutExtension(mr), true);
+        KillGameProcesses();
+        IsProcessRunning(Path.GetFileNameWithoutExtension(PrimaryExecutableName), true);
     }
 
     /// <summary>
     /// Refreshes the game list every px seconds while no game runs.
     /// </summary>
-    internal static void st()
+    internal static void RefreshListLoop()
     {
         while (true)
         {
-            Thread.Sleep(px * 1000);
+            Thread.Sleep(ListRefreshSeconds * 1000);
             if (!InGame)
             {
                 try
@@ -894,9 +894,9 @@ internal static partial class AppState
     /// Keeps the server connection alive from sign-in as the connection's one keep-alive thread,
     /// which each list end replaces; when the list end has started one already, this one ends.
     /// </summary>
-    internal static void su()
+    internal static void RunKeepAlive()
     {
-        if (Interlocked.CompareExchange(ref Connection.mainThread, Thread.CurrentThread, null) == null)
+        if (Interlocked.CompareExchange(ref Connection.keepAliveThread, Thread.CurrentThread, null) == null)
         {
             Connection.SendKeepAlive();
         }
@@ -905,9 +905,9 @@ internal static partial class AppState
     /// <summary>
     /// Thread restarted on each user list reply: asks again after px seconds.
     /// </summary>
-    internal static void sv()
+    internal static void RefreshListLater()
     {
-        Thread.Sleep(px * 1000);
+        Thread.Sleep(ListRefreshSeconds * 1000);
         if (!InGame)
         {
             Connection.WriteLine(StringTable2.GetString(1198124255));
@@ -918,7 +918,7 @@ internal static partial class AppState
     /// Joiner of a room: after the names, stores the room as the selected one once the window
     /// has settled.
     /// </summary>
-    internal static void sx()
+    internal static void SaveRoomSelectionLater()
     {
         Thread.Sleep(1000);
         if (MainWindow != null && MainWindow.IsHandleCreated)
@@ -930,7 +930,7 @@ internal static partial class AppState
     /// <summary>
     /// Status text of the create-game dialog, kept in the session log.
     /// </summary>
-    internal static void SetHopKickValues(string text)
+    internal static void LogStatusText(string text)
     {
         Logger.WriteLine(text);
     }

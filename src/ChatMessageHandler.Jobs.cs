@@ -7,7 +7,7 @@ public static partial class ChatMessageHandler
     private sealed partial class RequestJob
     {
         /// <summary>
-        /// Uploads the requested local map to the map server (setting nm), with the game key header.
+        /// Uploads the requested local map to the map server (setting MapUploadUrl), with the game key header.
         /// </summary>
         public void Run()
         {
@@ -16,7 +16,7 @@ public static partial class ChatMessageHandler
                 using (TimeoutWebClient client = new TimeoutWebClient())
                 {
                     client.Headers.Add(Headers);
-                    client.UploadFile(AppState.nm, MapPath.Value);
+                    client.UploadFile(AppState.MapUploadUrl, MapPath.Value);
                 }
             }
             catch (Exception ex)
@@ -29,7 +29,7 @@ public static partial class ChatMessageHandler
     internal sealed partial class FetchJob
     {
         /// <summary>
-        /// Downloads the map whose hash is Name from the map server (setting nn) into the game
+        /// Downloads the map whose hash is Name from the map server (setting MapDownloadUrl) into the game
         /// folder, then reads the game's map list again.
         /// </summary>
         public void Run()
@@ -44,7 +44,7 @@ public static partial class ChatMessageHandler
                 string target = AppState.GameDirectory + Name + Path.GetExtension(Messages.MapFileName);
                 using (TimeoutWebClient client = new TimeoutWebClient())
                 {
-                    client.DownloadFile(AppState.nn + Name, target);
+                    client.DownloadFile(AppState.MapDownloadUrl + Name, target);
                 }
 
                 string gameKey = AppState.GameId.StartsWith(AppState.SecondaryGame) ? AppState.SecondaryGame : AppState.GameId.StartsWith(AppState.TertiaryGame) ? AppState.TertiaryGame : AppState.PrimaryGame;

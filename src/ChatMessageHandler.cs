@@ -33,10 +33,10 @@ public static partial class ChatMessageHandler
         {
             if (parts[1] == StringTable2.GetString(1198064109))
             {
-                // The fourth word, minus its first character, is passed through Helpers.lc. The
+                // The fourth word, minus its first character, is passed through Helpers.DecodeBase64. The
                 // first three words are joined back in front of the result, so the rebuilt line
                 // keeps the same prefix, kind and target.
-                string decoded = Helpers.lc(parts[3].Substring(1, parts[3].Length - 1));
+                string decoded = Helpers.DecodeBase64(parts[3].Substring(1, parts[3].Length - 1));
                 decoded = string.Join(StringTable2.GetString(1198096043), parts, 0, 3) + StringTable2.GetString(1198073562) + decoded;
 
                 separator = new char[1];
@@ -72,7 +72,7 @@ public static partial class ChatMessageHandler
 
         // The whole received line is stored with a UTC timestamp format before it is dispatched,
         // so it is recorded even for kinds that return early.
-        AppState.mg = DateTime.UtcNow.ToString(StringTable2.GetString(1198064096)) + StringTable2.GetString(1198096043) + line;
+        AppState.LastReceivedLine = DateTime.UtcNow.ToString(StringTable2.GetString(1198064096)) + StringTable2.GetString(1198096043) + line;
         string messageKind = parts[1];
 
         string senderHost;
@@ -177,9 +177,9 @@ public static partial class ChatMessageHandler
             // BeginUpdate here is paired with the EndUpdate in the handler that sees the lobby
             // channel listed as finished. The name entries that arrive in between are added
             // without a repaint each time.
-            AppState.MainWindow.ResultList.BeginUpdate();
+            AppState.MainWindow.UserList.BeginUpdate();
 
-            AppState.Connection.WriteLine(StringTable2.GetString(1198064019) + AppState.MainChannel + StringTable2.GetString(1198096043) + AppState.mk);
+            AppState.Connection.WriteLine(StringTable2.GetString(1198064019) + AppState.MainChannel + StringTable2.GetString(1198096043) + AppState.MainChannelKey);
         }
         else if (message.Kind == StringTable2.GetString(1198064231))
         {
@@ -192,7 +192,7 @@ public static partial class ChatMessageHandler
             {
                 if (AppState.LanMode)
                 {
-                    AppState.LocalAddress = AppState.me;
+                    AppState.LocalAddress = AppState.SelectedLanAddress;
                 }
                 else
                 {
@@ -208,7 +208,7 @@ public static partial class ChatMessageHandler
             AppState.Connection.WriteLine(StringTable2.GetString(1198063807) + AppState.PlayerName);
 
             string takenNick = parts[3];
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + string.Format(Messages.bre, takenNick, AppState.PlayerName), false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + string.Format(Messages.bre, takenNick, AppState.PlayerName), false);
         }
         else if (message.Kind == StringTable2.GetString(1198064197))
         {
@@ -231,10 +231,10 @@ public static partial class ChatMessageHandler
             // entries, the action is stopped instead.
             if (listedChannel.ToLower() == AppState.MainChannel.ToLower())
             {
-                AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+                AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.UserList.Items.Count.ToString() + StringTable2.GetString(1198070028);
                 AppState.MainWindow.OnStopClicked(null, null);
                 AppState.PlaySound(StringTable2.GetString(1198067580));
-                AppState.MainWindow.ResultList.EndUpdate();
+                AppState.MainWindow.UserList.EndUpdate();
             }
             else if (AppState.JoinedChannels.Count < 2)
             {
@@ -328,7 +328,7 @@ public static partial class ChatMessageHandler
                     // The visible list adds the raw entry before '!', with its marker kept. The
                     // sets above hold the name that GetDisplayName returns, which is why removals
                     // below try every prefixed form.
-                    AppState.MainWindow.ResultList.AddSorted(parts[nameIndex].Split(separator)[0]);
+                    AppState.MainWindow.UserList.AddSorted(parts[nameIndex].Split(separator)[0]);
                 }
             }
             else
@@ -357,20 +357,20 @@ public static partial class ChatMessageHandler
 
             if (AppState.IsHost(AppState.PlayerName, message.Channel))
             {
-                if (AppState.pc)
+                if (AppState.JoinedAsGuest)
                 {
                     AppState.PlaySound(StringTable2.GetString(1198096087));
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + Messages.bpw, false);
                     AppState.MainWindow.OnStopClicked(null, null);
                     return;
                 }
 
-                string hostLevel = AppState.MainWindow.LevelCombo.SelectedItem == null ? Messages.RandomText : AppState.MainWindow.LevelCombo.SelectedItem.ToString();
-                // The value from GetChannelKey for the channel is appended to lp before lp is sent.
-                // lp grows on every such reply and is never reset in this handler.
-                AppState.lp += AppState.GetChannelKey(message.Channel);
-                AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + message.Channel + AppState.lp);
-                AppState.SaveComboState(AppState.PlayerName, AppState.MainWindow.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(hostLevel), AppState.MainWindow.FormatCombo.SelectedIndex.ToString(), AppState.MainWindow.ColumnCombo.SelectedIndex.ToString());
+                string hostLevel = AppState.MainWindow.PlayerColorCombo.SelectedItem == null ? Messages.RandomText : AppState.MainWindow.PlayerColorCombo.SelectedItem.ToString();
+                // The value from GetChannelKey for the channel is appended to RoomModeKeys before RoomModeKeys is sent.
+                // RoomModeKeys grows on every such reply and is never reset in this handler.
+                AppState.RoomModeKeys += AppState.GetChannelKey(message.Channel);
+                AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + message.Channel + AppState.RoomModeKeys);
+                AppState.SaveComboState(AppState.PlayerName, AppState.MainWindow.SideCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(hostLevel), AppState.MainWindow.StartPositionCombo.SelectedIndex.ToString(), AppState.MainWindow.TeamCombo.SelectedIndex.ToString());
             }
 
             if (message.Channel.ToLower() != AppState.MainChannel.ToLower())
@@ -399,18 +399,18 @@ public static partial class ChatMessageHandler
                     }
                 }
 
-                // The check on this channel's condition is made twice on purpose: once to start sx
+                // The check on this channel's condition is made twice on purpose: once to start SaveRoomSelectionLater
                 // on a background thread, and once to choose between saving the selection and
                 // sending the channel commands.
                 if (!AppState.IsHost(AppState.PlayerName, message.Channel))
                 {
-                    AppState.MainWindow.BrowseButton.Visible = false;
+                    AppState.MainWindow.ReadyButton.Visible = false;
                     AppState.MainWindow.FirstRun = false;
 
                     try
                     {
                         // A failed thread start is retried once. Any second failure is ignored.
-                        Thread worker = new Thread(new ThreadStart(AppState.sx));
+                        Thread worker = new Thread(new ThreadStart(AppState.SaveRoomSelectionLater));
                         worker.IsBackground = true;
                         worker.Start();
                     }
@@ -418,7 +418,7 @@ public static partial class ChatMessageHandler
                     {
                         try
                         {
-                            Thread retryWorker = new Thread(new ThreadStart(AppState.sx));
+                            Thread retryWorker = new Thread(new ThreadStart(AppState.SaveRoomSelectionLater));
                             retryWorker.IsBackground = true;
                             retryWorker.Start();
                         }
@@ -428,8 +428,8 @@ public static partial class ChatMessageHandler
 
                 if (!AppState.IsHost(AppState.PlayerName, message.Channel))
                 {
-                    string selectedLevel = AppState.MainWindow.LevelCombo.SelectedItem == null ? Messages.RandomText : AppState.MainWindow.LevelCombo.SelectedItem.ToString();
-                    AppState.SaveComboState(AppState.PlayerName, AppState.MainWindow.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(selectedLevel), AppState.MainWindow.FormatCombo.SelectedIndex.ToString(), AppState.MainWindow.ColumnCombo.SelectedIndex.ToString());
+                    string selectedLevel = AppState.MainWindow.PlayerColorCombo.SelectedItem == null ? Messages.RandomText : AppState.MainWindow.PlayerColorCombo.SelectedItem.ToString();
+                    AppState.SaveComboState(AppState.PlayerName, AppState.MainWindow.SideCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(selectedLevel), AppState.MainWindow.StartPositionCombo.SelectedIndex.ToString(), AppState.MainWindow.TeamCombo.SelectedIndex.ToString());
                     AppState.MainWindow.SaveSelection(message.Channel);
                 }
                 else
@@ -458,11 +458,11 @@ public static partial class ChatMessageHandler
                     {
                         if (AppState.GameId.StartsWith(AppState.PrimaryGame))
                         {
-                            AppState.sr();
+                            AppState.KillPrimaryGame();
                         }
                         else
                         {
-                            AppState.sz();
+                            AppState.KillGameProcesses();
                         }
 
                         return;
@@ -534,16 +534,16 @@ public static partial class ChatMessageHandler
                     }
                     else if (gameCode == AppState.GameId)
                     {
-                        gameName = AppState.my;
+                        gameName = AppState.ForcedGameName;
                     }
                     else
                     {
                         gameName = gameCode;
                     }
 
-                    if (AppState.oj)
+                    if (AppState.ShowHostingMessages)
                     {
-                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpx, message.Sender) + StringTable2.GetString(1198067915) + gameName + StringTable2.GetString(1198067825), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bpx, message.Sender) + StringTable2.GetString(1198067915) + gameName + StringTable2.GetString(1198067825), false);
                     }
 
                     // Both paths return, so a message of this kind never reaches the chat display.
@@ -597,14 +597,14 @@ public static partial class ChatMessageHandler
                 }
             }
 
-            // Private messages go to a per-sender window. Lobby text goes to LogList, and other
-            // channel text goes to ActiveList and WriteLog. All are skipped when IsIgnored returns
+            // Private messages go to a per-sender window. Lobby text goes to LobbyChatList, and other
+            // channel text goes to RoomChatList and WriteLog. All are skipped when IsIgnored returns
             // true for the sender's host.
             if (!message.Target.StartsWith(StringTable2.GetString(1198064145)))
             {
                 if (!AppState.IsIgnored(message.SenderHost))
                 {
-                    WindowManager.PostMessage(message.Sender, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false, message.SenderHost);
+                    WindowManager.PostMessage(message.Sender, header + StringTable2.GetString(1198096043) + Encoder.FilterText(body), false, message.SenderHost);
                     return;
                 }
             }
@@ -614,13 +614,13 @@ public static partial class ChatMessageHandler
                 {
                     if (!AppState.IsIgnored(message.SenderHost))
                     {
-                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, header + StringTable2.GetString(1198096043) + Encoder.FilterText(body), false);
                     }
                 }
                 else if (!AppState.IsIgnored(message.SenderHost))
                 {
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, header + StringTable2.GetString(1198096043) + Encoder.hx(body), false);
-                    AppState.WriteLog(header + StringTable2.GetString(1198096043) + Encoder.hx(body));
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.RoomChatList, header + StringTable2.GetString(1198096043) + Encoder.FilterText(body), false);
+                    AppState.WriteLog(header + StringTable2.GetString(1198096043) + Encoder.FilterText(body));
                 }
 
                 if (!AppState.IsIgnored(message.SenderHost))
@@ -663,7 +663,7 @@ public static partial class ChatMessageHandler
                         // command and the readiness handler further down.
                         if (AppState.IsHost(message.Sender, message.Target))
                         {
-                            AppState.MainWindow.UpdateTypeItems(parts[8], message.Sender);
+                            AppState.MainWindow.ResetTakenColour(parts[8], message.Sender);
                             AppState.MainWindow.ApplySettings(parts);
                             // Indices 6, 8, 21 and 22 are read without a length check. A short
                             // line throws into the catch below, which logs the error and may stop
@@ -679,7 +679,7 @@ public static partial class ChatMessageHandler
                             string resetNick = parts[4];
                             if (resetNick == AppState.PlayerName)
                             {
-                                AppState.MainWindow.LevelCombo.SelectedItem = Messages.RandomText;
+                                AppState.MainWindow.PlayerColorCombo.SelectedItem = Messages.RandomText;
                             }
                         }
                     }
@@ -698,7 +698,7 @@ public static partial class ChatMessageHandler
 
                                 if (options.Contains(AppState.TextColorName) && AppState.GameId.StartsWith(AppState.PrimaryGame))
                                 {
-                                    AppState.MainWindow.LevelCombo.SelectedItem = StringMapper.ResolveFallbackCulture(AppState.TextColorName);
+                                    AppState.MainWindow.PlayerColorCombo.SelectedItem = StringMapper.ResolveFallbackCulture(AppState.TextColorName);
                                 }
                                 else
                                 {
@@ -707,7 +707,7 @@ public static partial class ChatMessageHandler
                                     // picked at random. Next's upper bound is exclusive, so every
                                     // index is valid. An empty option list cannot occur because
                                     // Split always returns at least one item.
-                                    AppState.MainWindow.LevelCombo.SelectedItem = StringMapper.ResolveFallbackCulture(options[AppState.Rng.Next(0, options.Count)]);
+                                    AppState.MainWindow.PlayerColorCombo.SelectedItem = StringMapper.ResolveFallbackCulture(options[AppState.Rng.Next(0, options.Count)]);
                                 }
                             }
                         }
@@ -718,17 +718,17 @@ public static partial class ChatMessageHandler
                         bool known = false;
                         bool excluded = false;
 
-                        lock (AppState.qv)
+                        lock (AppState.KnownMapHashes)
                         {
-                            known = AppState.qv.Contains(mapHash);
+                            known = AppState.KnownMapHashes.Contains(mapHash);
                         }
-                        lock (AppState.qx)
+                        lock (AppState.ExcludedMapHashes)
                         {
-                            excluded = AppState.qx.Contains(mapHash);
+                            excluded = AppState.ExcludedMapHashes.Contains(mapHash);
                         }
 
                         // A map is sent only when IsHost holds for the local user, and the hash is
-                        // neither in qv nor in qx.
+                        // neither in KnownMapHashes nor in ExcludedMapHashes.
                         if (AppState.IsHost(AppState.PlayerName, message.Target) && !known && !excluded)
                         {
                             NameResult result = new NameResult();
@@ -739,18 +739,18 @@ public static partial class ChatMessageHandler
                             {
                                 // mapList stays null when GameId matches none of the three keys.
                                 // The foreach then throws into the catch below.
-                                mapList = AppState.qo;
+                                mapList = AppState.PrimaryMapList;
                             }
                             else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
                             {
-                                mapList = AppState.qn;
+                                mapList = AppState.SecondaryMapList;
                             }
                             else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
                             {
-                                mapList = AppState.rb;
+                                mapList = AppState.TertiaryMapList;
                             }
 
-                            lock (AppState.sg)
+                            lock (AppState.MapListLock)
                             {
                                 foreach (string mapEntry in mapList)
                                 {
@@ -820,18 +820,18 @@ public static partial class ChatMessageHandler
 
                             if (AppState.GameId.StartsWith(AppState.PrimaryGame))
                             {
-                                lookupList = AppState.qo;
+                                lookupList = AppState.PrimaryMapList;
                             }
                             else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
                             {
-                                lookupList = AppState.qn;
+                                lookupList = AppState.SecondaryMapList;
                             }
                             else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
                             {
-                                lookupList = AppState.rb;
+                                lookupList = AppState.TertiaryMapList;
                             }
 
-                            lock (AppState.sg)
+                            lock (AppState.MapListLock)
                             {
                                 foreach (string lookupEntry in lookupList)
                                 {
@@ -871,7 +871,7 @@ public static partial class ChatMessageHandler
                     }
                     else if (ctcpCommand == StringTable2.GetString(1198064390))
                     {
-                        AppState.MainWindow.UpdateTypeItems(parts[5], message.Sender);
+                        AppState.MainWindow.ResetTakenColour(parts[5], message.Sender);
                         AppState.SaveComboState(message.Sender, parts[4], parts[5], parts[6], parts[7]);
                         AppState.MainWindow.RefreshChannelState(message.Target);
                     }
@@ -917,8 +917,8 @@ public static partial class ChatMessageHandler
                                     AppState.SideIndex = Convert.ToInt32(categoryValue);
                                     AppState.ColorIndex = Convert.ToInt32(colorValue);
                                     AppState.ServerGameId = Convert.ToInt32(remarkValue);
-                                    AppState.MainWindow.FormatCombo.SelectedIndex = Convert.ToInt32(extraValue);
-                                    AppState.MainWindow.ColumnCombo.SelectedIndex = Convert.ToInt32(ownerValue);
+                                    AppState.MainWindow.StartPositionCombo.SelectedIndex = Convert.ToInt32(extraValue);
+                                    AppState.MainWindow.TeamCombo.SelectedIndex = Convert.ToInt32(ownerValue);
                                 }
                                 else if (otherCount < others.Length)
                                 {
@@ -978,7 +978,7 @@ public static partial class ChatMessageHandler
                                         }
 
                                         AppState.ExtraPlayers.RemoveAt(slotIndex);
-                                        AppState.MainWindow.RebuildShortcutButtons();
+                                        AppState.MainWindow.AddComputerPlayers();
                                         break;
                                     }
                                 }
@@ -1048,7 +1048,7 @@ public static partial class ChatMessageHandler
                                     AppState.ExtraPlayers.Add(new RecordTypes.LineRecord(StringTable2.GetString(1198094883) + listMode + StringTable2.GetString(1198094907) + addedId + StringTable2.GetString(1198094860), culture, fallbackCulture, slotNoteText, slotRemarkText));
                                 }
 
-                                AppState.MainWindow.RebuildShortcutButtons();
+                                AppState.MainWindow.AddComputerPlayers();
                             }
 
                             AppState.MainWindow.RefreshChannelState(message.Target);
@@ -1115,22 +1115,22 @@ public static partial class ChatMessageHandler
                         lock (AppState.Slots)
                         {
                             // Any previous ready entry for this sender is cleared first, and its
-                            // value is freed from qs. Without this, a repeated readiness message
-                            // would fill a second slot and count twice in qb.
+                            // value is freed from TakenColors. Without this, a repeated readiness message
+                            // would fill a second slot and count twice in ReadyCount.
                             for (int readyIndex = 0; readyIndex < AppState.Slots.Length; readyIndex++)
                             {
                                 if (AppState.Slots[readyIndex].Key == message.Sender)
                                 {
-                                    lock (AppState.qs)
+                                    lock (AppState.TakenColors)
                                     {
-                                        if (AppState.qs.Contains(AppState.Slots[readyIndex].Value))
+                                        if (AppState.TakenColors.Contains(AppState.Slots[readyIndex].Value))
                                         {
-                                            AppState.qs.Remove(AppState.Slots[readyIndex].Value);
+                                            AppState.TakenColors.Remove(AppState.Slots[readyIndex].Value);
                                         }
                                     }
 
                                     Array.Clear(AppState.Slots, readyIndex, 1);
-                                    AppState.qb -= 1;
+                                    AppState.ReadyCount -= 1;
                                     break;
                                 }
                             }
@@ -1139,7 +1139,7 @@ public static partial class ChatMessageHandler
                         lock (AppState.Slots)
                         {
                             // The sender takes the first empty slot. When all slots are full
-                            // nothing is stored, yet qb is still increased below.
+                            // nothing is stored, yet ReadyCount is still increased below.
                             for (int freeIndex = 0; freeIndex < AppState.Slots.Length; freeIndex++)
                             {
                                 if (AppState.Slots[freeIndex].Key == null)
@@ -1156,13 +1156,13 @@ public static partial class ChatMessageHandler
                             }
                         }
 
-                        AppState.qb += 1;
+                        AppState.ReadyCount += 1;
 
-                        lock (AppState.qs)
+                        lock (AppState.TakenColors)
                         {
-                            if (!AppState.qs.Contains(slotValue))
+                            if (!AppState.TakenColors.Contains(slotValue))
                             {
-                                AppState.qs.Add(slotValue);
+                                AppState.TakenColors.Add(slotValue);
                             }
                         }
 
@@ -1186,7 +1186,7 @@ public static partial class ChatMessageHandler
                                     if (readyValue == slotValue && readyName != message.Sender)
                                     {
                                         AppState.qu.Clear();
-                                        AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + message.Sender + StringTable2.GetString(1198064545), false);
+                                        AppState.MainWindow.AppendLine(AppState.MainWindow.RoomChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + message.Sender + StringTable2.GetString(1198064545), false);
                                         AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + message.Target + StringTable2.GetString(1198128221) + message.Sender);
                                         AppState.MainWindow.RefreshChannelState(message.Target);
                                         AppState.MainWindow.SaveSelection(message.Target);
@@ -1199,11 +1199,11 @@ public static partial class ChatMessageHandler
 
                             // Once the ready count reaches PlayerCount, the host can continue. The
                             // button is shown only outside the lobby channel.
-                            if (AppState.qb >= AppState.PlayerCount)
+                            if (AppState.ReadyCount >= AppState.PlayerCount)
                             {
                                 if (AppState.HostName.ToLower() != AppState.MainChannel.ToLower())
                                 {
-                                    AppState.MainWindow.ApplyButton.Visible = true;
+                                    AppState.MainWindow.LaunchButton.Visible = true;
                                 }
                                 AppState.MainWindow.IsPaused = true;
                             }
@@ -1212,7 +1212,7 @@ public static partial class ChatMessageHandler
                         {
                             if (AppState.HostName.ToLower() != AppState.MainChannel.ToLower())
                             {
-                                AppState.MainWindow.BrowseButton.Visible = true;
+                                AppState.MainWindow.ReadyButton.Visible = true;
                             }
 
                             AppState.MainWindow.FirstRun = true;
@@ -1237,14 +1237,14 @@ public static partial class ChatMessageHandler
                                 // For any game except SecondaryGame, the last mode index triggers
                                 // the Save and Browse clicks automatically. Otherwise the logging
                                 // path runs instead.
-                                if (readyGame != AppState.SecondaryGame && AppState.MainWindow.ModeCombo.SelectedIndex == AppState.MainWindow.ModeCombo.Items.Count - 1)
+                                if (readyGame != AppState.SecondaryGame && AppState.MainWindow.SideCombo.SelectedIndex == AppState.MainWindow.SideCombo.Items.Count - 1)
                                 {
-                                    if (AppState.MainWindow.SaveButton.Visible)
+                                    if (AppState.MainWindow.GameRoomButton.Visible)
                                     {
-                                        AppState.MainWindow.SaveButton.PerformClick();
+                                        AppState.MainWindow.GameRoomButton.PerformClick();
                                     }
 
-                                    AppState.MainWindow.BrowseButton.PerformClick();
+                                    AppState.MainWindow.ReadyButton.PerformClick();
                                 }
                                 else
                                 {
@@ -1252,7 +1252,7 @@ public static partial class ChatMessageHandler
 
                                     try
                                     {
-                                        Logger.lm(AppState.MainWindow);
+                                        Logger.StartFlashing(AppState.MainWindow);
                                     }
                                     catch { }
                                 }
@@ -1281,7 +1281,7 @@ public static partial class ChatMessageHandler
                     {
                         if (!AppState.IsIgnored(message.SenderHost))
                         {
-                            WindowManager.PostMessage(message.Sender, StringTable2.GetString(1198094883) + message.Sender + StringTable2.GetString(1198071396) + Encoder.hx(privateText), false, message.SenderHost);
+                            WindowManager.PostMessage(message.Sender, StringTable2.GetString(1198094883) + message.Sender + StringTable2.GetString(1198071396) + Encoder.FilterText(privateText), false, message.SenderHost);
                         }
 
                         return;
@@ -1292,8 +1292,8 @@ public static partial class ChatMessageHandler
                 // Everything else is logged in both lists.
                 if (!message.Sender.StartsWith(StringTable2.GetString(1198070060)))
                 {
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + message.Sender + StringTable2.GetString(1198096043) + privateText, false);
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + message.Sender + StringTable2.GetString(1198096043) + privateText, false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + message.Sender + StringTable2.GetString(1198096043) + privateText, false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.RoomChatList, StringTable2.GetString(1198073574) + message.Sender + StringTable2.GetString(1198096043) + privateText, false);
                     AppState.PlaySound(StringTable2.GetString(1198067563));
                     return;
                 }
@@ -1330,47 +1330,47 @@ public static partial class ChatMessageHandler
             }
             else
             {
-                if (AppState.ol)
+                if (AppState.ShowLeaveMessages)
                 {
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Sender), false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Sender), false);
                 }
 
                 // The scroll position is saved before the removal and restored after it, so
                 // removing a name does not jump the list. TopIndex can throw after the list
                 // shrinks, and the catch ignores that.
-                int partTop = AppState.MainWindow.ResultList.TopIndex;
-                AppState.MainWindow.ResultList.BeginUpdate();
+                int partTop = AppState.MainWindow.UserList.TopIndex;
+                AppState.MainWindow.UserList.BeginUpdate();
                 try
                 {
                     // Only the first stored form of the name is removed, whether plain or with one
                     // of three prefixes. The quit handler instead removes every form.
-                    if (AppState.MainWindow.ResultList.Items.Contains(message.Sender))
+                    if (AppState.MainWindow.UserList.Items.Contains(message.Sender))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(message.Sender);
+                        AppState.MainWindow.UserList.Items.Remove(message.Sender);
                     }
-                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Sender))
+                    else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198066524) + message.Sender))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Sender);
+                        AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198066524) + message.Sender);
                     }
-                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Sender))
+                    else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198067229) + message.Sender))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Sender);
+                        AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198067229) + message.Sender);
                     }
-                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Sender))
+                    else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198064181) + message.Sender))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Sender);
+                        AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198064181) + message.Sender);
                     }
                 }
                 catch { }
 
                 try
                 {
-                    AppState.MainWindow.ResultList.TopIndex = partTop;
+                    AppState.MainWindow.UserList.TopIndex = partTop;
                 }
                 catch { }
 
-                AppState.MainWindow.ResultList.EndUpdate();
-                AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+                AppState.MainWindow.UserList.EndUpdate();
+                AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.UserList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
                 lock (AppState.MarkListOne)
                 {
@@ -1415,39 +1415,39 @@ public static partial class ChatMessageHandler
                         AppState.RecordHost(message.Sender, message.SenderHost);
                     }
 
-                    int joinTop = AppState.MainWindow.ResultList.TopIndex;
-                    AppState.MainWindow.ResultList.BeginUpdate();
+                    int joinTop = AppState.MainWindow.UserList.TopIndex;
+                    AppState.MainWindow.UserList.BeginUpdate();
 
-                    AppState.MainWindow.ResultList.AddSorted(message.Sender);
-
-                    try
-                    {
-                        AppState.MainWindow.ResultList.TopIndex = joinTop;
-                    }
-                    catch { }
-
-                    AppState.MainWindow.ResultList.EndUpdate();
+                    AppState.MainWindow.UserList.AddSorted(message.Sender);
 
                     try
                     {
-                        Helpers.ky(message.SenderIdent, message.Sender);
+                        AppState.MainWindow.UserList.TopIndex = joinTop;
                     }
                     catch { }
 
-                    if (AppState.ok)
+                    AppState.MainWindow.UserList.EndUpdate();
+
+                    try
+                    {
+                        Helpers.RememberDetails(message.SenderIdent, message.Sender);
+                    }
+                    catch { }
+
+                    if (AppState.ShowJoinMessages)
                     {
                         string joinLocation = string.Empty;
                         try
                         {
-                            joinLocation = Helpers.ky(message.SenderIdent, 3);
+                            joinLocation = Helpers.GetIdentField(message.SenderIdent, 3);
                         }
                         catch { }
 
-                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Sender) + StringTable2.GetString(1198067915) + joinLocation + StringTable2.GetString(1198067825), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Sender) + StringTable2.GetString(1198067915) + joinLocation + StringTable2.GetString(1198067825), false);
                     }
 
                     AppState.PlaySound(StringTable2.GetString(1198067494));
-                    AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+                    AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.UserList.Items.Count.ToString() + StringTable2.GetString(1198070028);
                 }
                 else
                 {
@@ -1458,7 +1458,7 @@ public static partial class ChatMessageHandler
                         AppState.Participants.Add(new RecordTypes.LineRecord(AppState.GetDisplayName(message.Sender), Messages.RandomText, Messages.RandomText, Messages.RandomText, Messages.RandomText));
                     }
 
-                    AppState.MainWindow.RebuildShortcutButtons();
+                    AppState.MainWindow.AddComputerPlayers();
 
                     if (AppState.IsHost(AppState.PlayerName, joinChannel))
                     {
@@ -1474,10 +1474,10 @@ public static partial class ChatMessageHandler
                         }
 
                         string otherLevels = string.Empty;
-                        ComboBox.ObjectCollection levelItems = AppState.MainWindow.LevelCombo.Items;
+                        ComboBox.ObjectCollection levelItems = AppState.MainWindow.PlayerColorCombo.Items;
                         for (int levelIndex = 0; levelIndex < levelItems.Count; levelIndex++)
                         {
-                            if (levelIndex != AppState.MainWindow.LevelCombo.SelectedIndex && levelItems[levelIndex].ToString() != Messages.RandomText)
+                            if (levelIndex != AppState.MainWindow.PlayerColorCombo.SelectedIndex && levelItems[levelIndex].ToString() != Messages.RandomText)
                             {
                                 // Every level other than the selected one and RandomText is
                                 // collected, each with a leading separator. That separator is
@@ -1507,7 +1507,7 @@ public static partial class ChatMessageHandler
                     if (message.SenderHost == AppState.LocalAddress && AppState.IsLocalGame)
                     {
                         AppState.PlaySound(StringTable2.GetString(1198096087));
-                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198128364), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198128364), false);
                         AppState.MainWindow.OnStopClicked(null, null);
                     }
 
@@ -1515,7 +1515,7 @@ public static partial class ChatMessageHandler
 
                     try
                     {
-                        playerLocation = Helpers.ky(message.SenderIdent, 3);
+                        playerLocation = Helpers.GetIdentField(message.SenderIdent, 3);
                     }
                     catch { }
 
@@ -1536,7 +1536,7 @@ public static partial class ChatMessageHandler
                     }
                     catch { }
 
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Sender) + StringTable2.GetString(1198067915) + playerLocation + StringTable2.GetString(1198128629) + playerHash + StringTable2.GetString(1198070028), false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.RoomChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bqe, message.Sender) + StringTable2.GetString(1198067915) + playerLocation + StringTable2.GetString(1198128629) + playerHash + StringTable2.GetString(1198070028), false);
                 }
             }
         }
@@ -1578,47 +1578,47 @@ public static partial class ChatMessageHandler
             // A reason is shown only when word 2 does not start with the default marker. The
             // reason is built from every word from index 2 onward.
             string quitReason = !parts[2].StartsWith(StringTable2.GetString(1198071172)) ? (StringTable2.GetString(1198067915) + string.Join(StringTable2.GetString(1198096043), parts, 2, parts.Length - 2) + StringTable2.GetString(1198067825)) : string.Empty;
-            if (AppState.ol)
+            if (AppState.ShowLeaveMessages)
             {
-                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Sender) + quitReason, false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bqt, message.Sender) + quitReason, false);
             }
 
-            int quitTop = AppState.MainWindow.ResultList.TopIndex;
-            AppState.MainWindow.ResultList.BeginUpdate();
+            int quitTop = AppState.MainWindow.UserList.TopIndex;
+            AppState.MainWindow.UserList.BeginUpdate();
             try
             {
-                if (AppState.MainWindow.ResultList.Items.Contains(message.Sender))
+                if (AppState.MainWindow.UserList.Items.Contains(message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(message.Sender);
+                    AppState.MainWindow.UserList.Items.Remove(message.Sender);
                 }
 
-                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Sender))
+                if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198066524) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Sender);
+                    AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198066524) + message.Sender);
                 }
 
-                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Sender))
+                if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198067229) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Sender);
+                    AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198067229) + message.Sender);
                 }
 
-                if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Sender))
+                if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198064181) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Sender);
+                    AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198064181) + message.Sender);
                 }
             }
             catch { }
 
             try
             {
-                AppState.MainWindow.ResultList.TopIndex = quitTop;
+                AppState.MainWindow.UserList.TopIndex = quitTop;
             }
             catch { }
 
-            AppState.MainWindow.ResultList.EndUpdate();
+            AppState.MainWindow.UserList.EndUpdate();
 
             AppState.PlaySound(StringTable2.GetString(1198067473));
-            AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+            AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.UserList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
             lock (AppState.MarkListOne)
             {
@@ -1652,25 +1652,25 @@ public static partial class ChatMessageHandler
         else if (message.Kind == StringTable2.GetString(1198128558))
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bqf, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + Messages.bqf, false);
             AppState.MainWindow.OnStopClicked(null, null);
         }
         else if (message.Kind == StringTable2.GetString(1198128544))
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + Messages.bpw, false);
             AppState.MainWindow.OnStopClicked(null, null);
         }
         else if (message.Kind == StringTable2.GetString(1198128570))
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bxr, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + Messages.bxr, false);
             AppState.MainWindow.OnStopClicked(null, null);
         }
         else if (message.Kind == StringTable2.GetString(1198128524))
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.bqh, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + Messages.bqh, false);
             AppState.MainWindow.OnStopClicked(null, null);
         }
         else if (message.Kind == StringTable2.GetString(1198128518))
@@ -1683,14 +1683,14 @@ public static partial class ChatMessageHandler
             {
                 if (dialog.ShowDialog(AppState.MainWindow) == DialogResult.OK)
                 {
-                    // The channel's GetChannelKey value is appended to lq only when the dialog
+                    // The channel's GetChannelKey value is appended to RoomPassword only when the dialog
                     // returns OK.
-                    AppState.lq += AppState.GetChannelKey(inviteChannel);
-                    AppState.MainWindow.NavigateTo(inviteChannel, null);
+                    AppState.RoomPassword += AppState.GetChannelKey(inviteChannel);
+                    AppState.MainWindow.JoinChannel(inviteChannel, null);
                 }
             }
 
-            AppState.MainWindow.Focuser.Select();
+            AppState.MainWindow.InputBox.Select();
         }
         else if (message.Kind == StringTable2.GetString(1198128536))
         {
@@ -1714,46 +1714,46 @@ public static partial class ChatMessageHandler
                         // The roster entry is replaced with fresh default fields. Only the first
                         // match is renamed.
                         AppState.Participants[renameIndex] = new RecordTypes.LineRecord(AppState.GetDisplayName(newNick), Messages.RandomText, Messages.RandomText, Messages.RandomText, Messages.RandomText);
-                        AppState.MainWindow.RebuildShortcutButtons();
+                        AppState.MainWindow.AddComputerPlayers();
                         break;
                     }
                 }
             }
 
-            int renameTop = AppState.MainWindow.ResultList.TopIndex;
-            AppState.MainWindow.ResultList.BeginUpdate();
+            int renameTop = AppState.MainWindow.UserList.TopIndex;
+            AppState.MainWindow.UserList.BeginUpdate();
             try
             {
-                if (AppState.MainWindow.ResultList.Items.Contains(message.Sender))
+                if (AppState.MainWindow.UserList.Items.Contains(message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(message.Sender);
-                    AppState.MainWindow.ResultList.AddSorted(newNick);
+                    AppState.MainWindow.UserList.Items.Remove(message.Sender);
+                    AppState.MainWindow.UserList.AddSorted(newNick);
                 }
-                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + message.Sender))
+                else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198066524) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + message.Sender);
-                    AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198066524) + newNick);
+                    AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198066524) + message.Sender);
+                    AppState.MainWindow.UserList.AddSorted(StringTable2.GetString(1198066524) + newNick);
                 }
-                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + message.Sender))
+                else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198067229) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + message.Sender);
-                    AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198067229) + newNick);
+                    AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198067229) + message.Sender);
+                    AppState.MainWindow.UserList.AddSorted(StringTable2.GetString(1198067229) + newNick);
                 }
-                else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + message.Sender))
+                else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198064181) + message.Sender))
                 {
-                    AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + message.Sender);
-                    AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198064181) + newNick);
+                    AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198064181) + message.Sender);
+                    AppState.MainWindow.UserList.AddSorted(StringTable2.GetString(1198064181) + newNick);
                 }
             }
             catch { }
 
             try
             {
-                AppState.MainWindow.ResultList.TopIndex = renameTop;
+                AppState.MainWindow.UserList.TopIndex = renameTop;
             }
             catch { }
 
-            AppState.MainWindow.ResultList.EndUpdate();
+            AppState.MainWindow.UserList.EndUpdate();
 
             AppState.Reload();
 
@@ -1786,7 +1786,7 @@ public static partial class ChatMessageHandler
                 }
             }
 
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.brf, message.Sender, newNick), false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + string.Format(Messages.brf, message.Sender, newNick), false);
             WindowManager.RenameWindow(message.Sender, newNick);
         }
         else if (message.Kind == StringTable2.GetString(1198128749))
@@ -1819,27 +1819,27 @@ public static partial class ChatMessageHandler
             {
                 try
                 {
-                    if (AppState.MainWindow.ResultList.Items.Contains(kickedNick))
+                    if (AppState.MainWindow.UserList.Items.Contains(kickedNick))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(kickedNick);
+                        AppState.MainWindow.UserList.Items.Remove(kickedNick);
                     }
-                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + kickedNick))
+                    else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198066524) + kickedNick))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + kickedNick);
+                        AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198066524) + kickedNick);
                     }
-                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + kickedNick))
+                    else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198067229) + kickedNick))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + kickedNick);
+                        AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198067229) + kickedNick);
                     }
-                    else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + kickedNick))
+                    else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198064181) + kickedNick))
                     {
-                        AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + kickedNick);
+                        AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198064181) + kickedNick);
                     }
                 }
                 catch { }
 
-                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqi, message.Sender, kickedNick), false);
-                AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.ResultList.Items.Count.ToString() + StringTable2.GetString(1198070028);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bqi, message.Sender, kickedNick), false);
+                AppState.MainWindow.Text = Messages.TitleText + StringTable2.GetString(1198064908) + AppState.MainWindow.UserList.Items.Count.ToString() + StringTable2.GetString(1198070028);
 
                 lock (AppState.MarkListOne)
                 {
@@ -1884,11 +1884,11 @@ public static partial class ChatMessageHandler
 
                 if (modeChannel.ToLower() != AppState.MainChannel.ToLower())
                 {
-                    AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Sender, modeTarget), false);
+                    AppState.MainWindow.AppendLine(AppState.MainWindow.RoomChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Sender, modeTarget), false);
 
                     if (modeTarget == AppState.PlayerName)
                     {
-                        AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Sender, modeTarget), false);
+                        AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bqj, message.Sender, modeTarget), false);
                     }
                 }
             }
@@ -1903,15 +1903,15 @@ public static partial class ChatMessageHandler
                     {
                         AppState.MarkListOne.Add(parts[4]);
 
-                        if (AppState.MainWindow.ResultList.Items.Contains(parts[4]))
+                        if (AppState.MainWindow.UserList.Items.Contains(parts[4]))
                         {
-                            AppState.MainWindow.ResultList.Items.Remove(parts[4]);
-                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
+                            AppState.MainWindow.UserList.Items.Remove(parts[4]);
+                            AppState.MainWindow.UserList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
                         }
-                        else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
+                        else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
                         {
-                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
-                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
+                            AppState.MainWindow.UserList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
                         }
                     }
                 }
@@ -1924,15 +1924,15 @@ public static partial class ChatMessageHandler
                     {
                         AppState.MarkListOne.Remove(parts[4]);
 
-                        if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
+                        if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
                         {
-                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
-                            AppState.MainWindow.ResultList.AddSorted(parts[4]);
+                            AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
+                            AppState.MainWindow.UserList.AddSorted(parts[4]);
                         }
-                        else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
+                        else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
                         {
-                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
-                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
+                            AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.MainWindow.UserList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
                         }
                     }
                 }
@@ -1945,15 +1945,15 @@ public static partial class ChatMessageHandler
                     {
                         AppState.MarkListTwo.Add(parts[4]);
 
-                        if (AppState.MainWindow.ResultList.Items.Contains(parts[4]))
+                        if (AppState.MainWindow.UserList.Items.Contains(parts[4]))
                         {
-                            AppState.MainWindow.ResultList.Items.Remove(parts[4]);
-                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
+                            AppState.MainWindow.UserList.Items.Remove(parts[4]);
+                            AppState.MainWindow.UserList.AddSorted(StringTable2.GetString(1198067229) + parts[4]);
                         }
-                        else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
+                        else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198066524) + parts[4]))
                         {
-                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
-                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198066524) + parts[4]);
+                            AppState.MainWindow.UserList.AddSorted(StringTable2.GetString(1198064181) + parts[4]);
                         }
                     }
                 }
@@ -1966,15 +1966,15 @@ public static partial class ChatMessageHandler
                     {
                         AppState.MarkListTwo.Remove(parts[4]);
 
-                        if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
+                        if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198064181) + parts[4]))
                         {
-                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
-                            AppState.MainWindow.ResultList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
+                            AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198064181) + parts[4]);
+                            AppState.MainWindow.UserList.AddSorted(StringTable2.GetString(1198066524) + parts[4]);
                         }
-                        else if (AppState.MainWindow.ResultList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
+                        else if (AppState.MainWindow.UserList.Items.Contains(StringTable2.GetString(1198067229) + parts[4]))
                         {
-                            AppState.MainWindow.ResultList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
-                            AppState.MainWindow.ResultList.AddSorted(parts[4]);
+                            AppState.MainWindow.UserList.Items.Remove(StringTable2.GetString(1198067229) + parts[4]);
+                            AppState.MainWindow.UserList.AddSorted(parts[4]);
                         }
                     }
                 }
@@ -1987,33 +1987,33 @@ public static partial class ChatMessageHandler
 
             if (noticeTarget.ToLower() == AppState.MainChannel.ToLower())
             {
-                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + noticeText, false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + noticeText, false);
             }
         }
         else if (message.Kind == StringTable2.GetString(1198128672))
         {
             string whisperText = string.Join(StringTable2.GetString(1198096043), parts, 4, parts.Length - 4);
             string whisperSender = parts[3];
-            string whisperLine = StringTable2.GetString(1198073574) + string.Format(Messages.bqk, whisperSender) + StringTable2.GetString(1198096043) + Encoder.hx(whisperText.Replace(StringTable2.GetString(1198069137), Messages.WhisperMarkerReplacement));
+            string whisperLine = StringTable2.GetString(1198073574) + string.Format(Messages.bqk, whisperSender) + StringTable2.GetString(1198096043) + Encoder.FilterText(whisperText.Replace(StringTable2.GetString(1198069137), Messages.WhisperMarkerReplacement));
 
             WindowManager.PostMessage(whisperSender, whisperLine, true, StringTable2.GetString(1198071423));
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, whisperLine, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, whisperLine, false);
         }
         else if (message.Kind == StringTable2.GetString(1198128698))
         {
-            // RefreshPending is set only after the end-of-list reply has rebuilt EntryList. The
-            // first listing line after that clears AppState.qr, so each refresh starts from an
+            // RefreshPending is set only after the end-of-list reply has rebuilt RoomList. The
+            // first listing line after that clears AppState.RoomListings, so each refresh starts from an
             // empty list and the previous result stays on screen until the new one arrives.
             if (ChatMessageHandler.RefreshPending)
             {
-                lock (AppState.qr)
+                lock (AppState.RoomListings)
                 {
-                    AppState.qr.Clear();
+                    AppState.RoomListings.Clear();
                 }
             }
 
             // This is cleared on every listing line, not only the first. Only the first line of a
-            // batch clears qr; later lines append to it.
+            // batch clears RoomListings; later lines append to it.
             ChatMessageHandler.RefreshPending = false;
 
             if (parts.Length < 4)
@@ -2068,16 +2068,16 @@ public static partial class ChatMessageHandler
             {
                 string topicMode = topic.Split(';')[1];
 
-                // When AppState.pd is set, only listings whose mode equals AppState.GameId are
+                // When AppState.GameForced is set, only listings whose mode equals AppState.GameId are
                 // kept. When it is clear, each of the three mode keys is kept only while its own
                 // flag is set: PrimaryGame with HasGameOne, TertiaryGame with HasGameThree,
                 // SecondaryGame with HasGameTwo.
-                if ((AppState.pd && topicMode == AppState.GameId) || (!AppState.pd && topicMode == AppState.PrimaryGame && AppState.HasGameOne)
-                    || (!AppState.pd && topicMode == AppState.TertiaryGame && AppState.HasGameThree) || (!AppState.pd && topicMode == AppState.SecondaryGame && AppState.HasGameTwo))
+                if ((AppState.GameForced && topicMode == AppState.GameId) || (!AppState.GameForced && topicMode == AppState.PrimaryGame && AppState.HasGameOne)
+                    || (!AppState.GameForced && topicMode == AppState.TertiaryGame && AppState.HasGameThree) || (!AppState.GameForced && topicMode == AppState.SecondaryGame && AppState.HasGameTwo))
                 {
-                    lock (AppState.qr)
+                    lock (AppState.RoomListings)
                     {
-                        AppState.qr.Add(listLine);
+                        AppState.RoomListings.Add(listLine);
                     }
                 }
             }
@@ -2089,43 +2089,43 @@ public static partial class ChatMessageHandler
 
             try
             {
-                entryTop = AppState.MainWindow.EntryList.TopIndex;
+                entryTop = AppState.MainWindow.RoomList.TopIndex;
                 // The selection is remembered by Executable rather than by index, because
                 // Items.Clear below shifts every index. When nothing is selected, SelectedIndex is
                 // -1 and the indexer throws; the catch then leaves selectedExecutable null, so no
                 // entry is reselected.
-                RecordTypes.ConfigEntry selectedEntry = new RecordTypes.ConfigEntry(AppState.MainWindow.EntryList.Items[AppState.MainWindow.EntryList.SelectedIndex].ToString());
+                RecordTypes.ConfigEntry selectedEntry = new RecordTypes.ConfigEntry(AppState.MainWindow.RoomList.Items[AppState.MainWindow.RoomList.SelectedIndex].ToString());
                 selectedExecutable = selectedEntry.Executable;
             }
             catch { }
 
-            AppState.MainWindow.EntryList.BeginUpdate();
-            AppState.MainWindow.EntryList.Items.Clear();
+            AppState.MainWindow.RoomList.BeginUpdate();
+            AppState.MainWindow.RoomList.Items.Clear();
 
-            lock (AppState.qr)
+            lock (AppState.RoomListings)
             {
-                foreach (String openEntry in AppState.qr)
+                foreach (String openEntry in AppState.RoomListings)
                 {
                     RecordTypes.ConfigEntry openInfo = new RecordTypes.ConfigEntry(openEntry);
                     // Entries without bit 4 in Count are added first, then a second pass over the
-                    // same qr adds those with bit 4. The list therefore shows one group before the
+                    // same RoomListings adds those with bit 4. The list therefore shows one group before the
                     // other while keeping the arrival order inside each group. Count 5 has bit 4
                     // and goes in the second pass; count 3 goes in the first.
                     if ((openInfo.Count & 4) == 0)
                     {
-                        AppState.MainWindow.EntryList.Items.Add(openEntry);
+                        AppState.MainWindow.RoomList.Items.Add(openEntry);
                     }
                 }
             }
 
-            lock (AppState.qr)
+            lock (AppState.RoomListings)
             {
-                foreach (String lockedEntry in AppState.qr)
+                foreach (String lockedEntry in AppState.RoomListings)
                 {
                     RecordTypes.ConfigEntry lockedInfo = new RecordTypes.ConfigEntry(lockedEntry);
                     if ((lockedInfo.Count & 4) != 0)
                     {
-                        AppState.MainWindow.EntryList.Items.Add(lockedEntry);
+                        AppState.MainWindow.RoomList.Items.Add(lockedEntry);
                     }
                 }
             }
@@ -2134,12 +2134,12 @@ public static partial class ChatMessageHandler
             {
                 if (selectedExecutable != null)
                 {
-                    for (int entryIndex = 0; entryIndex < AppState.MainWindow.EntryList.Items.Count; entryIndex++)
+                    for (int entryIndex = 0; entryIndex < AppState.MainWindow.RoomList.Items.Count; entryIndex++)
                     {
-                        RecordTypes.ConfigEntry candidate = new RecordTypes.ConfigEntry(AppState.MainWindow.EntryList.Items[entryIndex].ToString());
+                        RecordTypes.ConfigEntry candidate = new RecordTypes.ConfigEntry(AppState.MainWindow.RoomList.Items[entryIndex].ToString());
                         if (selectedExecutable == candidate.Executable)
                         {
-                            AppState.MainWindow.EntryList.SelectedIndex = entryIndex;
+                            AppState.MainWindow.RoomList.SelectedIndex = entryIndex;
                             break;
                         }
                     }
@@ -2148,11 +2148,11 @@ public static partial class ChatMessageHandler
                 // failed, entryTop stays -1 and the list keeps its default scroll position.
                 if (entryTop != -1)
                 {
-                    AppState.MainWindow.EntryList.TopIndex = entryTop;
+                    AppState.MainWindow.RoomList.TopIndex = entryTop;
                 }
             }
             catch { }
-            AppState.MainWindow.EntryList.EndUpdate();
+            AppState.MainWindow.RoomList.EndUpdate();
 
             ChatMessageHandler.RefreshPending = true;
 
@@ -2161,25 +2161,25 @@ public static partial class ChatMessageHandler
                 // Any keep-alive thread already running is aborted before a new one is started, so
                 // at most one SendKeepAlive thread runs at a time. Abort on a null or finished
                 // thread throws; the catch ignores that.
-                AppState.Connection.mainThread.Abort();
+                AppState.Connection.keepAliveThread.Abort();
             }
             catch { }
 
             try
             {
                 // The start is attempted once more if the first attempt throws. When both attempts
-                // fail, mainThread may hold a thread that never started.
-                AppState.Connection.mainThread = new Thread(new ThreadStart(AppState.Connection.SendKeepAlive));
-                AppState.Connection.mainThread.IsBackground = true;
-                AppState.Connection.mainThread.Start();
+                // fail, keepAliveThread may hold a thread that never started.
+                AppState.Connection.keepAliveThread = new Thread(new ThreadStart(AppState.Connection.SendKeepAlive));
+                AppState.Connection.keepAliveThread.IsBackground = true;
+                AppState.Connection.keepAliveThread.Start();
             }
             catch
             {
                 try
                 {
-                    AppState.Connection.mainThread = new Thread(new ThreadStart(AppState.Connection.SendKeepAlive));
-                    AppState.Connection.mainThread.IsBackground = true;
-                    AppState.Connection.mainThread.Start();
+                    AppState.Connection.keepAliveThread = new Thread(new ThreadStart(AppState.Connection.SendKeepAlive));
+                    AppState.Connection.keepAliveThread.IsBackground = true;
+                    AppState.Connection.keepAliveThread.Start();
                 }
                 catch { }
             }
@@ -2218,7 +2218,7 @@ public static partial class ChatMessageHandler
                 DateTime utcNow = DateTime.UtcNow;
                 utcNow = utcNow.AddMinutes(offsetMinutes);
 
-                whoisTime = utcNow.ToString(StringTable2.GetString(1198128893) + AppState.nf);
+                whoisTime = utcNow.ToString(StringTable2.GetString(1198128893) + AppState.TimeFormat);
             }
             catch { }
 
@@ -2234,12 +2234,12 @@ public static partial class ChatMessageHandler
                 }
             }
 
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128847) + whoisAddress + StringTable2.GetString(1198128861) + Messages.bqa + StringTable2.GetString(1198096043) + whoisInfo + StringTable2.GetString(1198128855) + whoisHost, false);
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + whoisHash + StringTable2.GetString(1198128861) + whoisTime, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128847) + whoisAddress + StringTable2.GetString(1198128861) + Messages.bqa + StringTable2.GetString(1198096043) + whoisInfo + StringTable2.GetString(1198128855) + whoisHost, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + whoisHash + StringTable2.GetString(1198128861) + whoisTime, false);
 
             try
             {
-                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + Messages.bxa + StringTable2.GetString(1198096043) + Helpers.ky(whoisHost, 0), false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + whoisNick + StringTable2.GetString(1198128861) + Messages.bxa + StringTable2.GetString(1198096043) + Helpers.GetIdentField(whoisHost, 0), false);
             }
             catch { }
         }
@@ -2301,39 +2301,39 @@ public static partial class ChatMessageHandler
                 DateTime signon = new DateTime(1970, 1, 1, 0, 0, 0, 0);
                 signon = signon.AddSeconds(signonSeconds);
                 signon = signon.ToLocalTime();
-                signonText = signon.ToString(StringTable2.GetString(1198128893) + AppState.nf);
+                signonText = signon.ToString(StringTable2.GetString(1198128893) + AppState.TimeFormat);
             }
             else
             {
                 signonText = Messages.bqx;
             }
 
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + idleNick + StringTable2.GetString(1198128861) + string.Format(Messages.brb, idleText) + StringTable2.GetString(1198128861) + string.Format(Messages.brc, signonText), false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + idleNick + StringTable2.GetString(1198128861) + string.Format(Messages.brb, idleText) + StringTable2.GetString(1198128861) + string.Format(Messages.brc, signonText), false);
         }
         else if (message.Kind == StringTable2.GetString(1198128974))
         {
             try
             {
-                // The thread running AppState.sv is replaced on every such reply in the same way
+                // The thread running AppState.RefreshListLater is replaced on every such reply in the same way
                 // as the keep-alive thread. The user entries below are processed even when neither
                 // start succeeds.
-                AppState.rz.Abort();
+                AppState.ListRefreshThread.Abort();
             }
             catch { }
 
             try
             {
-                AppState.rz = new Thread(new ThreadStart(AppState.sv));
-                AppState.rz.IsBackground = true;
-                AppState.rz.Start();
+                AppState.ListRefreshThread = new Thread(new ThreadStart(AppState.RefreshListLater));
+                AppState.ListRefreshThread.IsBackground = true;
+                AppState.ListRefreshThread.Start();
             }
             catch
             {
                 try
                 {
-                    AppState.rz = new Thread(new ThreadStart(AppState.sv));
-                    AppState.rz.IsBackground = true;
-                    AppState.rz.Start();
+                    AppState.ListRefreshThread = new Thread(new ThreadStart(AppState.RefreshListLater));
+                    AppState.ListRefreshThread.IsBackground = true;
+                    AppState.ListRefreshThread.Start();
                 }
                 catch { }
             }
@@ -2390,7 +2390,7 @@ public static partial class ChatMessageHandler
             // before the application exits. Anything else is only logged.
             if (parts[1].ToLower() == StringTable2.GetString(1198128942) || (parts.Length > 4 && parts[4].ToLower() == StringTable2.GetString(1198128957)))
             {
-                AppState.sz();
+                AppState.KillGameProcesses();
 
                 using (Form owner = new Form())
                 {
@@ -2404,13 +2404,13 @@ public static partial class ChatMessageHandler
             }
             else
             {
-                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + line, false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + line, false);
             }
         }
         else if (message.Kind == StringTable2.GetString(1198065610))
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bxc, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bxc, false);
         }
     }
 

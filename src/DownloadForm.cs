@@ -169,8 +169,8 @@ public sealed class DownloadForm : Form
 		catch
 		{
 		}
-		string packageName = Path.GetFileNameWithoutExtension(Messages.buw);
-		string updaterName = Path.GetFileNameWithoutExtension(Messages.buv);
+		string packageName = Path.GetFileNameWithoutExtension(Messages.UpdateFile);
+		string updaterName = Path.GetFileNameWithoutExtension(Messages.ProgramFile);
 		if (fileTitle == packageName)
 		{
 			Exception renameError = null;
@@ -182,7 +182,7 @@ public sealed class DownloadForm : Form
 					File.Delete(updaterBase + StringTable2.GetString(1198069899));
 				}
 				File.Move(updaterBase + StringTable2.GetString(1198069917), updaterBase + StringTable2.GetString(1198069899));
-				File.Move(directory + Path.DirectorySeparatorChar + Messages.buw, updaterBase + StringTable2.GetString(1198069917));
+				File.Move(directory + Path.DirectorySeparatorChar + Messages.UpdateFile, updaterBase + StringTable2.GetString(1198069917));
 			}
 			catch (Exception ex)
 			{
@@ -196,11 +196,11 @@ public sealed class DownloadForm : Form
 				{
 					throw renameError;
 				}
-				ProcessStartInfo startInfo = new ProcessStartInfo(directory + Path.DirectorySeparatorChar + Messages.buv);
+				ProcessStartInfo startInfo = new ProcessStartInfo(directory + Path.DirectorySeparatorChar + Messages.ProgramFile);
 				startInfo.WorkingDirectory = directory;
-				startInfo.Arguments = Messages.buz;
+				startInfo.Arguments = Messages.NoUpdateSwitch;
 				Process.Start(startInfo);
-				AppState.Connection.ue(StringTable2.GetString(1198073473));
+				AppState.Connection.Disconnect(StringTable2.GetString(1198073473));
 				AppState.SkipExitPrompt = true;
 				Application.Exit();
 			}

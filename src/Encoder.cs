@@ -12,12 +12,12 @@ public static class Encoder
     /// <summary>
     /// Turns the filter on.
     /// </summary>
-    public static void hx()
+    public static void EnableFilter()
     {
         enabled = true;
     }
 
-    public static string hx(string text)
+    public static string FilterText(string text)
     {
         if (!enabled)
         {

@@ -115,7 +115,7 @@ public static class GameLauncher
 							// After all three attempts fail, the channel is told, the lobby is
 							// stopped and nothing is written to disk.
 							AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198070044) + ex.Message + StringTable2.GetString(1198096043) + AppState.TunnelAddress);
-							AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198070256) + ex.Message, false);
+							AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198070256) + ex.Message, false);
 							AppState.MainWindow.OnStopClicked(null, null);
 							AppState.PlaySound(StringTable2.GetString(1198096087));
 							return;
@@ -174,8 +174,8 @@ public static class GameLauncher
 				AppState.ColorIndex,
 				AppState.IsLocalGame ? AppState.LocalAddress : StringTable2.GetString(1198070180),
 				AppState.IsLocalGame ? AppState.LocalGameId : AppState.ServerGameId,
-				AppState.MainWindow.FormatCombo.SelectedIndex,
-				AppState.MainWindow.ColumnCombo.SelectedIndex
+				AppState.MainWindow.StartPositionCombo.SelectedIndex,
+				AppState.MainWindow.TeamCombo.SelectedIndex
 			});
 			for (int k = 0; k < gameOptions.Length; k++)
 			{
@@ -407,25 +407,25 @@ public static class GameLauncher
 		string[] startPositions = new string[8];
 		// Combo indexes 8 and 4 mean that no start position and no group were chosen,
 		// respectively.
-		if (AppState.MainWindow.FormatCombo.SelectedIndex != 8)
+		if (AppState.MainWindow.StartPositionCombo.SelectedIndex != 8)
 		{
-			startPositions[0] = localColor.ToString() + StringTable2.GetString(1198096043) + AppState.MainWindow.FormatCombo.SelectedIndex.ToString();
+			startPositions[0] = localColor.ToString() + StringTable2.GetString(1198096043) + AppState.MainWindow.StartPositionCombo.SelectedIndex.ToString();
 		}
-		if (AppState.MainWindow.ColumnCombo.SelectedIndex != 4)
+		if (AppState.MainWindow.TeamCombo.SelectedIndex != 4)
 		{
-			if (AppState.MainWindow.ColumnCombo.SelectedIndex == 0)
+			if (AppState.MainWindow.TeamCombo.SelectedIndex == 0)
 			{
 				alliances[StringTable2.GetString(1198069373)] += StringTable2.GetString(1198096043) + localColor.ToString();
 			}
-			else if (AppState.MainWindow.ColumnCombo.SelectedIndex == 1)
+			else if (AppState.MainWindow.TeamCombo.SelectedIndex == 1)
 			{
 				alliances[StringTable2.GetString(1198069365)] += StringTable2.GetString(1198096043) + localColor.ToString();
 			}
-			else if (AppState.MainWindow.ColumnCombo.SelectedIndex == 2)
+			else if (AppState.MainWindow.TeamCombo.SelectedIndex == 2)
 			{
 				alliances[StringTable2.GetString(1198069325)] += StringTable2.GetString(1198096043) + localColor.ToString();
 			}
-			else if (AppState.MainWindow.ColumnCombo.SelectedIndex == 3)
+			else if (AppState.MainWindow.TeamCombo.SelectedIndex == 3)
 			{
 				alliances[StringTable2.GetString(1198069317)] += StringTable2.GetString(1198096043) + localColor.ToString();
 			}
@@ -756,10 +756,10 @@ public static class GameLauncher
 		if (!File.Exists(AppState.GameDirectory + AppState.ExecutableName))
 		{
 			AppState.PlaySound(StringTable2.GetString(1198096087));
-			AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, StringTable2.GetString(1198073574) + Messages.FileNotFoundText + StringTable2.GetString(1198096043) + AppState.ExecutableName, false);
+			AppState.MainWindow.AppendLine(AppState.MainWindow.RoomChatList, StringTable2.GetString(1198073574) + Messages.FileNotFoundText + StringTable2.GetString(1198096043) + AppState.ExecutableName, false);
 			return;
 		}
-		ListingItem listingItem = new ListingItem(AppState.MainWindow.NameCombo.SelectedItem.ToString());
+		ListingItem listingItem = new ListingItem(AppState.MainWindow.MapCombo.SelectedItem.ToString());
 		// The selected map path is built from the listing entry; its final three characters are
 		// swapped to find a companion file.
 		string mapPath = AppState.GameDirectory + listingItem.FolderPath + listingItem.FileName;
@@ -846,7 +846,7 @@ public static class GameLauncher
 			{
 			}
 			// Remembers whether the window was maximized before minimizing it.
-			AppState.MainWindow.IsCancelled = (AppState.MainWindow.WindowState == FormWindowState.Maximized);
+			AppState.MainWindow.WasMaximized = (AppState.MainWindow.WindowState == FormWindowState.Maximized);
 			AppState.MainWindow.WindowState = FormWindowState.Minimized;
 			if (AppState.GameId.StartsWith(AppState.TertiaryGame))
 			{
@@ -882,7 +882,7 @@ public static class GameLauncher
 			}
 			catch (Exception ex)
 			{
-				AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198069680) + ex.Message + StringTable2.GetString(1198096043) + AppState.GameDirectory + AppState.ExecutableName + StringTable2.GetString(1198069660), false);
+				AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198069680) + ex.Message + StringTable2.GetString(1198096043) + AppState.GameDirectory + AppState.ExecutableName + StringTable2.GetString(1198069660), false);
 				// A failed start is retried once after one second. A second failure stops the
 				// lobby without changing the in-game state.
 				Thread.Sleep(1000);
@@ -911,7 +911,7 @@ public static class GameLauncher
 			AppState.Connection.WriteLine(StringTable2.GetString(1198067811) + playerNames + StringTable2.GetString(1198067825));
 			AppState.InLobby = false;
 			AppState.InGame = true;
-			AppState.MainWindow.Focuser.Clear();
+			AppState.MainWindow.InputBox.Clear();
 			string gameFamily = string.Empty;
 			if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 			{
@@ -964,7 +964,7 @@ public static class GameLauncher
 				AppState.Settings.SetString(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), AppState.MainWindow.PathTextBox.Text);
 				AppState.Settings.SetString(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198067962), AppState.MainWindow.ProfileCombo.SelectedItem.ToString());
 			}
-			AppState.Settings.SetInt(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), AppState.MainWindow.ModeCombo.SelectedIndex);
+			AppState.Settings.SetInt(gameFamily + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), AppState.MainWindow.SideCombo.SelectedIndex);
 			try
 			{
 				// Errors while saving settings are ignored so they cannot block a game that has
@@ -977,7 +977,7 @@ public static class GameLauncher
 			}
 			// Cleanup runs on a background thread with a fixed culture, so it does not hold the
 			// process open on exit.
-			Thread thread = new Thread(new ThreadStart(AppState.MainWindow.CleanupTempFiles));
+			Thread thread = new Thread(new ThreadStart(AppState.MainWindow.WaitForGamesToExit));
 			thread.IsBackground = true;
 			thread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824));
 			thread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824));

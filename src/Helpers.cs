@@ -12,7 +12,7 @@ public static class Helpers
     /// <summary>
     /// Decodes one base64 word to text.
     /// </summary>
-    public static string lc(string word)
+    public static string DecodeBase64(string word)
     {
         return Encoding.UTF8.GetString(Convert.FromBase64String(word));
     }
@@ -20,9 +20,9 @@ public static class Helpers
     /// <summary>
     /// Remembers the decoded details of a user's ident under the nick.
     /// </summary>
-    public static void ky(string ident, string nick)
+    public static void RememberDetails(string ident, string nick)
     {
-        string decoded = lc(ident);
+        string decoded = DecodeBase64(ident);
         lock (details)
         {
             details[nick] = decoded;
@@ -32,15 +32,15 @@ public static class Helpers
     /// <summary>
     /// One ';'-separated field of the decoded ident.
     /// </summary>
-    public static string ky(string ident, int field)
+    public static string GetIdentField(string ident, int field)
     {
-        return lc(ident).Split(';')[field];
+        return DecodeBase64(ident).Split(';')[field];
     }
 
     /// <summary>
     /// Forgets the remembered details (at start).
     /// </summary>
-    public static void dqg()
+    public static void ClearDetails()
     {
         lock (details)
         {

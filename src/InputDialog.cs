@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Password prompt of a game room: OK puts the typed text into AppState.lq, to which the caller
+/// Password prompt of a game room: OK puts the typed text into AppState.RoomPassword, to which the caller
 /// then appends the room's key.
 /// </summary>
 public sealed class InputDialog : Form
@@ -23,7 +23,7 @@ public sealed class InputDialog : Form
 
     private void button1_Click(object sender, EventArgs e)
     {
-        AppState.lq = textBox1.Text;
+        AppState.RoomPassword = textBox1.Text;
     }
 
     protected override void Dispose(bool disposing)

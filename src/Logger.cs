@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 /// <summary>
-/// Attention cue of the main window: its taskbar button flashes while the user is awaited (lm)
-/// until the user acts (ln). The Windows call fails elsewhere; the callers catch that.
+/// Attention cue of the main window: its taskbar button flashes while the user is awaited (StartFlashing)
+/// until the user acts (StopFlashing). The Windows call fails elsewhere; the callers catch that.
 /// </summary>
 internal static class Logger
 {
@@ -26,13 +26,13 @@ internal static class Logger
     private static extern bool FlashWindowEx(ref FlashInfo info);
 
     /// <summary>Starts flashing until the window comes to the front.</summary>
-    public static void lm(Form form)
+    public static void StartFlashing(Form form)
     {
         Flash(form, FlashAll | FlashUntilForeground);
     }
 
     /// <summary>Stops the flashing.</summary>
-    public static void ln(Form form)
+    public static void StopFlashing(Form form)
     {
         Flash(form, FlashStop);
     }

@@ -11,9 +11,9 @@ public sealed partial class MainForm : Form
 	public string BuildSettingsString()
 	{
 		// When no colour is selected, the random text is encoded in its place.
-		string colorName = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
+		string colorName = (this.PlayerColorCombo.SelectedItem != null) ? this.PlayerColorCombo.SelectedItem.ToString() : Messages.RandomText;
 		// The fallback is also split on ';' below, so it must contain at least seven parts.
-		string mapEntry = (this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.GetString(1198124202);
+		string mapEntry = (this.MapCombo.SelectedItem != null) ? this.MapCombo.SelectedItem.ToString() : StringTable2.GetString(1198124202);
 		// Field order is a wire contract with ApplySettings, which reads each field at its
 		// position here plus 4. Adding, removing or reordering a field shifts every field after
 		// it.
@@ -23,7 +23,7 @@ public sealed partial class MainForm : Form
 			StringTable2.GetString(1198096043),
 			AppState.ProtocolVersion.ToString(),
 			StringTable2.GetString(1198096043),
-			this.ModeCombo.SelectedIndex.ToString(),
+			this.SideCombo.SelectedIndex.ToString(),
 			StringTable2.GetString(1198096043),
 			mapEntry.Split(new char[]
 			{
@@ -56,9 +56,9 @@ public sealed partial class MainForm : Form
 			StringTable2.GetString(1198096043),
 			this.ListModeCombo.SelectedIndex.ToString(),
 			StringTable2.GetString(1198096043),
-			this.FormatCombo.SelectedIndex.ToString(),
+			this.StartPositionCombo.SelectedIndex.ToString(),
 			StringTable2.GetString(1198096043),
-			this.ColumnCombo.SelectedIndex.ToString(),
+			this.TeamCombo.SelectedIndex.ToString(),
 			StringTable2.GetString(1198096043),
 			this.LastColorCode,
 			StringTable2.GetString(1198096043),
@@ -109,9 +109,9 @@ public sealed partial class MainForm : Form
 		// BuildSettingsString position plus 4. For example, the seed is field 0 there and
 		// settings[4] here; the name key is field 3 there and settings[7] here.
 		AppState.SessionSeed = settings[4];
-		nameContext.contextName = settings[7];
+		nameContext.mapChecksum = settings[7];
 		bool found = false;
-		System.Collections.IEnumerator enumerator = this.NameCombo.Items.GetEnumerator();
+		System.Collections.IEnumerator enumerator = this.MapCombo.Items.GetEnumerator();
 		try
 		{
 			while (enumerator.MoveNext())
@@ -123,9 +123,9 @@ public sealed partial class MainForm : Form
 				{
 					';'
 				})[6];
-				if (key == nameContext.contextName)
+				if (key == nameContext.mapChecksum)
 				{
-					this.NameCombo.SelectedItem = item;
+					this.MapCombo.SelectedItem = item;
 					found = true;
 					break;
 				}
@@ -148,13 +148,13 @@ public sealed partial class MainForm : Form
 			{
 				// The Contains check and the later Add take the lock separately, so two callers
 				// can both pass this check before either one adds the name.
-				alreadyRequested = AppState.RequestedMaps.Contains(nameContext.contextName);
+				alreadyRequested = AppState.RequestedMaps.Contains(nameContext.mapChecksum);
 			}
-			if (nameContext.contextName != StringTable2.GetString(1198095434) && !alreadyRequested)
+			if (nameContext.mapChecksum != StringTable2.GetString(1198095434) && !alreadyRequested)
 			{
 				lock (AppState.RequestedMaps)
 				{
-					AppState.RequestedMaps.Add(nameContext.contextName);
+					AppState.RequestedMaps.Add(nameContext.mapChecksum);
 				}
 				// The request runs on a background thread so the UI thread is not blocked, and the
 				// thread does not keep the process alive at exit. It gets an explicit culture so
@@ -167,7 +167,7 @@ public sealed partial class MainForm : Form
 			}
 			// Clears the selection so the previous name is not shown while the requested one is
 			// missing.
-			this.NameCombo.SelectedIndex = -1;
+			this.MapCombo.SelectedIndex = -1;
 		}
 		// This undoes the pair of Replace calls at the end of BuildSettingsString before parsing.
 		// Convert.ToBoolean accepts only "True" or "False" (case-insensitive, trimmed) and throws
@@ -233,22 +233,22 @@ public sealed partial class MainForm : Form
 		{
 			MainForm.ImageContext imageContext = new MainForm.ImageContext();
 			imageContext.statusInfo = statusContext;
-			imageContext.statusImage = null;
-			// When no game prefix matches, statusImage stays null and ShowImage is still queued
+			imageContext.previewImage = null;
+			// When no game prefix matches, previewImage stays null and ShowImage is still queued
 			// with null.
 			if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 			{
 				MapRenderer renderer = new MapRenderer(mapPath);
-				imageContext.statusImage = renderer.RenderBitmap(2);
+				imageContext.previewImage = renderer.RenderBitmap(2);
 			}
 			else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 			{
 				MapLoader loader = new MapLoader(mapPath);
-				imageContext.statusImage = loader.GetPreview();
+				imageContext.previewImage = loader.GetPreview();
 			}
 			else if (AppState.GameId.StartsWith(AppState.TertiaryGame))
 			{
-				imageContext.statusImage = this.TryGetThumbnail(mapPath);
+				imageContext.previewImage = this.TryGetThumbnail(mapPath);
 			}
 			this.BeginInvoke(new MethodInvoker(imageContext.ShowImage));
 		}
@@ -298,24 +298,24 @@ public sealed partial class MainForm : Form
 		}
 		// Format stays editable unless CheckSeven is set, except for the third game, where it is
 		// always enabled.
-		this.FormatCombo.Enabled = (!this.CheckSeven.Checked || AppState.GameId.StartsWith(AppState.TertiaryGame));
+		this.StartPositionCombo.Enabled = (!this.CheckSeven.Checked || AppState.GameId.StartsWith(AppState.TertiaryGame));
 		// Only the host may change checkbox settings. For anyone else, a checkbox change stops
 		// here before anything is saved or sent.
 		if (sender != null && sender is CheckBox && !AppState.IsHost(AppState.PlayerName, AppState.HostName))
 		{
 			return;
 		}
-		if (this.LevelCombo.SelectedIndex == -1 || this.LevelCombo.SelectedItem == null)
+		if (this.PlayerColorCombo.SelectedIndex == -1 || this.PlayerColorCombo.SelectedItem == null)
 		{
 			return;
 		}
 		if (sender != null)
 		{
-			if (!(sender is TextBox) && (!(sender is ComboBox) || sender != this.NameCombo))
+			if (!(sender is TextBox) && (!(sender is ComboBox) || sender != this.MapCombo))
 			{
 				// Moves focus off buttons and combos after a change. Text boxes and the name combo
 				// keep focus so typing is not interrupted.
-				this.Focuser.Select();
+				this.InputBox.Select();
 			}
 			else
 			{
@@ -330,11 +330,11 @@ public sealed partial class MainForm : Form
 					this.ExtraText.Text = StringTable2.GetString(1198071444);
 				}
 			}
-			if (sender is ComboBox && sender == this.NameCombo)
+			if (sender is ComboBox && sender == this.MapCombo)
 			{
 				MainForm.ThumbnailJob job = new MainForm.ThumbnailJob();
-				job.uploadOwner = this;
-				this.ActionButton.Text = Messages.PreviewButtonText;
+				job.previewOwner = this;
+				this.MapButton.Text = Messages.PreviewButtonText;
 				// The old preview is disposed before it is replaced, so its GDI handle is released
 				// now instead of at finalization.
 				if (this.PreviewBox.Image != null)
@@ -342,14 +342,14 @@ public sealed partial class MainForm : Form
 					this.PreviewBox.Image.Dispose();
 					this.PreviewBox.Image = null;
 				}
-				job.uploadName = ((this.NameCombo.SelectedItem != null) ? this.NameCombo.SelectedItem.ToString() : StringTable2.GetString(1198126201));
-				job.uploadInfo = new ListingItem(job.uploadName);
+				job.listingLine = ((this.MapCombo.SelectedItem != null) ? this.MapCombo.SelectedItem.ToString() : StringTable2.GetString(1198126201));
+				job.mapListing = new ListingItem(job.listingLine);
 				// The file path is built from the name entry's folder and file parts under the
 				// maps folder. A preview starts only if that file exists.
-				job.uploadPath = AppState.GameDirectory + job.uploadInfo.FolderPath + job.uploadInfo.FileName;
+				job.mapFilePath = AppState.GameDirectory + job.mapListing.FolderPath + job.mapListing.FileName;
 				if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 				{
-					if (AppState.TheaterDataAvailable && File.Exists(job.uploadPath))
+					if (AppState.TheaterDataAvailable && File.Exists(job.mapFilePath))
 					{
 						// Only one preview worker runs at a time. The previous worker is stopped
 						// before a new one is started, so a slow earlier render cannot overwrite a
@@ -367,7 +367,7 @@ public sealed partial class MainForm : Form
 				}
 				else if (AppState.GameId.StartsWith(AppState.SecondaryGame))
 				{
-					if (AppState.PreviewEnabledTwo && File.Exists(job.uploadPath))
+					if (AppState.PreviewEnabledTwo && File.Exists(job.mapFilePath))
 					{
 						if (this.PreviewThread != null)
 						{
@@ -380,7 +380,7 @@ public sealed partial class MainForm : Form
 						this.PreviewThread.Start();
 					}
 				}
-				else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && File.Exists(job.uploadPath))
+				else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && File.Exists(job.mapFilePath))
 				{
 					if (this.PreviewThread != null)
 					{
@@ -394,10 +394,10 @@ public sealed partial class MainForm : Form
 				}
 			}
 		}
-		string colorName = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
+		string colorName = (this.PlayerColorCombo.SelectedItem != null) ? this.PlayerColorCombo.SelectedItem.ToString() : Messages.RandomText;
 		// Saves this user's choice of mode, level, format and column whether or not this user is
 		// the host.
-		AppState.SaveComboState(AppState.PlayerName, this.ModeCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(colorName), this.FormatCombo.SelectedIndex.ToString(), this.ColumnCombo.SelectedIndex.ToString());
+		AppState.SaveComboState(AppState.PlayerName, this.SideCombo.SelectedIndex.ToString(), StringMapper.ToFallbackCode(colorName), this.StartPositionCombo.SelectedIndex.ToString(), this.TeamCombo.SelectedIndex.ToString());
 		this.RefreshChannelState(AppState.HostName);
 		// The host always sends the full settings. Others send only when one of the four tracked
 		// values differs from the last one sent, which avoids repeated identical messages.
@@ -408,13 +408,13 @@ public sealed partial class MainForm : Form
 		}
 		// LastSnapshot is updated only after a send, so a failed comparison always reflects the
 		// last values actually sent.
-		if (this.LastSnapshot.recordFirst != this.ModeCombo.SelectedIndex.ToString() || this.LastSnapshot.recordSecond != StringMapper.ToFallbackCode(colorName) || this.LastSnapshot.recordThird != this.FormatCombo.SelectedIndex.ToString() || this.LastSnapshot.recordFourth != this.ColumnCombo.SelectedIndex.ToString())
+		if (this.LastSnapshot.modeIndex != this.SideCombo.SelectedIndex.ToString() || this.LastSnapshot.levelCode != StringMapper.ToFallbackCode(colorName) || this.LastSnapshot.formatIndex != this.StartPositionCombo.SelectedIndex.ToString() || this.LastSnapshot.columnIndex != this.TeamCombo.SelectedIndex.ToString())
 		{
 			this.SaveSelection(AppState.HostName);
-			this.LastSnapshot.recordFirst = this.ModeCombo.SelectedIndex.ToString();
-			this.LastSnapshot.recordSecond = StringMapper.ToFallbackCode(colorName);
-			this.LastSnapshot.recordThird = this.FormatCombo.SelectedIndex.ToString();
-			this.LastSnapshot.recordFourth = this.ColumnCombo.SelectedIndex.ToString();
+			this.LastSnapshot.modeIndex = this.SideCombo.SelectedIndex.ToString();
+			this.LastSnapshot.levelCode = StringMapper.ToFallbackCode(colorName);
+			this.LastSnapshot.formatIndex = this.StartPositionCombo.SelectedIndex.ToString();
+			this.LastSnapshot.columnIndex = this.TeamCombo.SelectedIndex.ToString();
 		}
 	}
 
@@ -428,7 +428,7 @@ public sealed partial class MainForm : Form
 		{
 			return;
 		}
-		string colorName = (this.LevelCombo.SelectedItem != null) ? this.LevelCombo.SelectedItem.ToString() : Messages.RandomText;
+		string colorName = (this.PlayerColorCombo.SelectedItem != null) ? this.PlayerColorCombo.SelectedItem.ToString() : Messages.RandomText;
 		// When the local user owns the channel, the full settings string goes out. Everyone else
 		// sends only mode, level, format, column and the level key.
 		if (AppState.IsHost(AppState.PlayerName, channel))
@@ -442,13 +442,13 @@ public sealed partial class MainForm : Form
 			parts[0] = StringTable2.GetString(1198070389);
 			parts[1] = channel;
 			parts[2] = StringTable2.GetString(1198124164);
-			parts[3] = this.ModeCombo.SelectedIndex.ToString();
+			parts[3] = this.SideCombo.SelectedIndex.ToString();
 			parts[4] = StringTable2.GetString(1198096043);
 			parts[5] = StringMapper.ToFallbackCode(colorName);
 			parts[6] = StringTable2.GetString(1198096043);
-			parts[7] = this.FormatCombo.SelectedIndex.ToString();
+			parts[7] = this.StartPositionCombo.SelectedIndex.ToString();
 			parts[8] = StringTable2.GetString(1198096043);
-			parts[9] = this.ColumnCombo.SelectedIndex.ToString();
+			parts[9] = this.TeamCombo.SelectedIndex.ToString();
 			parts[10] = StringTable2.GetString(1198096043);
 			// This is the colour code from before this call, because LastColorCode is updated
 			// only afterwards, at the end of this method. The message therefore pairs the new

@@ -87,10 +87,10 @@ public sealed partial class MainForm : Form
         if (e.Index == -1 || e.Index >= combo.Items.Count || combo.Items[e.Index] == null)
             return;
         string text = combo.Items[e.Index].ToString();
-        if (combo == NameCombo)
+        if (combo == MapCombo)
         {
             ListingItem item = new ListingItem(text);
-            // For NameCombo, the raw item string is parsed as a ListingItem and shown as a
+            // For MapCombo, the raw item string is parsed as a ListingItem and shown as a
             // summary. Only the first word of Category is used.
             text = StringTable2.GetString(1198070020) + item.Category.Split(' ')[0] + StringTable2.GetString(1198124120) + item.Comment + StringTable2.GetString(1198071426) + item.Author + StringTable2.GetString(1198096043) + item.Created;
         }
@@ -191,7 +191,7 @@ public sealed partial class MainForm : Form
         // Gives every item a fixed height of one font line, with no wrapping.
         e.ItemHeight = list.Font.Height;
     }
-    public void DrawGrayedItem(object sender, DrawItemEventArgs e)
+    public void DrawChatLine(object sender, DrawItemEventArgs e)
     {
         ListBox list = (ListBox)sender;
         if (e.Index == -1 || e.Index >= list.Items.Count || list.Items[e.Index] == null)
@@ -208,15 +208,15 @@ public sealed partial class MainForm : Form
             if (text.Contains(StringTable2.GetString(1198124363) + code))
             {
                 text = text.Replace(StringTable2.GetString(1198066548) + code, string.Empty);
-                // The text colour is only changed when AppState.op is set. Otherwise the code is
+                // The text colour is only changed when AppState.ColoringEnabled is set. Otherwise the code is
                 // still stripped, but the list's ForeColor is kept.
-                if (AppState.op)
+                if (AppState.ColoringEnabled)
                 {
                     // The code-to-index map is built lazily on first use and then shared through
-                    // ChoiceMap.fi. Its keys and order must match the codes array above.
-                    if (ChoiceMap.fi == null)
+                    // ChoiceMap.ColorCodeIndex. Its keys and order must match the codes array above.
+                    if (ChoiceMap.ColorCodeIndex == null)
                     {
-                        ChoiceMap.fi = new Dictionary<string, int>(27)
+                        ChoiceMap.ColorCodeIndex = new Dictionary<string, int>(27)
                         {
                             { StringTable2.GetString(1198066368), 0 },
                             { StringTable2.GetString(1198066395), 1 },
@@ -248,7 +248,7 @@ public sealed partial class MainForm : Form
                         };
                     }
                     int index;
-                    if (ChoiceMap.fi.TryGetValue(code, out index))
+                    if (ChoiceMap.ColorCodeIndex.TryGetValue(code, out index))
                     {
                         // Indices 17 to 26 repeat the colours of 0 to 9 in the same order. Index
                         // 16 alone uses DisabledColor.
@@ -360,20 +360,20 @@ public sealed partial class MainForm : Form
             // Item heights are padded before scaling, by 2 pixels for the first five combos and 3
             // for the rest. Example: height 13 at a 1.25 factor gives (13 + 2) * 1.25 = 18.75,
             // truncated to 18.
-            NameCombo.ItemHeight = (int)((NameCombo.ItemHeight + 2) * AutoScaleFactor.Height);
+            MapCombo.ItemHeight = (int)((MapCombo.ItemHeight + 2) * AutoScaleFactor.Height);
             CategoryCombo.ItemHeight = (int)((CategoryCombo.ItemHeight + 2) * AutoScaleFactor.Height);
             ProfileCombo.ItemHeight = (int)((ProfileCombo.ItemHeight + 2) * AutoScaleFactor.Height);
             ScaleCombo.ItemHeight = (int)((ScaleCombo.ItemHeight + 2) * AutoScaleFactor.Height);
             SizeCombo.ItemHeight = (int)((SizeCombo.ItemHeight + 2) * AutoScaleFactor.Height);
             ColorCombo.ItemHeight = (int)((ColorCombo.ItemHeight + 3) * AutoScaleFactor.Height);
-            LevelCombo.ItemHeight = (int)((LevelCombo.ItemHeight + 3) * AutoScaleFactor.Height);
-            ModeCombo.ItemHeight = (int)((ModeCombo.ItemHeight + 3) * AutoScaleFactor.Height);
-            FormatCombo.ItemHeight = (int)((FormatCombo.ItemHeight + 3) * AutoScaleFactor.Height);
-            ColumnCombo.ItemHeight = (int)((ColumnCombo.ItemHeight + 3) * AutoScaleFactor.Height);
+            PlayerColorCombo.ItemHeight = (int)((PlayerColorCombo.ItemHeight + 3) * AutoScaleFactor.Height);
+            SideCombo.ItemHeight = (int)((SideCombo.ItemHeight + 3) * AutoScaleFactor.Height);
+            StartPositionCombo.ItemHeight = (int)((StartPositionCombo.ItemHeight + 3) * AutoScaleFactor.Height);
+            TeamCombo.ItemHeight = (int)((TeamCombo.ItemHeight + 3) * AutoScaleFactor.Height);
         }
-        // Focus is moved to Focuser before any early return, so a resize never leaves focus on a
+        // Focus is moved to InputBox before any early return, so a resize never leaves focus on a
         // list or combo.
-        Focuser.Select();
+        InputBox.Select();
         {
             // A zero client width means the window is minimised or not yet shown, so layout is
             // skipped entirely.
@@ -388,23 +388,23 @@ public sealed partial class MainForm : Form
             {
                 if (LastClientSize == ClientSize)
                 {
-                    LogList.ReloadItems();
-                    ActiveList.ReloadItems();
+                    LobbyChatList.ReloadItems();
+                    RoomChatList.ReloadItems();
                     return;
                 }
                 LastClientSize = new Size(ClientSize.Width, ClientSize.Height);
             }
             // The background is reloaded only when the client size has really changed or on the
             // first call.
-            LoadBackgroundImage(AppState.mz);
+            LoadBackgroundImage(AppState.BackgroundImagePath);
             if (!SafeMode)
             {
                 // The preview is kept square, its side capped at 256 and otherwise matching the
                 // list's client height.
-                if (ActiveList.ClientSize.Height < 256)
+                if (RoomChatList.ClientSize.Height < 256)
                 {
-                    PreviewBox.Width = ActiveList.ClientSize.Height;
-                    PreviewBox.Height = ActiveList.ClientSize.Height;
+                    PreviewBox.Width = RoomChatList.ClientSize.Height;
+                    PreviewBox.Height = RoomChatList.ClientSize.Height;
                 }
                 else
                 {
@@ -412,14 +412,14 @@ public sealed partial class MainForm : Form
                     PreviewBox.Height = 256;
                 }
                 {
-                    // When the window is wider than 1277, the preview moves up beside ItemPanel02
+                    // When the window is wider than 1277, the preview moves up beside RoomSettingsPanel
                     // and the list spans nearly the full width, leaving a 20 pixel margin.
                     if (ClientSize.Width > 1277)
                     {
-                        PreviewBox.Location = new Point(PreviewBox.Location.X, ItemPanel02.Location.Y);
+                        PreviewBox.Location = new Point(PreviewBox.Location.X, RoomSettingsPanel.Location.Y);
                         PreviewBox.Width = 256;
                         PreviewBox.Height = 256;
-                        ActiveList.Width = ClientSize.Width - 20;
+                        RoomChatList.Width = ClientSize.Width - 20;
                     }
                     else
                     {
@@ -428,35 +428,35 @@ public sealed partial class MainForm : Form
                         // never go negative.
                         if (ClientSize.Width > 283)
                         {
-                            PreviewBox.Location = new Point(PreviewBox.Location.X, ActiveList.Location.Y);
-                            ActiveList.Width = ClientSize.Width - 282;
+                            PreviewBox.Location = new Point(PreviewBox.Location.X, RoomChatList.Location.Y);
+                            RoomChatList.Width = ClientSize.Width - 282;
                         }
                     }
                 }
             }
             // Items are reloaded after the width changes because MeasureListItem wraps each line
             // to the list width.
-            LogList.ReloadItems();
-            ActiveList.ReloadItems();
+            LobbyChatList.ReloadItems();
+            RoomChatList.ReloadItems();
             Refresh();
         }
     }
-    public void OnRunClick(object sender, EventArgs e)
+    public void OnReadyClick(object sender, EventArgs e)
     {
         try
         {
             // Logging failures are swallowed so that a click is never blocked by the log.
-            Logger.ln(AppState.MainWindow);
+            Logger.StopFlashing(AppState.MainWindow);
         }
         catch
         {
         }
-        Focuser.Select();
+        InputBox.Select();
         if (!AppState.SessionActive)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
         // On the SecondaryGame variant, starting needs at least two entries in
@@ -464,14 +464,14 @@ public sealed partial class MainForm : Form
         if (AppState.GameId.StartsWith(AppState.SecondaryGame) && AppState.Participants.Count < 2)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bst, false);
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bst, false);
             return;
         }
         if (AppState.GameId.StartsWith(AppState.PrimaryGame))
         {
             // If any of these processes is already running, the start is refused with a message
             // box.
-            if (AppState.IsProcessRunning(StringTable2.GetString(1198124354), false) || AppState.IsProcessRunning(Path.GetFileNameWithoutExtension(AppState.mr), false) || AppState.IsProcessRunning(StringTable2.GetString(1198124375), false))
+            if (AppState.IsProcessRunning(StringTable2.GetString(1198124354), false) || AppState.IsProcessRunning(Path.GetFileNameWithoutExtension(AppState.PrimaryExecutableName), false) || AppState.IsProcessRunning(StringTable2.GetString(1198124375), false))
             {
                 // A throwaway TopMost owner keeps the message box in front of other windows. It is
                 // disposed once the box closes.
@@ -481,7 +481,7 @@ public sealed partial class MainForm : Form
                 }
                 return;
             }
-            if (ActionButton.Text == Messages.bxo)
+            if (MapButton.Text == Messages.bxo)
             {
                 using (Form owner = new Form { TopMost = true })
                 {
@@ -498,7 +498,7 @@ public sealed partial class MainForm : Form
                 }
             }
         }
-        else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && AppState.IsProcessRunning(Path.GetFileNameWithoutExtension(AppState.nc), false))
+        else if (AppState.GameId.StartsWith(AppState.TertiaryGame) && AppState.IsProcessRunning(Path.GetFileNameWithoutExtension(AppState.TertiaryExecutableName), false))
         {
             using (Form owner = new Form { TopMost = true })
             {
@@ -506,37 +506,37 @@ public sealed partial class MainForm : Form
             }
             return;
         }
-        if (LevelCombo.SelectedIndex == -1 || LevelCombo.SelectedItem == null || LevelCombo.SelectedItem.ToString() == Messages.RandomText)
+        if (PlayerColorCombo.SelectedIndex == -1 || PlayerColorCombo.SelectedItem == null || PlayerColorCombo.SelectedItem.ToString() == Messages.RandomText)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsv, false);
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsv, false);
             return;
         }
         // With nothing in AppState.JoinedChannels, the method returns silently with no message.
         if (AppState.JoinedChannels.Count < 1)
             return;
         AppState.PlaySound(StringTable2.GetString(1198096064));
-        // AppState.PlayerCount is taken before branching and is compared to AppState.qb, which is
-        // set to 1 below. ApplyButton is shown only when exactly one of AppState.Participants is
+        // AppState.PlayerCount is taken before branching and is compared to AppState.ReadyCount, which is
+        // set to 1 below. LaunchButton is shown only when exactly one of AppState.Participants is
         // not in AppState.ExtraPlayers.
         AppState.PlayerCount = AppState.Participants.Count - AppState.ExtraPlayers.Count;
         if (AppState.IsHost(AppState.PlayerName, AppState.HostName))
         {
-            if (NameCombo.SelectedIndex == -1)
+            if (MapCombo.SelectedIndex == -1)
             {
                 AppState.PlaySound(StringTable2.GetString(1198096087));
-                AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsw, false);
+                AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsw, false);
                 return;
             }
             AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198124216) + BuildSettingsString());
             AppState.Connection.WriteLine(StringTable2.GetString(1198067785) + AppState.HostName + StringTable2.GetString(1198064043));
             AppState.ly += StringTable2.GetString(1198064927);
             AppState.Reload();
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bsx, false);
-            AppState.qb = 1;
-            if (AppState.PlayerCount == AppState.qb)
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.bsx, false);
+            AppState.ReadyCount = 1;
+            if (AppState.PlayerCount == AppState.ReadyCount)
             {
-                ApplyButton.Visible = true;
+                LaunchButton.Visible = true;
                 IsPaused = true;
             }
             // qu is locked because other threads read it. It is reset to hold only this start
@@ -544,10 +544,10 @@ public sealed partial class MainForm : Form
             lock (AppState.qu)
             {
                 AppState.qu.Clear();
-                AppState.qu.Add(AppState.PlayerName + StringTable2.GetString(1198096043) + StringMapper.ToFallbackCode(LevelCombo.SelectedItem.ToString()));
+                AppState.qu.Add(AppState.PlayerName + StringTable2.GetString(1198096043) + StringMapper.ToFallbackCode(PlayerColorCombo.SelectedItem.ToString()));
             }
         }
-        else if (NameCombo.SelectedIndex == -1)
+        else if (MapCombo.SelectedIndex == -1)
         {
             // When the AppState.IsHost check fails and no name is selected, the last received
             // settings in AppState.CurrentSettings are applied under the AppState.SettingsLock
@@ -567,25 +567,25 @@ public sealed partial class MainForm : Form
             }
             return;
         }
-        BrowseButton.Visible = false;
+        ReadyButton.Visible = false;
         FirstRun = false;
         AutoStartCheck.Checked = true;
         // Selecting the last mode index (AppState.SideCount) means random. A mode is then drawn
         // from 0 to AppState.SideCount - 1.
-        AppState.SideIndex = ModeCombo.SelectedIndex != AppState.SideCount ? ModeCombo.SelectedIndex : AppState.Rng.Next(0, AppState.SideCount);
-        string colorName = LevelCombo.SelectedItem == null ? Messages.RandomText : LevelCombo.SelectedItem.ToString();
-        // A colour that maps to AppState.qe means random. A value in 0 to AppState.qe - 1 is
-        // redrawn until it is not listed in AppState.qs. If all of those values are in
-        // AppState.qs, this loops forever.
-        if (StringMapper.ToFallbackCode(colorName) != AppState.qe.ToString())
+        AppState.SideIndex = SideCombo.SelectedIndex != AppState.SideCount ? SideCombo.SelectedIndex : AppState.Rng.Next(0, AppState.SideCount);
+        string colorName = PlayerColorCombo.SelectedItem == null ? Messages.RandomText : PlayerColorCombo.SelectedItem.ToString();
+        // A colour that maps to AppState.RandomColorIndex means random. A value in 0 to AppState.RandomColorIndex - 1 is
+        // redrawn until it is not listed in AppState.TakenColors. If all of those values are in
+        // AppState.TakenColors, this loops forever.
+        if (StringMapper.ToFallbackCode(colorName) != AppState.RandomColorIndex.ToString())
             AppState.ColorIndex = Convert.ToInt32(StringMapper.ToFallbackCode(colorName));
         else
         {
-            AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
-            lock (AppState.qs)
+            AppState.ColorIndex = AppState.Rng.Next(0, AppState.RandomColorIndex);
+            lock (AppState.TakenColors)
             {
-                while (AppState.qs.Contains(AppState.ColorIndex.ToString()))
-                    AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
+                while (AppState.TakenColors.Contains(AppState.ColorIndex.ToString()))
+                    AppState.ColorIndex = AppState.Rng.Next(0, AppState.RandomColorIndex);
             }
         }
         string settings = StringTable2.GetString(1198064595);
@@ -611,31 +611,31 @@ public sealed partial class MainForm : Form
             else
                 AppState.sa.Add(AppState.PlayerName, settings);
         }
-        AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198124307) + AppState.PlayerName + StringTable2.GetString(1198096043) + AppState.SideIndex + StringTable2.GetString(1198096043) + AppState.ColorIndex + StringTable2.GetString(1198096043) + (AppState.IsLocalGame ? AppState.LocalAddress : StringTable2.GetString(1198070180)) + StringTable2.GetString(1198096043) + AppState.LocalGameId + StringTable2.GetString(1198096043) + FormatCombo.SelectedIndex + StringTable2.GetString(1198096043) + ColumnCombo.SelectedIndex + StringTable2.GetString(1198096043) + settings);
+        AppState.Connection.WriteLine(StringTable2.GetString(1198070389) + AppState.HostName + StringTable2.GetString(1198124307) + AppState.PlayerName + StringTable2.GetString(1198096043) + AppState.SideIndex + StringTable2.GetString(1198096043) + AppState.ColorIndex + StringTable2.GetString(1198096043) + (AppState.IsLocalGame ? AppState.LocalAddress : StringTable2.GetString(1198070180)) + StringTable2.GetString(1198096043) + AppState.LocalGameId + StringTable2.GetString(1198096043) + StartPositionCombo.SelectedIndex + StringTable2.GetString(1198096043) + TeamCombo.SelectedIndex + StringTable2.GetString(1198096043) + settings);
         // AppState.InLobby is set only after the start line has been written.
         AppState.InLobby = true;
     }
     public void OnLaunchClick(object sender, EventArgs e)
     {
-        Focuser.Select();
+        InputBox.Select();
         if (!AppState.SessionActive)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
         // Launching needs the file AppState.ExecutableName under AppState.GameDirectory to exist.
         if (!File.Exists(AppState.GameDirectory + AppState.ExecutableName))
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.bql, false);
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.bql, false);
             return;
         }
-        if (NameCombo.SelectedIndex == -1)
+        if (MapCombo.SelectedIndex == -1)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsw, false);
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bsw, false);
             return;
         }
         // With fewer than two in AppState.Participants on the PrimaryGame or TertiaryGame
@@ -653,22 +653,22 @@ public sealed partial class MainForm : Form
         }
         AppState.PlaySound(StringTable2.GetString(1198096064));
         // When AppState.OfflineMode is set, mode and level are drawn here using the same rules as
-        // OnRunClick.
+        // OnReadyClick.
         if (!AppState.OfflineMode)
-            ApplyButton.Visible = false;
+            LaunchButton.Visible = false;
         else
         {
-            AppState.SideIndex = ModeCombo.SelectedIndex != AppState.SideCount ? ModeCombo.SelectedIndex : AppState.Rng.Next(0, AppState.SideCount);
-            string colorName = LevelCombo.SelectedItem == null ? Messages.RandomText : LevelCombo.SelectedItem.ToString();
-            if (StringMapper.ToFallbackCode(colorName) != AppState.qe.ToString())
+            AppState.SideIndex = SideCombo.SelectedIndex != AppState.SideCount ? SideCombo.SelectedIndex : AppState.Rng.Next(0, AppState.SideCount);
+            string colorName = PlayerColorCombo.SelectedItem == null ? Messages.RandomText : PlayerColorCombo.SelectedItem.ToString();
+            if (StringMapper.ToFallbackCode(colorName) != AppState.RandomColorIndex.ToString())
                 AppState.ColorIndex = Convert.ToInt32(StringMapper.ToFallbackCode(colorName));
             else
             {
-                AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
-                lock (AppState.qs)
+                AppState.ColorIndex = AppState.Rng.Next(0, AppState.RandomColorIndex);
+                lock (AppState.TakenColors)
                 {
-                    while (AppState.qs.Contains(AppState.ColorIndex.ToString()))
-                        AppState.ColorIndex = AppState.Rng.Next(0, AppState.qe);
+                    while (AppState.TakenColors.Contains(AppState.ColorIndex.ToString()))
+                        AppState.ColorIndex = AppState.Rng.Next(0, AppState.RandomColorIndex);
                 }
             }
         }
@@ -694,15 +694,15 @@ public sealed partial class MainForm : Form
         if (line.Length < 1)
             return;
         RecordTypes.ConfigEntry entry = new RecordTypes.ConfigEntry(line);
-        AppendLine(LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bqo, entry.Owner) + StringTable2.GetString(1198073593) + string.Join(StringTable2.GetString(1198096043), entry.Tags) + StringTable2.GetString(1198128861) + ModeLabel2.Text + StringTable2.GetString(1198096043) + entry.Flags, false);
+        AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bqo, entry.Owner) + StringTable2.GetString(1198073593) + string.Join(StringTable2.GetString(1198096043), entry.Tags) + StringTable2.GetString(1198128861) + ModeLabel2.Text + StringTable2.GetString(1198096043) + entry.Flags, false);
     }
     public void OpenPrivateChat(object sender, MouseEventArgs e)
     {
         if (!AppState.SessionActive)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
         ListBox list = (ListBox)sender;
@@ -719,27 +719,27 @@ public sealed partial class MainForm : Form
     }
     public void OnJoinClick(object sender, EventArgs e)
     {
-        Focuser.Select();
+        InputBox.Select();
         if (!AppState.SessionActive)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
         // With no valid selection, a bqn notice is logged and nothing is opened.
-        if (EntryList.SelectedIndex == -1 || EntryList.SelectedIndex >= EntryList.Items.Count)
+        if (RoomList.SelectedIndex == -1 || RoomList.SelectedIndex >= RoomList.Items.Count)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqn, false);
+            AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.bqn, false);
             return;
         }
         // Errors while navigating are swallowed, so a malformed entry does nothing.
         try
         {
-            string line = EntryList.Items[EntryList.SelectedIndex].ToString();
+            string line = RoomList.Items[RoomList.SelectedIndex].ToString();
             string name = line.Split(' ')[0];
-            NavigateTo(name, line);
+            JoinChannel(name, line);
         }
         catch
         {
@@ -750,15 +750,15 @@ public sealed partial class MainForm : Form
         if (!AppState.SessionActive)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
-            AppendLine(ActiveList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
+            AppendLine(RoomChatList, StringTable2.GetString(1198073574) + Messages.NoSessionMessage, false);
             return;
         }
-        // While SaveButton is visible, opening an entry is refused with a bta notice.
-        if (SaveButton.Visible)
+        // While GameRoomButton is visible, opening an entry is refused with a bta notice.
+        if (GameRoomButton.Visible)
         {
             AppState.PlaySound(StringTable2.GetString(1198096087));
-            AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bta, false);
+            AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.bta, false);
             return;
         }
         ListBox list = (ListBox)sender;
@@ -771,6 +771,6 @@ public sealed partial class MainForm : Form
         // The first space-separated word of the line is taken as the target name. The full line is
         // passed along with it.
         string name = line.Split(' ')[0];
-        NavigateTo(name, line);
+        JoinChannel(name, line);
     }
 }

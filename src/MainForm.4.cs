@@ -7,7 +7,7 @@ using System.Globalization;
 
 public sealed partial class MainForm : Form
 {
-    public void NavigateTo(string channel, string data)
+    public void JoinChannel(string channel, string data)
     {
         if (!AppState.SessionActive)
             return;
@@ -66,7 +66,7 @@ public sealed partial class MainForm : Form
                 if (ownVersion != hostVersion)
                 {
                     AppState.PlaySound(StringTable2.GetString(1198096087));
-                    AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.btb, false);
+                    AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + Messages.btb, false);
                     return;
                 }
             }
@@ -77,40 +77,40 @@ public sealed partial class MainForm : Form
             if ((entry.Count & 4) != 0)
             {
                 AppState.PlaySound(StringTable2.GetString(1198096087));
-                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpw, false);
+                AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.bpw, false);
                 return;
             }
             else if (entry.Argument == entry.Date)
             {
                 AppState.PlaySound(StringTable2.GetString(1198096087));
-                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqf, false);
+                AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.bqf, false);
                 return;
             }
             else if (versionText != Messages.Version)
             {
                 AppState.PlaySound(StringTable2.GetString(1198096087));
-                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bpy, false);
+                AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.bpy, false);
                 // The version message is given the expected version, the owner and the host's
                 // version text, in that order.
-                AppendLine(LogList, StringTable2.GetString(1198073574) + string.Format(Messages.bpz, Messages.Version, entry.Owner, versionText), false);
+                AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + string.Format(Messages.bpz, Messages.Version, entry.Owner, versionText), false);
                 return;
             }
             else if (thirdChecksum != AppState.ExecutableChecksum)
             {
                 AppState.PlaySound(StringTable2.GetString(1198096087));
-                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqc, false);
+                AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.bqc, false);
                 return;
             }
             else if (firstChecksum != AppState.FirstDataChecksum)
             {
                 AppState.PlaySound(StringTable2.GetString(1198096087));
-                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqb, false);
+                AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.bqb, false);
                 return;
             }
             else if (secondChecksum != AppState.SecondDataChecksum)
             {
                 AppState.PlaySound(StringTable2.GetString(1198096087));
-                AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bqb, false);
+                AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.bqb, false);
                 return;
             }
 
@@ -135,23 +135,23 @@ public sealed partial class MainForm : Form
                 }
             }
 
-            // The tag check runs only when AppState.IsLocalGame is set and AppState.LanMode is not. AppState.qp
+            // The tag check runs only when AppState.IsLocalGame is set and AppState.LanMode is not. AppState.VersionsToCheck
             // is refilled with the recorded version of each tag in entry.Tags, at most one per
             // tag.
             if (AppState.IsLocalGame == true && AppState.LanMode == false)
             {
 
-                lock (AppState.qp)
-                    AppState.qp.Clear();
+                lock (AppState.VersionsToCheck)
+                    AppState.VersionsToCheck.Clear();
 
                 foreach (string tag in entry.Tags)
                     lock (AppState.PlayerRecords)
                     {
                         for (int i = 0; i < AppState.PlayerRecords.Count; i++)
                             if (AppState.PlayerRecords[i].Name == tag)
-                                lock (AppState.qp)
+                                lock (AppState.VersionsToCheck)
                                 {
-                                    AppState.qp.Add(AppState.PlayerRecords[i].Version);
+                                    AppState.VersionsToCheck.Add(AppState.PlayerRecords[i].Version);
                                     // The break leaves the inner loop after the first matching
                                     // name, so duplicate names in AppState.PlayerRecords add only one
                                     // version.
@@ -167,14 +167,14 @@ public sealed partial class MainForm : Form
                 if (WorkerStartB == null) { WorkerStartB = new ThreadStart(RunQuietTask); }
                 Thread secondThread = new Thread(WorkerStartB); secondThread.IsBackground = true; secondThread.CurrentCulture = new CultureInfo(StringTable2.GetString(1198073824)); secondThread.CurrentUICulture = new CultureInfo(StringTable2.GetString(1198073824)); secondThread.Start();
 
-                // The modal wait form blocks here while the workers run; AppState.qp is read only
+                // The modal wait form blocks here while the workers run; AppState.VersionsToCheck is read only
                 // after it closes.
                 using (WaitForm waitForm = new WaitForm()) waitForm.ShowDialog(this);
 
-                // Anything left in AppState.qp after the wait is taken as a failed check:
+                // Anything left in AppState.VersionsToCheck after the wait is taken as a failed check:
                 // AppState.CreateGameWindow is closed, a line with the channel and own name is sent, and the
                 // user is offered a file to view.
-                if (AppState.qp.Count > 0)
+                if (AppState.VersionsToCheck.Count > 0)
                 {
                     AppState.CreateGameWindow.Close();
                     AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + channel + StringTable2.GetString(1198124428) + AppState.PlayerName + StringTable2.GetString(1198124614));
@@ -182,7 +182,7 @@ public sealed partial class MainForm : Form
                     {
                         if (MessageBox.Show(owner, string.Format(Messages.btc, entry.Owner) + StringTable2.GetString(1198096043) + string.Format(Messages.btd, entry.Owner) + StringTable2.GetString(1198096043) + Messages.bte + Environment.NewLine + Messages.btf, Messages.ErrorTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {
-                            var folder = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar;
+                            var folder = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + Path.DirectorySeparatorChar;
                             // The viewer opens only if the file exists, so a missing file gives
                             // just the message.
                             if (File.Exists(folder + StringTable2.GetString(1198124562)))
@@ -198,7 +198,7 @@ public sealed partial class MainForm : Form
             }
 
             // Bit 1 of Count means a password is needed: the value for the channel is added to
-            // AppState.lq after the input dialog returns OK. Otherwise AppState.lq is replaced, so
+            // AppState.RoomPassword after the input dialog returns OK. Otherwise AppState.RoomPassword is replaced, so
             // an old password is not sent again.
             if ((entry.Count & 1) != 0)
             {
@@ -207,12 +207,12 @@ public sealed partial class MainForm : Form
                     if (inputDialog.ShowDialog(this) != DialogResult.OK)
                         return;
 
-                    AppState.lq += AppState.GetChannelKey(channel);
+                    AppState.RoomPassword += AppState.GetChannelKey(channel);
                 }
             }
             else
             {
-                AppState.lq = AppState.GetChannelKey(channel);
+                AppState.RoomPassword = AppState.GetChannelKey(channel);
             }
         }
 
@@ -220,69 +220,69 @@ public sealed partial class MainForm : Form
         // without any checks.
         AutoStartCheck.Checked = false; AutoStartCheck.Visible = false;
         PreviewBox7.Image = Resources2.GetBitmapResource6(); PreviewBox6.Image = Resources2.GetBitmapResource6(); PreviewBox5.Image = Resources2.GetBitmapResource6(); PreviewBox4.Image = Resources2.GetBitmapResource6(); PreviewBox3.Image = Resources2.GetBitmapResource6(); PreviewBox2.Image = Resources2.GetBitmapResource6(); PreviewBox1.Image = Resources2.GetBitmapResource6();
-        PopulateTypeList();
+        PopulateColourList();
         ScanTextBox.Text = string.Empty;
-        FormatCombo.SelectedIndex = 8;
-        ColumnCombo.SelectedIndex = 4;
+        StartPositionCombo.SelectedIndex = 8;
+        TeamCombo.SelectedIndex = 4;
         ProfileCombo.SelectedIndex = -1;
         DonateButton.Text = Messages.bwp;
 
-        // Which of three prefixes the path starts with picks the saved ModeCombo key; with none of
+        // Which of three prefixes the path starts with picks the saved SideCombo key; with none of
         // them, the key has no prefix.
         string prefix = string.Empty;
         if (AppState.GameId.StartsWith(AppState.PrimaryGame)) prefix = AppState.PrimaryGame;
         else if (AppState.GameId.StartsWith(AppState.SecondaryGame)) prefix = AppState.SecondaryGame;
         else if (AppState.GameId.StartsWith(AppState.TertiaryGame)) prefix = AppState.TertiaryGame;
         // A stored index that is out of range throws, and the catch falls back to the first item.
-        try { ModeCombo.SelectedIndex = AppState.Settings.GetValue(prefix + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0); } catch { ModeCombo.SelectedIndex = 0; }
+        try { SideCombo.SelectedIndex = AppState.Settings.GetValue(prefix + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0); } catch { SideCombo.SelectedIndex = 0; }
         // An out-of-range level falls back to the last item.
-        try { LevelCombo.SelectedIndex = AppState.qe; } catch { LevelCombo.SelectedIndex = LevelCombo.Items.Count - 1; }
+        try { PlayerColorCombo.SelectedIndex = AppState.RandomColorIndex; } catch { PlayerColorCombo.SelectedIndex = PlayerColorCombo.Items.Count - 1; }
 
-        // The join line is sent only after the form state is reset and AppState.pc is set, and it
-        // carries AppState.lq.
+        // The join line is sent only after the form state is reset and AppState.JoinedAsGuest is set, and it
+        // carries AppState.RoomPassword.
         AppState.ChannelName = channel; AppState.HostName = AppState.ChannelName;
-        ActiveList.Items.Clear();
-        AppState.pc = true;
-        AppState.Connection.WriteLine(StringTable2.GetString(1198064019) + AppState.ChannelName + StringTable2.GetString(1198096043) + AppState.lq);
-        EntryList.Visible = false;
+        RoomChatList.Items.Clear();
+        AppState.JoinedAsGuest = true;
+        AppState.Connection.WriteLine(StringTable2.GetString(1198064019) + AppState.ChannelName + StringTable2.GetString(1198096043) + AppState.RoomPassword);
+        RoomList.Visible = false;
 
         SetMenuVisibility(true);
         SetControlsEnabled(false);
 
         NewButton.Visible = false;
-        LogButton.Visible = false;
-        LoadButton.Visible = false;
-        ExportButton.Visible = false;
+        SettingsButton.Visible = false;
+        JoinButton.Visible = false;
+        OpenLinksButton.Visible = false;
 
         if (AppState.GameId.StartsWith(AppState.PrimaryGame))
-            ActionButton.Visible = true;
-        StartButton.Visible = true;
+            MapButton.Visible = true;
+        LeaveButton.Visible = true;
 
         // AppState.Slots is zeroed under its own lock because other threads read it.
         lock (AppState.Slots)
             Array.Clear(AppState.Slots, 0, AppState.Slots.Length);
 
-        ClearButton2.Visible = true;
-        ResultList.Visible = false;
-        ActiveList.Visible = true;
-        LogList.Visible = false;
+        LobbyButton.Visible = true;
+        UserList.Visible = false;
+        RoomChatList.Visible = true;
+        LobbyChatList.Visible = false;
         AppState.SettingsReady = false;
-        EntryList.Items.Clear();
+        RoomList.Items.Clear();
 
-        lock (AppState.qr)
-            AppState.qr.Clear();
+        lock (AppState.RoomListings)
+            AppState.RoomListings.Clear();
 
         this.Refresh();
     }
 
     public void OnListMouseDown(object sender, MouseEventArgs e)
     {
-        IsDirty = true;
+        IsDragging = true;
     }
 
     public void HandleItemClick(object sender, MouseEventArgs e)
     {
-        IsDirty = true;
+        IsDragging = true;
         SortedListBox list = (SortedListBox)sender;
         // The SizeWE cursor means a column is being resized, so the press is not treated as an
         // item click.
@@ -310,74 +310,74 @@ public sealed partial class MainForm : Form
         AppState.Connection.WriteLine(StringTable2.GetString(1198064055) + text + StringTable2.GetString(1198096043) + text);
     }
 
-    public void OnShownFocus(object sender, EventArgs e) { Focuser.Select(); }
+    public void OnShownFocus(object sender, EventArgs e) { InputBox.Select(); }
 
-    public void OnActivatedFocus(object sender, EventArgs e) { Focuser.Select(); }
+    public void OnActivatedFocus(object sender, EventArgs e) { InputBox.Select(); }
 
     public void ShowOptionsDialog(object sender, EventArgs e)	// edit settings
     {
-        // Options dialog: AppState.pv tells which page the user confirmed. 0 to 2 open a font
+        // Options dialog: AppState.ConfirmedOptionsPage tells which page the user confirmed. 0 to 2 open a font
         // dialog, 3 applies colouring and language changes. It is reset to -1 at the end.
         AppState.PlaySound(StringTable2.GetString(1198096064));
         // The old language and colouring are kept so only changed settings are applied afterwards.
-        string previousLanguage = AppState.lr;
-        bool previousColoring = AppState.op;
+        string previousLanguage = AppState.LanguageName;
+        bool previousColoring = AppState.ColoringEnabled;
         using (SettingsForm settingsForm = new SettingsForm())
         {
             if (settingsForm.ShowDialog(this) == DialogResult.OK)
             {
-                if (AppState.pv == 0)
+                if (AppState.ConfirmedOptionsPage == 0)
                 {
-                    if (MainFontDialog.ShowDialog() == DialogResult.OK)
+                    if (ListFontDialog.ShowDialog() == DialogResult.OK)
                     {
-                        ApplyFont(MainFontDialog.Font, MainFontDialog.Color, StringTable2.GetString(1198124787), true);
+                        ApplyFont(ListFontDialog.Font, ListFontDialog.Color, StringTable2.GetString(1198124787), true);
                     }
                 }
-                else if (AppState.pv == 1)
+                else if (AppState.ConfirmedOptionsPage == 1)
                 {
-                    if (LogFontDialog.ShowDialog() == DialogResult.OK)
+                    if (ControlFontDialog.ShowDialog() == DialogResult.OK)
                     {
-                        ApplyFont(LogFontDialog.Font, LogFontDialog.Color, StringTable2.GetString(1198126234), true);
+                        ApplyFont(ControlFontDialog.Font, ControlFontDialog.Color, StringTable2.GetString(1198126234), true);
                     }
                 }
-                else if (AppState.pv == 2)
+                else if (AppState.ConfirmedOptionsPage == 2)
                 {
-                    if (TitleFontDialog.ShowDialog() == DialogResult.OK)
+                    if (ButtonFontDialog.ShowDialog() == DialogResult.OK)
                     {
-                        ApplyFont(TitleFontDialog.Font, TitleFontDialog.Color, StringTable2.GetString(1198124739), true);
+                        ApplyFont(ButtonFontDialog.Font, ButtonFontDialog.Color, StringTable2.GetString(1198124739), true);
                     }
                 }
-                else if (AppState.pv == 3)
+                else if (AppState.ConfirmedOptionsPage == 3)
                 {
-                    if (previousColoring != AppState.op)
+                    if (previousColoring != AppState.ColoringEnabled)
                     {
-                        if (AppState.op == true)
+                        if (AppState.ColoringEnabled == true)
                         {
-                            if (RadioLevel1.Checked) { Focuser.ForeColor = BaseColor; }
-                            else if (RadioLevel2.Checked) { Focuser.ForeColor = AlertColor; }
-                            else if (RadioLevel3.Checked) { Focuser.ForeColor = InfoColor; }
-                            else if (RadioLevel4.Checked) { Focuser.ForeColor = SuccessColor; }
-                            else if (RadioLevel5.Checked) { Focuser.ForeColor = TierColorOrange; }
-                            else if (RadioLevel6.Checked) { Focuser.ForeColor = HighlightColor; }
-                            else if (RadioLevel7.Checked) { Focuser.ForeColor = MutedColor; }
-                            else if (RadioLevel8.Checked) { Focuser.ForeColor = FallbackColor; }
-                            else { Focuser.ForeColor = BaseColor; }
+                            if (TextColorRadio1.Checked) { InputBox.ForeColor = BaseColor; }
+                            else if (TextColorRadio2.Checked) { InputBox.ForeColor = AlertColor; }
+                            else if (TextColorRadio3.Checked) { InputBox.ForeColor = InfoColor; }
+                            else if (TextColorRadio4.Checked) { InputBox.ForeColor = SuccessColor; }
+                            else if (TextColorRadio5.Checked) { InputBox.ForeColor = TierColorOrange; }
+                            else if (TextColorRadio6.Checked) { InputBox.ForeColor = HighlightColor; }
+                            else if (TextColorRadio7.Checked) { InputBox.ForeColor = MutedColor; }
+                            else if (TextColorRadio8.Checked) { InputBox.ForeColor = FallbackColor; }
+                            else { InputBox.ForeColor = BaseColor; }
                         }
                         else
                         {
-                            Focuser.ForeColor = EntryList.ForeColor;
+                            InputBox.ForeColor = RoomList.ForeColor;
                         }
-                        PreviewPanel.Visible = AppState.op;
-                        LogList.Refresh();
-                        ActiveList.Refresh();
+                        TextColorPanel.Visible = AppState.ColoringEnabled;
+                        LobbyChatList.Refresh();
+                        RoomChatList.Refresh();
                     }
-                    if (previousLanguage != AppState.lr)
+                    if (previousLanguage != AppState.LanguageName)
                     {
                         // When the language changes, running work is stopped, the message file for
                         // the new language is loaded, and the controls are relabelled.
                         OnStopClicked(null, null);
-                        PopulateTypeList();
-                        Messages.bxs(AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
+                        PopulateColourList();
+                        Messages.LoadLanguage(AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.LanguagesFolder) + Path.DirectorySeparatorChar + AppState.LanguageName + StringTable2.GetString(1198066686));
                         LocalizeControls();
                     }
                 }
@@ -385,11 +385,11 @@ public sealed partial class MainForm : Form
             else
             {
                 // On cancel the saved transparency is applied again, undoing any live preview.
-                SetControlsAlpha(AppState.qg);
+                SetControlsAlpha(AppState.ControlsAlpha);
             }
         }
-        AppState.pv = -1;
-        Focuser.Select();
+        AppState.ConfirmedOptionsPage = -1;
+        InputBox.Select();
     }
 
     public void ApplyTheme()
@@ -407,7 +407,7 @@ public sealed partial class MainForm : Form
         else
         {
             ApplyColorScheme(null, Color.Black, Color.Maroon, Color.FromArgb(214, 211, 214), false, Color.Maroon, Color.Red);
-            ApplyFont(StartButton.Font, Color.White, StringTable2.GetString(1198124739), false);
+            ApplyFont(LeaveButton.Font, Color.White, StringTable2.GetString(1198124739), false);
         }
 
         string logFont = AppState.Settings.GetValue(StringTable2.GetString(1198124900), StringTable2.GetString(1198124920), string.Empty);
@@ -427,7 +427,7 @@ public sealed partial class MainForm : Form
             if (logFont.Length > 1)
             {
                 // Color.FromName gives an empty colour for an unknown name rather than throwing.
-                Color color = ((logColor.Length > 1)) ? Color.FromName(logColor) : LogList.ForeColor;
+                Color color = ((logColor.Length > 1)) ? Color.FromName(logColor) : LobbyChatList.ForeColor;
                 ApplyFont(converter.ConvertFromString(logFont) as Font, color, StringTable2.GetString(1198124787), false);
             }
 
@@ -448,7 +448,7 @@ public sealed partial class MainForm : Form
 
     public void SetControlsAlpha(int alpha)	// APPLY BACKCOLOR
     {
-        foreach (Control control in new Control[] { HiddenPanel, LogList, ActiveList, EntryList, PreviewBox, ResultList, ItemPanel02, ItemPanelA, ItemPanelB, ItemPanelC, ItemPanel01 })
+        foreach (Control control in new Control[] { HiddenPanel, LobbyChatList, RoomChatList, RoomList, PreviewBox, UserList, RoomSettingsPanel, TopBarPanel, RoomButtonsPanel, RoomOptionsPanel, SlotsPanel })
         {
             // Only the alpha channel changes; RGB stays as it is. For example alpha 128 on
             // (43,47,55) gives (128,43,47,55).
@@ -464,7 +464,7 @@ public sealed partial class MainForm : Form
         lock (SyncLock)
         {
             if (BackgroundImage != null) { BackgroundImage.Dispose(); BackgroundImage = null; }
-            if (AppState.pm)
+            if (AppState.BackgroundImageEnabled)
                 if (File.Exists(path))
                 {
                     // A minimised or zero-sized client area would make new Bitmap throw, so
@@ -498,49 +498,49 @@ public sealed partial class MainForm : Form
     {
         // The order matters: the background is reloaded, then back colours are set, then alpha is
         // applied, because SetControlsAlpha works on the colours just set.
-        this.BackColor = formBack; LoadBackgroundImage(AppState.mz);
-        AppState.rh = controlBack; PrimaryColor = borderColor; HighlightPen.Dispose(); HighlightPen = new Pen(PrimaryColor);
+        this.BackColor = formBack; LoadBackgroundImage(AppState.BackgroundImagePath);
+        AppState.ControlBackColor = controlBack; BorderPenColor = borderColor; BorderPen.Dispose(); BorderPen = new Pen(BorderPenColor);
         foreach (Control control in
             new Control[] {
-                HiddenPanel, LogList, ActiveList, EntryList, PreviewBox, ResultList, ItemPanel02, ItemPanelA, ItemPanelB, ItemPanelC, ItemPanel01,
-                NameCombo, PathTextBox, SizeCombo,
-                ExtraText, ScanTextBox, ScaleCombo, ListModeCombo, CategoryCombo, ColorCombo, ModeCombo, LevelCombo, FormatCombo, ColumnCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04,
+                HiddenPanel, LobbyChatList, RoomChatList, RoomList, PreviewBox, UserList, RoomSettingsPanel, TopBarPanel, RoomButtonsPanel, RoomOptionsPanel, SlotsPanel,
+                MapCombo, PathTextBox, SizeCombo,
+                ExtraText, ScanTextBox, ScaleCombo, ListModeCombo, CategoryCombo, ColorCombo, SideCombo, PlayerColorCombo, StartPositionCombo, TeamCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04,
                 ValueBox05, ValueBox10, ValueBox09, ValueBox08, ValueBox07, ValueBox06, ValueBox15, ValueBox14, ValueBox13, ValueBox12, ValueBox11, ValueBox20, ValueBox19, ValueBox18, ValueBox17,
                 ValueBox16, ValueBox25, ValueBox24, ValueBox23, ValueBox22, ValueBox21, ValueBox30, ValueBox29, ValueBox28, ValueBox27, ValueBox26, ValueBox35, ValueBox34, ValueBox33, ValueBox32, ValueBox31,
                 ProfileCombo,
 	}) control.BackColor = controlBack;
-        SetControlsAlpha(AppState.qg);
+        SetControlsAlpha(AppState.ControlsAlpha);
         foreach (Button button in
             new Button[] {
-                ActionButton, StartButton, HelpButton2,
+                MapButton, LeaveButton, AddComputerButton,
                 NewButton,
-                LogButton, BrowseButton, ApplyButton, ApplyButton2,
-                ContactButton, ExportButton, ClearButton, ClearButton2, SaveButton, LoadButton,
-                ApplyAllButton, DonateButton
+                SettingsButton, ReadyButton, LaunchButton, SendSelectionButton,
+                GameButton, OpenLinksButton, ClearButton, LobbyButton, GameRoomButton, JoinButton,
+                ReloadButton, DonateButton
 	})
         {
             button.BackColor = buttonBack; button.FlatAppearance.BorderColor = borderColor;
         }
         // Fonts stay as they are; only the three colours are changed and, if save is set, stored.
-        ApplyFont(LogList.Font, foreColor, StringTable2.GetString(1198124787), save);
+        ApplyFont(LobbyChatList.Font, foreColor, StringTable2.GetString(1198124787), save);
         ApplyFont(ColorCombo.Font, foreColor, StringTable2.GetString(1198126234), save);
-        ApplyFont(ApplyAllButton.Font, foreColor, StringTable2.GetString(1198124739), save);
+        ApplyFont(ReloadButton.Font, foreColor, StringTable2.GetString(1198124739), save);
 
     }
 
     public void OnFirstFontClick(object sender, EventArgs e)
     {
-        ApplyFont(MainFontDialog.Font, MainFontDialog.Color, StringTable2.GetString(1198124787), true);
+        ApplyFont(ListFontDialog.Font, ListFontDialog.Color, StringTable2.GetString(1198124787), true);
     }
 
     public void OnSecondFontClick(object sender, EventArgs e)
     {
-        ApplyFont(LogFontDialog.Font, LogFontDialog.Color, StringTable2.GetString(1198126234), true);
+        ApplyFont(ControlFontDialog.Font, ControlFontDialog.Color, StringTable2.GetString(1198126234), true);
     }
 
     public void OnThirdFontClick(object sender, EventArgs e)
     {
-        ApplyFont(TitleFontDialog.Font, TitleFontDialog.Color, StringTable2.GetString(1198124739), true);
+        ApplyFont(ButtonFontDialog.Font, ButtonFontDialog.Color, StringTable2.GetString(1198124739), true);
     }
 
     /// <summary>
@@ -552,17 +552,17 @@ public sealed partial class MainForm : Form
     {
         FontConverter converter = new FontConverter();
         if (target == StringTable2.GetString(1198124787))
-        { AppState.rj = font; LogList.Font = font; ResultList.Font = font; ActiveList.Font = font; EntryList.Font = font; AppState.ri = color; LogList.ForeColor = color; if (AppState.op) { if (RadioLevel1.Checked) { Focuser.ForeColor = BaseColor; } else if (RadioLevel2.Checked) { Focuser.ForeColor = AlertColor; } else if (RadioLevel3.Checked) { Focuser.ForeColor = InfoColor; } else if (RadioLevel4.Checked) { Focuser.ForeColor = SuccessColor; } else if (RadioLevel5.Checked) { Focuser.ForeColor = TierColorOrange; } else if (RadioLevel6.Checked) { Focuser.ForeColor = HighlightColor; } else if (RadioLevel7.Checked) { Focuser.ForeColor = MutedColor; } else if (RadioLevel8.Checked) { Focuser.ForeColor = FallbackColor; } else { Focuser.ForeColor = BaseColor; } } else { Focuser.ForeColor = color; } ResultList.ForeColor = color; ActiveList.ForeColor = color; EntryList.ForeColor = color; if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124920), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124837), color.Name); try { AppState.Settings.Save(); AppState.SaveGameSettings(AppState.GameId); } catch { } } }
+        { AppState.ListFont = font; LobbyChatList.Font = font; UserList.Font = font; RoomChatList.Font = font; RoomList.Font = font; AppState.ListFontColor = color; LobbyChatList.ForeColor = color; if (AppState.ColoringEnabled) { if (TextColorRadio1.Checked) { InputBox.ForeColor = BaseColor; } else if (TextColorRadio2.Checked) { InputBox.ForeColor = AlertColor; } else if (TextColorRadio3.Checked) { InputBox.ForeColor = InfoColor; } else if (TextColorRadio4.Checked) { InputBox.ForeColor = SuccessColor; } else if (TextColorRadio5.Checked) { InputBox.ForeColor = TierColorOrange; } else if (TextColorRadio6.Checked) { InputBox.ForeColor = HighlightColor; } else if (TextColorRadio7.Checked) { InputBox.ForeColor = MutedColor; } else if (TextColorRadio8.Checked) { InputBox.ForeColor = FallbackColor; } else { InputBox.ForeColor = BaseColor; } } else { InputBox.ForeColor = color; } UserList.ForeColor = color; RoomChatList.ForeColor = color; RoomList.ForeColor = color; if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124920), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124837), color.Name); try { AppState.Settings.Save(); AppState.SaveGameSettings(AppState.GameId); } catch { } } }
         // For paths starting with AppState.SecondaryGame some value boxes get their fore colour set to their
         // back colour, which hides their text.
         if (target == StringTable2.GetString(1198126234))
-        { foreach (Control control in new Control[] { LevelCombo, LevelLabel, ModeLabel, ModeCombo, NameCombo, ModeLabel2, ExtraText, ScanTextBox, NameLabel, CategoryLabel, ScanLabel, PathTextBox, DetailLabel, SizeCombo, SizeLabel, ScaleCombo, ScaleLabel, ListModeCombo, CategoryCombo, ListModeLabel, ColorLabel, HeightLabel, WidthLabel, AutoSaveCheck, CheckOne, CheckTwo, CheckThree, CheckFour, CheckFive, CheckSix, CheckSeven, BackupCheck, ArchiveCheck, CheckEleven, CheckEight, CheckFourteen, CheckTen, CheckNine, CheckSixteen, CheckFifteen, CheckNineteen, CheckEighteen, CheckTwentyOne, CheckTwenty, ColorCombo, ModeCombo, LevelCombo, FormatCombo, ColumnCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04, ValueBox05, ValueBox10, ValueBox09, ValueBox08, ValueBox07, ValueBox06, ValueBox15, ValueBox14, ValueBox13, ValueBox12, ValueBox11, ValueBox20, ValueBox19, ValueBox18, ValueBox17, ValueBox16, ValueBox25, ValueBox24, ValueBox23, ValueBox22, ValueBox21, ValueBox30, ValueBox29, ValueBox28, ValueBox27, ValueBox26, ValueBox35, ValueBox34, ValueBox33, ValueBox32, ValueBox31, CreditLabel, ProfileCombo }) { control.Font = font; control.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124873), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124853), color.Name); try { AppState.Settings.Save(); AppState.SaveGameSettings(AppState.GameId); } catch { } } if (AppState.GameId.StartsWith(AppState.SecondaryGame)) { ValueBox04.ForeColor = ValueBox04.BackColor; ValueBox05.ForeColor = ValueBox05.BackColor; ValueBox07.ForeColor = ValueBox07.BackColor; ValueBox06.ForeColor = ValueBox06.BackColor; ValueBox12.ForeColor = ValueBox12.BackColor; ValueBox11.ForeColor = ValueBox11.BackColor; ValueBox17.ForeColor = ValueBox17.BackColor; ValueBox16.ForeColor = ValueBox16.BackColor; ValueBox22.ForeColor = ValueBox22.BackColor; ValueBox21.ForeColor = ValueBox21.BackColor; } }
+        { foreach (Control control in new Control[] { PlayerColorCombo, PlayerColorLabel, SideLabel, SideCombo, MapCombo, ModeLabel2, ExtraText, ScanTextBox, MapLabel, CategoryLabel, ScanLabel, PathTextBox, DetailLabel, SizeCombo, SizeLabel, ScaleCombo, ScaleLabel, ListModeCombo, CategoryCombo, ListModeLabel, ColorLabel, StartPositionLabel, TeamLabel, AutoSaveCheck, CheckOne, CheckTwo, CheckThree, CheckFour, CheckFive, CheckSix, CheckSeven, BackupCheck, ArchiveCheck, CheckEleven, CheckEight, CheckFourteen, CheckTen, CheckNine, CheckSixteen, CheckFifteen, CheckNineteen, CheckEighteen, CheckTwentyOne, CheckTwenty, ColorCombo, SideCombo, PlayerColorCombo, StartPositionCombo, TeamCombo, ValueBox01, ValueBox02, ValueBox03, ValueBox04, ValueBox05, ValueBox10, ValueBox09, ValueBox08, ValueBox07, ValueBox06, ValueBox15, ValueBox14, ValueBox13, ValueBox12, ValueBox11, ValueBox20, ValueBox19, ValueBox18, ValueBox17, ValueBox16, ValueBox25, ValueBox24, ValueBox23, ValueBox22, ValueBox21, ValueBox30, ValueBox29, ValueBox28, ValueBox27, ValueBox26, ValueBox35, ValueBox34, ValueBox33, ValueBox32, ValueBox31, CreditLabel, ProfileCombo }) { control.Font = font; control.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124873), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124853), color.Name); try { AppState.Settings.Save(); AppState.SaveGameSettings(AppState.GameId); } catch { } } if (AppState.GameId.StartsWith(AppState.SecondaryGame)) { ValueBox04.ForeColor = ValueBox04.BackColor; ValueBox05.ForeColor = ValueBox05.BackColor; ValueBox07.ForeColor = ValueBox07.BackColor; ValueBox06.ForeColor = ValueBox06.BackColor; ValueBox12.ForeColor = ValueBox12.BackColor; ValueBox11.ForeColor = ValueBox11.BackColor; ValueBox17.ForeColor = ValueBox17.BackColor; ValueBox16.ForeColor = ValueBox16.BackColor; ValueBox22.ForeColor = ValueBox22.BackColor; ValueBox21.ForeColor = ValueBox21.BackColor; } }
         if (target == StringTable2.GetString(1198124739))
-        { foreach (Button button in new Button[] { ActionButton, StartButton, HelpButton2, NewButton, LogButton, BrowseButton, ApplyButton, ApplyButton2, ContactButton, ExportButton, ClearButton, ClearButton2, SaveButton, LoadButton, ApplyAllButton, DonateButton }) { button.Font = font; button.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124890), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124801), color.Name); try { AppState.Settings.Save(); AppState.SaveGameSettings(AppState.GameId); } catch { } } }
+        { foreach (Button button in new Button[] { MapButton, LeaveButton, AddComputerButton, NewButton, SettingsButton, ReadyButton, LaunchButton, SendSelectionButton, GameButton, OpenLinksButton, ClearButton, LobbyButton, GameRoomButton, JoinButton, ReloadButton, DonateButton }) { button.Font = font; button.ForeColor = color; } if (save) { AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124890), converter.ConvertToString(font)); AppState.Settings.SetString(StringTable2.GetString(1198124900), StringTable2.GetString(1198124801), color.Name); try { AppState.Settings.Save(); AppState.SaveGameSettings(AppState.GameId); } catch { } } }
 
         this.Refresh();
         // The lists are redrawn so existing lines take the new font and colour.
-        AppendLine(LogList, null, true);
-        AppendLine(ActiveList, null, true);
+        AppendLine(LobbyChatList, null, true);
+        AppendLine(RoomChatList, null, true);
     }
 }

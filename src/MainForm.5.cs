@@ -16,23 +16,23 @@ public sealed partial class MainForm : Form
 	{
 		Control[] controls = new Control[11]
 		{
-			EntryList,
-			ResultList,
-			LogList,
-			ActiveList,
+			RoomList,
+			UserList,
+			LobbyChatList,
+			RoomChatList,
 			HiddenPanel,
 			PreviewBox,
-			ItemPanelA,
-			ItemPanel01,
-			ItemPanel02,
-			ItemPanelB,
-			ItemPanelC
+			TopBarPanel,
+			SlotsPanel,
+			RoomSettingsPanel,
+			RoomButtonsPanel,
+			RoomOptionsPanel
 		};
 		foreach (Control c in controls)
 		{
 			if (c.Visible)
 			{
-				pea.Graphics.DrawRectangle(HighlightPen, c.Location.X - 1, c.Location.Y - 1, c.Width + 1, c.Height + 1);
+				pea.Graphics.DrawRectangle(BorderPen, c.Location.X - 1, c.Location.Y - 1, c.Width + 1, c.Height + 1);
 			}
 		}
 	}
@@ -44,24 +44,24 @@ public sealed partial class MainForm : Form
 		{
 			if (textBox.Visible)
 			{
-				pea.Graphics.DrawRectangle(HighlightPen, textBox.Location.X - 5, textBox.Location.Y - 3, textBox.Width + 5, textBox.Height + 3);
+				pea.Graphics.DrawRectangle(BorderPen, textBox.Location.X - 5, textBox.Location.Y - 3, textBox.Width + 5, textBox.Height + 3);
 			}
 		}
 		if (ScanTextBox.Visible)
 		{
-			pea.Graphics.DrawRectangle(HighlightPen, ScanTextBox.Location.X - 1, ScanTextBox.Location.Y - 1, ScanTextBox.Width + 1, ScanTextBox.Height + 1);
+			pea.Graphics.DrawRectangle(BorderPen, ScanTextBox.Location.X - 1, ScanTextBox.Location.Y - 1, ScanTextBox.Width + 1, ScanTextBox.Height + 1);
 		}
 		Panel[] panels = new Panel[5] { ItemPanel08, ItemPanel11, ItemPanel10, ItemPanel09, ItemPanel12 };
 		foreach (Panel panel in panels)
 		{
 			if (panel.Visible)
 			{
-				pea.Graphics.DrawRectangle(HighlightPen, panel.Location.X - 3, panel.Location.Y - 3, panel.Width + 3, panel.Height + 5);
+				pea.Graphics.DrawRectangle(BorderPen, panel.Location.X - 3, panel.Location.Y - 3, panel.Width + 3, panel.Height + 5);
 			}
 		}
 		if (ActivePanel.Visible)
 		{
-			pea.Graphics.DrawRectangle(HighlightPen, ActivePanel.Location.X - 1, ActivePanel.Location.Y - 1, ActivePanel.Width + 1, ActivePanel.Height + 1);
+			pea.Graphics.DrawRectangle(BorderPen, ActivePanel.Location.X - 1, ActivePanel.Location.Y - 1, ActivePanel.Width + 1, ActivePanel.Height + 1);
 		}
 	}
 
@@ -72,12 +72,12 @@ public sealed partial class MainForm : Form
 		{
 			if (p.Visible)
 			{
-				pea.Graphics.DrawRectangle(HighlightPen, p.Location.X - 1, p.Location.Y - 1, p.Width + 1, p.Height + 1);
+				pea.Graphics.DrawRectangle(BorderPen, p.Location.X - 1, p.Location.Y - 1, p.Width + 1, p.Height + 1);
 			}
 		}
 		if (ItemPanel07.Visible)
 		{
-			pea.Graphics.DrawRectangle(HighlightPen, ItemPanel07.Location.X - 3, ItemPanel07.Location.Y - 3, ItemPanel07.Width + 3, ItemPanel07.Height + 5);
+			pea.Graphics.DrawRectangle(BorderPen, ItemPanel07.Location.X - 3, ItemPanel07.Location.Y - 3, ItemPanel07.Width + 3, ItemPanel07.Height + 5);
 		}
 		TextBox[] textBoxes = new TextBox[28]
 		{
@@ -114,7 +114,7 @@ public sealed partial class MainForm : Form
 		{
 			if (textBox.Visible)
 			{
-				pea.Graphics.DrawRectangle(HighlightPen, textBox.Location.X - 5, textBox.Location.Y - 1, textBox.Width + 5, textBox.Height + 1);
+				pea.Graphics.DrawRectangle(BorderPen, textBox.Location.X - 5, textBox.Location.Y - 1, textBox.Width + 5, textBox.Height + 1);
 			}
 		}
 		TextBox[] middleBoxes = new TextBox[7] { ValueBox03, ValueBox08, ValueBox13, ValueBox18, ValueBox23, ValueBox28, ValueBox33 };
@@ -122,7 +122,7 @@ public sealed partial class MainForm : Form
 		{
 			if (textBox.Visible)
 			{
-				pea.Graphics.DrawRectangle(HighlightPen, textBox.Location.X - 1, textBox.Location.Y - 1, textBox.Width + 1, textBox.Height + 1);
+				pea.Graphics.DrawRectangle(BorderPen, textBox.Location.X - 1, textBox.Location.Y - 1, textBox.Width + 1, textBox.Height + 1);
 			}
 		}
 	}
@@ -155,44 +155,44 @@ public sealed partial class MainForm : Form
 				AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126101), base.Top);
 				AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126315), base.Left);
 			}
-			AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126329), EntryList.Width);
-			AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126277), LogList.Width);
+			AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126329), RoomList.Width);
+			AppState.Settings.SetInt(StringTable2.GetString(1198071094), StringTable2.GetString(1198126277), LobbyChatList.Width);
 		}
 		// The colour name saved here must match the names MainForm_Load reads; if no radio
-		// button is checked, the previous SelectedModeName is kept.
-		if (RadioLevel1.Checked)
+		// button is checked, the previous SelectedTextColor is kept.
+		if (TextColorRadio1.Checked)
 		{
-			SelectedModeName = StringTable2.GetString(1198094423);
+			SelectedTextColor = StringTable2.GetString(1198094423);
 		}
-		else if (RadioLevel2.Checked)
+		else if (TextColorRadio2.Checked)
 		{
-			SelectedModeName = StringTable2.GetString(1198094378);
+			SelectedTextColor = StringTable2.GetString(1198094378);
 		}
-		else if (RadioLevel3.Checked)
+		else if (TextColorRadio3.Checked)
 		{
-			SelectedModeName = StringTable2.GetString(1198094399);
+			SelectedTextColor = StringTable2.GetString(1198094399);
 		}
-		else if (RadioLevel4.Checked)
+		else if (TextColorRadio4.Checked)
 		{
-			SelectedModeName = StringTable2.GetString(1198094385);
+			SelectedTextColor = StringTable2.GetString(1198094385);
 		}
-		else if (RadioLevel5.Checked)
+		else if (TextColorRadio5.Checked)
 		{
-			SelectedModeName = StringTable2.GetString(1198094341);
+			SelectedTextColor = StringTable2.GetString(1198094341);
 		}
-		else if (RadioLevel6.Checked)
+		else if (TextColorRadio6.Checked)
 		{
-			SelectedModeName = StringTable2.GetString(1198126240);
+			SelectedTextColor = StringTable2.GetString(1198126240);
 		}
-		else if (RadioLevel7.Checked)
+		else if (TextColorRadio7.Checked)
 		{
-			SelectedModeName = StringTable2.GetString(1198094573);
+			SelectedTextColor = StringTable2.GetString(1198094573);
 		}
-		else if (RadioLevel8.Checked)
+		else if (TextColorRadio8.Checked)
 		{
-			SelectedModeName = StringTable2.GetString(1198094566);
+			SelectedTextColor = StringTable2.GetString(1198094566);
 		}
-		AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126294), SelectedModeName);
+		AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126294), SelectedTextColor);
 		// A failed save is ignored so shutdown and the exit log still run.
 		try
 		{
@@ -206,7 +206,7 @@ public sealed partial class MainForm : Form
 		AppState.Logger.WriteLine("Exiting SyveRel version " + Messages.Version);
 	}
 
-	public void HandleKeyDown2(object o, KeyEventArgs kea)
+	public void HandleListKeyDown(object o, KeyEventArgs kea)
 	{
 		// Every key is swallowed here and rebuilt into the input box by hand, so only
 		// single-character keys and Backspace ever reach it.
@@ -214,11 +214,11 @@ public sealed partial class MainForm : Form
 		kea.Handled = true;
 		if (kea.Control && kea.KeyCode == Keys.Space)
 		{
-			if (SaveButton.Visible)
+			if (GameRoomButton.Visible)
 			{
 				SwitchToChannelTarget(null, null);
 			}
-			else if (ClearButton2.Visible)
+			else if (LobbyButton.Visible)
 			{
 				SwitchToHomeTarget(null, null);
 			}
@@ -235,34 +235,34 @@ public sealed partial class MainForm : Form
 			}
 			if (key.Length == 1 && !kea.Control && !kea.Alt)
 			{
-				Focuser.Text += kea.Shift ? key : key.ToLower();
+				InputBox.Text += kea.Shift ? key : key.ToLower();
 				AppState.PlaySound("PressingTextBox");
 			}
-			if (kea.KeyData.ToString() == "Back" && Focuser.Text.Length > 0)
+			if (kea.KeyData.ToString() == "Back" && InputBox.Text.Length > 0)
 			{
-				Focuser.Text = Focuser.Text.Substring(0, Focuser.Text.Length - 1);
+				InputBox.Text = InputBox.Text.Substring(0, InputBox.Text.Length - 1);
 			}
 		}
 		// Focus and the caret go back to the end of the input box after each key so the next
 		// keystroke appends.
-		Focuser.Select();
-		Focuser.SelectionStart = Focuser.Text.Length;
+		InputBox.Select();
+		InputBox.SelectionStart = InputBox.Text.Length;
 	}
 
 	public void OnListBoxEnter(object o, EventArgs ea)
 	{
 		((ListBox)o).Select();
-		IsDirty = false;
+		IsDragging = false;
 	}
 
 	public void OnAddClick(object o, EventArgs ea)
 	{
-		Focuser.Select();
+		InputBox.Select();
 		if (!AppState.SessionActive)
 		{
 			AppState.PlaySound("UncheckAll");
-			AppendLine(LogList, "[code]" + Messages.NoSessionMessage, false);
-			AppendLine(ActiveList, "[code]" + Messages.NoSessionMessage, false);
+			AppendLine(LobbyChatList, "[code]" + Messages.NoSessionMessage, false);
+			AppendLine(RoomChatList, "[code]" + Messages.NoSessionMessage, false);
 		}
 		else if (AppState.Participants.Count > 7)
 		{
@@ -290,42 +290,42 @@ public sealed partial class MainForm : Form
 				listBox.Cursor = Cursors.SizeWE;
 			}
 		}
-		else if (!IsDirty && listBox.Cursor != Cursors.Default)
+		else if (!IsDragging && listBox.Cursor != Cursors.Default)
 		{
 			listBox.Cursor = Cursors.Default;
 		}
-		// Resizing happens only while the resize cursor is shown and IsDirty marks a drag, which
+		// Resizing happens only while the resize cursor is shown and IsDragging marks a drag, which
 		// the splitter mouse-up and list entry clear.
-		if (listBox.Cursor == Cursors.SizeWE && IsDirty)
+		if (listBox.Cursor == Cursors.SizeWE && IsDragging)
 		{
-			ResizePanel(listBox, mea.X);
+			ResizeList(listBox, mea.X);
 		}
 	}
 
 	public void OnSplitterMouseUp(object o, MouseEventArgs mea)
 	{
-		IsDirty = false;
+		IsDragging = false;
 	}
 
-	public void ResizePanel(ListBox lb, int wNew)
+	public void ResizeList(ListBox lb, int wNew)
 	{
-		if (lb == EntryList)
+		if (lb == RoomList)
 		{
 			// The left list must stay at least 100 wide and leave at least 100 pixels before the
 			// right list's left edge, or the drag is ignored.
-			if (wNew + lb.Location.X + 100 > ResultList.Location.X || wNew < 100)
+			if (wNew + lb.Location.X + 100 > UserList.Location.X || wNew < 100)
 			{
 				return;
 			}
 			lb.Width = wNew;
 			// The middle list follows the left list with a 6-pixel gap and shrinks or grows so it
 			// still ends 6 pixels before the right list.
-			LogList.Location = new Point(lb.Bounds.X + lb.Width + 6, LogList.Location.Y);
-			LogList.Width = ResultList.Location.X - 6 - LogList.Location.X;
+			LobbyChatList.Location = new Point(lb.Bounds.X + lb.Width + 6, LobbyChatList.Location.Y);
+			LobbyChatList.Width = UserList.Location.X - 6 - LobbyChatList.Location.X;
 		}
-		else if (lb == LogList)
+		else if (lb == LobbyChatList)
 		{
-			Point rightListLocation = new Point(lb.Bounds.X + wNew + 6, ResultList.Location.Y);
+			Point rightListLocation = new Point(lb.Bounds.X + wNew + 6, UserList.Location.Y);
 			// The right list fills what is left of the client width: form width minus both frame
 			// borders and a 10-pixel margin, measured from its new left edge. Example: a 1000-wide
 			// form with 4-pixel borders and the right list starting at 600 leaves 1000 - 8 - 10 -
@@ -337,12 +337,12 @@ public sealed partial class MainForm : Form
 				return;
 			}
 			lb.Width = wNew;
-			ResultList.Location = rightListLocation;
-			ResultList.Width = rightWidth;
+			UserList.Location = rightListLocation;
+			UserList.Width = rightWidth;
 		}
 		// The middle list is reloaded after any resize attempt, including a rejected one, so its
 		// items are redrawn for the current width.
-		LogList.ReloadItems();
+		LobbyChatList.ReloadItems();
 		Refresh();
 	}
 
@@ -351,7 +351,7 @@ public sealed partial class MainForm : Form
 		SortedListBox listBox = (SortedListBox)o;
 		// Only the middle list has a resize strip; every other list just switches between the hand
 		// and default cursors.
-		if (listBox == LogList && mea.X >= listBox.Width - (SystemInformation.VerticalScrollBarWidth + 4))
+		if (listBox == LobbyChatList && mea.X >= listBox.Width - (SystemInformation.VerticalScrollBarWidth + 4))
 		{
 			if (listBox.Cursor != Cursors.SizeWE)
 			{
@@ -372,19 +372,19 @@ public sealed partial class MainForm : Form
 			string text = AppState.StripFormatting(listBox.Items[index].ToString().ToLower());
 			if (text.Contains(".gif") || text.Contains(".png") || text.Contains(".jpg") || text.Contains(".htm"))
 			{
-				if (listBox.Cursor != Cursors.Hand && !IsDirty)
+				if (listBox.Cursor != Cursors.Hand && !IsDragging)
 				{
 					listBox.Cursor = Cursors.Hand;
 				}
 			}
-			else if (listBox.Cursor != Cursors.Default && !IsDirty)
+			else if (listBox.Cursor != Cursors.Default && !IsDragging)
 			{
 				listBox.Cursor = Cursors.Default;
 			}
 		}
-		if (listBox == LogList && listBox.Cursor == Cursors.SizeWE && IsDirty)
+		if (listBox == LobbyChatList && listBox.Cursor == Cursors.SizeWE && IsDragging)
 		{
-			ResizePanel(listBox, mea.X);
+			ResizeList(listBox, mea.X);
 		}
 	}
 
@@ -413,12 +413,12 @@ public sealed partial class MainForm : Form
 		{
 			((CheckBox)o).Checked = !((CheckBox)o).Checked;
 		}
-		Focuser.Select();
+		InputBox.Select();
 	}
 
 	public void FocusInputBox(object o, EventArgs ea)
 	{
-		Focuser.Select();
+		InputBox.Select();
 	}
 
 	public void OnColorRadioChecked(object o, EventArgs ea)
@@ -428,51 +428,51 @@ public sealed partial class MainForm : Form
 		{
 			return;
 		}
-		if (radioButton == RadioLevel1)
+		if (radioButton == TextColorRadio1)
 		{
-			Focuser.ForeColor = BaseColor;
+			InputBox.ForeColor = BaseColor;
 			AppState.TextColorName = StringTable2.GetString(1198071444);
 			return;
 		}
-		if (radioButton == RadioLevel2)
+		if (radioButton == TextColorRadio2)
 		{
-			Focuser.ForeColor = AlertColor;
+			InputBox.ForeColor = AlertColor;
 			AppState.TextColorName = StringTable2.GetString(1198094539);
 			return;
 		}
-		if (radioButton == RadioLevel3)
+		if (radioButton == TextColorRadio3)
 		{
-			Focuser.ForeColor = InfoColor;
+			InputBox.ForeColor = InfoColor;
 			AppState.TextColorName = StringTable2.GetString(1198094531);
 			return;
 		}
-		if (radioButton == RadioLevel4)
+		if (radioButton == TextColorRadio4)
 		{
-			Focuser.ForeColor = SuccessColor;
+			InputBox.ForeColor = SuccessColor;
 			AppState.TextColorName = StringTable2.GetString(1198094555);
 			return;
 		}
-		if (radioButton == RadioLevel5)
+		if (radioButton == TextColorRadio5)
 		{
-			Focuser.ForeColor = TierColorOrange;
+			InputBox.ForeColor = TierColorOrange;
 			AppState.TextColorName = StringTable2.GetString(1198094547);
 			return;
 		}
-		if (radioButton == RadioLevel6)
+		if (radioButton == TextColorRadio6)
 		{
-			Focuser.ForeColor = HighlightColor;
+			InputBox.ForeColor = HighlightColor;
 			AppState.TextColorName = StringTable2.GetString(1198094507);
 			return;
 		}
-		if (radioButton == RadioLevel7)
+		if (radioButton == TextColorRadio7)
 		{
-			Focuser.ForeColor = MutedColor;
+			InputBox.ForeColor = MutedColor;
 			AppState.TextColorName = StringTable2.GetString(1198094499);
 			return;
 		}
-		if (radioButton == RadioLevel8)
+		if (radioButton == TextColorRadio8)
 		{
-			Focuser.ForeColor = FallbackColor;
+			InputBox.ForeColor = FallbackColor;
 			AppState.TextColorName = StringTable2.GetString(1198094523);
 		}
 	}
@@ -528,7 +528,7 @@ public sealed partial class MainForm : Form
 				}
 			}
 		}
-		Focuser.Select();
+		InputBox.Select();
 	}
 
 	private static bool TryGetWebUri(string link, out Uri uri)
@@ -557,11 +557,11 @@ public sealed partial class MainForm : Form
 		}
 		// The selected entry is a semicolon list that needs at least 7 fields; field 0 is the
 		// folder and field 1 the file name.
-		if (NameCombo.SelectedIndex == -1 || NameCombo.SelectedItem == null || NameCombo.SelectedItem.ToString().Split(';').Length < 7)
+		if (MapCombo.SelectedIndex == -1 || MapCombo.SelectedItem == null || MapCombo.SelectedItem.ToString().Split(';').Length < 7)
 		{
 			return;
 		}
-		ListingItem item = new ListingItem(AppState.MainWindow.NameCombo.SelectedItem.ToString());
+		ListingItem item = new ListingItem(AppState.MainWindow.MapCombo.SelectedItem.ToString());
 		string filePath = AppState.GameDirectory + item.FolderPath + item.FileName;
 		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
@@ -603,7 +603,7 @@ public sealed partial class MainForm : Form
 			}
 			catch (Exception ex)
 			{
-				AppState.MainWindow.AppendLine(AppState.MainWindow.ActiveList, "[code]" + ex.Message, false);
+				AppState.MainWindow.AppendLine(AppState.MainWindow.RoomChatList, "[code]" + ex.Message, false);
 			}
 		}
 		else if (File.Exists(filePath))
@@ -615,11 +615,11 @@ public sealed partial class MainForm : Form
 
 	public void LaunchSelectedItem(object o, EventArgs ea)
 	{
-		if (NameCombo.SelectedIndex == -1 || NameCombo.SelectedItem == null || NameCombo.SelectedItem.ToString().Split(';').Length < 7)
+		if (MapCombo.SelectedIndex == -1 || MapCombo.SelectedItem == null || MapCombo.SelectedItem.ToString().Split(';').Length < 7)
 		{
 			return;
 		}
-		string itemName = AppState.GameDirectory + NameCombo.SelectedItem.ToString().Split(';')[0] + NameCombo.SelectedItem.ToString().Split(';')[1];
+		string itemName = AppState.GameDirectory + MapCombo.SelectedItem.ToString().Split(';')[0] + MapCombo.SelectedItem.ToString().Split(';')[1];
 		if (File.Exists(itemName))
 		{
 			string mixToolFolder = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.ToolsFolder) + Path.DirectorySeparatorChar + Messages.MixToolFolder + Path.DirectorySeparatorChar;
@@ -779,7 +779,7 @@ public sealed partial class MainForm : Form
 		}
 	}
 
-	public void OnRunClick2(object o, EventArgs ea)
+	public void OnSendSelectionClick(object o, EventArgs ea)
 	{
 		AppState.Logger.Write(StringTable2.GetString(1198073541) + AppState.ChannelName + StringTable2.GetString(1198123261));
 		RefreshChannelState(AppState.ChannelName);
@@ -803,13 +803,13 @@ public sealed partial class MainForm : Form
 		AppState.SecondDataChecksum = AppState.ComputeChecksum(new string[1] { AppState.GameDirectory + secondFile }, null);
 		AppState.ExecutableChecksum = AppState.ComputeChecksum(new string[1] { AppState.GameDirectory + AppState.ExecutableName }, null);
 		AutoStartCheck.Visible = false;
-		PopulateTypeList();
+		PopulateColourList();
 		// These fixed indexes are the default room settings; each combo must hold at least that
 		// many items, or setting them throws.
-		FormatCombo.SelectedIndex = 8;
-		ColumnCombo.SelectedIndex = 4;
-		ModeCombo.SelectedIndex = 0;
-		LevelCombo.SelectedIndex = 0;
+		StartPositionCombo.SelectedIndex = 8;
+		TeamCombo.SelectedIndex = 4;
+		SideCombo.SelectedIndex = 0;
+		PlayerColorCombo.SelectedIndex = 0;
 		// The room name ends with a random number from 0 to 99999999, so the same user hosting
 		// twice gets a different channel.
 		AppState.SessionSeed = AppState.Rng.Next(int.MinValue, int.MaxValue).ToString();
@@ -821,19 +821,19 @@ public sealed partial class MainForm : Form
 			AppState.JoinedChannels.Add(AppState.ChannelName);
 			AppState.JoinedChannels.Add(AppState.PlayerName);
 		}
-		EntryList.Visible = false;
-		ApplyButton.Visible = true;
+		RoomList.Visible = false;
+		LaunchButton.Visible = true;
 		NewButton.Visible = false;
-		LogButton.Visible = false;
-		LoadButton.Visible = false;
-		ExportButton.Visible = false;
+		SettingsButton.Visible = false;
+		JoinButton.Visible = false;
+		OpenLinksButton.Visible = false;
 		if (AppState.GameId.StartsWith(AppState.PrimaryGame))
 		{
-			ActionButton.Visible = true;
+			MapButton.Visible = true;
 		}
 		if (AppState.GameId.StartsWith(AppState.PrimaryGame) || AppState.GameId.StartsWith(AppState.TertiaryGame))
 		{
-			HelpButton2.Visible = true;
+			AddComputerButton.Visible = true;
 		}
 		SetMenuVisibility(true);
 		SetControlsEnabled(true);
@@ -842,9 +842,9 @@ public sealed partial class MainForm : Form
 			// Slots are cleared under lock so a new room starts with every slot empty.
 			Array.Clear(AppState.Slots, 0, AppState.Slots.Length);
 		}
-		ResultList.Visible = false;
-		ActiveList.Visible = true;
-		LogList.Visible = false;
+		UserList.Visible = false;
+		RoomChatList.Visible = true;
+		LobbyChatList.Visible = false;
 		Refresh();
 	}
 }

@@ -5,19 +5,19 @@ using System.Windows.Forms;
 
 public sealed partial class MainForm : Form
 {
-    private void ApplyStartupState()
+    private void RestoreAfterGame()
     {
         if (!AppState.OfflineMode)
         {
-            EntryList.Items.Clear();
+            RoomList.Items.Clear();
             // Called with null sender and args, so the stop handler must not depend on either.
             OnStopClicked(null, null);
             AppState.Connection.WriteLine(StringTable2.GetString(1198124255));
         }
         AppState.StartupComplete = true;
-        // When IsCancelled is set the window opens maximized; otherwise it is restored to normal
+        // When WasMaximized is set the window opens maximized; otherwise it is restored to normal
         // size.
-        if (IsCancelled)
+        if (WasMaximized)
         {
             WindowState = FormWindowState.Maximized;
         }
@@ -63,9 +63,9 @@ public sealed partial class MainForm : Form
 
     public struct ComboSelections
     {
-        public string recordFirst;
-        public string recordSecond;
-        public string recordThird;
-        public string recordFourth;
+        public string modeIndex;
+        public string levelCode;
+        public string formatIndex;
+        public string columnIndex;
     }
 }

@@ -48,15 +48,15 @@ public sealed partial class MainForm : Form
                 }
             }
         }
-        Focuser.BuildContextMenu();
+        InputBox.BuildContextMenu();
         string[] colourNames = ColourNames();
-        int selected = LevelCombo.SelectedIndex;
-        for (int i = 0; i < LevelCombo.Items.Count; i++)
+        int selected = PlayerColorCombo.SelectedIndex;
+        for (int i = 0; i < PlayerColorCombo.Items.Count; i++)
         {
             // The last entry is always the random choice.
-            LevelCombo.Items[i] = (i == LevelCombo.Items.Count - 1 || i >= colourNames.Length) ? Messages.RandomText : colourNames[i];
+            PlayerColorCombo.Items[i] = (i == PlayerColorCombo.Items.Count - 1 || i >= colourNames.Length) ? Messages.RandomText : colourNames[i];
         }
-        LevelCombo.SelectedIndex = selected;
+        PlayerColorCombo.SelectedIndex = selected;
     }
 
     // The colour names of the current language (a language file may replace them).
@@ -68,31 +68,31 @@ public sealed partial class MainForm : Form
     /// <summary>
     /// Refills the colour list with every colour of the current game, the random choice last.
     /// </summary>
-    public void PopulateTypeList()
+    public void PopulateColourList()
     {
         string[] colourNames = ColourNames();
-        LevelCombo.Items.Clear();
-        // AppState.qe is the index of the random entry, so it is also the number of colours.
-        for (int i = 0; i < AppState.qe && i < colourNames.Length; i++)
+        PlayerColorCombo.Items.Clear();
+        // AppState.RandomColorIndex is the index of the random entry, so it is also the number of colours.
+        for (int i = 0; i < AppState.RandomColorIndex && i < colourNames.Length; i++)
         {
-            LevelCombo.Items.Add(colourNames[i]);
+            PlayerColorCombo.Items.Add(colourNames[i]);
         }
-        LevelCombo.Items.Add(Messages.RandomText);
+        PlayerColorCombo.Items.Add(Messages.RandomText);
     }
 
     /// <summary>
     /// Another player took a colour: when it is the local player's own colour, the local choice
     /// goes back to random.
     /// </summary>
-    public void UpdateTypeItems(string colourCode, string nick)
+    public void ResetTakenColour(string colourCode, string nick)
     {
-        if (nick == AppState.PlayerName || LevelCombo.SelectedItem == null || LevelCombo.SelectedItem.ToString() == Messages.RandomText)
+        if (nick == AppState.PlayerName || PlayerColorCombo.SelectedItem == null || PlayerColorCombo.SelectedItem.ToString() == Messages.RandomText)
         {
             return;
         }
-        if (StringMapper.ToFallbackCode(LevelCombo.SelectedItem.ToString()) == colourCode)
+        if (StringMapper.ToFallbackCode(PlayerColorCombo.SelectedItem.ToString()) == colourCode)
         {
-            LevelCombo.SelectedItem = Messages.RandomText;
+            PlayerColorCombo.SelectedItem = Messages.RandomText;
         }
     }
 
@@ -100,7 +100,7 @@ public sealed partial class MainForm : Form
     /// Computer players join the room's player list; a removed one was already taken out of it by
     /// the caller.
     /// </summary>
-    public void RebuildShortcutButtons()
+    public void AddComputerPlayers()
     {
         lock (AppState.ExtraPlayers)
         {
@@ -148,9 +148,9 @@ public sealed partial class MainForm : Form
         {
             AppState.ExtraPlayers.Clear();
         }
-        lock (AppState.qs)
+        lock (AppState.TakenColors)
         {
-            AppState.qs.Clear();
+            AppState.TakenColors.Clear();
         }
         lock (AppState.qu)
         {
@@ -161,7 +161,7 @@ public sealed partial class MainForm : Form
             AppState.sa.Clear();
         }
         // The channel keys sent with a room's mode line belong to that room only.
-        AppState.lp = string.Empty;
+        AppState.RoomModeKeys = string.Empty;
         AppState.InLobby = false;
         IsPaused = false;
         PreviewBox7.Image = Resources2.GetBitmapResource6(); PreviewBox6.Image = Resources2.GetBitmapResource6(); PreviewBox5.Image = Resources2.GetBitmapResource6(); PreviewBox4.Image = Resources2.GetBitmapResource6(); PreviewBox3.Image = Resources2.GetBitmapResource6(); PreviewBox2.Image = Resources2.GetBitmapResource6(); PreviewBox1.Image = Resources2.GetBitmapResource6();
@@ -172,10 +172,10 @@ public sealed partial class MainForm : Form
     /// </summary>
     public void SetMenuVisibility(bool visible)
     {
-        ItemPanel01.Visible = visible;
-        ItemPanel02.Visible = visible;
-        ItemPanelB.Visible = visible;
-        ItemPanelC.Visible = visible;
+        SlotsPanel.Visible = visible;
+        RoomSettingsPanel.Visible = visible;
+        RoomButtonsPanel.Visible = visible;
+        RoomOptionsPanel.Visible = visible;
         PreviewBox.Visible = visible;
     }
 
@@ -184,7 +184,7 @@ public sealed partial class MainForm : Form
     /// </summary>
     public void SetControlsEnabled(bool enabled)
     {
-        foreach (Control control in new Control[] { NameCombo, SizeCombo, ScaleCombo, ListModeCombo, CategoryCombo, ProfileCombo, PathTextBox, ExtraText })
+        foreach (Control control in new Control[] { MapCombo, SizeCombo, ScaleCombo, ListModeCombo, CategoryCombo, ProfileCombo, PathTextBox, ExtraText })
         {
             control.Enabled = enabled;
         }
@@ -201,7 +201,7 @@ public sealed partial class MainForm : Form
         }
         AppState.ChannelName = StringTable2.GetString(1198071366);
         AppState.HostName = AppState.MainChannel;
-        AppState.pc = false;
+        AppState.JoinedAsGuest = false;
         AppState.SettingsReady = true;
         lock (AppState.Participants)
         {
@@ -218,15 +218,15 @@ public sealed partial class MainForm : Form
         ResetSessionState();
         SetMenuVisibility(false);
         SetControlsEnabled(true);
-        foreach (Control control in new Control[] { StartButton, ApplyButton, ActionButton, HelpButton2, ClearButton2, SaveButton, AutoStartCheck, ActiveList })
+        foreach (Control control in new Control[] { LeaveButton, LaunchButton, MapButton, AddComputerButton, LobbyButton, GameRoomButton, AutoStartCheck, RoomChatList })
         {
             control.Visible = false;
         }
-        foreach (Control control in new Control[] { NewButton, LogButton, LoadButton, ExportButton, BrowseButton, LogList, ResultList, EntryList })
+        foreach (Control control in new Control[] { NewButton, SettingsButton, JoinButton, OpenLinksButton, ReadyButton, LobbyChatList, UserList, RoomList })
         {
             control.Visible = true;
         }
-        ActiveList.Items.Clear();
+        RoomChatList.Items.Clear();
         FirstRun = true;
         Refresh();
     }
@@ -236,14 +236,14 @@ public sealed partial class MainForm : Form
     /// </summary>
     public void SwitchToHomeTarget(object sender, EventArgs e)
     {
-        ClearButton2.Visible = false;
-        SaveButton.Visible = true;
-        ActiveList.Visible = false;
+        LobbyButton.Visible = false;
+        GameRoomButton.Visible = true;
+        RoomChatList.Visible = false;
         SetMenuVisibility(false);
-        LogList.Visible = true;
-        ResultList.Visible = true;
-        EntryList.Visible = true;
-        Focuser.Select();
+        LobbyChatList.Visible = true;
+        UserList.Visible = true;
+        RoomList.Visible = true;
+        InputBox.Select();
         Refresh();
     }
 
@@ -252,14 +252,14 @@ public sealed partial class MainForm : Form
     /// </summary>
     public void SwitchToChannelTarget(object sender, EventArgs e)
     {
-        SaveButton.Visible = false;
-        ClearButton2.Visible = true;
-        LogList.Visible = false;
-        ResultList.Visible = false;
-        EntryList.Visible = false;
+        GameRoomButton.Visible = false;
+        LobbyButton.Visible = true;
+        LobbyChatList.Visible = false;
+        UserList.Visible = false;
+        RoomList.Visible = false;
         SetMenuVisibility(true);
-        ActiveList.Visible = true;
-        Focuser.Select();
+        RoomChatList.Visible = true;
+        InputBox.Select();
         Refresh();
     }
 
@@ -269,22 +269,22 @@ public sealed partial class MainForm : Form
     /// </summary>
     public void SendTypedLine(object sender, KeyEventArgs e)
     {
-        if (e.KeyCode != Keys.Return || Focuser.Text.Length == 0)
+        if (e.KeyCode != Keys.Return || InputBox.Text.Length == 0)
         {
             return;
         }
         e.SuppressKeyPress = true;
-        bool inRoom = ActiveList.Visible;
-        AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + (inRoom ? AppState.ChannelName : AppState.MainChannel) + StringTable2.GetString(1198073562) + Focuser.Text);
-        AppendLine(inRoom ? ActiveList : LogList, StringTable2.GetString(1198094883) + AppState.PlayerName + StringTable2.GetString(1198094860) + StringTable2.GetString(1198096043) + Focuser.Text, false);
-        Focuser.Clear();
+        bool inRoom = RoomChatList.Visible;
+        AppState.Connection.WriteLine(StringTable2.GetString(1198073541) + (inRoom ? AppState.ChannelName : AppState.MainChannel) + StringTable2.GetString(1198073562) + InputBox.Text);
+        AppendLine(inRoom ? RoomChatList : LobbyChatList, StringTable2.GetString(1198094883) + AppState.PlayerName + StringTable2.GetString(1198094860) + StringTable2.GetString(1198096043) + InputBox.Text, false);
+        InputBox.Clear();
     }
 
     /// <summary>
     /// Runs on its own thread after a game start: waits until every started game process has
     /// ended, then brings the window back on the UI thread.
     /// </summary>
-    public void CleanupTempFiles()
+    public void WaitForGamesToExit()
     {
         List<int> processIds;
         lock (AppState.GameProcessIds)
@@ -303,30 +303,30 @@ public sealed partial class MainForm : Form
             {
             }
         }
-        Invoke(new MethodInvoker(ApplyStartupState));
+        Invoke(new MethodInvoker(RestoreAfterGame));
     }
 
     /// <summary>Worker of a chosen map's preview: one method per game kind.</summary>
     public sealed class ThumbnailJob
     {
-        public MainForm uploadOwner;
-        public string uploadName;
-        public ListingItem uploadInfo;
-        public string uploadPath;
+        public MainForm previewOwner;
+        public string listingLine;
+        public ListingItem mapListing;
+        public string mapFilePath;
 
         public void RenderPreview()
         {
-            uploadOwner.BeginLoadPreview(uploadPath, uploadInfo.Comment, uploadName);
+            previewOwner.BeginLoadPreview(mapFilePath, mapListing.Comment, listingLine);
         }
 
         public void LoadPreview()
         {
-            uploadOwner.BeginLoadPreview(uploadPath, uploadInfo.Comment, uploadName);
+            previewOwner.BeginLoadPreview(mapFilePath, mapListing.Comment, listingLine);
         }
 
         public void ExtractThumbnail()
         {
-            uploadOwner.BeginLoadPreview(uploadPath, uploadInfo.Comment, uploadName);
+            previewOwner.BeginLoadPreview(mapFilePath, mapListing.Comment, listingLine);
         }
     }
 
@@ -338,12 +338,12 @@ public sealed partial class MainForm : Form
         public string statusRemedy;
 
         /// <summary>
-        /// A flagged map shows the not-verified text, which OnRunClick asks about before a start.
+        /// A flagged map shows the not-verified text, which OnReadyClick asks about before a start.
         /// </summary>
         public void ShowStatus()
         {
-            owner.ActionButton.Text = statusRemedy == ScanReport.FlaggedRemedy ? Messages.bxo : statusRemedy;
-            owner.HelpTips.SetToolTip(owner.ActionButton, statusDetail);
+            owner.MapButton.Text = statusRemedy == ScanReport.FlaggedRemedy ? Messages.bxo : statusRemedy;
+            owner.HelpTips.SetToolTip(owner.MapButton, statusDetail);
         }
     }
 
@@ -351,7 +351,7 @@ public sealed partial class MainForm : Form
     public sealed class ImageContext
     {
         public StatusContext statusInfo;
-        public Bitmap statusImage;
+        public Bitmap previewImage;
 
         public void ShowImage()
         {
@@ -359,19 +359,19 @@ public sealed partial class MainForm : Form
             {
                 statusInfo.owner.PreviewBox.Image.Dispose();
             }
-            statusInfo.owner.PreviewBox.Image = statusImage;
+            statusInfo.owner.PreviewBox.Image = previewImage;
         }
     }
 
     /// <summary>A host's map that is not here: fetched by its hash, as a map announcement is.</summary>
     public sealed class NameContext
     {
-        public string contextName;
+        public string mapChecksum;
 
         public void RequestMissing()
         {
             ChatMessageHandler.FetchJob job = new ChatMessageHandler.FetchJob();
-            job.Name = contextName;
+            job.Name = mapChecksum;
             job.Run();
         }
     }

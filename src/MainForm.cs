@@ -12,18 +12,18 @@ using System.Windows.Forms;
 public sealed partial class MainForm : Form {
     public bool FirstRun;
     public bool IsPaused;
-    public bool IsDirty;
-    public bool IsCancelled;
+    public bool IsDragging;
+    public bool WasMaximized;
     public bool SafeMode;
     public string LastColorCode;
-    public string SelectedModeName;
+    public string SelectedTextColor;
     public Thread PreviewThread;
 
     public List<string> PendingKeys = new List<string>();
     public List<string> ErrorLines = new List<string>();
     public ComboSelections LastSnapshot = new ComboSelections();
-    public Pen HighlightPen = new Pen(Color.Red);
-    public Color PrimaryColor = Color.Red;
+    public Pen BorderPen = new Pen(Color.Red);
+    public Color BorderPenColor = Color.Red;
     public Color BaseColor = Color.FromArgb(0xc4, 0xb0, 0x60);
     public Color AlertColor = Color.FromArgb(0x44, 0x94, 0xe4);
     public Color InfoColor = Color.FromArgb(0xec, 0, 0);
@@ -35,20 +35,20 @@ public sealed partial class MainForm : Form {
     public Color DisabledColor = Color.Olive;
     public Size LastClientSize = new Size();
     private IContainer components;
-    public SortedListBox LogList;
-    public ClipboardRichTextBox Focuser;
-    public Button StartButton;
+    public SortedListBox LobbyChatList;
+    public ClipboardRichTextBox InputBox;
+    public Button LeaveButton;
     public Button NewButton;
-    public SortedListBox ResultList;
-    public ComboBox LevelCombo;
-    public Label LevelLabel;
-    public Label ModeLabel;
-    public ComboBox ModeCombo;
-    public ComboBox NameCombo;
+    public SortedListBox UserList;
+    public ComboBox PlayerColorCombo;
+    public Label PlayerColorLabel;
+    public Label SideLabel;
+    public ComboBox SideCombo;
+    public ComboBox MapCombo;
     public Label ModeLabel2;
     public CheckBox AutoSaveCheck;
     public TextBox ExtraText;
-    public Label NameLabel;
+    public Label MapLabel;
     public CheckBox CheckOne;
     public CheckBox CheckTwo;
     public CheckBox CheckThree;
@@ -63,26 +63,26 @@ public sealed partial class MainForm : Form {
     public CheckBox CheckSix;
     public ComboBox ListModeCombo;
     public Label ListModeLabel;
-    public Button BrowseButton;
-    public Button ApplyButton;
-    public Button ApplyButton2;
+    public Button ReadyButton;
+    public Button LaunchButton;
+    public Button SendSelectionButton;
     public Button CloseButton;
-    public SortedListBox EntryList;
-    public Button ExportButton;
+    public SortedListBox RoomList;
+    public Button OpenLinksButton;
     public Button ClearButton;
-    public SortedListBox ActiveList;
-    public Button ClearButton2;
-    public Button SaveButton;
-    public Button LoadButton;
-    public FontDialog MainFontDialog;
-    public FontDialog LogFontDialog;
-    public FontDialog TitleFontDialog;
-    public ComboBox ColumnCombo;
-    public ComboBox FormatCombo;
+    public SortedListBox RoomChatList;
+    public Button LobbyButton;
+    public Button GameRoomButton;
+    public Button JoinButton;
+    public FontDialog ListFontDialog;
+    public FontDialog ControlFontDialog;
+    public FontDialog ButtonFontDialog;
+    public ComboBox TeamCombo;
+    public ComboBox StartPositionCombo;
     public ComboBox ColorCombo;
     public Label ColorLabel;
-    public Label HeightLabel;
-    public Label WidthLabel;
+    public Label StartPositionLabel;
+    public Label TeamLabel;
     public SafePictureBox PreviewBox;
     public TextBox ValueBox01;
     public TextBox ValueBox02;
@@ -119,17 +119,17 @@ public sealed partial class MainForm : Form {
     public TextBox ValueBox33;
     public TextBox ValueBox34;
     public TextBox ValueBox35;
-    public Button ApplyAllButton;
-    public Button LogButton;
-    public SafePanel ItemPanelA;
+    public Button ReloadButton;
+    public Button SettingsButton;
+    public SafePanel TopBarPanel;
     public Button CopyButton;
     public Button PasteButton;
     public Button UndoButton;
     public Button RedoButton;
     public Button SyncButton;
     public Button AboutButton;
-    public SafePanel ItemPanel01;
-    public SafePanel ItemPanel02;
+    public SafePanel SlotsPanel;
+    public SafePanel RoomSettingsPanel;
     public SafePanel ItemPanel03;
     public SafePanel ItemPanel04;
     public SafePanel ItemPanel05;
@@ -142,9 +142,9 @@ public sealed partial class MainForm : Form {
     public SafePanel ItemPanel12;
     public ComboBox CategoryCombo;
     public Label CategoryLabel;
-    public SafePanel ItemPanelB;
+    public SafePanel RoomButtonsPanel;
     public CheckBox CheckSeven;
-    public SafePanel ItemPanelC;
+    public SafePanel RoomOptionsPanel;
     public CheckBox CheckEight;
     public CheckBox CheckNine;
     public CheckBox CheckTen;
@@ -155,16 +155,16 @@ public sealed partial class MainForm : Form {
     public CheckBox CheckFifteen;
     public CheckBox CheckSixteen;
     public ToolTip HelpTips;
-    public Button HelpButton2;
-    public SafePanel PreviewPanel;
-    public RadioButton RadioLevel8;
-    public RadioButton RadioLevel7;
-    public RadioButton RadioLevel6;
-    public RadioButton RadioLevel5;
-    public RadioButton RadioLevel4;
-    public RadioButton RadioLevel3;
-    public RadioButton RadioLevel2;
-    public RadioButton RadioLevel1;
+    public Button AddComputerButton;
+    public SafePanel TextColorPanel;
+    public RadioButton TextColorRadio8;
+    public RadioButton TextColorRadio7;
+    public RadioButton TextColorRadio6;
+    public RadioButton TextColorRadio5;
+    public RadioButton TextColorRadio4;
+    public RadioButton TextColorRadio3;
+    public RadioButton TextColorRadio2;
+    public RadioButton TextColorRadio1;
     public Button ScanButton;
     public TextBox ScanTextBox;
     public Label ScanLabel;
@@ -180,14 +180,14 @@ public sealed partial class MainForm : Form {
     public CheckBox CheckNineteen;
     public CheckBox CheckTwenty;
     public CheckBox CheckTwentyOne;
-    public Button ContactButton;
+    public Button GameButton;
     private SafePanel HiddenPanel;
 
     public SafePanel ActivePanel;
     public ComboBox ProfileCombo;
     public Button DonateButton;
     public Label CreditLabel;
-    public Button ActionButton;
+    public Button MapButton;
     private static MethodInvoker UiInvoker;
     private static ThreadStart WorkerStartA;
     private static ThreadStart WorkerStartB;
@@ -202,7 +202,7 @@ public sealed partial class MainForm : Form {
         InitializeComponent();
         LocalizeControls();
         // The window stays above others if either flag is set.
-        TopMost = AppState.pi || AppState.FullScreenWideMode;
+        TopMost = AppState.AlwaysOnTop || AppState.FullScreenWideMode;
     }
 
     /// <summary>
@@ -253,53 +253,53 @@ public sealed partial class MainForm : Form {
             try {
                 // The default of 0 is passed when no split size was saved. Exceptions are
                 // swallowed, as with the bounds above.
-                ResizePanel(EntryList, AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126329), 0));
-                ResizePanel(LogList, AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126277), 0));
+                ResizeList(RoomList, AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126329), 0));
+                ResizeList(LobbyChatList, AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126277), 0));
             } catch {
             }
         }
 
-        PreviewPanel.Visible = AppState.op;
-        SelectedModeName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126294), StringTable2.GetString(1198094423));
-        string colorName = SelectedModeName;
+        TextColorPanel.Visible = AppState.ColoringEnabled;
+        SelectedTextColor = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126294), StringTable2.GetString(1198094423));
+        string colorName = SelectedTextColor;
         // Each saved colour-tier name selects one radio button and sets AppState.TextColorName. An unrecognised or
         // missing name falls back to the first tier, the same as the default.
         if (colorName == StringTable2.GetString(1198094423)) {
-            RadioLevel1.Checked = true;
+            TextColorRadio1.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198071444);
         } else if (colorName == StringTable2.GetString(1198094378)) {
-            RadioLevel2.Checked = true;
+            TextColorRadio2.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094539);
         } else if (colorName == StringTable2.GetString(1198094399)) {
-            RadioLevel3.Checked = true;
+            TextColorRadio3.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094531);
         } else if (colorName == StringTable2.GetString(1198094385)) {
-            RadioLevel4.Checked = true;
+            TextColorRadio4.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094555);
         } else if (colorName == StringTable2.GetString(1198094341)) {
-            RadioLevel5.Checked = true;
+            TextColorRadio5.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094547);
         } else if (colorName == StringTable2.GetString(1198126240)) {
-            RadioLevel6.Checked = true;
+            TextColorRadio6.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094507);
         } else if (colorName == StringTable2.GetString(1198094573)) {
-            RadioLevel7.Checked = true;
+            TextColorRadio7.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094499);
         } else if (colorName == StringTable2.GetString(1198094566)) {
-            RadioLevel8.Checked = true;
+            TextColorRadio8.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198094523);
         } else {
-            RadioLevel1.Checked = true;
+            TextColorRadio1.Checked = true;
             AppState.TextColorName = StringTable2.GetString(1198071444);
         }
 
         LoadGame(AppState.GameId);
-        Focuser.Select();
+        InputBox.Select();
         // These fixed indices are set after LoadGame, so they override anything it selected in
         // these three combos.
         ColorCombo.SelectedIndex = 0;
-        FormatCombo.SelectedIndex = 8;
-        ColumnCombo.SelectedIndex = 4;
+        StartPositionCombo.SelectedIndex = 8;
+        TeamCombo.SelectedIndex = 4;
         if (!SafeMode) {
             // 0x3f8 = 1016 client pixels plus a frame border on each side. For example, a 4-pixel
             // border gives a minimum width of 1024. The height is 0x1d9 = 473 plus two borders
@@ -311,16 +311,16 @@ public sealed partial class MainForm : Form {
 
         ApplyTheme();
         if (!AppState.OfflineMode) {
-            AppState.Connection.ue();
+            AppState.Connection.Connect();
             // New threads do not take this thread's culture, so each worker is given the same
             // culture explicitly. They are background threads so they do not keep the process
             // alive after the form closes.
-            Thread thread = new Thread(new ThreadStart(AppState.st));
+            Thread thread = new Thread(new ThreadStart(AppState.RefreshListLoop));
             thread.IsBackground = true;
             thread.CurrentCulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
             thread.CurrentUICulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
             thread.Start();
-            thread = new Thread(new ThreadStart(AppState.su));
+            thread = new Thread(new ThreadStart(AppState.RunKeepAlive));
             thread.IsBackground = true;
             thread.CurrentCulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
             thread.CurrentUICulture = new System.Globalization.CultureInfo(StringTable2.GetString(1198073824));
@@ -331,19 +331,19 @@ public sealed partial class MainForm : Form {
 
         // The snapshot is taken after all loading and default selections, so later comparisons
         // start from the state the user first sees.
-        LastSnapshot.recordFirst = ModeCombo.SelectedIndex.ToString();
-        LastSnapshot.recordSecond = StringMapper.ToFallbackCode((LevelCombo.SelectedItem != null) ? LevelCombo.SelectedItem.ToString() : Messages.RandomText);
-        LastSnapshot.recordThird = FormatCombo.SelectedIndex.ToString();
-        LastSnapshot.recordFourth = ColumnCombo.SelectedIndex.ToString();
-        AppendLine(LogList, StringTable2.GetString(1198073574) + DateTime.Now.ToString(StringTable2.GetString(1198126261)), false);
-        AppendLine(LogList, StringTable2.GetString(1198073574) + Messages.bxq, false);
-        if (SafeMode && AppState.ns) {
-            AppendLine(LogList, StringTable2.GetString(1198126214) + Messages.bxf, false);
+        LastSnapshot.modeIndex = SideCombo.SelectedIndex.ToString();
+        LastSnapshot.levelCode = StringMapper.ToFallbackCode((PlayerColorCombo.SelectedItem != null) ? PlayerColorCombo.SelectedItem.ToString() : Messages.RandomText);
+        LastSnapshot.formatIndex = StartPositionCombo.SelectedIndex.ToString();
+        LastSnapshot.columnIndex = TeamCombo.SelectedIndex.ToString();
+        AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + DateTime.Now.ToString(StringTable2.GetString(1198126261)), false);
+        AppendLine(LobbyChatList, StringTable2.GetString(1198073574) + Messages.bxq, false);
+        if (SafeMode && AppState.RegistryKeyMissing) {
+            AppendLine(LobbyChatList, StringTable2.GetString(1198126214) + Messages.bxf, false);
             // The message box gets a topmost owner so it appears above other windows. The using
             // block disposes that owner afterwards.
             using (Form owner = new Form()) {
                 owner.TopMost = true;
-                if (AppState.ps) {
+                if (AppState.SettingsFileMissing) {
                     MessageBox.Show(owner, Messages.bxf);
                 }
             }
@@ -362,30 +362,30 @@ public sealed partial class MainForm : Form {
     /// </summary>
     public void LoadGame(string gameId) {
         AppState.GameId = gameId;
-        ApplyFont(ColorCombo.Font, FormatCombo.ForeColor, StringTable2.GetString(1198126234), false);
-        ModeCombo.Items.Clear();
+        ApplyFont(ColorCombo.Font, StartPositionCombo.ForeColor, StringTable2.GetString(1198126234), false);
+        SideCombo.Items.Clear();
         SizeCombo.Items.Clear();
-        LevelCombo.Items.Clear();
-        NameCombo.Items.Clear();
+        PlayerColorCombo.Items.Clear();
+        MapCombo.Items.Clear();
         ProfileCombo.Items.Clear();
         // This first profile entry is also the default value read in LoadGameOptions, so a missing
         // key selects index 0.
         ProfileCombo.Items.Add(Messages.bwo);
         string section;
         if (AppState.GameId.StartsWith(AppState.PrimaryGame)) {
-            AppState.qe = 8;
+            AppState.RandomColorIndex = 8;
             AppState.SideCount = 8;
-            AppState.ExecutableName = AppState.mr;
-            ModeCombo.Items.Add(StringTable2.GetString(1198096344));
-            ModeCombo.Items.Add(StringTable2.GetString(1198096303));
-            ModeCombo.Items.Add(StringTable2.GetString(1198096317));
-            ModeCombo.Items.Add(StringTable2.GetString(1198096307));
-            ModeCombo.Items.Add(StringTable2.GetString(1198096257));
-            ModeCombo.Items.Add(StringTable2.GetString(1198096276));
-            ModeCombo.Items.Add(StringTable2.GetString(1198094443));
-            ModeCombo.Items.Add(StringTable2.GetString(1198094463));
-            ModeCombo.Items.Add(Messages.RandomText);
-            ModeCombo.Items.Add(StringTable2.GetString(1198126438));
+            AppState.ExecutableName = AppState.PrimaryExecutableName;
+            SideCombo.Items.Add(StringTable2.GetString(1198096344));
+            SideCombo.Items.Add(StringTable2.GetString(1198096303));
+            SideCombo.Items.Add(StringTable2.GetString(1198096317));
+            SideCombo.Items.Add(StringTable2.GetString(1198096307));
+            SideCombo.Items.Add(StringTable2.GetString(1198096257));
+            SideCombo.Items.Add(StringTable2.GetString(1198096276));
+            SideCombo.Items.Add(StringTable2.GetString(1198094443));
+            SideCombo.Items.Add(StringTable2.GetString(1198094463));
+            SideCombo.Items.Add(Messages.RandomText);
+            SideCombo.Items.Add(StringTable2.GetString(1198126438));
             SizeCombo.Items.Add(StringTable2.GetString(1198094539));
             SizeCombo.Items.Add(StringTable2.GetString(1198094531));
             SizeCombo.Items.Add(StringTable2.GetString(1198094555));
@@ -396,43 +396,43 @@ public sealed partial class MainForm : Form {
             SizeCombo.Items.Add(StringTable2.GetString(1198094515));
             SizeCombo.Items.Add(StringTable2.GetString(1198071660));
             SizeCombo.Items.Add(StringTable2.GetString(1198066538));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094423));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094378));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094399));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094385));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094341));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094360));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094573));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094566));
-            LevelCombo.Items.Add(Messages.RandomText);
-            foreach (string profile in AppState.qy) {
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094423));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094378));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094399));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094385));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094341));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094360));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094573));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094566));
+            PlayerColorCombo.Items.Add(Messages.RandomText);
+            foreach (string profile in AppState.PrimaryProfiles) {
                 ProfileCombo.Items.Add(profile);
             }
 
-            // AppState.GameDirectory is only replaced with the game's default when AppState.pd is false, so a path set
+            // AppState.GameDirectory is only replaced with the game's default when AppState.GameForced is false, so a path set
             // elsewhere survives a game switch.
-            if (!AppState.pd) {
+            if (!AppState.GameForced) {
                 AppState.GameDirectory = AppState.PrimaryGamePath;
             }
 
-            AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
-            AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
-            // The name lists are read under AppState.sg, the same lock object used by the code that fills
+            AppState.Settings = new IniFile(AppState.GameDirectory + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
+            AppState.LanguageName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
+            // The name lists are read under AppState.MapListLock, the same lock object used by the code that fills
             // them, so items are not copied while they change.
-            lock (AppState.sg) {
-                foreach (string name in AppState.qo) {
-                    NameCombo.Items.Add(name);
+            lock (AppState.MapListLock) {
+                foreach (string name in AppState.PrimaryMapList) {
+                    MapCombo.Items.Add(name);
                 }
             }
         }
 
         if (AppState.GameId.StartsWith(AppState.SecondaryGame)) {
-            AppState.qe = 6;
+            AppState.RandomColorIndex = 6;
             AppState.SideCount = 2;
-            AppState.ExecutableName = AppState.ms;
-            ModeCombo.Items.Add(StringTable2.GetString(1198126421));
-            ModeCombo.Items.Add(StringTable2.GetString(1198126383));
-            ModeCombo.Items.Add(Messages.RandomText);
+            AppState.ExecutableName = AppState.SecondaryExecutableName;
+            SideCombo.Items.Add(StringTable2.GetString(1198126421));
+            SideCombo.Items.Add(StringTable2.GetString(1198126383));
+            SideCombo.Items.Add(Messages.RandomText);
             SizeCombo.Items.Add(StringTable2.GetString(1198094539));
             SizeCombo.Items.Add(StringTable2.GetString(1198094531));
             SizeCombo.Items.Add(StringTable2.GetString(1198094555));
@@ -440,38 +440,38 @@ public sealed partial class MainForm : Form {
             SizeCombo.Items.Add(StringTable2.GetString(1198094507));
             SizeCombo.Items.Add(StringTable2.GetString(1198094499));
             SizeCombo.Items.Add(StringTable2.GetString(1198094523));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094423));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094399));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094573));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094341));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094385));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094360));
-            LevelCombo.Items.Add(Messages.RandomText);
-            foreach (string profile in AppState.qz) {
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094423));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094399));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094573));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094341));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094385));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094360));
+            PlayerColorCombo.Items.Add(Messages.RandomText);
+            foreach (string profile in AppState.SecondaryProfiles) {
                 ProfileCombo.Items.Add(profile);
             }
 
-            if (!AppState.pd) {
+            if (!AppState.GameForced) {
                 AppState.GameDirectory = AppState.SecondaryGamePath;
             }
 
-            AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
-            AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
-            lock (AppState.sg) {
-                foreach (string name in AppState.qn) {
-                    NameCombo.Items.Add(name);
+            AppState.Settings = new IniFile(AppState.GameDirectory + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
+            AppState.LanguageName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
+            lock (AppState.MapListLock) {
+                foreach (string name in AppState.SecondaryMapList) {
+                    MapCombo.Items.Add(name);
                 }
             }
         }
 
         if (AppState.GameId.StartsWith(AppState.TertiaryGame)) {
-            AppState.qe = 8;
+            AppState.RandomColorIndex = 8;
             AppState.SideCount = 2;
-            AppState.ExecutableName = AppState.nc;
-            ModeCombo.Items.Add(StringTable2.GetString(1198126421));
-            ModeCombo.Items.Add(StringTable2.GetString(1198126383));
-            ModeCombo.Items.Add(Messages.RandomText);
-            ModeCombo.Items.Add(StringTable2.GetString(1198126438));
+            AppState.ExecutableName = AppState.TertiaryExecutableName;
+            SideCombo.Items.Add(StringTable2.GetString(1198126421));
+            SideCombo.Items.Add(StringTable2.GetString(1198126383));
+            SideCombo.Items.Add(Messages.RandomText);
+            SideCombo.Items.Add(StringTable2.GetString(1198126438));
             SizeCombo.Items.Add(StringTable2.GetString(1198094539));
             SizeCombo.Items.Add(StringTable2.GetString(1198094531));
             SizeCombo.Items.Add(StringTable2.GetString(1198094555));
@@ -482,42 +482,42 @@ public sealed partial class MainForm : Form {
             SizeCombo.Items.Add(StringTable2.GetString(1198094515));
             SizeCombo.Items.Add(StringTable2.GetString(1198071660));
             SizeCombo.Items.Add(StringTable2.GetString(1198066538));
-            LevelCombo.Items.Add(StringTable2.GetString(1198126369));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094399));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094378));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094385));
-            LevelCombo.Items.Add(StringTable2.GetString(1198094341));
-            LevelCombo.Items.Add(StringTable2.GetString(1198126394));
-            LevelCombo.Items.Add(StringTable2.GetString(1198126347));
-            LevelCombo.Items.Add(StringTable2.GetString(1198126366));
-            LevelCombo.Items.Add(Messages.RandomText);
-            foreach (string profile in AppState.ra) {
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198126369));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094399));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094378));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094385));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198094341));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198126394));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198126347));
+            PlayerColorCombo.Items.Add(StringTable2.GetString(1198126366));
+            PlayerColorCombo.Items.Add(Messages.RandomText);
+            foreach (string profile in AppState.TertiaryProfiles) {
                 ProfileCombo.Items.Add(profile);
             }
 
-            if (!AppState.pd) {
+            if (!AppState.GameForced) {
                 AppState.GameDirectory = AppState.TertiaryGamePath;
             }
 
-            AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
-            AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
-            lock (AppState.sg) {
-                foreach (string name in AppState.rb) {
-                    NameCombo.Items.Add(name);
+            AppState.Settings = new IniFile(AppState.GameDirectory + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
+            AppState.LanguageName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
+            lock (AppState.MapListLock) {
+                foreach (string name in AppState.TertiaryMapList) {
+                    MapCombo.Items.Add(name);
                 }
             }
         }
 
         // Each radio button is coloured to match its tier. The order here must stay aligned with
         // the tier names checked in MainForm_Load.
-        RadioLevel1.BackColor = BaseColor;
-        RadioLevel2.BackColor = AlertColor;
-        RadioLevel3.BackColor = InfoColor;
-        RadioLevel4.BackColor = SuccessColor;
-        RadioLevel5.BackColor = TierColorOrange;
-        RadioLevel6.BackColor = HighlightColor;
-        RadioLevel7.BackColor = MutedColor;
-        RadioLevel8.BackColor = FallbackColor;
+        TextColorRadio1.BackColor = BaseColor;
+        TextColorRadio2.BackColor = AlertColor;
+        TextColorRadio3.BackColor = InfoColor;
+        TextColorRadio4.BackColor = SuccessColor;
+        TextColorRadio5.BackColor = TierColorOrange;
+        TextColorRadio6.BackColor = HighlightColor;
+        TextColorRadio7.BackColor = MutedColor;
+        TextColorRadio8.BackColor = FallbackColor;
         // The last size entry is the starting choice. LoadGameOptions may replace it from the
         // settings file.
         SizeCombo.SelectedIndex = SizeCombo.Items.Count - 1;
@@ -533,22 +533,22 @@ public sealed partial class MainForm : Form {
         }
 
         try {
-            ModeCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0);
+            SideCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0);
         } catch {
-            ModeCombo.SelectedIndex = 0;
+            SideCombo.SelectedIndex = 0;
         }
 
         try {
-            // AppState.qe is the last index of LevelCombo in every branch above: 8 of 9 items for the
+            // AppState.RandomColorIndex is the last index of PlayerColorCombo in every branch above: 8 of 9 items for the
             // first and third games, 6 of 7 for the second. The catch only handles a mismatch
-            // between AppState.qe and the list length, and falls back to the last item.
-            LevelCombo.SelectedIndex = AppState.qe;
+            // between AppState.RandomColorIndex and the list length, and falls back to the last item.
+            PlayerColorCombo.SelectedIndex = AppState.RandomColorIndex;
         } catch {
-            LevelCombo.SelectedIndex = LevelCombo.Items.Count - 1;
+            PlayerColorCombo.SelectedIndex = PlayerColorCombo.Items.Count - 1;
         }
 
-        LastColorCode = AppState.qe.ToString();
-        Messages.bxs(AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
+        LastColorCode = AppState.RandomColorIndex.ToString();
+        Messages.LoadLanguage(AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.LanguagesFolder) + Path.DirectorySeparatorChar + AppState.LanguageName + StringTable2.GetString(1198066686));
         // Localisation runs again because the lists were just refilled with untranslated items.
         LocalizeControls();
         LoadGameOptions();
@@ -592,14 +592,14 @@ public sealed partial class MainForm : Form {
 
             string savedMapKey = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198067751), string.Empty);
             if (savedMapKey.Length > 0) {
-                for (int i = 0; i < NameCombo.Items.Count; i++) {
-                    string mapEntry = NameCombo.Items[i].ToString();
+                for (int i = 0; i < MapCombo.Items.Count; i++) {
+                    string mapEntry = MapCombo.Items[i].ToString();
                     // Each name entry must have at least seven ';'-separated fields. A shorter
                     // entry makes [6] throw, and control jumps to the catch block below. The
                     // checkboxes already set keep their values and the rest fall back to defaults.
                     string field = mapEntry.Split(new char[] { ';' })[6];
                     if (savedMapKey == field) {
-                        NameCombo.SelectedItem = NameCombo.Items[i];
+                        MapCombo.SelectedItem = MapCombo.Items[i];
                         break;
                     }
                 }
@@ -607,8 +607,8 @@ public sealed partial class MainForm : Form {
 
             // If no stored name matched, the first name is selected whenever any exist. An empty
             // list stays at -1.
-            if (NameCombo.SelectedIndex == -1 && NameCombo.Items.Count > 0) {
-                NameCombo.SelectedIndex = 0;
+            if (MapCombo.SelectedIndex == -1 && MapCombo.Items.Count > 0) {
+                MapCombo.SelectedIndex = 0;
             }
 
             ListModeCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198067765), 2);
@@ -642,7 +642,7 @@ public sealed partial class MainForm : Form {
             PathTextBox.Text = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198069186), StringTable2.GetString(1198071444));
             // The mode is applied last. If this read throws, everything above it has already been
             // applied and the catch only resets the combos and text boxes.
-            ModeCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0);
+            SideCombo.SelectedIndex = AppState.Settings.GetValue(section + StringTable2.GetString(1198067799), StringTable2.GetString(1198070411), 0);
         } catch {
             ListModeCombo.SelectedIndex = 2;
             CategoryCombo.SelectedIndex = 6;
@@ -650,7 +650,7 @@ public sealed partial class MainForm : Form {
             SizeCombo.SelectedIndex = defaultSize;
             ExtraText.Text = StringTable2.GetString(1198126355);
             PathTextBox.Text = StringTable2.GetString(1198071444);
-            ModeCombo.SelectedIndex = 0;
+            SideCombo.SelectedIndex = 0;
         }
     }
 }

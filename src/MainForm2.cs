@@ -159,7 +159,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
     private void HandleBtnStartClick(object sender, System.EventArgs e)
     {
-        AppState.SetHopKickValues("FINALIZING...");
+        AppState.LogStatusText("FINALIZING...");
 
         string password = string.Empty;
 
@@ -176,7 +176,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         AppState.IRCServerParameters = StringTable2.GetString(1198117552) + selectedGame + StringTable2.GetString(1198096043) + password;
 
         // The room is joined with the password as its key (MainForm's New game).
-        AppState.lq = password;
+        AppState.RoomPassword = password;
 
         AppState.CreateGamePassword = radBasic.Checked;
 
@@ -323,13 +323,13 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         }
         else
         {
-            AppState.SetHopKickValues("Please insert a game password!");
+            AppState.LogStatusText("Please insert a game password!");
         }
     }
 
     private void HandleBtnCancelClick(object sender, System.EventArgs e)
     {
-        AppState.SetHopKickValues("FINALIZING...");
+        AppState.LogStatusText("FINALIZING...");
     }
 
     private void HandleTextBoxKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -340,7 +340,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         }
         else
         {
-            AppState.SetHopKickValues("Please insert a game password!");
+            AppState.LogStatusText("Please insert a game password!");
         }
     }
 

@@ -134,7 +134,7 @@ internal sealed partial class MapLoader
     /// Loads the preview colours shared by every later MapLoader; the counterpart of
     /// MapRenderer.LoadAssets.
     /// </summary>
-    public static void dqa(string directory)
+    public static void LoadPreviewColors(string directory)
     {
         colorIni = new IniFile(directory + Messages.MapColorsFile);
     }

@@ -5,7 +5,8 @@ using System.Text;
 
 /// <summary>
 /// The program's texts, file and folder names and command-line switches. The texts are
-/// assignable: bxs replaces them from a language file. Names, switches and values are readonly.
+/// assignable: LoadLanguage replaces them from a language file, which keys each text by its field name.
+/// Names, switches and values are readonly.
 /// </summary>
 internal static partial class Messages
 {
@@ -200,34 +201,34 @@ internal static partial class Messages
 
     // Command-line switches.
     /// <summary>Start offline.</summary>
-    public static readonly string bvb = "-offline";
+    public static readonly string OfflineSwitch = "-offline";
     /// <summary>Skip the update check.</summary>
-    public static readonly string buz = "-noupdate";
+    public static readonly string NoUpdateSwitch = "-noupdate";
     /// <summary>Only update, then exit.</summary>
-    public static readonly string bva = "-updateonly";
+    public static readonly string UpdateOnlySwitch = "-updateonly";
 
     // Files in the program folder (the callers add the folder, which ends in a separator).
     /// <summary>The settings file.</summary>
-    public static readonly string bux = "settings.ini";
+    public static readonly string SettingsFile = "settings.ini";
     /// <summary>This program's file.</summary>
-    public static readonly string buv = "Client.exe";
+    public static readonly string ProgramFile = "Client.exe";
     /// <summary>A downloaded new build, swapped in at start.</summary>
-    public static readonly string buw = "ClientUpdate.exe";
+    public static readonly string UpdateFile = "ClientUpdate.exe";
     /// <summary>Probe file for write access.</summary>
-    public static readonly string bwb = "writetest.tmp";
+    public static readonly string WriteTestFile = "writetest.tmp";
     /// <summary>File written at every start from Resources2.GetBytesResource5.</summary>
-    public static readonly string bvx = "resource.dat";
+    public static readonly string ResourceFile = "resource.dat";
     /// <summary>Opened when the second game is not set up.</summary>
-    public static readonly string bvg = "setup.exe";
+    public static readonly string SetupProgram = "setup.exe";
 
     // Folders under the program folder (joined with Path.Combine; callers add the separator).
     public static readonly string DataFolder = "Data";
     /// <summary>Settings subfolder of DataFolder.</summary>
-    public static readonly string bub = "Settings";
+    public static readonly string SettingsFolder = "Settings";
     /// <summary>Language files subfolder of DataFolder.</summary>
-    public static readonly string buc = "Languages";
+    public static readonly string LanguagesFolder = "Languages";
     /// <summary>Map preview assets subfolder of DataFolder.</summary>
-    public static readonly string buh = "Previews";
+    public static readonly string PreviewsFolder = "Previews";
     /// <summary>The second game's preview colour settings, in the previews folder.</summary>
     public static readonly string MapColorsFile = "colors.ini";
     public static readonly string LogsFolder = "Logs";
@@ -247,13 +248,13 @@ internal static partial class Messages
 
     // Files in the settings subfolder.
     /// <summary>The update list, also fetched from each mirror.</summary>
-    public static readonly string bvr = "files.txt";
+    public static readonly string UpdateListFile = "files.txt";
     /// <summary>Default background image.</summary>
-    public static readonly string bvs = "background.png";
+    public static readonly string BackgroundImageFile = "background.png";
     /// <summary>Settings file opened as AppState.Translations.</summary>
-    public static readonly string buy = "local.ini";
+    public static readonly string LocalSettingsFile = "local.ini";
     /// <summary>Checksums that pass the map scan, one a line.</summary>
-    public static readonly string bvz = "exempt.txt";
+    public static readonly string ExemptListFile = "exempt.txt";
 
     // Tools, each in its own folder under ToolsFolder.
     public static readonly string MixToolFolder = "MixTool";
@@ -278,7 +279,7 @@ internal static partial class Messages
     /// Update mirrors, each ending in '/'. Stands in for the hidden mirror list: read from the
     /// settings file (main section, key UpdateMirrors, separated by ';'); none by default.
     /// </summary>
-    public static string[] bvq
+    public static string[] MirrorUrls
     {
         get
         {
@@ -298,7 +299,7 @@ internal static partial class Messages
     /// LanguageSection every text (assignable string field) it holds; a missing file or key gives
     /// the built-in text.
     /// </summary>
-    public static void bxs(string path)
+    public static void LoadLanguage(string path)
     {
         AppState.Translations = new IniFile(path, false, ConfigFileFormat.Standard, Encoding.Default);
         FieldInfo[] fields = typeof(Messages).GetFields(BindingFlags.Public | BindingFlags.Static);

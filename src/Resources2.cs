@@ -164,7 +164,7 @@ internal static partial class Resources2
         return new byte[0];
     }
 
-    /// <summary>Stands in for the hidden file written at every start (Messages.bvx): empty.</summary>
+    /// <summary>Stands in for the hidden file written at every start (Messages.ResourceFile): empty.</summary>
     public static byte[] GetBytesResource5()
     {
         return new byte[0];

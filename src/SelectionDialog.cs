@@ -25,7 +25,7 @@ public sealed class SelectionDialog : Form
 
     private void button1_Click(object sender, EventArgs e)
     {
-        AppState.me = listBox1.SelectedItem.ToString();
+        AppState.SelectedLanAddress = listBox1.SelectedItem.ToString();
     }
 
     protected override void Dispose(bool disposing)

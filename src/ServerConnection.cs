@@ -11,7 +11,7 @@ using System.Windows.Forms;
 /// </summary>
 public class ServerConnection
 {
-    public Thread mainThread;
+    public Thread keepAliveThread;
 
     private TcpClient client;
     private StreamWriter writer;
@@ -21,11 +21,11 @@ public class ServerConnection
     /// <summary>
     /// Connects to the chat server from the settings and signs in with the player name.
     /// </summary>
-    public void ue()
+    public void Connect()
     {
         try
         {
-            client = new TcpClient(AppState.mc, AppState.pz);
+            client = new TcpClient(AppState.ChatServerHost, AppState.ChatServerPort);
             writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false));
             writer.NewLine = "\r\n";
             writer.AutoFlush = true;
@@ -39,14 +39,14 @@ public class ServerConnection
         }
         catch (Exception ex)
         {
-            AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + ex.Message, false);
+            AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, StringTable2.GetString(1198073574) + Messages.ErrorTitle + StringTable2.GetString(1198073593) + ex.Message, false);
         }
     }
 
     /// <summary>
     /// Sends the given line as the last one and closes the connection.
     /// </summary>
-    public void ue(string message)
+    public void Disconnect(string message)
     {
         AppState.SessionActive = false;
         WriteLine(message);

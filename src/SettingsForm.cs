@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 
 /// <summary>
-/// Options dialog of the main window: AppState.pv tells the caller which page was confirmed
+/// Options dialog of the main window: AppState.ConfirmedOptionsPage tells the caller which page was confirmed
 /// (0 main font, 1 chat font, 2 title font, 3 colouring and language).
 /// </summary>
 public sealed class SettingsForm : Form
@@ -24,9 +24,9 @@ public sealed class SettingsForm : Form
         FormBorderStyle = FormBorderStyle.FixedSingle;
         Icon = Resources2.GetIconResource();
         InitializeComponent();
-        checkBox1.Checked = AppState.op;
+        checkBox1.Checked = AppState.ColoringEnabled;
         // The languages are the files of the language folder, named without their extension.
-        string folder = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.buc) + Path.DirectorySeparatorChar;
+        string folder = AppState.AppPath + Path.Combine(Messages.DataFolder, Messages.LanguagesFolder) + Path.DirectorySeparatorChar;
         string extension = StringTable2.GetString(1198066686);
         if (Directory.Exists(folder))
         {
@@ -36,26 +36,26 @@ public sealed class SettingsForm : Form
                 comboBox1.Items.Add(name.Substring(0, name.Length - extension.Length));
             }
         }
-        if (!string.IsNullOrEmpty(AppState.lr) && !comboBox1.Items.Contains(AppState.lr))
+        if (!string.IsNullOrEmpty(AppState.LanguageName) && !comboBox1.Items.Contains(AppState.LanguageName))
         {
-            comboBox1.Items.Add(AppState.lr);
+            comboBox1.Items.Add(AppState.LanguageName);
         }
-        comboBox1.SelectedItem = AppState.lr;
+        comboBox1.SelectedItem = AppState.LanguageName;
     }
 
     private void button1_Click(object sender, EventArgs e)
     {
-        AppState.pv = 0;
+        AppState.ConfirmedOptionsPage = 0;
     }
 
     private void button2_Click(object sender, EventArgs e)
     {
-        AppState.pv = 1;
+        AppState.ConfirmedOptionsPage = 1;
     }
 
     private void button3_Click(object sender, EventArgs e)
     {
-        AppState.pv = 2;
+        AppState.ConfirmedOptionsPage = 2;
     }
 
     /// <summary>
@@ -63,16 +63,16 @@ public sealed class SettingsForm : Form
     /// </summary>
     private void button4_Click(object sender, EventArgs e)
     {
-        AppState.pv = 3;
-        AppState.op = checkBox1.Checked;
+        AppState.ConfirmedOptionsPage = 3;
+        AppState.ColoringEnabled = checkBox1.Checked;
         if (comboBox1.SelectedItem != null)
         {
-            AppState.lr = comboBox1.SelectedItem.ToString();
+            AppState.LanguageName = comboBox1.SelectedItem.ToString();
         }
         try
         {
-            AppState.Settings.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198114213), AppState.op);
-            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), AppState.lr);
+            AppState.Settings.SetBool(StringTable2.GetString(1198071094), StringTable2.GetString(1198114213), AppState.ColoringEnabled);
+            AppState.Settings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), AppState.LanguageName);
             AppState.Settings.Save();
             AppState.SaveGameSettings(AppState.GameId);
         }

@@ -161,7 +161,7 @@ public sealed partial class SetupForm : Form
             slot = new RecordTypes.LineRecord(StringTable2.GetString(1198094883) + comboBox2.Text + separator + id + suffix, comboBox1.Text, comboBox3.Text, comboBox4.Text, comboBox5.Text);
             AppState.ExtraPlayers.Add(slot);
         }
-        AppState.MainWindow.RebuildShortcutButtons();
+        AppState.MainWindow.AddComputerPlayers();
         AppState.MainWindow.RefreshChannelState(AppState.ChannelName);
         AppState.AnnounceComputerPlayer(slot);
     }

@@ -63,7 +63,7 @@ public sealed partial class UpdateForm : Form
 	    UpdateForm.ItemContext itemContext;
 	    mirrorContext = new UpdateForm.MirrorContext();
 	    mirrorContext.owner = this;
-		foreach (string mirrorsURL in Messages.bvq)
+		foreach (string mirrorsURL in Messages.MirrorUrls)
 		{
             mirrorContext.currentMirror = mirrorsURL;
             if (this.IsHandleCreated)
@@ -74,7 +74,7 @@ public sealed partial class UpdateForm : Form
                 this.Invoke(mirrorInvoker);
             }
 			int startTime = System.Environment.TickCount;
-			string[] tempList = AppState.ReadFile(mirrorContext.currentMirror + Messages.bvr, System.Environment.NewLine.ToCharArray());
+			string[] tempList = AppState.ReadFile(mirrorContext.currentMirror + Messages.UpdateListFile, System.Environment.NewLine.ToCharArray());
 			int elapsedTime = System.Environment.TickCount - startTime;
 			if (tempList != null && elapsedTime < bestTime)
 			{
@@ -109,8 +109,8 @@ public sealed partial class UpdateForm : Form
 		}
 		// Load local URL list if one exists
 		string[] localList = null;
-	    string localPath = AppState.AppPath + System.IO.Path.Combine(Messages.DataFolder, Messages.bub) + System.IO.Path.DirectorySeparatorChar +
-	           Messages.bvr;
+	    string localPath = AppState.AppPath + System.IO.Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + System.IO.Path.DirectorySeparatorChar +
+	           Messages.UpdateListFile;
         if (System.IO.File.Exists(localPath))
         {
 			try
@@ -305,7 +305,7 @@ public sealed partial class UpdateForm : Form
                                     pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.TertiaryGamePath + directory, fileName, isZip, length));
                                 }
 							}
-							if (AppState.pd == true &&	targets.Contains(AppState.GameId))
+							if (AppState.GameForced == true &&	targets.Contains(AppState.GameId))
 							{
                                 pendingFiles.Add(new UpdateForm.PendingFile(mirror + fileName, AppState.GameDirectory + directory, fileName, isZip, length));
 							}
@@ -429,11 +429,11 @@ public sealed partial class UpdateForm : Form
 		// Save URLs
 		try
 		{
-			string folder = AppState.AppPath + System.IO.Path.Combine(Messages.DataFolder, Messages.bub) + System.IO.Path.DirectorySeparatorChar;
+			string folder = AppState.AppPath + System.IO.Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + System.IO.Path.DirectorySeparatorChar;
 			if (!System.IO.Directory.Exists(folder)) {
 				System.IO.Directory.CreateDirectory(folder);
 			}
-			using (System.IO.StreamWriter writeUrlList = new System.IO.StreamWriter(folder + Messages.bvr))
+			using (System.IO.StreamWriter writeUrlList = new System.IO.StreamWriter(folder + Messages.UpdateListFile))
 			{
 				foreach (string line in urlList) {
 					writeUrlList.WriteLine(line);
@@ -471,28 +471,28 @@ public sealed partial class UpdateForm : Form
     }
     private void InvertFileNamesIfNecessary()
     {
-        if (File.Exists(AppState.GameDirectory + Messages.buw))
+        if (File.Exists(AppState.GameDirectory + Messages.UpdateFile))
         {
             try
             {
-                if (File.Exists(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)))
+                if (File.Exists(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.ProgramFile) + StringTable2.GetString(1198115223)))
                 {
                     try
                     {
-                        File.Delete(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
+                        File.Delete(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.ProgramFile) + StringTable2.GetString(1198115223));
                     }
                     catch { }
                 }
-                File.Move(Application.ExecutablePath, AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
+                File.Move(Application.ExecutablePath, AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.ProgramFile) + StringTable2.GetString(1198115223));
                 try
                 {
-                    File.Move(AppState.GameDirectory + Messages.buw, Application.ExecutablePath);
+                    File.Move(AppState.GameDirectory + Messages.UpdateFile, Application.ExecutablePath);
                 }
                 catch
                 {
                     // The running executable goes back in place, so a failed swap leaves a program
                     // that starts.
-                    File.Move(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223), Application.ExecutablePath);
+                    File.Move(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.ProgramFile) + StringTable2.GetString(1198115223), Application.ExecutablePath);
                     throw;
                 }
             }

@@ -41,16 +41,16 @@ internal static class UpdateLauncher
 
         // Must be read before anything creates the settings file, because later steps need to know
         // whether this is a first run.
-        AppState.ps = !File.Exists(AppState.GameDirectory + Messages.bux);
+        AppState.SettingsFileMissing = !File.Exists(AppState.GameDirectory + Messages.SettingsFile);
 
         try
         {
             // The failure is swallowed on purpose; the write-access check right after reports a
             // read-only folder in a clearer way.
-            File.WriteAllBytes(AppState.GameDirectory + Messages.bvx, Resources2.GetBytesResource5());
+            File.WriteAllBytes(AppState.GameDirectory + Messages.ResourceFile, Resources2.GetBytesResource5());
         }
         catch { }
-        AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+        AppState.Settings = new IniFile(AppState.GameDirectory + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
 
         ProcessStartInfo startInfo;
 
@@ -60,8 +60,8 @@ internal static class UpdateLauncher
             // Writing and deleting a probe file checks write access to the program folder together
             // with the save of the settings file just before it. On any failure the program
             // restarts itself with the shell verb and the same arguments, and this instance exits.
-            File.WriteAllText(AppState.GameDirectory + Messages.bwb, StringTable2.GetString(1198115124));
-            File.Delete(AppState.GameDirectory + Messages.bwb);
+            File.WriteAllText(AppState.GameDirectory + Messages.WriteTestFile, StringTable2.GetString(1198115124));
+            File.Delete(AppState.GameDirectory + Messages.WriteTestFile);
         }
         catch (Exception ex)
         {
@@ -90,17 +90,17 @@ internal static class UpdateLauncher
         // new build starts. It may replace AppState.Settings if an old settings file is found.
         MoveLegacyFiles();
 
-        if (File.Exists(AppState.GameDirectory + Messages.buw))
+        if (File.Exists(AppState.GameDirectory + Messages.UpdateFile))
         {
             try
             {
-                if (File.Exists(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)))
+                if (File.Exists(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.ProgramFile) + StringTable2.GetString(1198115223)))
                 {
                     try
                     {
                         // A backup left from an earlier swap would make File.Move throw, so it is
                         // cleared first; a failure is reported and the move is still tried.
-                        File.Delete(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
+                        File.Delete(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.ProgramFile) + StringTable2.GetString(1198115223));
                     }
                     catch (Exception ex)
                     {
@@ -111,9 +111,9 @@ internal static class UpdateLauncher
                 // renamed, so it is moved aside to the backup name, the downloaded file takes its
                 // place, and the new build is started with the skip-update argument. This instance
                 // always returns afterwards, even on failure.
-                File.Move(Application.ExecutablePath, AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
-                File.Move(AppState.GameDirectory + Messages.buw, Application.ExecutablePath);
-                Process.Start(Application.ExecutablePath, Messages.buz);
+                File.Move(Application.ExecutablePath, AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.ProgramFile) + StringTable2.GetString(1198115223));
+                File.Move(AppState.GameDirectory + Messages.UpdateFile, Application.ExecutablePath);
+                Process.Start(Application.ExecutablePath, Messages.NoUpdateSwitch);
             }
             catch (Exception ex)
             {
@@ -124,11 +124,11 @@ internal static class UpdateLauncher
 
         // After a swap the old process may still hold the renamed executable, so deletion is
         // retried up to 20 times, 100 ms apart, giving up silently after about 2 seconds.
-        for (int n = 0; n < 20 && File.Exists(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223)); n++)
+        for (int n = 0; n < 20 && File.Exists(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.ProgramFile) + StringTable2.GetString(1198115223)); n++)
         {
             try
             {
-                File.Delete(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.buv) + StringTable2.GetString(1198115223));
+                File.Delete(AppState.GameDirectory + Path.GetFileNameWithoutExtension(Messages.ProgramFile) + StringTable2.GetString(1198115223));
             }
             catch { }
             Thread.Sleep(100);
@@ -136,9 +136,9 @@ internal static class UpdateLauncher
 
         string gameSetting;
 
-        AppState.pd = (gameSetting = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115432), String.Empty)).Length > 0;
+        AppState.GameForced = (gameSetting = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115432), String.Empty)).Length > 0;
 
-        if (AppState.pd)
+        if (AppState.GameForced)
         {
             // Semicolons and spaces are replaced before the prefix check, so only sanitized values
             // are compared against the three game prefixes.
@@ -154,8 +154,8 @@ internal static class UpdateLauncher
 
             // Truncated to at most 8 characters, e.g. a 12-character value keeps its first 8.
             AppState.GameId = gameSetting.Length > 8 ? gameSetting.Substring(0, 8) : gameSetting;
-            AppState.my = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115548), AppState.GameId);
-            AppState.po = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115499), false);
+            AppState.ForcedGameName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115548), AppState.GameId);
+            AppState.UseForcedGameChannel = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198115499), false);
         }
         else
         {
@@ -240,7 +240,7 @@ internal static class UpdateLauncher
                 {
                     try
                     {
-                        Process.Start(Messages.bvg);
+                        Process.Start(Messages.SetupProgram);
                     }
                     catch (Exception ex)
                     {
@@ -257,11 +257,11 @@ internal static class UpdateLauncher
         // later duplicates have no further effect.
         foreach (string arg in args)
         {
-            if (arg == Messages.bvb)
+            if (arg == Messages.OfflineSwitch)
                 AppState.OfflineMode = true;
-            else if (arg == Messages.buz)
+            else if (arg == Messages.NoUpdateSwitch)
                 skipUpdateCheck = true;
-            else if (arg == Messages.bva)
+            else if (arg == Messages.UpdateOnlySwitch)
                 updateOnly = true;
         }
 
@@ -280,7 +280,7 @@ internal static class UpdateLauncher
 
                         try
                         {
-                            Process.Start(Application.ExecutablePath, Messages.buz);
+                            Process.Start(Application.ExecutablePath, Messages.NoUpdateSwitch);
                         }
                         catch (Exception ex)
                         {
@@ -307,11 +307,11 @@ internal static class UpdateLauncher
         // A true result means the font was just installed, so the program relaunches itself with
         // the skip-update argument to pick up the font and this instance exits. If the relaunch
         // throws, startup simply goes on in this process.
-        if (AppState.ns && InstallFont())
+        if (AppState.RegistryKeyMissing && InstallFont())
         {
             try
             {
-                Process.Start(Application.ExecutablePath, Messages.buz);
+                Process.Start(Application.ExecutablePath, Messages.NoUpdateSwitch);
                 return;
             }
             catch { }
@@ -386,12 +386,12 @@ internal static class UpdateLauncher
             catch { }
         }
 
-        AppState.lr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
+        AppState.LanguageName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), StringTable2.GetString(1198126407));
 
         // Loads the language text file from the language subfolder. This must run before any
         // message in Messages is shown, which is why DetectLanguage comes before the checks that
         // display them.
-        Messages.bxs(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.buc) + Path.DirectorySeparatorChar + AppState.lr + StringTable2.GetString(1198066686));
+        Messages.LoadLanguage(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.LanguagesFolder) + Path.DirectorySeparatorChar + AppState.LanguageName + StringTable2.GetString(1198066686));
     }
 
     /// <summary>
@@ -405,50 +405,50 @@ internal static class UpdateLauncher
             // the font install is tried. The key is only looked at, so it is closed again.
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StringTable2.GetString(1198113837)))
             {
-                AppState.ns = key == null;
+                AppState.RegistryKeyMissing = key == null;
             }
         }
         catch
         {
-            AppState.ns = true;
+            AppState.RegistryKeyMissing = true;
         }
 
-        AppState.oi = true;
+        AppState.OtherSoundsEnabled = true;
         AppState.ob = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198096064), true);
-        AppState.of = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067348), true);
-        AppState.ny = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067563), true);
+        AppState.MentionSoundEnabled = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067348), true);
+        AppState.MessageSoundEnabled = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067563), true);
         AppState.od = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067580), true);
         AppState.oc = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067532), true);
         AppState.nw = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067545), true);
-        AppState.oe = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198096087), true);
+        AppState.ErrorSoundEnabled = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198096087), true);
         AppState.nx = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067501), true);
-        AppState.nv = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067494), false);
+        AppState.JoinSoundEnabled = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067494), false);
         AppState.oh = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067515), true);
-        AppState.oa = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067464), true);
-        AppState.nt = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067485), true);
-        AppState.nz = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067473), false);
+        AppState.KickSoundEnabled = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067464), true);
+        AppState.LoginSoundEnabled = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067485), true);
+        AppState.LeaveSoundEnabled = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067473), false);
         AppState.og = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067690), true);
         AppState.nu = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198067704), true);
 
-        AppState.mr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113804), StringTable2.GetString(1198067841));
-        AppState.ms = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113815), StringTable2.GetString(1198114042));
-        AppState.nc = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113994), StringTable2.GetString(1198113966));
+        AppState.PrimaryExecutableName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113804), StringTable2.GetString(1198067841));
+        AppState.SecondaryExecutableName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113815), StringTable2.GetString(1198114042));
+        AppState.TertiaryExecutableName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113994), StringTable2.GetString(1198113966));
         // Clamped to 3..999, e.g. 1500 becomes 999 and 0 becomes 3. The default is 300.
-        AppState.px = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113979), 300);
-        if (AppState.px > 999)
-            AppState.px = 999;
-        if (AppState.px < 3)
-            AppState.px = 3;
+        AppState.ListRefreshSeconds = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113979), 300);
+        if (AppState.ListRefreshSeconds > 999)
+            AppState.ListRefreshSeconds = 999;
+        if (AppState.ListRefreshSeconds < 3)
+            AppState.ListRefreshSeconds = 3;
 
         WindowManager.MaxWindows = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113949), 4);
         // Values outside 0..100 reset to 4, unlike the value above, which is clamped.
         if (WindowManager.MaxWindows < 0 || WindowManager.MaxWindows > 100)
             WindowManager.MaxWindows = 4;
 
-        AppState.ok = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114146), false);
+        AppState.ShowJoinMessages = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114146), false);
 
-        AppState.oj = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114120), true);
-        AppState.ol = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114089), false);
+        AppState.ShowHostingMessages = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114120), true);
+        AppState.ShowLeaveMessages = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114089), false);
         AppState.om = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114103), true);
         AppState.oo = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114077), true);
         AppState.ExtraOptionOne = true;
@@ -457,13 +457,13 @@ internal static class UpdateLauncher
         AppState.ow = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114286), true);
         AppState.oz = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114292), true);
 
-        AppState.nr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114269), false);
+        AppState.FilterControlChars = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114269), false);
 
         // Runs only when this setting is enabled; it must come after reading the flag.
-        if (AppState.nr)
-            Encoder.hx();
+        if (AppState.FilterControlChars)
+            Encoder.EnableFilter();
 
-        AppState.op = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114213), true);
+        AppState.ColoringEnabled = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114213), true);
 
         AppState.mb = AppState.Settings.GetValue(StringTable2.GetString(1198113849), StringTable2.GetString(1198114231), StringTable2.GetString(1198114182));
 
@@ -471,16 +471,16 @@ internal static class UpdateLauncher
         AppState.pf = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114375), false);
         AppState.FullScreenWindowedMode = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114385), false);
         AppState.ph = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114336), true);
-        AppState.pi = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114319), false);
+        AppState.AlwaysOnTop = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114319), false);
         AppState.pj = AppState.Settings.GetValue(StringTable2.GetString(1198114403), StringTable2.GetString(1198114335), false);
 
         AppState.pr = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198071047), false);
         AppState.pt = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114542), false);
         AppState.pl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114559), false);
-        AppState.pm = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114501), true);
+        AppState.BackgroundImageEnabled = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114501), true);
 
-        AppState.mz = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114472), AppState.GameDirectory +
-            Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar + Messages.bvs);
+        AppState.BackgroundImagePath = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114472), AppState.GameDirectory +
+            Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + Path.DirectorySeparatorChar + Messages.BackgroundImageFile);
         // The fixed suffix is appended to both the stored value and the default.
         AppState.DownloadUrl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114482), StringTable2.GetString(1198114452)) +
             StringTable2.GetString(1198114686);
@@ -489,29 +489,29 @@ internal static class UpdateLauncher
         AppState.FallbackTunnelAddress = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198114751), StringTable2.GetString(1198114698));
         AppState.FallbackTunnelPort = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112865), StringTable2.GetString(1198112837));
         AppState.MatchesFileName = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112810), StringTable2.GetString(1198112782));
-        AppState.nm = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113015), StringTable2.GetString(1198112990));
-        AppState.nn = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112944), StringTable2.GetString(1198112921));
-        AppState.mc = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113138), StringTable2.GetString(1198063641));
+        AppState.MapUploadUrl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113015), StringTable2.GetString(1198112990));
+        AppState.MapDownloadUrl = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198112944), StringTable2.GetString(1198112921));
+        AppState.ChatServerHost = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113138), StringTable2.GetString(1198063641));
         string mainChannelName=AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113089), StringTable2.GetString(1198113065));
         string str1 = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113087), StringTable2.GetString(1198113024));
-        AppState.qg = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113041), 190);
+        AppState.ControlsAlpha = AppState.Settings.GetValue(StringTable2.GetString(1198071094), StringTable2.GetString(1198113041), 190);
         // Out of range 0..255 resets to 190.
-        if (AppState.qg < 0 || AppState.qg > 255)
-            AppState.qg = 190;
+        if (AppState.ControlsAlpha < 0 || AppState.ControlsAlpha > 255)
+            AppState.ControlsAlpha = 190;
 
-        AppState.pz = 6667;
+        AppState.ChatServerPort = 6667;
 
         // The game id is appended to mainChannelName only when the game was forced by setting and the related
         // option is on.
-        AppState.MainChannel = AppState.pd && AppState.po ? mainChannelName + StringTable2.GetString(1198069178) + AppState.GameId : mainChannelName;
-        AppState.mk = str1;
+        AppState.MainChannel = AppState.GameForced && AppState.UseForcedGameChannel ? mainChannelName + StringTable2.GetString(1198069178) + AppState.GameId : mainChannelName;
+        AppState.MainChannelKey = str1;
         AppState.mp = StringTable2.GetString(1198094539);
         AppState.LocalGameId = 8054;
         AppState.SettingsReady = true;
         AppState.ChannelName = StringTable2.GetString(1198071366);
         AppState.HostName = AppState.MainChannel;
 
-        AppState.pv = -1;
+        AppState.ConfirmedOptionsPage = -1;
 
         try
         {
@@ -519,18 +519,18 @@ internal static class UpdateLauncher
 
             // A short time pattern that begins with the given text gets its first character
             // doubled, e.g. "h:mm" becomes "hh:mm". The trial format throws for an invalid
-            // pattern, in which case AppState.nf stays as it was.
+            // pattern, in which case AppState.TimeFormat stays as it was.
             if (timePattern.StartsWith(StringTable2.GetString(1198113275)))
                 timePattern = timePattern[0] + timePattern;
 
             DateTime.Now.ToString(timePattern);
 
-            AppState.nf = timePattern;
+            AppState.TimeFormat = timePattern;
         }
         catch { }
 
-        AppState.Translations = new IniFile(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) +
-            Path.DirectorySeparatorChar + Messages.buy, false, ConfigFileFormat.Standard, Encoding.Default);
+        AppState.Translations = new IniFile(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder) +
+            Path.DirectorySeparatorChar + Messages.LocalSettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
 
         // Only done when that file exists. Missing keys in it are filled with defaults and it is
         // saved, and a second file is adjusted next.
@@ -585,39 +585,39 @@ internal static class UpdateLauncher
             catch { }
         }
 
-        Helpers.dqg();
+        Helpers.ClearDetails();
     }
 
     private static void LoadGameData()
     {
         // Game data is loaded for every game with an install path, and for the forced game from
         // the program folder when it has no path of its own.
-        if (AppState.HasGameOne || (AppState.pd && AppState.GameId.StartsWith(AppState.PrimaryGame)))
+        if (AppState.HasGameOne || (AppState.GameForced && AppState.GameId.StartsWith(AppState.PrimaryGame)))
         {
             string gamePath = AppState.HasGameOne ? AppState.PrimaryGamePath : AppState.GameDirectory;
 
             AppState.LoadMapList(gamePath, AppState.PrimaryGame);
 
-            MapRenderer.LoadAssets(gamePath + Path.Combine(Messages.DataFolder, Messages.buh) + Path.DirectorySeparatorChar);
+            MapRenderer.LoadAssets(gamePath + Path.Combine(Messages.DataFolder, Messages.PreviewsFolder) + Path.DirectorySeparatorChar);
         }
 
-        if (AppState.HasGameTwo || (AppState.pd && AppState.GameId.StartsWith(AppState.SecondaryGame)))
+        if (AppState.HasGameTwo || (AppState.GameForced && AppState.GameId.StartsWith(AppState.SecondaryGame)))
         {
             string gamePath = AppState.HasGameTwo ? AppState.SecondaryGamePath : AppState.GameDirectory;
 
             AppState.LoadMapList(gamePath, AppState.SecondaryGame);
 
-            MapLoader.dqa(gamePath + Path.Combine(Messages.DataFolder, Messages.buh) + Path.DirectorySeparatorChar);
+            MapLoader.LoadPreviewColors(gamePath + Path.Combine(Messages.DataFolder, Messages.PreviewsFolder) + Path.DirectorySeparatorChar);
         }
 
-        if (AppState.HasGameThree || (AppState.pd && AppState.GameId.StartsWith(AppState.TertiaryGame)))
+        if (AppState.HasGameThree || (AppState.GameForced && AppState.GameId.StartsWith(AppState.TertiaryGame)))
         {
             string gamePath = AppState.HasGameThree ? AppState.TertiaryGamePath : AppState.GameDirectory;
 
             AppState.LoadMapList(gamePath, AppState.TertiaryGame);
         }
 
-        string fileName = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar + Messages.bvz;
+        string fileName = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + Path.DirectorySeparatorChar + Messages.ExemptListFile;
         if (File.Exists(fileName))
         {
             try
@@ -667,7 +667,7 @@ internal static class UpdateLauncher
         {
             try
             {
-                string stagingFolder = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar;
+                string stagingFolder = AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + Path.DirectorySeparatorChar;
                 if (!Directory.Exists(stagingFolder))
                 {
                     Directory.CreateDirectory(stagingFolder);
@@ -731,16 +731,16 @@ internal static class UpdateLauncher
                 Directory.CreateDirectory(AppState.GameDirectory + Messages.DataFolder);
             }
 
-            if (!Directory.Exists(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub)))
+            if (!Directory.Exists(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder)))
             {
-                Directory.CreateDirectory(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub));
+                Directory.CreateDirectory(AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder));
             }
 
             try
             {
                 if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113432)))
                 {
-                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113432), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.buc));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113432), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.LanguagesFolder));
                 }
             }
             catch { }
@@ -780,7 +780,7 @@ internal static class UpdateLauncher
             {
                 if (Directory.Exists(AppState.GameDirectory + StringTable2.GetString(1198113594)))
                 {
-                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113594), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.buh));
+                    Directory.Move(AppState.GameDirectory + StringTable2.GetString(1198113594), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.PreviewsFolder));
                 }
             }
             catch { }
@@ -828,17 +828,17 @@ internal static class UpdateLauncher
             {
                 if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198124562)))
                 {
-                    File.Move(AppState.GameDirectory + StringTable2.GetString(1198124562), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar +
+                    File.Move(AppState.GameDirectory + StringTable2.GetString(1198124562), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + Path.DirectorySeparatorChar +
                         StringTable2.GetString(1198124562));
                 }
             }
             catch { }
             try
             {
-                if (File.Exists(AppState.GameDirectory + Messages.bvs))
+                if (File.Exists(AppState.GameDirectory + Messages.BackgroundImageFile))
                 {
-                    File.Move(AppState.GameDirectory + Messages.bvs, AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar +
-                        Messages.bvs);
+                    File.Move(AppState.GameDirectory + Messages.BackgroundImageFile, AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + Path.DirectorySeparatorChar +
+                        Messages.BackgroundImageFile);
                 }
             }
             catch { }
@@ -846,17 +846,17 @@ internal static class UpdateLauncher
             {
                 if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198064956)))
                 {
-                    File.Move(AppState.GameDirectory + StringTable2.GetString(1198064956), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar +
+                    File.Move(AppState.GameDirectory + StringTable2.GetString(1198064956), AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + Path.DirectorySeparatorChar +
                         StringTable2.GetString(1198064956));
                 }
             }
             catch { }
             try
             {
-                if (File.Exists(AppState.GameDirectory + Messages.buy))
+                if (File.Exists(AppState.GameDirectory + Messages.LocalSettingsFile))
                 {
-                    File.Move(AppState.GameDirectory + Messages.buy, AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar +
-                        Messages.buy);
+                    File.Move(AppState.GameDirectory + Messages.LocalSettingsFile, AppState.GameDirectory + Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + Path.DirectorySeparatorChar +
+                        Messages.LocalSettingsFile);
                 }
             }
             catch { }
@@ -866,9 +866,9 @@ internal static class UpdateLauncher
                 // reopened so it reads the moved file.
                 if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198113735)))
                 {
-                    File.Delete(AppState.GameDirectory + Messages.bux);
-                    File.Move(AppState.GameDirectory + StringTable2.GetString(1198113735), AppState.GameDirectory + Messages.bux);
-                    AppState.Settings = new IniFile(AppState.GameDirectory + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+                    File.Delete(AppState.GameDirectory + Messages.SettingsFile);
+                    File.Move(AppState.GameDirectory + StringTable2.GetString(1198113735), AppState.GameDirectory + Messages.SettingsFile);
+                    AppState.Settings = new IniFile(AppState.GameDirectory + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
                 }
             }
             catch { }

@@ -55,7 +55,7 @@ public sealed class WaitForm : Form
 		progressBar.Value = 1;
 		progressBar.Step = 1;
 		Thread.Sleep(500);
-		while (progressBar.Value < progressBar.Maximum && AppState.qp.Count != 0)
+		while (progressBar.Value < progressBar.Maximum && AppState.VersionsToCheck.Count != 0)
 		{
 			Thread worker = new Thread(() => AppState.VerifyVersions());
 			worker.IsBackground = true;

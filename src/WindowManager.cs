@@ -29,7 +29,7 @@ public static class WindowManager
             window = Open(nick);
             if (window == null)
             {
-                AppState.MainWindow.AppendLine(AppState.MainWindow.LogList, text, false);
+                AppState.MainWindow.AppendLine(AppState.MainWindow.LobbyChatList, text, false);
                 return;
             }
         }

@@ -23,7 +23,7 @@ public class ChatTests
         AppState.PlayerName = "Alice";
         AppState.MainChannel = Lobby;
         AppState.ChannelName = Lobby;
-        AppState.mk = "1198113024";
+        AppState.MainChannelKey = "1198113024";
     }
 
     /// <summary>A loopback listener that the settings of a new connection point at.</summary>
@@ -31,8 +31,8 @@ public class ChatTests
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
-        AppState.mc = "127.0.0.1";
-        AppState.pz = ((IPEndPoint)listener.LocalEndpoint).Port;
+        AppState.ChatServerHost = "127.0.0.1";
+        AppState.ChatServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
         AppState.Connection = new ServerConnection();
         return listener;
     }
@@ -54,7 +54,7 @@ public class ChatTests
         TcpListener listener = ListenForTheConnection();
         try
         {
-            AppState.Connection.ue();
+            AppState.Connection.Connect();
             using (TcpClient server = listener.AcceptTcpClient())
             {
                 server.ReceiveTimeout = 5000;
@@ -77,7 +77,7 @@ public class ChatTests
         ChatMessageHandler.HandleLine(":stub 1198064163 Alice = " + Lobby + " 1198066524Olga Carl");
         ChatMessageHandler.HandleLine(":stub 1198064169 Alice " + Lobby + " end");
 
-        SortedListBox members = AppState.MainWindow.ResultList;
+        SortedListBox members = AppState.MainWindow.UserList;
         Assert.Contains("1198066524Olga", members.Items.Cast<object>().Select(i => i.ToString()));
         Assert.Contains("Carl", members.Items.Cast<object>().Select(i => i.ToString()));
         Assert.Contains("Olga", AppState.MarkListOne);
@@ -90,7 +90,7 @@ public class ChatTests
         ChatMessageHandler.HandleLine(Bob + " 1198064073 " + Lobby + " hi there");
 
         string shown = "1198094883Bob1198094860" + "1198096043" + "hi1198096043there" + "1198064282";
-        Assert.Contains(shown, AppState.MainWindow.LogList.Items.Cast<object>().Select(i => i.ToString()));
+        Assert.Contains(shown, AppState.MainWindow.LobbyChatList.Items.Cast<object>().Select(i => i.ToString()));
     }
 
     [Fact]
@@ -109,21 +109,21 @@ public class ChatTests
     {
         string locked = "1198064145Bob_r1_1 2 1198094539;GAME1;a;b;Bob;4;t;n;f;r;0";
         string open = "1198064145Eve_r2_1 3 1198094539;GAME1;a;b;Eve;0;t;n;f;r;0";
-        lock (AppState.qr)
+        lock (AppState.RoomListings)
         {
-            AppState.qr.Clear();
-            AppState.qr.Add(locked);
-            AppState.qr.Add(open);
+            AppState.RoomListings.Clear();
+            AppState.RoomListings.Add(locked);
+            AppState.RoomListings.Add(open);
         }
 
         ChatMessageHandler.HandleLine(":stub 1198128670 Alice end");
 
-        Assert.Equal(new[] { open, locked }, AppState.MainWindow.EntryList.Items.Cast<object>().Select(i => i.ToString()).ToArray());
+        Assert.Equal(new[] { open, locked }, AppState.MainWindow.RoomList.Items.Cast<object>().Select(i => i.ToString()).ToArray());
         Assert.True(ChatMessageHandler.RefreshPending);
 
         ChatMessageHandler.HandleLine(":stub 1198128698 Alice 1198064145room 2 topic");
 
-        Assert.Empty(AppState.qr);
+        Assert.Empty(AppState.RoomListings);
         Assert.False(ChatMessageHandler.RefreshPending);
     }
 
@@ -132,12 +132,12 @@ public class ChatTests
     {
         string dave = ":Dave1198064113~Dave1198066524@127.0.0.1";
         ChatMessageHandler.HandleLine(dave + " 1198128178 " + Lobby);
-        Assert.Contains("Dave", AppState.MainWindow.ResultList.Items.Cast<object>().Select(i => i.ToString()));
+        Assert.Contains("Dave", AppState.MainWindow.UserList.Items.Cast<object>().Select(i => i.ToString()));
 
         AppState.MarkListOne.Add("Dave");
         ChatMessageHandler.HandleLine(dave + " 1198128185 " + Lobby);
 
-        Assert.DoesNotContain("Dave", AppState.MainWindow.ResultList.Items.Cast<object>().Select(i => i.ToString()));
+        Assert.DoesNotContain("Dave", AppState.MainWindow.UserList.Items.Cast<object>().Select(i => i.ToString()));
         Assert.DoesNotContain("Dave", AppState.MarkListOne);
     }
 

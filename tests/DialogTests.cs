@@ -69,7 +69,7 @@ public class DialogTests
         TcpListener listener = ChatTests.ListenForTheConnection();
         try
         {
-            AppState.Connection.ue();
+            AppState.Connection.Connect();
             using (TcpClient server = listener.AcceptTcpClient())
             {
                 server.ReceiveTimeout = 5000;
@@ -134,14 +134,14 @@ public class DialogTests
     [Fact]
     public void InputDialogOkPutsTheTypedTextInLq()
     {
-        AppState.lq = "old";
+        AppState.RoomPassword = "old";
         using (InputDialog dialog = new InputDialog())
         {
             dialog.Show();
             dialog.Controls.OfType<TextBox>().Single().Text = "secret";
             dialog.AcceptButton.PerformClick();
         }
-        Assert.Equal("secret", AppState.lq);
+        Assert.Equal("secret", AppState.RoomPassword);
     }
 
     [Fact]

@@ -23,7 +23,7 @@ public class LaunchTests : IDisposable
     {
         dir = Path.Combine(Path.GetTempPath(), "launch" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         Directory.CreateDirectory(dir);
-        AppState.Settings = new IniFile(dir + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+        AppState.Settings = new IniFile(dir + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
         AppState.Translations = new IniFile(dir + "none.ini", false, ConfigFileFormat.Standard, Encoding.Default);
         // Message boxes the code shows are closed as soon as they open.
         closer.Interval = 100;
@@ -92,8 +92,8 @@ public class LaunchTests : IDisposable
         AppState.ExtraPlayers.Clear();
         MainForm window = AppState.MainWindow;
         // No start position and no group: index 8 and 4.
-        window.FormatCombo.SelectedIndex = 8;
-        window.ColumnCombo.SelectedIndex = 4;
+        window.StartPositionCombo.SelectedIndex = 8;
+        window.TeamCombo.SelectedIndex = 4;
         window.CategoryCombo.SelectedIndex = 0;
         RecordTypes.LineRecord[] room = new RecordTypes.LineRecord[7];
         room[0] = new RecordTypes.LineRecord("Bob", "3", "5", "1198094515", "1198094547");
@@ -161,8 +161,8 @@ public class LaunchTests : IDisposable
         AppState.IsLocalGame = true;
         File.WriteAllText(dir + AppState.ExecutableName, "exe");
         File.WriteAllText(dir + "map1.map", "map");
-        AppState.MainWindow.NameCombo.Items.Add(";map1.map;GAME1;;;2020-01-01;" + AppState.ComputeChecksum(new string[] { dir + "map1.map" }, null));
-        AppState.MainWindow.NameCombo.SelectedIndex = 0;
+        AppState.MainWindow.MapCombo.Items.Add(";map1.map;GAME1;;;2020-01-01;" + AppState.ComputeChecksum(new string[] { dir + "map1.map" }, null));
+        AppState.MainWindow.MapCombo.SelectedIndex = 0;
         AppState.FirstDataChecksum = "changed";
         AppState.SecondDataChecksum = AppState.ComputeChecksum(new string[] { dir + Messages.PrimaryDataFile2 }, null);
         AppState.ExecutableChecksum = AppState.ComputeChecksum(new string[] { dir + AppState.ExecutableName }, null);
@@ -189,8 +189,8 @@ public class LaunchTests : IDisposable
         AppState.AppPath = dir;
         AppState.HasGameOne = true;
         AppState.PrimaryGamePath = dir;
-        Directory.CreateDirectory(dir + Path.Combine(Messages.DataFolder, Messages.bub));
-        File.WriteAllText(dir + Path.Combine(Messages.DataFolder, Messages.bub) + Path.DirectorySeparatorChar + Messages.bvr, local);
+        Directory.CreateDirectory(dir + Path.Combine(Messages.DataFolder, Messages.SettingsFolder));
+        File.WriteAllText(dir + Path.Combine(Messages.DataFolder, Messages.SettingsFolder) + Path.DirectorySeparatorChar + Messages.UpdateListFile, local);
         AppState.Settings.SetString(Main, "UpdateMirrors", "http://127.0.0.1:" + port + "/");
         List<string> probed = new List<string>();
         using (HttpListener listener = Serve(port, request =>
@@ -202,7 +202,7 @@ public class LaunchTests : IDisposable
                     probed.Add(request.Url.AbsolutePath);
                 }
             }
-            return request.Url.AbsolutePath == "/" + Messages.bvr ? Encoding.ASCII.GetBytes(remote) : new byte[0];
+            return request.Url.AbsolutePath == "/" + Messages.UpdateListFile ? Encoding.ASCII.GetBytes(remote) : new byte[0];
         }))
         {
             using (UpdateForm form = new UpdateForm())

@@ -31,10 +31,10 @@ public class MainFormTests
         string folder = NewFolder();
         AppState.OfflineMode = true;
         AppState.SkipExitPrompt = true;
-        AppState.pd = true;
+        AppState.GameForced = true;
         AppState.GameDirectory = folder;
         AppState.AppPath = folder;
-        AppState.Settings = new IniFile(folder + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+        AppState.Settings = new IniFile(folder + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
         // A room (New game) has written to the session log before the quit.
         AppState.Logger.WriteLine("room");
         using (MainForm form = new MainForm())
@@ -47,7 +47,7 @@ public class MainFormTests
         Assert.Equal("room", lines[0]);
         Assert.StartsWith("Exiting", lines[1]);
         Assert.EndsWith(Environment.NewLine, File.ReadAllText(log));
-        AppState.Settings = new IniFile(folder + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+        AppState.Settings = new IniFile(folder + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
         using (MainForm form = new MainForm())
         {
             form.MainForm_Load(form, EventArgs.Empty);
@@ -59,10 +59,10 @@ public class MainFormTests
     public void GameButtonSwitchesToTheChosenGamesListsAndSettingsFile()
     {
         string first = NewFolder(), second = NewFolder();
-        IniFile secondSettings = new IniFile(second + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+        IniFile secondSettings = new IniFile(second + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
         secondSettings.SetString(StringTable2.GetString(1198071094), StringTable2.GetString(1198126454), "second");
         secondSettings.Save();
-        AppState.pd = false;
+        AppState.GameForced = false;
         AppState.OfflineMode = true;
         AppState.SkipExitPrompt = true;
         AppState.GameId = AppState.PrimaryGame;
@@ -73,19 +73,19 @@ public class MainFormTests
             // Load shows the start game.
             form.Show();
             Assert.Equal(first, AppState.GameDirectory);
-            Assert.Equal(10, form.ModeCombo.Items.Count);
-            Assert.Equal(9, form.LevelCombo.Items.Count);
-            Assert.Equal(Messages.RandomText, form.LevelCombo.Items[8]);
+            Assert.Equal(10, form.SideCombo.Items.Count);
+            Assert.Equal(9, form.PlayerColorCombo.Items.Count);
+            Assert.Equal(Messages.RandomText, form.PlayerColorCombo.Items[8]);
 
             // The Game button's dialog answers No for the second game.
             AnswerWhenOpen<OptionsForm>(dialog => dialog.DialogResult = DialogResult.No);
-            form.ContactButton.PerformClick();
+            form.GameButton.PerformClick();
             Assert.Equal(AppState.SecondaryGame, AppState.GameId);
             Assert.Equal(second, AppState.GameDirectory);
-            Assert.Equal("second", AppState.lr);
-            Assert.Equal(3, form.ModeCombo.Items.Count);
-            Assert.Equal(7, form.LevelCombo.Items.Count);
-            Assert.Equal(6, form.LevelCombo.SelectedIndex);
+            Assert.Equal("second", AppState.LanguageName);
+            Assert.Equal(3, form.SideCombo.Items.Count);
+            Assert.Equal(7, form.PlayerColorCombo.Items.Count);
+            Assert.Equal(6, form.PlayerColorCombo.SelectedIndex);
         }
     }
 
@@ -111,10 +111,10 @@ public class MainFormTests
         string folder = NewFolder();
         AppState.OfflineMode = false;
         AppState.IsLocalGame = false;
-        AppState.pd = true;
+        AppState.GameForced = true;
         AppState.GameId = AppState.PrimaryGame;
         AppState.GameDirectory = folder;
-        AppState.Settings = new IniFile(folder + Messages.bux, false, ConfigFileFormat.Standard, Encoding.Default);
+        AppState.Settings = new IniFile(folder + Messages.SettingsFile, false, ConfigFileFormat.Standard, Encoding.Default);
         TcpListener listener = ChatTests.ListenForTheConnection();
         try
         {
@@ -124,8 +124,8 @@ public class MainFormTests
                 AppState.CreateGameWindow = new MainForm2();
                 // Signing in at load connects to the stand-in server.
                 form.Show();
-                form.NameCombo.Items.Add(";map1.map;GAME1;;;2020-01-01;sum");
-                form.NameCombo.SelectedIndex = 0;
+                form.MapCombo.Items.Add(";map1.map;GAME1;;;2020-01-01;sum");
+                form.MapCombo.SelectedIndex = 0;
                 using (TcpClient server = listener.AcceptTcpClient())
                 {
                     server.ReceiveTimeout = 5000;
@@ -141,7 +141,7 @@ public class MainFormTests
 
                     Assert.StartsWith(StringTable2.GetString(1198064145) + AppState.PrimaryGame + "_Alice_", AppState.ChannelName);
                     Assert.False(form.NewButton.Visible);
-                    Assert.True(form.ActiveList.Visible);
+                    Assert.True(form.RoomChatList.Visible);
                     string join = StringTable2.GetString(1198064019) + AppState.ChannelName + StringTable2.GetString(1198096043) + "secret";
                     Assert.Equal(join, ChatTests.ReadUntil(reader, join));
 
@@ -169,11 +169,11 @@ public class MainFormTests
         using (MainForm form = new MainForm())
         {
             IntPtr handle = form.Handle;
-            Thread worker = new Thread(delegate () { form.AppendLine(form.LogList, "from a worker", false); });
+            Thread worker = new Thread(delegate () { form.AppendLine(form.LobbyChatList, "from a worker", false); });
             worker.Start();
             worker.Join();
             Application.DoEvents();
-            Assert.Contains("from a worker", form.LogList.Items.Cast<object>());
+            Assert.Contains("from a worker", form.LobbyChatList.Items.Cast<object>());
         }
     }
 
@@ -184,11 +184,11 @@ public class MainFormTests
         using (Bitmap bitmap = new Bitmap(1, 1))
         using (Graphics graphics = Graphics.FromImage(bitmap))
         {
-            form.LogList.Width = 120;
-            form.LogList.Items.Add("a line long enough to wrap several times in a narrow chat list");
+            form.LobbyChatList.Width = 120;
+            form.LobbyChatList.Items.Add("a line long enough to wrap several times in a narrow chat list");
             MeasureItemEventArgs e = new MeasureItemEventArgs(graphics, 0, 1);
-            form.MeasureListItem(form.LogList, e);
-            Assert.True(e.ItemHeight >= 2 * form.LogList.Font.Height);
+            form.MeasureListItem(form.LobbyChatList, e);
+            Assert.True(e.ItemHeight >= 2 * form.LobbyChatList.Font.Height);
         }
     }
 
@@ -200,11 +200,11 @@ public class MainFormTests
         using (MainForm form = new MainForm())
         {
             IntPtr handle = form.Handle;
-            form.LogList.Items.Add("Bob: see http://127.0.0.1:8080/matches.txt now");
-            Point item = form.LogList.GetItemRectangle(0).Location + new Size(2, 2);
+            form.LobbyChatList.Items.Add("Bob: see http://127.0.0.1:8080/matches.txt now");
+            Point item = form.LobbyChatList.GetItemRectangle(0).Location + new Size(2, 2);
             MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, item.X, item.Y, 0);
-            form.HandleItemClick(form.LogList, click);
-            form.HandleItemClick(form.LogList, click);
+            form.HandleItemClick(form.LobbyChatList, click);
+            form.HandleItemClick(form.LobbyChatList, click);
         }
         Assert.Equal(new[] { "http://127.0.0.1:8080/matches.txt" }, AppState.LinkList);
     }
@@ -217,19 +217,19 @@ public class MainFormTests
             IntPtr handle = form.Handle;
             foreach (Keys key in new[] { Keys.A, Keys.D5, Keys.B | Keys.Shift, Keys.NumPad7, Keys.C | Keys.Control })
             {
-                form.HandleKeyDown2(form.LogList, new KeyEventArgs(key));
+                form.HandleListKeyDown(form.LobbyChatList, new KeyEventArgs(key));
             }
-            Assert.Equal("a5B7", form.Focuser.Text);
+            Assert.Equal("a5B7", form.InputBox.Text);
 
-            form.Focuser.Text = "hello world";
-            form.Focuser.Select(0, 5);
-            form.Focuser.SelectionFont = new Font(form.Focuser.Font, FontStyle.Bold);
-            form.Focuser.Select(5, 6);
-            form.Focuser.ContextMenu.MenuItems[5].PerformClick();
-            Assert.Equal("hello", form.Focuser.Text);
-            Assert.Equal(5, form.Focuser.SelectionStart);
-            form.Focuser.Select(0, 1);
-            Assert.True(form.Focuser.SelectionFont.Bold);
+            form.InputBox.Text = "hello world";
+            form.InputBox.Select(0, 5);
+            form.InputBox.SelectionFont = new Font(form.InputBox.Font, FontStyle.Bold);
+            form.InputBox.Select(5, 6);
+            form.InputBox.ContextMenu.MenuItems[5].PerformClick();
+            Assert.Equal("hello", form.InputBox.Text);
+            Assert.Equal(5, form.InputBox.SelectionStart);
+            form.InputBox.Select(0, 1);
+            Assert.True(form.InputBox.SelectionFont.Bold);
         }
     }
 }

@@ -21,7 +21,7 @@ internal static class GameStandIn
     private static readonly string OtherSection = StringTable2.GetString(1198069341);
     private static readonly string NameKey = StringTable2.GetString(1198070284);
 
-    // The results file in the game folder (MainForm.ApplyStartupState opens GridForm when it is
+    // The results file in the game folder (MainForm.RestoreAfterGame opens GridForm when it is
     // there) and the number of GridForm's columns.
     private static readonly string ResultsFile = StringTable2.GetString(1198073504);
     private const int ColumnCount = 8;
