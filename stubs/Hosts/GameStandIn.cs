@@ -1,5 +1,5 @@
 // Stands in for the game executable (started by GameLauncher as GameDirectory + ExecutableName,
-// working folder = the game folder) and for the external map tools (started from MainForm.5): it
+// working folder = the game folder) and for the external map tools (started from MainForm.EventHandlers.cs): it
 // appends its arguments, working folder, the folder's files and the spawn settings file to a log
 // beside itself (<own file name>.log), and, when a spawn settings file is there (a game start),
 // writes the results file that GridForm reads after the game. Then it exits.
