@@ -160,7 +160,7 @@ internal static class UpdateLauncher
         else
         {
             // Without an explicit setting, the game is detected from files in the program folder.
-            // The check for ma comes first, na needs both files, and lz is the fallback.
+            // The check for SecondaryGame comes first, TertiaryGame needs both files, and PrimaryGame is the fallback.
             if (File.Exists(AppState.GameDirectory + StringTable2.GetString(1198115461)))
                 AppState.GameId = AppState.SecondaryGame;
             else
@@ -221,7 +221,7 @@ internal static class UpdateLauncher
 
         DetectLanguage();
 
-        // For lz the listed file must exist in the program folder, otherwise startup stops.
+        // For PrimaryGame the listed file must exist in the program folder, otherwise startup stops.
         if (AppState.GameId == AppState.PrimaryGame && !File.Exists(AppState.GameDirectory + StringTable2.GetString(1198115633)))
         {
             MessageBox.Show(Messages.bql, Messages.ErrorTitle);
@@ -232,7 +232,7 @@ internal static class UpdateLauncher
         {
             IniFile iniFile = new IniFile(AppState.GameDirectory + StringTable2.GetString(1198115586), false, ConfigFileFormat.Standard, Encoding.Default);
 
-            // For ma an empty value in that key of the game's own settings file stops startup. The
+            // For SecondaryGame an empty value in that key of the game's own settings file stops startup. The
             // user may open the given target first, but the program exits either way.
             if (iniFile.GetValue(StringTable2.GetString(1198115820), StringTable2.GetString(1198095478), String.Empty) == String.Empty)
             {
