@@ -445,7 +445,7 @@ public sealed partial class MainForm : Form
     {
         try
         {
-            // Logging failures are swallowed so that a click is never blocked by the log.
+            // A failed flash call is swallowed so that a click is never blocked by it.
             Logger.StopFlashing(AppState.MainWindow);
         }
         catch

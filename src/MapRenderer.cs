@@ -318,7 +318,7 @@ internal sealed class MapRenderer
 		{
 			for (;;)
 			{
-				// The top three bits of each chunk header are masked off, leaving the compressed
+				// Bit 29 of each chunk header is masked off, leaving the compressed
 				// length; a length past the end of the data is clamped so the last chunk reads
 				// only what remains.
 				uint length = binaryReader.ReadUInt32() & 3758096383U;
