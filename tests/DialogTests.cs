@@ -132,7 +132,7 @@ public class DialogTests
     }
 
     [Fact]
-    public void InputDialogOkPutsTheTypedTextInLq()
+    public void InputDialogOkPutsTheTypedTextInRoomPassword()
     {
         AppState.RoomPassword = "old";
         using (InputDialog dialog = new InputDialog())

@@ -1,4 +1,4 @@
-// Entry of the loopback stand-ins. One program, three jobs:
+// Entry of the loopback stand-ins. One program, three roles:
 //   Hosts.exe chat [port] [lobby]      stands in for a game's chat server (ChatServer.cs)
 //   Hosts.exe http [port] [root]       stands in for the update mirror, tool downloads, map
 //                                      upload/download and the tunnel server (HttpHost.cs)
