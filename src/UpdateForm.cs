@@ -116,8 +116,8 @@ public sealed partial class UpdateForm : Form
 			try
 			{
 			    localList = System.IO.File.ReadAllText(localPath).Split(System.Environment.NewLine.ToCharArray());
-			} catch (Exception e0) {
-				System.Windows.Forms.MessageBox.Show(e0.Message, Messages.ErrorTitle);
+			} catch (Exception ex) {
+				System.Windows.Forms.MessageBox.Show(ex.Message, Messages.ErrorTitle);
 			}
         }
 		// Parse local URL list and add to list
@@ -376,12 +376,12 @@ public sealed partial class UpdateForm : Form
 					throw downloadResult.Error;
 				}
 			}
-			catch (Exception e0)
+			catch (Exception ex)
 			{
 			    string[] logInfo = new string[1];
 			    logInfo[0] = StringTable2.GetString(1198017720);
-			    AppState.LogException(e0, logInfo);
-				System.Windows.Forms.MessageBox.Show(e0.Message, Messages.ErrorTitle);
+			    AppState.LogException(ex, logInfo);
+				System.Windows.Forms.MessageBox.Show(ex.Message, Messages.ErrorTitle);
 			    if (this.IsHandleCreated)
 			    {
 			        if (downloadErrorInvoker == null) {
@@ -440,9 +440,9 @@ public sealed partial class UpdateForm : Form
 				}
 			}
 		}
-		catch (Exception e0)
+		catch (Exception ex)
 		{
-			System.Windows.Forms.MessageBox.Show(e0.Message, Messages.ErrorTitle);
+			System.Windows.Forms.MessageBox.Show(ex.Message, Messages.ErrorTitle);
 		    if (this.IsHandleCreated)
 		    {
 		        if (saveErrorInvoker == null) {
@@ -496,9 +496,9 @@ public sealed partial class UpdateForm : Form
                     throw;
                 }
             }
-            catch (Exception e0)
+            catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(e0.Message, Messages.ErrorTitle);
+                System.Windows.Forms.MessageBox.Show(ex.Message, Messages.ErrorTitle);
             }
         }
     }
@@ -555,11 +555,11 @@ public sealed partial class UpdateForm : Form
 				}
 			}
 		}
-		catch (Exception e0)
+		catch (Exception ex)
 		{
 		    string[] logInfo = new string[1];
 		    logInfo[0] = StringTable2.GetString(1198069979);
-		    AppState.LogException(e0, logInfo);
+		    AppState.LogException(ex, logInfo);
 		}
 	}
 	/**
